@@ -1,0 +1,14 @@
+namespace Assets.Core.Helper
+{
+    using Assets.GameLogic.GameDefines;
+
+    /// <summary>
+    /// Receives input from a virtual pad: direction changes and press begin and end.
+    /// </summary>
+    public interface IVirtualPadReceiver
+    {
+        void OnDirectionChange(Dir dir);
+        void OnPlayBegin();
+        void OnPlayEnd();
+    }
+}

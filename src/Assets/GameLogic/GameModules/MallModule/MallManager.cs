@@ -1,0 +1,249 @@
+using Assets.Core;
+using Assets.GameLogic.GameModules.CharacterModule;
+using Assets.GameLogic.GameModules.GameOnlineModule;
+using CProto;
+using System;
+using System.Collections.Generic;
+namespace Assets.GameLogic.GameModules.MallModule
+{
+	/// <summary>
+	/// Keeps the shop lists per category plus the purchase-limit list, and handles the list, limit
+	/// and buy messages.
+	/// </summary>
+	public class MallManager : IDisposable
+	{
+		public delegate void RefreshMallLimitHandler();
+		private MallManager ()
+		{
+            GameOnlineManager.MainConnection.RegisterMsg (14124, this.OnListWarp);
+            GameOnlineManager.MainConnection.RegisterMsg(14125, this.OnLimitWarp);
+            GameOnlineManager.MainConnection.RegisterMsg(14126, this.OnBuyWarp);
+		}
+		public event RefreshMallLimitHandler refreshMallLimitHandler;
+		public List<MallItem> HotItems = new List<MallItem>();
+		public List<MallItem> ItemItems = new List<MallItem>();
+		public List<MallItem> GiftItems = new List<MallItem>();
+		public List<MallItem> CashItems = new List<MallItem>();
+		public List<MallLimitItem> LimitItems = new List<MallLimitItem>();
+		public MallShowItem CurrentItem;
+        public void Dispose()
+		{
+			this.HotItems.Clear ();
+			this.ItemItems.Clear ();
+			this.GiftItems.Clear ();
+			this.CashItems.Clear ();
+			this.LimitItems.Clear ();
+            GameOnlineManager.MainConnection.UnregisterMsg(14124, this.OnListWarp);
+            GameOnlineManager.MainConnection.UnregisterMsg(14125, this.OnLimitWarp);
+            GameOnlineManager.MainConnection.UnregisterMsg(14126, this.OnBuyWarp);
+		}
+		public void RequestInfo (int type)
+		{
+			this.HotItems.Clear ();
+			this.ItemItems.Clear ();
+			this.GiftItems.Clear ();
+			this.CashItems.Clear ();
+			CMD_TRADE_MALL_LISTCS cMD_TRADE_MALL_LISTCS = new CMD_TRADE_MALL_LISTCS ();
+			cMD_TRADE_MALL_LISTCS.m_nReqType = type;
+			cMD_TRADE_MALL_LISTCS.Cmd = 14124;
+            GameOnlineManager.MainConnection.SendMsg(cMD_TRADE_MALL_LISTCS);
+		}
+		private void OnListWarp (ref byte[] data, int msgLen)
+		{
+			CMD_TRADE_MALL_LISTSC cMD_TRADE_MALL_LISTSC = new CMD_TRADE_MALL_LISTSC ();
+			cMD_TRADE_MALL_LISTSC.Decode (ref data, 0, msgLen);
+			// Lists may come in several messages; only index 0 clears, later ones append.
+			if (cMD_TRADE_MALL_LISTSC.m_nIndex == 0) {
+				this.HotItems.Clear ();
+				this.ItemItems.Clear ();
+				this.GiftItems.Clear ();
+				this.CashItems.Clear ();
+			}
+			for (int i = 0; i < cMD_TRADE_MALL_LISTSC.m_arrItemList_arraylen; i++) {
+				// Limit-flag 2 items with zero left are left out of every list.
+				if (cMD_TRADE_MALL_LISTSC.m_arrItemList[i] != null && this.CheckZero (cMD_TRADE_MALL_LISTSC.m_arrItemList [i])) {
+					this.SortShop (cMD_TRADE_MALL_LISTSC.m_arrItemList [i]);
+				}
+			}
+		}
+		private void SortShop (MallItem item)
+		{
+			// A discounted item goes into Hot as well as its own category, so it can appear twice.
+			bool flag = item.m_dwDiscountFlag != 0;
+			if (flag) {
+				this.OnHot (item);
+			}
+			switch (item.m_dwType) {
+			case 3:
+				this.OnItem (item);
+				break;
+			case 4:
+				this.OnGift (item);
+				break;
+			case 5:
+				this.OnCash (item);
+				break;
+			}
+		}
+		private void OnHot (MallItem item)
+		{
+			this.HotItems.Add (item);
+		}
+		private void OnItem (MallItem item)
+		{
+			this.ItemItems.Add (item);
+		}
+		private void OnGift (MallItem item)
+		{
+			this.GiftItems.Add (item);
+		}
+		private void OnCash (MallItem item)
+		{
+			this.CashItems.Add (item);
+		}
+		public void RequestLimit ()
+		{
+			this.LimitItems.Clear ();
+			CMD_TRADE_MALL_LIMITCS cMD_TRADE_MALL_LIMITCS = new CMD_TRADE_MALL_LIMITCS ();
+			Player player = Module<CharacterManager>.Instance.MasterPlayer ();
+			cMD_TRADE_MALL_LIMITCS.m_nRoleId = (int)player.GetRoleDBID ();
+			cMD_TRADE_MALL_LIMITCS.Cmd = 14125;
+			GameOnlineManager.MainConnection.SendMsg (cMD_TRADE_MALL_LIMITCS);
+		}
+		private void OnLimitWarp (ref byte[] data, int msgLen)
+		{
+			CMD_TRADE_MALL_LIMITSC cMD_TRADE_MALL_LIMITSC = new CMD_TRADE_MALL_LIMITSC ();
+			cMD_TRADE_MALL_LIMITSC.Decode (ref data, 0, msgLen);
+			for (int i = 0; i < cMD_TRADE_MALL_LIMITSC.m_arrItemList_arraylen; i++) {
+				if (cMD_TRADE_MALL_LIMITSC.m_arrItemList[i] != null) {
+					// For a sold-out limit, a matching flag-2 shop entry is removed in place of
+					// listing the limit; the first category that matches stops the search.
+					bool flag = cMD_TRADE_MALL_LIMITSC.m_arrItemList[i].m_dwLeftCnt == 0u;
+					if (flag) {
+						bool flag2 = this.CheckEmpty (cMD_TRADE_MALL_LIMITSC.m_arrItemList [i], this.HotItems) || this.CheckEmpty (cMD_TRADE_MALL_LIMITSC.m_arrItemList [i], this.ItemItems) || this.CheckEmpty (cMD_TRADE_MALL_LIMITSC.m_arrItemList [i], this.GiftItems) || this.CheckEmpty (cMD_TRADE_MALL_LIMITSC.m_arrItemList [i], this.CashItems);
+						if (!flag2) {
+							this.LimitItems.Add (cMD_TRADE_MALL_LIMITSC.m_arrItemList [i]);
+						}
+					} else {
+						this.LimitItems.Add (cMD_TRADE_MALL_LIMITSC.m_arrItemList [i]);
+					}
+				}
+			}
+			this.FireRefreshMallListEvent ();
+		}
+		public void BuyMall (MallItem item)
+		{
+			CMD_TRADE_MALL_BUYCS cMD_TRADE_MALL_BUYCS = new CMD_TRADE_MALL_BUYCS ();
+			cMD_TRADE_MALL_BUYCS.m_nMallId = item.m_dwMallId;
+			cMD_TRADE_MALL_BUYCS.m_nItemId = item.m_dwItemId;
+			// Each purchase buys exactly one.
+			cMD_TRADE_MALL_BUYCS.m_nCnt = 1;
+			cMD_TRADE_MALL_BUYCS.Cmd = 14126;
+			GameOnlineManager.MainConnection.SendMsg (cMD_TRADE_MALL_BUYCS);
+		}
+		private void OnBuyWarp (ref byte[] data, int msgLen)
+		{
+			CMD_TRADE_MALL_BUYSC cMD_TRADE_MALL_BUYSC = new CMD_TRADE_MALL_BUYSC ();
+			cMD_TRADE_MALL_BUYSC.Decode (ref data, 0, msgLen);
+			// Result codes: 5 success, 2 no money with a recharge prompt, 4 no room, 1 not enough,
+			// 3 failure; any other code shows nothing.
+			bool flag = cMD_TRADE_MALL_BUYSC.m_nResult == 5;
+			if (flag) {
+				UIMsgCenter.Notify (Localization.GetString ("buy_success"), false);
+				MallUIView.Instance.RefreshMoney ();
+				for (int i = 0; i < this.LimitItems.Count; i++) {
+					bool flag2 = this.LimitItems [i].m_dwMallId == cMD_TRADE_MALL_BUYSC.m_dwMallId && this.LimitItems [i].m_dwItemId == cMD_TRADE_MALL_BUYSC.m_dwItemId;
+					if (flag2) {
+						this.LimitItems [i].m_dwLeftCnt = cMD_TRADE_MALL_BUYSC.m_dwLeftCnt;
+						this.LimitItems [i].m_dwPesonLimit = cMD_TRADE_MALL_BUYSC.m_dwPesonLimit;
+						this.LimitItems [i].m_dwTotalLimit = cMD_TRADE_MALL_BUYSC.m_dwTotalLimit;
+						// Assumes CurrentItem is set while a limited item is being bought.
+						this.CurrentItem.RefreshItem ();
+						return;
+					}
+				}
+			} else {
+				bool flag3 = cMD_TRADE_MALL_BUYSC.m_nResult == 2;
+				if (flag3) {
+					UIMsgCenter.MsgBox (Localization.GetString ("notify_nomoney"), UIMsgBox.ButtonType.YESNO, new UIMsgBox.OnMsgBoxResult (this.EnsureCharge), null, null, null, null);
+				} else {
+					bool flag4 = cMD_TRADE_MALL_BUYSC.m_nResult == 4;
+					if (flag4) {
+						UIMsgCenter.Notify (Localization.GetString ("inlay_assemblenoroom"), false);
+					} else {
+						bool flag5 = cMD_TRADE_MALL_BUYSC.m_nResult == 1;
+						if (flag5) {
+							UIMsgCenter.Notify (Localization.GetString ("mall_noenough"), false);
+						} else {
+							bool flag6 = cMD_TRADE_MALL_BUYSC.m_nResult == 3;
+							if (flag6) {
+								UIMsgCenter.Notify (Localization.GetString ("buy_false"), false);
+							}
+						}
+					}
+				}
+			}
+		}
+		private void EnsureCharge (UIMsgBox.Result result)
+		{
+			// Result ID 0 opens the recharge panel.
+			bool flag = (int)result.ResultID == 0;
+			if (flag) {
+				MainUI.Instance.ToggleUIBlock ("Recharge");
+			}
+		}
+		public void FireRefreshMallListEvent ()
+		{
+			bool flag = this.refreshMallLimitHandler != null;
+			if (flag) {
+				this.refreshMallLimitHandler ();
+			}
+		}
+		private bool CheckZero (MallItem item)
+		{
+			bool result = true;
+			bool flag = item.m_dwLimitFlag == 2 && item.m_dwLeftCnt == 0u;
+			if (flag) {
+				result = false;
+			}
+			return result;
+		}
+		private bool CheckEmpty (MallLimitItem item, List<MallItem> list)
+		{
+			bool result = false;
+			for (int i = 0; i < list.Count; i++) {
+				// Removes at most one match and reports whether it found one.
+				bool flag = list [i].m_dwMallId == item.m_dwMallId && list [i].m_dwItemId == item.m_dwItemId && list [i].m_dwLimitFlag == 2;
+				if (flag) {
+					list.Remove (list [i]);
+					result = true;
+					break;
+				}
+			}
+			return result;
+		}
+		private void CheckDisCount (MallItem item, List<MallItem> list)
+		{
+			for (int i = 0; i < list.Count; i++) {
+				bool flag = list [i].m_dwMallId == item.m_dwMallId && list [i].m_dwItemId == item.m_dwItemId && list [i].m_dwDiscountFlag != 0u;
+				if (flag) {
+					list [i].m_dwDiscountFlag = 0u;
+					break;
+				}
+			}
+		}
+		public void CheckAllDisCount (MallItem item)
+		{
+			for (int i = 0; i < this.HotItems.Count; i++) {
+				bool flag = this.HotItems [i].m_dwMallId == item.m_dwMallId && this.HotItems [i].m_dwItemId == item.m_dwItemId && this.HotItems [i].m_dwDiscountFlag != 0u;
+				if (flag) {
+					// Removing inside the forward loop skips the entry right after each removal.
+					this.HotItems.Remove (this.HotItems [i]);
+				}
+			}
+			this.CheckDisCount (item, this.ItemItems);
+			this.CheckDisCount (item, this.GiftItems);
+			this.CheckDisCount (item, this.CashItems);
+		}
+	}
+}

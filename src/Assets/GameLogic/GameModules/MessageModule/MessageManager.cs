@@ -1,0 +1,264 @@
+using Assets.Core;
+using Assets.Core.Helper;
+using Assets.GameLogic.GameModules.CharacterModule;
+using Assets.GameLogic.GameModules.OperaModule;
+using CProto;
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Assets.GameLogic.GameModules.MessageModule
+{
+	/// <summary>
+	/// Queue of notices, sounds, scenes and panel toggles, drained one entry per Update.
+	/// </summary>
+	public class MessageManager
+	{
+		private bool _instant = true;
+		private float _interval = 2f;
+		private List<NotifyInfo> cacheList = new List<NotifyInfo> ();
+		public bool Instant
+		{
+			set
+			{
+				this._instant = value;
+			}
+		}
+		public void Update ()
+		{
+			bool flag = !this._instant;
+			if (!flag)
+			{
+				bool flag2 = this.cacheList.Count <= 0;
+				if (!flag2)
+				{
+					// Nothing is shown while a scene loads or a story scene plays; the head entry
+					// waits.
+					bool flag3 = SceneLoading.Instance.IsLoading () || Module<Assets.GameLogic.GameModules.OperaModule.OperaModule>.Instance.operaMgr.IsShowing;
+					if (!flag3)
+					{
+						NotifyInfo currInfo = this.cacheList [0];
+						switch (currInfo.type)
+						{
+						case NotifyType._string:
+							this.handleText (ref currInfo);
+							break;
+						case NotifyType._sprite:
+							this.handleSprite (ref currInfo);
+							break;
+						case NotifyType._drama:
+							this.handleDrama (ref currInfo);
+							break;
+						case NotifyType._showUI:
+							this.handleShowUI (ref currInfo, true);
+							break;
+						case NotifyType._hideUI:
+							this.handleShowUI (ref currInfo, false);
+							break;
+						case NotifyType._system:
+							this.handleSystemNotify (ref currInfo);
+							break;
+						case NotifyType._notifyCb:
+							this.handleNotifyCb (ref currInfo);
+							break;
+						}
+					}
+				}
+			}
+		}
+		public void dispose ()
+		{
+			this.cacheList.Clear ();
+		}
+		protected void handleDrama (ref NotifyInfo notifyInfo)
+		{
+			// Scene and sprite entries wait until no notice is visible; the other types are
+			// removed at once.
+			bool flag = !UIMsgCenter.IsNotifyVisible ();
+			if (flag)
+			{
+				try
+				{
+					// A story id that fails to parse raises a format error, which this catch does
+					// not handle.
+					short num = Convert.ToInt16 (notifyInfo.notifyString);
+					OperaManager operaManager = Module<Assets.GameLogic.GameModules.OperaModule.OperaModule>.Instance.operaMgr;
+					operaManager.loadDrama (num);
+					operaManager.showDrama ();
+				}
+				catch (GameException ex)
+				{
+					Debug.LogError (ex.Message);
+				}
+				// The entry is removed even when loading failed, so one bad scene does not block
+				// the queue.
+				this.cacheList.RemoveAt (0);
+			}
+		}
+		protected void handleSprite (ref NotifyInfo notifyInfo)
+		{
+			bool flag = !UIMsgCenter.IsNotifyVisible ();
+			if (flag)
+			{
+				UIMsgCenter.SpriteNotify (notifyInfo.notifyString, true);
+				bool flag2 = notifyInfo.notifyString == "main_levelup";
+				if (flag2)
+				{
+					int version = (int)Module<CharacterManager>.Instance.MasterPlayer ().GetAttribute (CONSTANT.Version);
+					AudioManager.Instance.PlayEffect ("E27", false, 1f, 1f);
+				}
+				else
+				{
+					bool flag3 = notifyInfo.notifyString == "newtarget";
+					if (flag3)
+					{
+						AudioManager.Instance.PlayEffect ("E25", false, 1f, 1f);
+					}
+					else
+					{
+						bool flag4 = notifyInfo.notifyString == "questaccomplish";
+						if (flag4)
+						{
+							AudioManager.Instance.PlayEffect ("E24", false, 1f, 1f);
+						}
+					}
+				}
+				this.cacheList.RemoveAt (0);
+			}
+		}
+		protected void handleText (ref NotifyInfo notifyInfo)
+		{
+			UIMsgCenter.Notify (notifyInfo.notifyString, true);
+			this.cacheList.RemoveAt (0);
+		}
+		protected void handleSystemNotify (ref NotifyInfo notifyInfo)
+		{
+			UIMsgCenter.SystemNotify (notifyInfo.notifyString, true, null, 0);
+			this.cacheList.RemoveAt (0);
+		}
+		protected void handleShowUI (ref NotifyInfo notifyInfo, bool show)
+		{
+			MainUI.Instance.ShowUIBlock (notifyInfo.notifyString, show);
+			this.cacheList.RemoveAt (0);
+		}
+		protected void handleNotifyCb (ref NotifyInfo notifyInfo)
+		{
+			NotifyCbInfo notifyCbInfo = notifyInfo as NotifyCbInfo;
+			bool flag = notifyCbInfo != null;
+			if (flag)
+			{
+				GameObject target = notifyCbInfo.target;
+				bool flag2 = target != null;
+				if (flag2)
+				{
+					target.SendMessage (notifyCbInfo.notifyString, SendMessageOptions.DontRequireReceiver);
+				}
+			}
+			this.cacheList.RemoveAt (0);
+		}
+		public void addNotifyString (NotifyInfo notifyInfo)
+		{
+			bool flag = this.cacheList.Count <= 0;
+			if (flag)
+			{
+				this.cacheList.Add (notifyInfo);
+			}
+			else
+			{
+				// Scene entries jump ahead of all non-scene entries but stay behind earlier scene
+				// entries.
+				bool flag2 = notifyInfo.type == NotifyType._drama;
+				if (flag2)
+				{
+					bool inserted = false;
+					for (int i = 0; i < this.cacheList.Count; i++)
+					{
+						bool flag3 = this.cacheList [i].type != NotifyType._drama;
+						if (flag3)
+						{
+							this.cacheList.Insert (i, notifyInfo);
+							inserted = true;
+							break;
+						}
+					}
+					if (!inserted)
+					{
+						this.cacheList.Add (notifyInfo);
+					}
+				}
+				else
+				{
+					// A hide cancels a queued show of the same panel instead of being queued
+					// itself.
+					bool flag4 = notifyInfo.type == NotifyType._hideUI;
+					if (flag4)
+					{
+						bool flag5 = true;
+						for (int j = 0; j < this.cacheList.Count; j++)
+						{
+							bool flag6 = this.cacheList [j].type == NotifyType._showUI && this.cacheList [j].notifyString == notifyInfo.notifyString;
+							if (flag6)
+							{
+								this.cacheList.RemoveAt (j);
+								flag5 = false;
+								break;
+							}
+						}
+						bool flag7 = flag5;
+						if (flag7)
+						{
+							this.cacheList.Add (notifyInfo);
+						}
+					}
+					else
+					{
+						// A show already queued for the same panel is not added again.
+						bool flag8 = notifyInfo.type == NotifyType._showUI;
+						if (flag8)
+						{
+							bool flag9 = true;
+							for (int k = 0; k < this.cacheList.Count; k++)
+							{
+								bool flag10 = this.cacheList [k].type == NotifyType._showUI && this.cacheList [k].notifyString == notifyInfo.notifyString;
+								if (flag10)
+								{
+									flag9 = false;
+									break;
+								}
+							}
+							bool flag11 = flag9;
+							if (flag11)
+							{
+								this.cacheList.Add (notifyInfo);
+							}
+						}
+						else
+						{
+							this.cacheList.Add (notifyInfo);
+						}
+					}
+				}
+			}
+		}
+		public void addNotifyString (string notifyString, NotifyType type)
+		{
+			NotifyInfo notifyInfo = new NotifyInfo ();
+			notifyInfo.notifyString = notifyString;
+			notifyInfo.type = type;
+			this.addNotifyString (notifyInfo);
+		}
+		public void addNotifyCbString (string notifyFunc, GameObject target)
+		{
+			// A null target adds nothing.
+			bool flag = target != null;
+			if (flag)
+			{
+				NotifyInfo notifyInfo = new NotifyCbInfo ();
+				notifyInfo.notifyString = notifyFunc;
+				(notifyInfo as NotifyCbInfo).target = target;
+				notifyInfo.type = NotifyType._notifyCb;
+				this.addNotifyString (notifyInfo);
+			}
+		}
+	}
+}

@@ -1,0 +1,196 @@
+using Assets.Core;
+using Assets.Core.DataManager;
+using UnityEngine;
+using Assets.GameLogic;
+using Assets.GameLogic.GameModules.CharacterModule;
+using Assets.GameLogic.GameModules.GameOnlineModule;
+using Assets.GameLogic.GameModules.TitleBarModule;
+using Assets.GameLogic.GameModules.Login;
+using Assets.GameLogic.Data;
+using Assets.GameLogic.GameModules.PackModule;
+using Assets.GameLogic.GameModules.VIPModule;
+using Assets.GameLogic.GameModules.GiftBagModule;
+using Assets.GameLogic.GameModules.ShopModule;
+using Assets.GameLogic.GameModules.BuddyModule;
+using Assets.GameLogic.GameModules.BattleFormation;
+using Assets.GameLogic.GameModules.RankListModule;
+using Assets.GameLogic.GameModules.ItemBagModule;
+using Assets.GameLogic.GameModules.TattooModule;
+using Assets.GameLogic.GameModules.MessageModule;
+using Assets.GameLogic.GameModules.GameSettingModule;
+using Assets.GameLogic.GameModules.QuestModule;
+using Assets.GameLogic.GameModules.TeachingModule;
+using Assets.GameLogic.GameModules.DataModule;
+using Assets.GameLogic.GameModules.MapDamageModule;
+using Assets.GameLogic.GameModules.EquipModule;
+using Assets.GameLogic.GameModules.TacticsModule;
+using Assets.GameLogic.GameModules.ArenaModule;
+using Assets.GameLogic.GameModules.ArmyRankModule;
+using Assets.GameLogic.GameModules.MainCityModule;
+using Assets.GameLogic.GameModules.RelationshipModule;
+using Login;
+using Assets.GameLogic.GameModules.LotteryModule;
+using Assets.GameLogic.GameModules.RechargeGiftModule;
+using Assets.GameLogic.GameModules.InviteCodeModule;
+using Assets.GameLogic.GameModules.SevenDaysGiftModule;
+using Assets.GameLogic.GameModules.MallModule;
+using Assets.GameLogic.GameModules.LevelRewardModule;
+using Assets.GameLogic.GameModules.InlayModule;
+using Assets.GameLogic.GameModules.MiracleModule;
+using Assets.GameLogic.GameModules.LotteryManager;
+using Assets.GameLogic.GameModules.SnatchingModule;
+
+namespace Assets.GameLogic.GameStates
+{
+    /// <summary>
+    /// Root state. It owns the lifetime of every gameplay module, creating them all on entry and
+    /// destroying them all on exit.
+    /// </summary>
+    public class GameBaseState : IState
+    {
+        public GameBaseState()
+        { }
+
+        public string Name()
+        {
+            return "GameBaseState";
+        }
+
+        public bool IsState(string name)
+        {
+            string holder = Name();
+            return name == Name();
+        }
+
+        public void OnEnter()
+        {
+            Debug.Log("Game base state entered.");
+
+            // Global settings load before any module is created, so GameDefines.CSConfig is
+            // already set when modules start. Only record 0 is used. If it is not a GlobalConfig,
+            // the cast leaves CSConfig null.
+            DataManager<GlobalConfig> globalConfig = new DataManager<GlobalConfig>();
+            globalConfig.Load("Data/GlobalConf");
+            GameDefines.CSConfig = globalConfig.GetData(0) as GlobalConfig;
+
+            // Every module created here needs a matching Destroy in OnExit, so add or remove both
+            // together.
+            Module<GameOnlineManager>.Create();
+            Module<CharacterManager>.Create();
+            Module<MessageModule>.Create();
+            Module<VIPManager>.Create();
+
+            Module<GiftBagModule>.Create();
+            Module<ShopModule>.Create();
+            Module<BuddyManager>.Create();
+            Module<BattleFormationMgr>.Create();
+            Module<PackObjManager>.Create();
+            Module<ItemBag>.Create();
+            Module<TattooBagModule>.Create();
+
+            Module<QuestModule>.Create();
+            Module<GameSettingModule>.Create();
+            Module<TeachingManager>.Create();
+            Module<TalkMessageManager>.Create();
+            Module<QuestDataManager>.Create();
+            Module<ConductDataManager>.Create();
+            Module<TreasureDataManager>.Create();
+            Module<MapNpcDataManager>.Create();
+            Module<EquipManager>.Create();
+
+            Module<TacticsModule>.Create();
+            Module<ArenaManager>.Create();
+            Module<ArmyRankMod>.Create();
+
+            Module<RelationshipManager>.Create();
+
+            Module<RechargeGiftManager>.Create();
+
+            Module<InviteCodeModule>.Create();
+
+            Module<SevenDaysGiftManager>.Create();
+            Module<MallManager>.Create();
+
+            Module<LevelRewardModule>.Create();
+            Module<InlayManager>.Create();
+
+            Module<MiracleMgr>.Create();
+
+            Module<LotteryManager>.Create();
+            Module<SnatchingManager>.Create();
+
+            // Login is pushed only after every module has been created.
+            StateManager.Instance.PushState("LoginState");
+        }
+
+        public void Update()
+        {
+            // Only these three modules are ticked by this state. Other modules get no Update from
+            // here.
+            Module<GameOnlineManager>.Instance.Update();
+            Module<BattleFormationMgr>.Instance.Update();
+
+            Module<BuddyManager>.Instance.Update();
+        }
+
+        public void OnExit()
+        {
+            // Scene interchange objects are cleared before any module is destroyed.
+            SceneManager.Instance.DeleteAllInterchangeObject();
+            Debug.Log("Game base state exited.");
+
+            //	-destroy core modules
+            Module<LotteryManager>.Destroy();
+
+            Module<InlayManager>.Destroy();
+
+            Module<GiftBagModule>.Destroy();
+
+            Module<ArmyRankMod>.Destroy();
+
+            Module<MessageModule>.Destroy();
+            Module<VIPManager>.Destroy();
+            Module<CharacterManager>.Destroy();
+            Module<ShopModule>.Destroy();
+
+            Module<BuddyManager>.Destroy();
+            Module<BattleFormationMgr>.Destroy();
+            Module<PackObjManager>.Destroy();
+            Module<ItemBag>.Destroy();
+            Module<TattooBagModule>.Destroy();
+            Module<TeachingManager>.Destroy();
+
+            Module<MallManager>.Destroy();
+
+            Module<QuestModule>.Destroy();
+            Module<TalkMessageManager>.Destroy();
+            Module<QuestDataManager>.Destroy();
+            Module<ConductDataManager>.Destroy();
+            Module<TreasureDataManager>.Destroy();
+            Module<MapNpcDataManager>.Destroy();
+            Module<GameSettingModule>.Destroy();
+            Module<EquipManager>.Destroy();
+            Module<TacticsModule>.Destroy();
+            Module<ArenaManager>.Destroy();
+            Module<RelationshipManager>.Destroy();
+            Module<RechargeGiftManager>.Destroy();
+            Module<SevenDaysGiftManager>.Destroy();
+            Module<InviteCodeModule>.Destroy();
+            Module<LevelRewardModule>.Destroy();
+            Module<SnatchingManager>.Destroy();
+            Module<GameOnlineManager>.Destroy();
+
+            Module<MiracleMgr>.Destroy();
+
+            // The cursor is cleared only after all modules are gone.
+            UICursor.Clear();
+        }
+
+        public void OnOverlap()
+        {}
+
+        public void OnResume()
+        {
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class CGController : MonoBehaviour {
+
+    public static CGController Instance;
+    private GameObject _mainCamera;
+    private GameObject _uiCamera;
+
+	// Use this for initialization
+	void Awake() {
+        // The most recently awakened controller replaces any earlier one.
+        Instance = this;
+        this.gameObject.AddComponent<cg_Component>(); 
+
+        // Captured here because Camera.main and GameObject.Find only find active objects, and
+        // Start deactivates them.
+        _mainCamera = Camera.main.gameObject;
+        _uiCamera = GameObject.Find("UICamera");
+    }
+
+    void OnDestroy() {
+        Instance = null;
+        _mainCamera.SetActiveRecursively(true);
+        _uiCamera.SetActiveRecursively(true);
+    }
+
+    void Start() {
+        _mainCamera.SetActiveRecursively(false);
+        _uiCamera.SetActiveRecursively(false);
+    }
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,36 @@
+using Protocol;
+namespace CProto
+{
+    /// <summary>
+    /// Challenge request with a four-byte monster group id.
+    /// </summary>
+    public class CMD_CHALLENGE_MONSTERGROUPCS : ProtocolHead
+    {
+        public uint m_monsterGrpID;
+
+        public CMD_CHALLENGE_MONSTERGROUPCS() {
+        }
+        public override void Encode(ref byte[] buffer, ref int buffersize, int startIndex)
+        {
+        TPackBuffer packer = new TPackBuffer(ref buffer,buffersize,startIndex+7);
+    // The uint is sent through an int cast, which preserves its bits.
+    packer.PackInt((int)m_monsterGrpID);
+    buffersize = packer.GetSize();
+        // Len is 4 + 7 = 11.
+        this.Len = (ushort)(buffersize + 7);
+        int index = 7;
+        buffersize = buffersize + 7;
+        base.Encode(ref buffer,ref index,0);
+        }
+        public override int Decode(ref byte[] buffer,int startIndex, int tailIndex)
+        {
+        TUnpackBuffer upLoader = new TUnpackBuffer(ref buffer,startIndex+7,tailIndex);
+    m_monsterGrpID = (uint)upLoader.UnPackInt();
+        int allSize = upLoader.GetSize();
+        this.Len = (ushort)(allSize + 7);
+        int index = 7;
+        base.Decode(ref buffer,0,index);
+            return allSize;
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using Protocol;
+namespace CProto
+{
+    /// <summary>
+    /// Cooldown reply with a result byte followed by a four-byte gold amount.
+    /// </summary>
+    public class CMD_TACTICS_COOLDOWNSC : ProtocolHead
+    {
+        public byte m_bResult;
+        public uint m_dwCostGold;
+
+        public CMD_TACTICS_COOLDOWNSC() {
+        }
+        public override void Encode(ref byte[] buffer, ref int buffersize, int startIndex)
+        {
+        TPackBuffer packer = new TPackBuffer(ref buffer,buffersize,startIndex+7);
+    packer.PackByte(m_bResult);
+    // Field order must match the other side exactly: byte first, then int, giving a five-byte
+    // body.
+    packer.PackInt((int)m_dwCostGold);
+    buffersize = packer.GetSize();
+        // Len is 5 + 7 = 12.
+        this.Len = (ushort)(buffersize + 7);
+        int index = 7;
+        buffersize = buffersize + 7;
+        base.Encode(ref buffer,ref index,0);
+        }
+        public override int Decode(ref byte[] buffer,int startIndex, int tailIndex)
+        {
+        TUnpackBuffer upLoader = new TUnpackBuffer(ref buffer,startIndex+7,tailIndex);
+    m_bResult = upLoader.UnPackByte();
+    m_dwCostGold = (uint)upLoader.UnPackInt();
+        int allSize = upLoader.GetSize();
+        this.Len = (ushort)(allSize + 7);
+        int index = 7;
+        base.Decode(ref buffer,0,index);
+            return allSize;
+        }
+    }
+}

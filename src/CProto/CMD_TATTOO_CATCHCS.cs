@@ -1,0 +1,36 @@
+using Protocol;
+namespace CProto
+{
+    /// <summary>
+    /// Catch request naming a catcher by a one-byte id.
+    /// </summary>
+    public class CMD_TATTOO_CATCHCS : ProtocolHead
+    {
+        public byte m_bCatcherID;
+
+        public CMD_TATTOO_CATCHCS() {
+        }
+        public override void Encode(ref byte[] buffer, ref int buffersize, int startIndex)
+        {
+        TPackBuffer packer = new TPackBuffer(ref buffer,buffersize,startIndex+7);
+    // A single-byte field limits ids to the range 0 to 255.
+    packer.PackByte(m_bCatcherID);
+    buffersize = packer.GetSize();
+        // The body is one byte, so Len is 8.
+        this.Len = (ushort)(buffersize + 7);
+        int index = 7;
+        buffersize = buffersize + 7;
+        base.Encode(ref buffer,ref index,0);
+        }
+        public override int Decode(ref byte[] buffer,int startIndex, int tailIndex)
+        {
+        TUnpackBuffer upLoader = new TUnpackBuffer(ref buffer,startIndex+7,tailIndex);
+    m_bCatcherID = upLoader.UnPackByte();
+        int allSize = upLoader.GetSize();
+        this.Len = (ushort)(allSize + 7);
+        int index = 7;
+        base.Decode(ref buffer,0,index);
+            return allSize;
+        }
+    }
+}
