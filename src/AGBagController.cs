@@ -1,7 +1,6 @@
 using UnityEngine;
 using Assets.GameLogic.GameModules.PackModule;
 using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.GameLogic.GameModules.Character;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using CProto;
 using Assets.Core.Network;

@@ -2,7 +2,6 @@ using UnityEngine;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.Core;
 using CProto;
-using Assets.GameLogic.GameModules.Character;
 using Assets.GameLogic.GameModules.Worldmap;
 using Assets.GameLogic.GameModules.ArmyGroupModule;
 
@@ -71,7 +70,7 @@ public class AGBattle
     #region  提示进入帮派UI
     private void EnsureOpenAG(UIMsgBox.Result result)
     {
-        if (result.ResultID == UIMsgBox.ReturnID.BID_YES)
+        if (result.ResultID == UIMsgBox.ResultID.YES)
         {
             MainUI.Instance.ToggleUIBlock("ArmyGroupUI");
         }
@@ -84,7 +83,7 @@ public class AGBattle
 
     private void EnsureClose(UIMsgBox.Result result)
     {
-        if (result.ResultID == UIMsgBox.ReturnID.BID_OK)
+        if (result.ResultID == UIMsgBox.ResultID.YES)
         {
             //打开转换UI
             MainUI.Instance.ShowUIBlock("TransitionAGUI", false);

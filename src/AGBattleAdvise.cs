@@ -1,7 +1,6 @@
 using UnityEngine;
 using Assets.Core.DataManager;
 using Assets.GameLogic.Data;
-using Assets.GameLogic.GameModules.PlayerModule;
 using Assets.Core;
 using Assets.GameLogic.GameModules.CharacterModule;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Assets.Core.Helper;
 using CProto;
-using Assets.GameLogic.GameModules.Alliance;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.Core;
 

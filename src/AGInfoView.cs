@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.GameLogic.GameModules.SceneModule;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.ArmyGroupModule;
 

@@ -4,7 +4,6 @@ using Assets.Core;
 using Assets.GameLogic.GameModules.ArmyGroupModule;
 using Assets.GameLogic.GameModules.ChatModule;
 using Assets.GameLogic.GameModules.RelationshipModule;
-using Assets.GameLogic.GameModules.TeamRaidModule;
 
 /// <summary>
 /// One row of the member management list; clicking it opens an action menu for that member.

@@ -2,15 +2,11 @@ using UnityEngine;
 using System.Collections.Generic;
 using Assets.Core;
 using Assets.Core.Helper;
-using Assets.GameLogic.GameModules.TaskModule;
 using Assets.GameLogic.GameModules.ShopModule;
-using Assets.GameLogic.GameModules.SceneModule;
 using Assets.GameLogic.GameModules.PackModule;
 using Assets.GameLogic.Data;
-using Assets.GameLogic.GameModules.SoundModule;
 using Assets.GameLogic.GameModules.ArmyGroupModule;
 using Assets.GameLogic.GameModules.BuddyModule;
-using Assets.GameLogic.Items;
 using Assets.GameLogic.GameModules.CharacterModule;
 
 /// <summary>
@@ -93,7 +89,7 @@ public class AGShopView : MonoBehaviour {
 	}
 
 	private void EnsureOpenAG(UIMsgBox.Result result){
-		if (result.ResultID == UIMsgBox.ButtonIndex.YES) {
+		if (result.ResultID == UIMsgBox.ResultID.YES) {
 			MainUI.Instance.ToggleUIBlock("ArmyGroupUI");
 		}
 	}
@@ -177,7 +173,7 @@ public class AGShopView : MonoBehaviour {
 	/// </summary>
 	private void OnMsgBoxResult(UIMsgBox.Result result)
 	{
-		if (result.ResultID == UIMsgBox.ButtonIndex.YES) {
+		if (result.ResultID == UIMsgBox.ResultID.YES) {
 			switch (CurrentHint) {
 			case HintType.GoldNotEnough:
 				MainUI.Instance.ToggleUIBlock("Recharge");

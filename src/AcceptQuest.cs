@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.GameLogic.Net;
 using CProto;
 using Assets.Core;
 using Assets.GameLogic.GameModules.QuestModule;

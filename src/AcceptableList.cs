@@ -1,7 +1,5 @@
 using UnityEngine;
-using Assets.GameLogic.GameDataManager;
 using Assets.GameLogic.Data;
-using net;
 using CProto;
 using Assets.Core;
 using Assets.GameLogic.GameModules.DataModule;

@@ -1,8 +1,6 @@
 using UnityEngine;
-using Assets.GameLogic.State;
 using Assets.Core;
 using Assets.GameLogic.GameModules.GameOnlineModule;
-using Assets.GameLogic.GameModules.UserProfileModule;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.Data;
 using Assets.Core.Helper;

@@ -1,6 +1,5 @@
 using Assets.Core;
 using Assets.GameLogic.Data;
-using Assets.GameLogic.GameDefine;
 using Assets.GameLogic.GameModules.ActivityBoardModule;
 using Assets.GameLogic.GameModules.CharacterModule;
 using UnityEngine;

@@ -1,8 +1,6 @@
 using Assets.Core;
 using Assets.Core.Helper;
 using Assets.GameLogic.Data;
-using Assets.GameLogic.Data.DataType;
-using Assets.GameLogic.GameDefine;
 using Assets.GameLogic.GameModules.ActivityBoardModule;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.PackModule;

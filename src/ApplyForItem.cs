@@ -2,11 +2,8 @@ using UnityEngine;
 using Assets.GameLogic.GameModules.ArmyGroupModule;
 using Assets.GameLogic.Data;
 using Assets.Core;
-using Assets.GameLogic.GameModules.KingOnlineModule;
-using Assets.Core.Graphic;
 using CProto;
 using Assets.Core.Helper;
-using Assets.GameLogic.GameModules.SceneModule;
 using System.Text;
 
 /// <summary>

@@ -3,8 +3,6 @@ using System.Collections;
 using CProto;
 using System.Collections.Generic;
 using Assets.GameLogic.GameModules.ArmyGroupModule;
-using Assets.Core.Graphic;
-using Assets.GameLogic.GameModules.SceneModule;
 using System.Linq;
 
 /// <summary>

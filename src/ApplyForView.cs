@@ -3,7 +3,6 @@ using System.Collections;
 using Assets.GameLogic.GameModules.ArmyGroupModule;
 using Assets.Core;
 using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.GameLogic.GameModules.SceneModule;
 using CProto;
 using System.Collections.Generic;
 

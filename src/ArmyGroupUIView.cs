@@ -290,7 +290,7 @@ public class ArmyGroupUIView : MonoBehaviour
 
     private void EnCancel(UIMsgBox.Result result)
     {
-        if (result.ResultID == UIMsgBox.Result.ResultType.YES)
+        if (result.ResultID == UIMsgBox.ResultID.YES)
         {
             Module<ArmyGroupManager>.Instance.SendLeaveRequest(Master.GetRoleDBID());
         }

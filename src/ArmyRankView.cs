@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 
-using mxml;
 using System.Collections.Generic;
 
 using Assets.Core;

@@ -1,11 +1,9 @@
 using UnityEngine;
 using Assets.Core.Helper;
-using Assets.Core.User;
 using Assets.Core;
 using Assets.GameLogic.GameModules;
 using Assets.GameLogic.GameModules.BabelModule;
 using CProto;
-using Assets.Core.AssetLoader;
 
 /// <summary>
 /// Holds a fixed number of floor pages in a paged grid and keeps the centred page in step with the

@@ -1,11 +1,9 @@
 using UnityEngine;
 using Assets.Core.Helper;
-using Assets.Core.User;
 using Assets.Core;
 using Assets.GameLogic.GameModules;
 using Assets.GameLogic.GameModules.BabelModule;
 using CProto;
-using Assets.Core.AssetLoader;
 
 /// <summary>
 /// One page of five cells. The cell numbering and the current-floor math below use different

@@ -1,10 +1,8 @@
 using UnityEngine;
 using Assets.Core.Helper;
-using Assets.Core.User;
 using Assets.Core;
 using Assets.GameLogic.GameModules;
 using CProto;
-using Assets.Core.AssetLoader;
 
 /// <summary>
 /// One row per rank, created or destroyed to match the array length. Rows are laid out 70 units

@@ -1,10 +1,8 @@
 using UnityEngine;
 using Assets.Core.Helper;
-using Assets.Core.User;
 using Assets.Core;
 using Assets.GameLogic.GameModules;
 using CProto;
-using Assets.Core.AssetLoader;
 
 /// <summary>
 /// One ranking row. The display position is passed in, not read from the record.

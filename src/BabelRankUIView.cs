@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Assets.Core.Helper;
-using Assets.Core.User;
 using Assets.Core;
 using Assets.GameLogic.GameModules;
 using Assets.GameLogic.GameModules.BabelModule;
 using CProto;
-using Assets.Core.AssetLoader;
 
 public class BabelRankUIView : MonoBehaviour
 {

@@ -1,10 +1,8 @@
 using UnityEngine;
 using Assets.Core.Helper;
-using Assets.Core.User;
 using Assets.Core;
 using Assets.GameLogic.GameModules;
 using CProto;
-using Assets.Core.AssetLoader;
 
 /// <summary>
 /// This component has no behaviour; its Start and Update methods are empty.

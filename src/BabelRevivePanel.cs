@@ -1,11 +1,9 @@
 using UnityEngine;
 using Assets.Core.Helper;
-using Assets.Core.User;
 using Assets.Core;
 using Assets.GameLogic.GameModules;
 using CProto;
 using Assets.GameLogic.GameModules.BabelModule;
-using Assets.Core.AssetLoader;
 using Assets.GameLogic.GameModules.PackModule;
 using Assets.GameLogic.GameModules.CharacterModule;
 
@@ -64,7 +62,7 @@ public class BabelRevivePanel : MonoBehaviour
 
     void EnsureRevive(UIMsgBox.Result result)
     {
-        if (result.ResultID == UIMsgBox.ButtonType.YES)
+        if (result.ResultID == UIMsgBox.ResultID.YES)
         {
             Module<BabelManager>.Instance.BabelState = BabelManager.BABEL_NORMAL;
             BabelUIView.Instance.EnableRevivePanel(false);
@@ -77,7 +75,7 @@ public class BabelRevivePanel : MonoBehaviour
     /// </summary>
     void EnsureRecharge(UIMsgBox.Result result)
     {
-        if (result.ResultID == UIMsgBox.ButtonType.YES)
+        if (result.ResultID == UIMsgBox.ResultID.YES)
         {
             MainUI.Instance.ToggleUIBlock("Recharge");
         }

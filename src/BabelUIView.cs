@@ -1,19 +1,15 @@
 using UnityEngine;
 using Assets.Core.Helper;
-using Assets.Core.User;
 using Assets.Core;
 using Assets.GameLogic.Data;
 using Assets.GameLogic.GameModules;
 using Assets.GameLogic.GameModules.BabelModule;
 using CProto;
-using Assets.Core.AssetLoader;
 using Assets.GameLogic.GameModules.ItemBagModule;
 using Assets.GameLogic.GameModules.PackModule;
 using Assets.GameLogic.GameModules.Worldmap;
 using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.GameLogic.GameModules.SociatyModule;
 using Assets.GameLogic.GameModules.MessageModule;
-using Assets.GameLogic.GameModules.GoodsModule;
 using Assets.GameLogic.GameModules.VIPModule;
 
 /// <summary>
@@ -368,7 +364,7 @@ public class BabelUIView : MonoBehaviour
 
    void EnsureReset(UIMsgBox.Result result)
    {
-       if (result.ResultID == UIMsgBox.ButtonType.YES)
+       if (result.ResultID == UIMsgBox.ResultID.YES)
        {
            Module<BabelManager>.Instance.BabelState = BabelManager.BABEL_NORMAL;
            RevivePanelObj.SetActiveRecursively(false);
@@ -378,7 +374,7 @@ public class BabelUIView : MonoBehaviour
 
    void EnsureRecharge(UIMsgBox.Result result)
    {
-       if (result.ResultID == UIMsgBox.ButtonType.YES)
+       if (result.ResultID == UIMsgBox.ResultID.YES)
        {
            MainUI.Instance.ToggleUIBlock("Recharge");
        }

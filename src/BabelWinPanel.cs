@@ -1,11 +1,9 @@
 using UnityEngine;
 using Assets.Core.Helper;
-using Assets.Core.User;
 using Assets.Core;
 using Assets.GameLogic.Data;
 using Assets.GameLogic.GameModules;
 using Assets.GameLogic.GameModules.BabelModule;
-using Assets.Core.AssetLoader;
 using Assets.GameLogic.GameModules.CharacterModule;
 using CProto;
 using Assets.GameLogic.GameModules.MessageModule;

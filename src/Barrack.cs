@@ -101,7 +101,7 @@ public class BuddyInfo : MonoBehaviour
 
     private void OnRecycle(UIMsgBox.Result result)
     {
-        if (result.ResultID == UIMsgBox.ButtonResult.BOX_RESULT_YES)
+        if (result.ResultID == UIMsgBox.ResultID.YES)
         {
             // Recruit-state roles are not owned yet, so there is nothing to dismiss; both owned
             // states send the same delete request.
@@ -335,7 +335,7 @@ public class BuddyInfo : MonoBehaviour
 
     void OnOpenTavern(UIMsgBox.Result result)
     {
-        if (result.ResultID == UIMsgBox.ButtonResult.BOX_RESULT_YES)
+        if (result.ResultID == UIMsgBox.ResultID.YES)
         {
             MainUI.Instance.ToggleUIBlock("TavernUI");
         }

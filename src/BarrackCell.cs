@@ -4,8 +4,6 @@ using Assets.Core.Helper;
 using Assets.GameLogic;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.BuddyModule;
-using Assets.GameLogic.GameModules.CombatModule;
-using Assets.GameLogic.GameModules.BagModule;
 using Assets.GameLogic.GameModules.TeachingModule;
 
 

@@ -1,11 +1,9 @@
 using System;
 using Assets.Core;
-using Assets.Core.Interface;
 using Assets.GameLogic.GameModules.BattleModule;
 using Assets.GameLogic.GameModules.DungeonModule;
 using Assets.Core.Helper;
 using CProto;
-using Proto;
 using UnityEngine;
 
 /// <summary>

@@ -1,12 +1,10 @@
 using UnityEngine;
 using Assets.Core.Helper;
-using Assets.Core.User;
 using Assets.Core;
 using Assets.GameLogic.Data;
 using Assets.GameLogic.GameModules;
 using Assets.GameLogic.GameModules.BibleModule;
 using CProto;
-using Assets.Core.AssetLoader;
 
 /// <summary>
 /// One feature tile. Its state picks the colour or grey look and what a click does.

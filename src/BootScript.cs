@@ -2,7 +2,7 @@ using System.Diagnostics;
 using Assets.Core;
 using Assets.Core.Helper;
 using Assets.GameLogic;
-using Assets.GameLogic.GameState;
+using Assets.GameLogic.GameStates;
 using UnityEngine;
 
 public class BootScript : MonoBehaviour

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Assets.GameLogic;
-using Assets.GameLogic.GameModules.BaseData;
 using Assets.GameLogic.GameModules.BuddyModule;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.Core;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Assets.Core;
 using Assets.GameLogic.GameModules.CharacterModule;
-using FaCharacterControl;
 using Assets.GameLogic.GameModules.MainCityModule;
 
 /// <summary>

@@ -1,9 +1,7 @@
 using Assets.GameLogic.GameModules.ArmyGroupModule;
-using Assets.GameLogic.GameModules.Battle;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using Assets.GameLogic.GameModules.Worldmap;
-using Assets.GameLogic.Battle;
 using Assets.GameLogic.Data;
 using CProto;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtoBuf;
 using Assets.Core;
 using Assets.GameLogic;
 using Assets.GameLogic.Data;

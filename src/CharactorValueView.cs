@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtoBuf;
 using System.Collections.Generic;
 using Assets.Core;
 using Assets.GameLogic.Data;

@@ -6,8 +6,6 @@ using Assets.Core;
 using Assets.Core.Helper;
 using Assets.GameLogic.GameModules.PackModule;
 using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.GameLogic.GameModules.StateModule;
-using Assets.GameLogic.GameModules.ShareGameModule;
 using Assets.GameLogic.GameModules.TeachingModule;
 using Assets.GameLogic.GameModules.BattleFormation;
 using Assets.GameLogic.GameModules.ItemBagModule;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Assets.GameLogic.GameModules.ChatModule;
-using Assets.GameLogic.NetworkLib;
 using Assets.Core;
 
 /// <summary>

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using Assets.GameLogic.GameModules.ChatModule;
-using Assets.GameLogic.NetworkLib;
 using Assets.Core;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.PackModule;
@@ -37,8 +36,8 @@ public class ChatView : MonoBehaviour
     /// Starting at -3 lets the first send pass the 3-second gap check at any time since startup.
     /// </summary>
     private int _oldTime = -3;
-    private int _channelSend = (int)Message.ChatChannelType.CHANNEL_WORLD;
-    private int _curMsgType = (int)Message.ChatMessageType.MSG_NORMAL;
+    private int _channelSend = (int)ChatMessage.ChannelType.World;
+    private int _curMsgType = (int)ChatMessage.MessageType.Normal;
     // Use this for initialization
     void Start()
     {
@@ -158,14 +157,14 @@ public class ChatView : MonoBehaviour
             ChatMessage msg = new ChatMessage(_curMsgType, _channelSend, _name, str);
             msg.vipLv = (int)_master.GetAttribute(CONSTANT.LIFEATT_VIP);
             
-            if (_channelSend == (int)Message.ChatChannelType.CHANNEL_PERSON)
+            if (_channelSend == (int)ChatMessage.ChannelType.Person)
             {
                 // Whisper channel IDs come from hashing the target's name, so both sides derive
                 // the same ID.
                 msg.channelID = WelnoRio.Md5SumInt(labelText);
                 Module<ChatManager>.Instance.PersonName = labelText;
             }
-            else if (_channelSend == (int)Message.ChatChannelType.CHANNEL_GANG)
+            else if (_channelSend == (int)ChatMessage.ChannelType.Gang)
             {
                 msg.channelID = (int)_master.GetAttribute(CONSTANT.LIFEATT_GANG_ID);
                 // A zero gang ID means the player has no group, and the team message is dropped
@@ -234,7 +233,7 @@ public class ChatView : MonoBehaviour
 
         // Resets the type on every switch, so the horn type holds only while "chat_trumpet" is
         // selected.
-        _curMsgType = (int)Message.ChatMessageType.MSG_NORMAL;
+        _curMsgType = (int)ChatMessage.MessageType.Normal;
 		switch (channel)
 		{
 		case "chat_trumpet":
@@ -243,8 +242,8 @@ public class ChatView : MonoBehaviour
 				HighLightChannel("All");
 				currentChannel = ChannelType.AllChannel;
 			}
-            _curMsgType = (int)Message.ChatMessageType.MSG_HORN;        
-            _channelSend = (int)Message.ChatChannelType.CHANNEL_WORLD;
+            _curMsgType = (int)ChatMessage.MessageType.Trumpet;        
+            _channelSend = (int)ChatMessage.ChannelType.World;
 			break;
 		case "chat_worldchannel":
 			if (currentChannel != ChannelType.AllChannel)
@@ -252,7 +251,7 @@ public class ChatView : MonoBehaviour
 				HighLightChannel("All");
 				currentChannel = ChannelType.AllChannel;
 			}
-            _channelSend = (int)Message.ChatChannelType.CHANNEL_WORLD;
+            _channelSend = (int)ChatMessage.ChannelType.World;
 			break;
 		case "chat_systemchannel":
 			if (currentChannel != ChannelType.AllChannel
@@ -262,7 +261,7 @@ public class ChatView : MonoBehaviour
 				currentChannel = ChannelType.SystemChannel;
 			}
             // System selection still sends on the world channel; only the highlighted tab differs.
-            _channelSend = (int)Message.ChatChannelType.CHANNEL_WORLD;
+            _channelSend = (int)ChatMessage.ChannelType.World;
 			break;
 		case "chat_teamchannel":
 			if (currentChannel != ChannelType.AllChannel
@@ -271,7 +270,7 @@ public class ChatView : MonoBehaviour
 				HighLightChannel("Team");
 				currentChannel = ChannelType.TeamChannel;
 			}
-            _channelSend = (int)Message.ChatChannelType.CHANNEL_GANG;
+            _channelSend = (int)ChatMessage.ChannelType.Gang;
 			break;
 		case "chat_personchannel":
 			break;
@@ -319,7 +318,7 @@ public class ChatView : MonoBehaviour
         }
 
         // Opening a whisper always switches the send channel to person, whichever tab is shown.
-        _channelSend = (int)Message.ChatChannelType.CHANNEL_PERSON;
+        _channelSend = (int)ChatMessage.ChannelType.Person;
         input.selected = true;
         popupList.selection = name;
     }

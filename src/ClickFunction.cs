@@ -5,12 +5,10 @@ using Assets.GameLogic.Data;
 using Assets.GameLogic;
 using Assets.GameLogic.GameModules;
 using Assets.GameLogic.GameModules.MainCityModule;
-using Assets.GameLogic.GameModules.RechargeModule;
 using Assets.GameLogic.GameModules.Worldmap;
 using Assets.GameLogic.GameModules.BenefitModule;
 using Assets.GameLogic.GameModules.QuestModule;
 using Assets.GameLogic.GameModules.ActivityModule;
-using Assets.GameLogic.GameModules.GangModule;
 using Assets.GameLogic.GameModules.CharacterModule;
 using CProto;
 using UnityEngine;
@@ -139,7 +137,7 @@ public class ClickFunction
 
     private void EnsureUseMoney(UIMsgBox.Result result)
     {
-        if (result.ResultID == UIMsgBox.ResultType.YES)
+        if (result.ResultID == UIMsgBox.ResultID.YES)
         {
             Module<BenefitModule>.Instance.BuySP(1);
         }
@@ -147,7 +145,7 @@ public class ClickFunction
 
     private void EnchargeMoney(UIMsgBox.Result result)
     {
-        if (result.ResultID == UIMsgBox.ResultType.YES)
+        if (result.ResultID == UIMsgBox.ResultID.YES)
         {
             MainUI.Instance.ToggleUIBlock("Recharge");
         }

@@ -11,7 +11,7 @@ using Assets.GameLogic.GameModules.GameSettingModule;
 using Assets.GameLogic.GameModules.BenefitModule;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.GameLogic.GameDefines;
+using static Assets.GameLogic.GameDefines;
 using CProto;
 
 public class CountDownView : MonoBehaviour
@@ -149,7 +149,7 @@ public class CountDownView : MonoBehaviour
     /// </summary>
     private void OnReviveByCrystal(UIMsgBox.Result result)
     {
-        if (result.ResultID == UIMsgBox.ResultType.YES)
+        if (result.ResultID == UIMsgBox.ResultID.YES)
         {
             Player me = Module<CharacterManager>.Instance.MasterPlayer();
             int myCrystal = (int)me.GetAttribute(CONSTANT.LIFEATT_GOLD);

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 using Assets.GameLogic.GameModules.PackModule;
 using Assets.GameLogic.GameModules.ShopModule;
-using Assets.Core.Module;
+using Assets.Core;
 using UnityEngine;
 using CProto;
 
@@ -159,7 +159,7 @@ public class CrystalShopView : MonoBehaviour
     /// </summary>
     void OnMsgBoxResult(UIMsgBox.Result result)
     {
-        if (result.ResultID == UIMsgBox.Button.OK)
+        if (result.ResultID == UIMsgBox.ResultID.YES)
         {
             switch (CurrentHint)
             {

@@ -5,7 +5,6 @@ using Assets.GameLogic.GameModules.DailyGoalModule;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.QuestModule;
 using Assets.GameLogic.Data;
-using Assets.GameLogic.Data.DailyQuests;
 using CProto;
 
 public class DailyGoalUI : MonoBehaviour 

@@ -1,18 +1,8 @@
 using UnityEngine;
 using Assets;
 using Assets.GameLogic;
-using Assets.GameLogic.UI;
-using Assets.GameLogic.Res;
-using Assets.GameLogic.GameLevelModules;
 using Assets.GameLogic.GameModules;
-using Assets.GameLogic.GameObjects;
-using Assets.GameLogic.GameStateModules;
-using Assets.GameLogic.ConfigModules;
 using Assets.Core;
-using Assets.Core.Statemachine;
-using Assets.Statemachine;
-using Assets.GameLogic.Ai;
-using Assets.GameLogic.Skill;
 using CProto;
 using Assets.GameLogic.GameModules.ActivityModule;
 

@@ -6,7 +6,6 @@ using Assets.GameLogic.GameModules.GameSettingModule;
 using Assets.Core;
 using CProto;
 using Assets.GameLogic;
-using Assets.GameLogic.DataHelper;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using Assets.GameLogic.GameModules.ItemBagModule;
 using Assets.GameLogic.Data;

@@ -92,7 +92,7 @@ public class DiamondsBox : UITooltip
 
     private void OnMsgBoxResult(UIMsgBox.Result result)
     {
-        if (result.ResultID == UIMsgBox.ResultType.YES)
+        if (result.ResultID == UIMsgBox.ResultID.YES)
         {
             // The chosen item reaches the receiver only on YES; the box closes on either answer.
             _receiver.SendMessage("OnPlaceHandler", _selectedObj, SendMessageOptions.DontRequireReceiver);

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using Assets.GameLogic.GameDefines;
+using static Assets.GameLogic.GameDefines;
 using Assets.Core;
 using Assets.Core.Helper;
 using Assets.GameLogic.GameModules.DungeonModule;

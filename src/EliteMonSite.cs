@@ -2,10 +2,8 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Assets.Core.Helper;
-using Assets.Core.Loading;
 using Assets.GameLogic.GameModules.Worldmap;
 using Assets.Core;
-using Assets.GameLogic.GameModules.SceneActivityModule;
 using Assets.GameLogic.GameModules.CharacterModule;
 
 /// <summary>

@@ -1,7 +1,5 @@
 using Assets.GameLogic;
 using Assets.GameLogic.GameModules;
-using Assets.GameLogic.GameModules.RoleModule;
-using Assets.GameLogic.GameModules.Login;
 using Assets.GameLogic.GameModules.PackModule;
 using Assets.GameLogic.GameModules.EquipModule;
 using Assets.GameLogic.GameModules.Worldmap;
@@ -112,7 +110,7 @@ public class EquipAssembleView : MonoBehaviour
     /// </summary>
     private void OnMsgBoxResult(UIMsgBox.Result result)
     {
-        if (result.ResultID == UIMsgBox.Result.ID.Yes)
+        if (result.ResultID == UIMsgBox.ResultID.YES)
         {
             if (goldEnough)
             {

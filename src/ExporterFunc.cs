@@ -1,3 +1,4 @@
+using LitJson;
 /// <summary>
 /// Typed export hook: writes obj of type T onto the given JsonWriter.
 /// </summary>

@@ -4,7 +4,6 @@ using Assets.Core.Helper;
 using Assets.GameLogic.GameModules.BattleModule;
 using Assets.GameLogic.GameModules.DataModule;
 using Assets.GameLogic.Data;
-using Assets.Scripts;
  
 /// <summary>
 /// Battle-unit component. The fighter type picks which sibling component (Monster, or SimplePlayer

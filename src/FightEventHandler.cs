@@ -3,7 +3,6 @@ using Assets.Core;
 using Assets.Core.Helper;
 using Assets.GameLogic.GameModules.BattleModule;
 using Assets.GameLogic.GameModules.DataModule;
-using Assets.Scripts;
 
 public class FightEventHandler : MonoBehaviour 
 {

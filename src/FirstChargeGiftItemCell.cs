@@ -1,5 +1,4 @@
 using Assets.Core;
-using Assets.Core.TriggerSystem;
 using Assets.GameLogic;
 using Assets.GameLogic.Data;
 using Assets.GameLogic.GameModules;

@@ -180,7 +180,7 @@ public class ForgePanel : MonoBehaviour {
     }
 
     private void EnchargeMoney(UIMsgBox.Result result) {
-        if (result.ResultID == UIMsgBox.ResultID.OK) {
+        if (result.ResultID == UIMsgBox.ResultID.YES) {
             MainUI.Instance.ToggleUIBlock("Recharge");
         }
     }
@@ -281,7 +281,7 @@ public class ForgePanel : MonoBehaviour {
     }
 
     private void OnEnsureForge(UIMsgBox.Result result) {
-        if (result.ResultID == UIMsgBox.ResultID.OK) {
+        if (result.ResultID == UIMsgBox.ResultID.YES) {
             if (result.Checked) {
                 _notifyUseMoney = false;
             }
@@ -349,13 +349,13 @@ public class ForgePanel : MonoBehaviour {
     }
 
     void OnNoGold(UIMsgBox.Result result) {
-        if (result.ResultID == UIMsgBox.ResultID.OK) {
+        if (result.ResultID == UIMsgBox.ResultID.YES) {
             Module<Assets.GameLogic.GameModules.BenefitModule.BenefitModule>.Instance.OpenWelfareBox();
         }
     }
 
     void OnNoCrystal(UIMsgBox.Result result) {
-        if (result.ResultID == UIMsgBox.ResultID.OK) {
+        if (result.ResultID == UIMsgBox.ResultID.YES) {
             MainUI.Instance.ShowUIBlock("Recharge",true);
         }
     }

@@ -1,5 +1,4 @@
 using Assets.Core;
-using Assets.Core.DataConfig;
 using Assets.GameLogic;
 using Assets.GameLogic.GameModules.BattleFormation;
 using Assets.GameLogic.GameModules.CharacterModule;

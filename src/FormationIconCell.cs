@@ -1,9 +1,7 @@
 using Assets.Core;
-using Assets.Engine;
 using Assets.GameLogic.GameModules.BattleFormation;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic;
-using Assets.Core.DataConfig;
 /// <summary>
 /// One slot of a formation. Order 0 hides the slot; Order n picks the numeral sprites at 2(n-1), or
 /// 2(n-1)+1 for the highlighted version.

@@ -3,7 +3,6 @@ using Assets.GameLogic.GameModules.GameSettingModule;
 using Assets.Core;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.GameOnlineModule;
-using Assets.GameLogic.GameModules.CopyTaskModule;
 using Assets.GameLogic.GameModules.MessageModule;
 using Assets.GameLogic;
 using Assets.Core.Helper;
@@ -378,7 +377,7 @@ public class GameSettingView : MonoBehaviour
 
     public void OnMsgBoxResult(UIMsgBox.Result result)
     {
-        if (result.ResultID == UIMsgBox.ButtonID.YES)
+        if (result.ResultID == UIMsgBox.ResultID.YES)
         {
             // The logout flag is checked first and each flag is cleared after its action runs; a
             // NO answer clears neither.

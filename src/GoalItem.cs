@@ -2,7 +2,6 @@ using UnityEngine;
 using CProto;
 using Assets.Core;
 using Assets.GameLogic.GameModules;
-using Assets.GameLogic.Data.DailyQuests;
 using Assets.GameLogic.GameModules.DailyGoalModule;
 
 public class GoalItem : MonoBehaviour 

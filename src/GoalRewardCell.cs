@@ -1,7 +1,6 @@
 using UnityEngine;
 using CProto; 
 using Assets.GameLogic.GameModules.PackModule;
-using Assets.GameLogic.ConfigTableModule;
 using Assets.GameLogic.GameModules.DailyGoalModule;
 using Assets.Core;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
-using UnityNS;
 using Core = Assets.Core;
 using GameModules = Assets.GameLogic.GameModules;
 public class IAP : MonoBehaviour {

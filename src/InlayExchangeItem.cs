@@ -33,7 +33,7 @@ public class InlayExchangeItem : MonoBehaviour
 	
 	private void OnMsgBoxResult(UIMsgBox.Result result)
 	{
-		if (result.ResultID == UIMsgBox.Result.ID.Ok)
+		if (result.ResultID == UIMsgBox.ResultID.YES)
 		{
 			InlayExchangePanel._exchangeInst.OnExchangeClick(nItemId, 1);
 		}

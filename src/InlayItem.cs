@@ -197,7 +197,7 @@ public class InlayItem : MonoBehaviour
 
 	void OnEnsurePlace(UIMsgBox.Result result)
 	{
-		if (result.ResultID == UIMsgBox.Result.ID.Ok)
+		if (result.ResultID == UIMsgBox.ResultID.YES)
 		{
 			InlayUI.Instance.ShowBox(gameObject);
 		}

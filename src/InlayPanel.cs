@@ -120,7 +120,7 @@ public class InlayPanel : MonoBehaviour
 
     void EnsureCost(UIMsgBox.Result result)
     {
-		if (result.ResultID == UIMsgBox.Result.ID.Ok)
+		if (result.ResultID == UIMsgBox.ResultID.YES)
 		{
 			// Ticking the check box turns the cost prompt off for later refines.
 			Module<GameSettingModule>.Instance.InlayHint = !result.Checked;
@@ -231,7 +231,7 @@ public class InlayPanel : MonoBehaviour
 	
 	void OnUnlockHandler(UIMsgBox.Result result)
 	{
-		if (result.ResultID == UIMsgBox.Result.ID.Ok)
+		if (result.ResultID == UIMsgBox.ResultID.YES)
 		{
 			Module<InlayManager>.Instance.MosaicAvail(InlayUI.Instance.RoleList.GetSelectedRoleID(), InlayUI.Instance.RoleList.SelectedRole(), _equip);
 		}

@@ -5,7 +5,6 @@ using Assets.GameLogic;
 using Assets.GameLogic.GameModules.PackModule;
 using Assets.GameLogic.GameModules.EquipModule;
 using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.GameLogic.GameModules.BaseDataModule;
 using Assets.GameLogic.GameModules.BuddyModule;
 
 /// <summary>

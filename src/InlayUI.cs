@@ -5,7 +5,6 @@ using Assets.GameLogic.GameModules.PackModule;
 using Assets.GameLogic.GameModules.EquipModule;
 using Assets.GameLogic.GameModules.TeachingModule;
 using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.GameLogic.GameModules.TemplateModule;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using Assets.Core.Helper;
 using Assets.Core;

@@ -1,12 +1,10 @@
 using UnityEngine;
-using BitBenderGames;
 using Assets.GameLogic.GameModules.Worldmap;
 using Assets.GameLogic.GameModules.QuestModule;
 using Assets.Core;
 using Assets.GameLogic.Data;
 using Assets.GameLogic.GameModules.CharacterModule;
 using CProto;
-using Assets.Data;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using Assets.GameLogic.GameModules.TeachingModule;
 

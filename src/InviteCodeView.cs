@@ -73,7 +73,7 @@ public class InviteCodeView : MonoBehaviour {
     /// </summary>
     void EnsureCancle(UIMsgBox.Result result)
     {
-        if (result.ResultID == UIMsgBox.Result.ResultType.Yes)
+        if (result.ResultID == UIMsgBox.ResultID.YES)
         {
             InviteCodeModule.Instance.GetInvitedGift(string.Empty);
 

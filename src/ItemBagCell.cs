@@ -392,7 +392,7 @@ public class ItemBagCell : IconCell {
 
 	private void EnsureDestroy(UIMsgBox.Result result)
 	{
-		if (result.ResultID == UIMsgBox.DefaultResultID.YES)
+		if (result.ResultID == UIMsgBox.ResultID.YES)
 		{
 			DestroyItem();
 		}

@@ -1,3 +1,4 @@
+using LitJson;
 /// <summary>
 /// Untyped export hook; obj arrives as object and must be cast by the handler.
 /// </summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Assets.Core.Helper;
 using Assets.GameLogic.GameModules.Worldmap;
-using Assets.GameLogic.LanguageModule;
 
 public class KillBossRankItem : MonoBehaviour
 {

@@ -2,11 +2,9 @@ using UnityEngine;
 using CProto;
 using System.Collections.Generic;
 using System.Text;
-using Assets.GameLogic.ConfigTableModule;
 using Assets.GameLogic.GameModules.Worldmap;
 using Assets.Core;
 using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.GameLogic.DataManager;
 
 public class KillBossRankUIView : MonoBehaviour {
 	public UILabel FinalKillLabel;

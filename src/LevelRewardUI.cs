@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using Assets.GameLogic.GameModules.LevelRewardModule;
 using Assets.Core;
-using Assets.Core.EventDispatcher;
-using Template;
 using CProto;
 using Assets.GameLogic.GameModules.Worldmap;
 
 using UnityEngine;
-using Assets.GameLogic.GameModules.CrystalModule;
 
 /// <summary>
 /// Level-end reward screen: the player opens one of three chests and may pay crystals to swap a

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using Assets.Core;
-using Assets.GameLogic.GameDefines;
+using static Assets.GameLogic.GameDefines;
 using Assets.GameLogic.GameModules.DungeonModule;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using CProto;

@@ -3,7 +3,6 @@ using Assets.GameLogic.GameModules.BenefitModule;
 using Assets.Core;
 using System.Collections.Generic;
 using Assets.GameLogic.Data;
-using Assets.GameLogic.GameModules.RechargeModule;
 
 public class LogInRewardView : MonoBehaviour {
 	public LogInRewardList List;

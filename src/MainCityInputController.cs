@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using Assets.GameLogic.GameDefines;
+using static Assets.GameLogic.GameDefines;
 using Assets.GameLogic.GameModules;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.Core.Helper;

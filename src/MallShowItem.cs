@@ -200,7 +200,7 @@ public class MallShowItem : MonoBehaviour
 
     void EnsureBuy(UIMsgBox.Result result)
     {
-        if(result.ResultID == UIMsgBox.Result.ID.Yes)
+        if(result.ResultID == UIMsgBox.ResultID.YES)
         {
             // Stores this entry on the manager so the purchase result can refresh it.
             Assets.Core.Module<MallManager>.Instance.CurrentItem = this;

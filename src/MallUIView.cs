@@ -4,12 +4,10 @@ using Assets.Core.Helper;
 using Assets.GameLogic;
 using UnityEngine;
 using Assets.GameLogic.GameModules.MallModule;
-using NetWorkPlayer;
 using Assets.GameLogic.Data;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.PackModule;
 using Assets.GameLogic.GameModules.ItemBagModule;
-using Assets.GameLogic.GameModules.IapModule;
 using Assets.GameLogic.GameModules.GameSettingModule;
 
 /// <summary>

@@ -2,7 +2,6 @@ using System;
 using Assets.Core;
 using Assets.Core.Helper;
 using Assets.GameLogic;
-using Assets.GameLogic.Config;
 using Assets.GameLogic.Data;
 using Assets.GameLogic.GameModules.ArmyRankModule;
 using Assets.GameLogic.GameModules.CharacterModule;

@@ -326,7 +326,7 @@ public class MasterInfoView : MonoBehaviour
 	
 	private void EnsureUseMoney(UIMsgBox.Result result)
 	{
-		if (result.ResultID == UIMsgBox.MsgBoxResultID.YES)
+		if (result.ResultID == UIMsgBox.ResultID.YES)
 		{
 			Module<BenefitModule>.Instance.BuySP(1);
 			// Ticking the box in the dialog turns the confirmation off for later purchases.
@@ -341,7 +341,7 @@ public class MasterInfoView : MonoBehaviour
 	
 	private void EnchargeMoney(UIMsgBox.Result result)
 	{
-		if (result.ResultID == UIMsgBox.MsgBoxResultID.YES)
+		if (result.ResultID == UIMsgBox.ResultID.YES)
 		{
 			MainUI.Instance.ToggleUIBlock("Recharge");
 		}

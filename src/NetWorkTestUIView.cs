@@ -1,14 +1,6 @@
 using System.Collections.Generic;
 using Assets.Core;
-using Assets.GameLogic.DataModels;
-using Assets.GameLogic.GameDataManagers;
-using Assets.GameLogic.GameEncryption;
-using Assets.GameLogic.GameEncryption.AES;
-using Assets.GameLogic.GameModules.AchievementModule;
-using Assets.GameLogic.GameModules.BasicInfoModule;
 using Assets.GameLogic.GameModules.GameOnlineModule;
-using Assets.GameLogic.GameModules.UserInfoModule;
-using Assets.GameLogic.ModuleInterface.BasicInfoModule;
 using UnityEngine;
 
 /// <summary>

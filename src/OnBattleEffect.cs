@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Reflection;
 using System.Collections.Generic;
-using Assets.GameLogic.GameModules.BattleModule.Model;
 
 using Assets.Core.Helper;
 using Assets.Core;

@@ -5,7 +5,6 @@ using Assets.Core.Network;
 using Assets.GameLogic.GameModules;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.GameLogic.DataBase;
 
 public class PVPCrystalUIView : MonoBehaviour
 {

@@ -4,13 +4,11 @@ using Assets.Core;
 using Assets.Core.Helper;
 using Assets.Core.Network;
 using Assets.GameLogic;
-using Assets.GameLogic.GameState.Data;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.DungeonModule;
 using Assets.GameLogic.GameModules.ActivityModule;
 using Assets.GameLogic.GameModules.MessageModule;
-using Assets.GameLogic.DataBase;
 
 /// <summary>
 /// Lord boss HUD: icon, countdown to the server time and a help button shown only to the dungeon

@@ -8,7 +8,6 @@ using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.DungeonModule;
 using Assets.GameLogic.GameModules.ActivityModule;
 using Assets.GameLogic.GameModules.MessageModule;
-using Assets.GameLogic.DataBase;
 
 public class PVPWorldBossUIView : MonoBehaviour
 {

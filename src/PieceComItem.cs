@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using Assets.GameLogic.GameDataManager;
 using Assets.GameLogic;
 using Assets.GameLogic.Data;
 using Assets.GameLogic.GameModules.InlayModule;

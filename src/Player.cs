@@ -1,9 +1,7 @@
 using UnityEngine;
-using Assets.GameLogic.GameModules.SceneModule;
 using Assets.GameLogic.Data;
 using System;
 using Assets.GameLogic.GameModules.PackModule;
-using Assets.Core.Data;
 using Assets.Core.Helper;
 using Assets.GameLogic.GameModules.QuestModule;
 using Assets.Core;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Assets.Core;
 using Assets.Core.Helper;
 using Assets.GameLogic;
-using Assets.GameLogic.Config;
 using Assets.GameLogic.Data;
 using Assets.GameLogic.GameModules.ArmyRankModule;
 using Assets.GameLogic.GameModules.CharacterModule;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Assets.Core;
-using Assets.Core.DataConfig;
 using Assets.GameLogic.GameModules.BattleModule;
 
 /// <summary>

@@ -3,20 +3,16 @@ using UnityEngine;
 using CProto;
 using Assets.Core;
 using Assets.GameLogic;
-using Assets.Core.UI;
 using Assets.GameLogic.GameModules;
 
-using Assets.GameLogic.GameModules.UIModule;
 using Assets.GameLogic.GameModules.QuestModule;
 using Assets.GameLogic.Data;
 
 using Assets.GameLogic.GameModules.DataModule;
 using Assets.Core.Network;
-using Assets.GameLogic.Network;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.PackModule;
 
-using Assets.Core.Extended;
 
 using Assets.GameLogic.GameModules.TeachingModule;
 using Assets.GameLogic.GameModules.ArmyGroupModule;

@@ -752,7 +752,7 @@ public class QuickQuestController : MonoBehaviour
 	/// </summary>
 	private void OnRewarpDungeon(UIMsgBox.Result result)
 	{
-		if(result.ResultID == UIMsgBox.ButtonID.OK)
+		if(result.ResultID == UIMsgBox.ResultID.YES)
 		{
 			StateManager.Instance.PopState();
 			Module<WorldmapModule>.Instance.ReWarp(0);

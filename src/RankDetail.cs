@@ -1,11 +1,9 @@
 using UnityEngine;
 using Assets.Core;
-using Assets.GameLogic.GameModules.Rewards;
 using Assets.GameLogic.GameModules.ArmyRankModule;
 using Assets.GameLogic.Data;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.BuddyModule;
-using Assets.GameLogic.Helper;
 using Assets.GameLogic.GameModules.TeachingModule;
 
 /// <summary>
@@ -228,7 +226,7 @@ public class RankDetail : MonoBehaviour
 
     private void OnOpenTavern(UIMsgBox.Result result)
     {
-        if (result.ResultID == UIMsgBox.ID.YES)
+        if (result.ResultID == UIMsgBox.ResultID.YES)
         {
             MainUI.Instance.ToggleUIBlock("TavernUI");
         }

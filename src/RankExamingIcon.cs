@@ -4,24 +4,12 @@ using Assets.GameLogic.Data;
 using CProto;
 using Assets.GameLogic.GameModules;
 using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.GameLogic.GameModules.Cards.Components;
-using Assets.GameLogic.GameModules.Tactics;
 using Assets.GameLogic.GameModules.BuddyModule;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using Assets.GameLogic.GameModules.ChatModule;
-using CItem = Assets.GameLogic.GameModules.Cards.Components.Item;
 using Assets.GameLogic.GameModules.ArmyRankModule;
-using Assets.GameLogic.GameModules.AIModule;
-using Assets.GameLogic.GameModules.NPCModule;
-using Assets.GameLogic.GameModules.Instance;
 using Assets.GameLogic.GameModules.Worldmap;
-using Assets.GameLogic.GameModules.EliteInstanceModule;
-using Assets.GameLogic.GameModules.BountyModule;
-using Assets.GameLogic.GameModules.Achievement;
-using Assets.GameLogic.GameModules.Tavern;
 using Assets.GameLogic.GameModules.TeachingModule;
-using Assets.GameLogic.GameModules.Mail;
-using Assets.GameLogic.GameModules.GameStorageModule;
 
 public class RankExamingIcon : MonoBehaviour
 {

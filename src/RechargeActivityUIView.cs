@@ -7,7 +7,6 @@ using Assets.GameLogic;
 using Assets.GameLogic.Data;
 using Assets.GameLogic.GameModules.RechargeGiftModule;
 using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.GameLogic.GameModules.ItemSourceModule;
 using Assets.GameLogic.GameModules.DataModule;
 using Assets.GameLogic.GameModules.PackModule;
 using Assets.GameLogic.GameModules.RechargeActivityModule;

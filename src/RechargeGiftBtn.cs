@@ -7,7 +7,6 @@ using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.Data;
 using Assets.GameLogic.GameModules.RechargeGiftModule;
 using Assets.GameLogic.GameModules.TeachingModule;
-using Assets.GameLogic.GameModules.HintsModule;
 using Assets.GameLogic.GameModules.GameSettingModule;
 
 /// <summary>

@@ -65,7 +65,7 @@ public class RechargeShopItem : MonoBehaviour
 
     public void OnMsgBoxResult(UIMsgBox.Result result)
     {
-        if (result.ResultID == UIMsgBox.ResultType.OK)
+        if (result.ResultID == UIMsgBox.ResultID.YES)
         {
         }
     }

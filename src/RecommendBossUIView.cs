@@ -2,10 +2,10 @@ using Assets.Core;
 using Assets.GameLogic.Data;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.Worldmap;
-using Assets.Logic;
 using CProto;
 using System;
 using UnityEngine;
+using Assets.Core.DataManager;
 
 /// <summary>
 /// Boss advice panel: fills its labels from BossAdviseData keyed by the current map and opens the

@@ -4,11 +4,8 @@ using Assets.Core;
 using Assets.Core.DataManager;
 
 using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.GameLogic.GameModules.Chat;
-using Assets.GameLogic.GameModules.MonsterModule;
 
 using Assets.GameLogic.Data;
-using Assets.Logic;
 /// <summary>
 /// Loads RecomData and returns advice text for the master player's row.
 /// </summary>

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Assets.Core.Module;
+using Assets.Core;
 using Assets.GameLogic.GameModules.RelationshipModule;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using System.Text.RegularExpressions;
-using Assets.Core.Data;
 using Assets.GameLogic.GameModules.CharacterModule;
 using UnityEngine;
 using System.Collections;
@@ -12,6 +11,7 @@ using Assets.Core.PAL;
 
 using Assets.Core;
 using Assets.Core.ResMgr;
+using ResMgr = Assets.Core.ResMgr;
 using System;
 using Assets.GameLogic;
 
@@ -713,7 +713,7 @@ public class ResourceMgr : MonoBehaviour
 
     private void OnMsgBoxResult(UIMsgBox.Result result)
     {
-        if (result.ResultID == UIMsgBox.Result.ResultType.Yes)
+        if (result.ResultID == UIMsgBox.ResultID.YES)
         {
             Application.OpenURL(UrlMgr.Instance.GetInstallerUrl());
         }
@@ -725,7 +725,7 @@ public class ResourceMgr : MonoBehaviour
 
     private void OnSeverOnMsgBoxResult(UIMsgBox.Result result)
     {
-        if (result.ResultID == UIMsgBox.Result.ResultType.Yes)
+        if (result.ResultID == UIMsgBox.ResultID.YES)
         {
             Application.Quit();
         }
@@ -733,7 +733,7 @@ public class ResourceMgr : MonoBehaviour
 
     private void OnLocalVersionNewMsgBoxResult(UIMsgBox.Result result)
     {
-        if (result.ResultID == UIMsgBox.Result.ResultType.Yes)
+        if (result.ResultID == UIMsgBox.ResultID.YES)
         {
             if (onProgress != null)
                 onProgress(Localization.GetString("preload_localnew"), false);
@@ -742,7 +742,7 @@ public class ResourceMgr : MonoBehaviour
     // net bulletin
     private void OnBulletin(UIMsgBox.Result result)
     {
-        if (result.ResultID == UIMsgBox.Result.ResultType.Yes)
+        if (result.ResultID == UIMsgBox.ResultID.YES)
         {
             OnClickRetry(0);
         }

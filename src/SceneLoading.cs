@@ -4,11 +4,8 @@ using System.Collections;
 using System.Collections.Generic;
 using Assets.Core.Helper;
 using Assets.Core.PAL;
-using Assets.GameLogic.State;
 using Assets.Core;
-using Assets.GameLogic.GameDefines;
-using Assets.Core.LoadRes;
-using Assets.GameLogic.GameModules.PreloadModule;
+using static Assets.GameLogic.GameDefines;
 using Assets.GameLogic.GameModules.GameSettingModule;
 
 
@@ -382,7 +379,7 @@ public class SceneLoading : MonoBehaviour {
 	/// </summary>
 	void OnMsgBoxResult(UIMsgBox.Result result)
 	{
-		if(result.ResultID == UIMsgBox.Result.ID.OK)
+		if(result.ResultID == UIMsgBox.ResultID.YES)
 		{
 			// StartLoading waits in a loop on this flag. On cancel it stays false, and the loop
 			// ends only when the state change stops the coroutine.

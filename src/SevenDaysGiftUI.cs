@@ -1,4 +1,4 @@
-using Assets.Core.Module;
+using Assets.Core;
 using Assets.GameLogic.GameModules.ActivityBoardModule;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.PackModule;

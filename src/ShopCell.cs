@@ -1,5 +1,5 @@
 using UnityEngine;
-using Assets.Core.Module;
+using Assets.Core;
 using Assets.GameLogic;
 using Assets.GameLogic.GameModules.ShopModule;
 using Assets.GameLogic.GameModules.PackModule;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using CProto;
 using Assets.GameLogic.GameModules.ShopModule;
-using Assets.Core.Module;
+using Assets.Core;
 
 
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 using Assets.GameLogic.GameModules.ShopModule;
-using Assets.Core.Module;
+using Assets.Core;
 
 public class ShopInfo : MonoBehaviour {
     

@@ -4,7 +4,6 @@ using Assets.GameLogic.Data;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.ChatModule;
 using Assets.GameLogic.GameModules.PackModule;
-using Assets.GameLogic.GameModules.RechargeModule;
 using Assets.GameLogic.GameModules.ShopModule;
 using Assets.GameLogic.GameModules.VIPModule;
 using System.Collections.Generic;
@@ -293,7 +292,7 @@ public class ShopView : MonoBehaviour
 	
 	void OnMsgBoxResult(UIMsgBox.Result result)
     {
-        if (result.ResultID == UIMsgBox.Result.ResultType.Yes)
+        if (result.ResultID == UIMsgBox.ResultID.YES)
         {
             switch (CurrentHint)
             {

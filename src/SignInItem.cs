@@ -3,7 +3,6 @@ using Assets.GameLogic.GameModules.BenefitModule;
 using Assets.Core;
 using Assets.Core.Helper;
 using Assets.GameLogic.GameModules.VIPModule;
-using Assets.GameLogic.GameModules.RechargeModule;
 using Assets.GameLogic.GameModules.TeachingModule;
 using Assets.GameLogic.GameModules.GiftBagModule;
 using Assets.GameLogic.GameModules.SevenDaysGiftModule;

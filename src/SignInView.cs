@@ -3,7 +3,6 @@ using Assets.GameLogic.GameModules.VIPModule;
 using Assets.GameLogic.GameModules.BenefitModule;
 using Assets.Core;
 using System.Collections.Generic;
-using Assets.GameLogic.GameModules.RechargeModule;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.TeachingModule;
 

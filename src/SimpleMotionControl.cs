@@ -1,8 +1,6 @@
 using UnityEngine;
 using Assets.GameLogic.Data;
 using System;
-using Assets.Core.Net;
-using FastBuf;
 
 /// <summary>
 /// Straight-line walk toward a target point with walk and idle animation, and no pathfinding.

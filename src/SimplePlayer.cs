@@ -1,10 +1,8 @@
 using UnityEngine;
-using Assets.GameLogic.GameModules.SceneModule;
 using Assets.GameLogic.Data;
 using System;
 using Assets.GameLogic.GameModules.PackModule;
 using Assets.Core;
-using Assets.Core.Data;
 using Assets.Core.Helper;
 using Assets.GameLogic;
 using Assets.GameLogic.GameModules.CharacterModule;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Core.GameFramework;
 using Assets.Core;
 using Assets.Core.Helper;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Text;
 using System.Collections.Generic;
-using Assets.Core.GameFramework;
 using Assets.Core;
 using Assets.Core.Helper;
 

@@ -173,7 +173,7 @@ public class SoulCatchView : MonoBehaviour
 	
 	void EnsureVIP( UIMsgBox.Result result)
 	{
-		if (result.ResultID == (int)UIMsgBox.ButtonID.Yes)
+		if (result.ResultID == UIMsgBox.ResultID.YES)
 		{
 			MainUI.Instance.ToggleUIBlock("VIPShow");
 		}
@@ -249,7 +249,7 @@ public class SoulCatchView : MonoBehaviour
 	
 	void OnConfirmHireCatcher( UIMsgBox.Result result )
 	{ 
-		if( result.ResultID == (int)UIMsgBox.ButtonID.Yes )
+		if( result.ResultID == UIMsgBox.ResultID.YES )
 		{
 			Module<TattooModule>.Instance.DoHireCatcher();
 			
@@ -288,7 +288,7 @@ public class SoulCatchView : MonoBehaviour
 	
 	void OnConfirmConvertSoul( UIMsgBox.Result result )
 	{ 
-		if( result.ResultID == (int)UIMsgBox.ButtonID.Yes )
+		if( result.ResultID == UIMsgBox.ResultID.YES )
 		{
 			Module<TattooModule>.Instance.DoConvertSouls();
 			

@@ -336,7 +336,7 @@ public class TacticsView : MonoBehaviour
     /// <param name="result"></param>
     public void OnMsgBoxResult(UIMsgBox.Result result)
     {
-        if (result.ResultID == UIMsgBox.ButtonType.BUTTON1)//确定
+        if (result.ResultID == UIMsgBox.ResultID.YES)//确定
         {
             if (_isGoldEnough)//元宝足
             {

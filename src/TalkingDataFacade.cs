@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Assets.Core.Plugins;
 using Assets.Core.PAL;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using CProto;
 using Assets.GameLogic.GameModules.PackModule;
-using Assets.GameLogic.GameModules.PackModule.PackOperation;
 using Assets.Core;
 using Assets.GameLogic.GameModules.TattooModule;
 using Assets.Core.Helper;

@@ -2,17 +2,11 @@ using UnityEngine;
 using Assets.Core;
 using Assets.GameLogic;
 using Assets.GameLogic.GameModules.PackModule;
-using Assets.Core.FileSystem;
-using Assets.Core.UI;
 using CProto;
-using Assets.GameLogic.GameModules.PackModule.PackOperation;
 using Assets.GameLogic.GameModules.TattooModule;
 using Assets.GameLogic.GameModules.ShopModule;
-using Assets.GameLogic.GameModules.HeroesAcademy;
-using Assets.Core.UI;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.BuddyModule;
-using Assets.GameLogic.GameModules.CharactorModule;
 using Assets.GameLogic.GameModules.TeachingModule;
 using Assets.GameLogic.GameModules.GameSettingModule;
 using Assets.Core.Helper;
@@ -240,7 +234,7 @@ public class TattooBagView : MonoBehaviour
 
     void OnEnlargePackResult(UIMsgBox.Result result)
     {
-        if (result.ResultID == UIMsgBox.ResultValue.YES)
+        if (result.ResultID == UIMsgBox.ResultID.YES)
         {
             Module<TattooModule>.Instance.TattooBag.EnlargePack((int)result.CustomData + 1);
             // Ticking the check box turns the prompt off; pressing No turns it back on.
@@ -257,7 +251,7 @@ public class TattooBagView : MonoBehaviour
 
     private void OnSoulforceChargeResult(UIMsgBox.Result result)
     {
-        if (result.ResultID == UIMsgBox.ResultValue.YES)
+        if (result.ResultID == UIMsgBox.ResultID.YES)
         {
             if (UpdateCell.CellType == CellType.BagCell)
             {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.GameLogic.GameModules.PackModule.PackOperation;
 using Assets.GameLogic.GameModules.ShopModule;
 using CProto;
 using Assets.GameLogic;

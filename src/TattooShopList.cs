@@ -1,9 +1,7 @@
 using UnityEngine;
-using Assets.GameLogic.GameModules.PackModule.PackOperation;
 using Assets.GameLogic.GameModules.ShopModule;
 using CProto;
 using Assets.GameLogic;
-using Assets.GameLogic.GameModules.PackModule.PackModuleEnum;
 using Assets.GameLogic.GameModules.PackModule;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.Core;

@@ -82,7 +82,7 @@ public class TattooShopView : MonoBehaviour {
   /// </summary>
   void OnMsgBoxResult(UIMsgBox.Result result)
   {
-      if (result.ResultID == UIMsgBox.ResultType.OK)
+      if (result.ResultID == UIMsgBox.ResultID.YES)
       {
           Module<ShopModule>.Instance.BuyOperation(SelectedItem.objt);
       }

@@ -6,9 +6,6 @@ using Assets.Core;
 using Assets.Core.Helper;
 using Assets.GameLogic.GameModules.BuddyModule;
 using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.GameLogic.GameModules.CurrencyModule;
-using Assets.GameLogic.GameModules.NetModule;
-using Assets.GameLogic.GameModules.PvpModule;
 using Assets.GameLogic.GameModules.DataModule;
 
 /// <summary>

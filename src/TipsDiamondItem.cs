@@ -1,11 +1,7 @@
 using Assets.Core.Helper;
 using Assets.GameLogic;
 using Assets.GameLogic.Data;
-using Assets.GameLogic.DataModels;
-using Assets.GameLogic.GameDataManagers;
 using Assets.GameLogic.GameModules.InlayModule;
-using Assets.GameLogic.GameModules.UserInfoModule;
-using Assets.GameLogic.ModuleInterface.UserInfoModule;
 using CProto;
 using UnityEngine;
 

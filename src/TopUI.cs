@@ -8,7 +8,6 @@ using Assets.GameLogic.GameModules.Worldmap;
 using Assets.Core.Network;
 using Assets.Core;
 using Assets.Core.Helper;
-using Assets.GameLogic.GameModules.Character;
 
 /// <summary>
 /// Leaderboard screen: it fetches the ranking when opened and enters the battle scene when an arena

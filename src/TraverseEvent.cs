@@ -1,13 +1,10 @@
 using Assets.Core;
 using Assets.Core.Helper;
-using Assets.Core.ResourceManager;
 using Assets.GameLogic.GameModules.BattleFormation;
 using Assets.GameLogic.GameModules.DungeonModule;
 using UnityEngine;
 using CProto;
 
-using Assets.GameLogic.GameModules.OwnerChallenge;
-using Assets.GameLogic.GameModules.DefenceChallenge;
 /*
  * 地下城穿越事件
  * 

@@ -8,7 +8,6 @@ using Assets.GameLogic.GameModules.DungeonModule;
 using Assets.GameLogic.GameModules.PackModule;
 using Assets.GameLogic.GameModules.Worldmap;
 using CProto;
-using Utilities;
 
 public class TreasureEvent : TraverseEvent
 {
@@ -339,7 +338,7 @@ public class TreasureEvent : TraverseEvent
 
     void OnWarpMainCity(UIMsgBox.Result result)
     {
-        if (UIMsgBox.Result.ID_OK == result.ResultID)
+        if (UIMsgBox.ResultID.YES == result.ResultID)
         {
             StateManager.Instance.PopState();
             WorldmapModule.Instance.WarpMainCity();

@@ -35,7 +35,7 @@ public class TrumpetUI : MonoBehaviour
 	{
         switch (result.ResultID)
         {			
-            case UIMsgBox.ResultType.OK:
+            case UIMsgBox.ResultID.YES:
                 MainUI.Instance.ToggleUIBlock("TrumpetUI");
                 break;
         }		

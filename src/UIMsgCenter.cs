@@ -2,9 +2,6 @@ using UnityEngine;
 using Assets.GameLogic.GameModules.TeachingModule;
 using Assets.Core;
 using Assets.GameLogic.GameModules.MessageModule;
-using Assets.GameLogic.GameModules.InstanceModule;
-using Assets.SDK;
-using DataCenter;
 using Assets.GameLogic.GameModules.BenefitModule;
 using Assets.GameLogic.GameModules.ChatModule;
 
@@ -131,7 +128,7 @@ public class UIMsgCenter : MonoBehaviour
     }
 
     //因为GameObject的原因，譬如在actor的controller上不能通过GameObject回调函数，需要委托实现
-    public static void MsgBox(string msg, UIMsgBox.ButtonType buttonType, UIMsgBox.OnMsgBoxResult eventReceiver, object customData = null, string yesLabel = null, string noLabel = null, string checkLabel = null)
+    public static void MsgBox(string msg, UIMsgBox.ButtonType buttonType, UIMsgBox.OnMsgBoxResult eventReceiver = null, object customData = null, string yesLabel = null, string noLabel = null, string checkLabel = null)
     {
         if (Instance)
         {

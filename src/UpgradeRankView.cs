@@ -1,38 +1,24 @@
 using UnityEngine;
 using Assets.Core;
 using Assets.Core.Network;
-using Assets.Core.TriggerSystem;
 using Assets.Core.Helper;
 using Assets.GameLogic;
 using Assets.GameLogic.Data;
-using Assets.GameLogic.GameDevice;
-using Assets.GameLogic.Effect;
 using Assets.GameLogic.GameModules;
-using Assets.GameLogic.GameModules.AlertModule;
 using Assets.GameLogic.GameModules.BattleModule;
-using Assets.GameLogic.GameModules.BattleSceneModule;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.ActivityModule;
-using Assets.GameLogic.GameModules.TaskModule;
-using Assets.GameLogic.GameModules.GuideModule;
 using Assets.GameLogic.GameModules.ArmyRankModule;
-using Assets.GameLogic.GameModules.LegionModule;
 using Assets.GameLogic.GameModules.TeachingModule;
-using Assets.GameLogic.GameModules.TopupModule;
-using Assets.GameLogic.GameModules.TopupFirstModule;
 using Assets.GameLogic.GameModules.DataModule;
-using Assets.GameLogic.GameModules.NoviceWarModule;
-using Assets.GameLogic.GameModules.MiningModule;
 using Assets.GameLogic.GameModules.ShopModule;
 using Assets.GameLogic.GameModules.VIPModule;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using Assets.GameLogic.GameModules.OperaModule;
 using Assets.GameLogic.GameModules.MessageModule;
 using CProto;
-using GNET;
-using GNET.Packets;
-using uScript;
 using Assets.GameLogic.GameModules.ChatModule;
+using PromptType = Assets.GameLogic.GameModules.TeachingModule.PromptType;
 
 /// <summary>
 /// Three-step promotion panel: exam, test and upgrade, driven by the step number reported by the

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Assets.GameLogic.GameDefines;
+using static Assets.GameLogic.GameDefines;
 
 public class VirtualPadIndicator : MonoBehaviour
 {

@@ -312,7 +312,7 @@ private void OnConUpgrade()
 }
 private void OnUpdateByCrystal(UIMsgBox.Result result)
 {
-	if (result.ResultID == UIMsgBox.ButtonType.YES)
+	if (result.ResultID == UIMsgBox.ResultID.YES)
 	{
 		// 检查水晶是否够
 		Player player = Module<CharacterManager>.Instance.MasterPlayer();

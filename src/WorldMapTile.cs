@@ -6,15 +6,9 @@ using System.Collections.Generic;
 using System.Threading;
 
 using Assets.Core;
-using Assets.Core.HUD;
-using Assets.Core.Subsystem.UI;
 using Assets.Core.Helper;
 
 using Assets.GameLogic.GameModules.Worldmap;
-using Assets.GameLogic.GameModules.Worldmap.Loader;
-using Assets.GameLogic.GameModules.ArmyGroupModule.Loader;
-using Assets.GameLogic.GameModules.BattleFlowModule.Loader;
-using Assets.GameLogic.GameModules.CharacterModule.Loader;
 using Assets.GameLogic.GameModules.ArmyGroupModule;
 using Assets.GameLogic.GameModules.CharacterModule;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Assets.Core;
-using Assets.Core.Subsystem.UI;
 
 using Assets.GameLogic.GameModules.Worldmap;
 

@@ -8,18 +8,12 @@ using Assets.GameLogic.GameModules.Worldmap;
 using Assets.GameLogic.GameModules.ItemBagModule;
 using Assets.GameLogic.GameModules.PackModule;
 using Assets.GameLogic.GameModules.QuestModule;
-using Assets.GameLogic.GameModules.Dyna_UI.DynaMaterial;
-using Assets.GameLogic.GameModules.Dyna_UI.DynaGameObject;
 using Assets.GameLogic.GameModules.EquipModule;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.DungeonModule;
-using Assets.GameLogic.GameModules.Bidding;
-using Assets.GameLogic.GameModules.Stall;
 using Assets.GameLogic.GameModules.TeachingModule;
 using Assets.GameLogic.GameModules.GameSettingModule;
-using Assets.GameLogic.GameModules.Team;
 using Assets.GameLogic.Data;
-using Assets.GameLogic.Helper;
 
 using CProto;
 
@@ -614,7 +608,7 @@ public class WorldMapView : MonoBehaviour {
 	}
 
 	private void EnsureSP(UIMsgBox.Result result) {
-		if (result.ResultID == UIMsgBox.EResult.YES) {
+		if (result.ResultID == UIMsgBox.ResultID.YES) {
 			MasterInfoView.Instance.AddSP();
 		}
 	}
@@ -698,7 +692,7 @@ public class WorldMapView : MonoBehaviour {
 	}
 
 	private void OnMsgBoxResult(UIMsgBox.Result result) {
-		if (result.ResultID == UIMsgBox.EResult.YES) {
+		if (result.ResultID == UIMsgBox.ResultID.YES) {
 			if (this._isUseGold) {
 				if (this._currentSelectedMapTile == null) {
 					Module<WorldmapModule>.Instance.AutoBattle(1, (int)BATTLESTAGETYPE.ACCELERATE, 0);

@@ -1,3 +1,4 @@
+using LitJson;
 /// <summary>
 /// Creates an empty IJsonWrapper for a reader to fill.
 /// </summary>

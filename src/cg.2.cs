@@ -1,7 +1,4 @@
 using System;
-[Serializable]
-[FriendlyName("Untitled","shack3")]
-[NodePath("Graphs")]
 public partial class cg : uScriptLogic
 {
    

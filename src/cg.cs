@@ -6,17 +6,6 @@ using UnityEngine;
 [NodePath("Graphs")]
 public partial class cg : uScriptLogic {
 
-	/// <summary>
-	/// Result a relay step hands back to say whether the graph may go on past it; Error marks a
-	/// step that could not finish.
-	/// </summary>
-	public enum ContinueExecution
-	{
-		No,
-		Yes,
-		Error
-	};
-
     /// <summary>
     /// Ceiling on relay calls counted in relayCallCount; a chain of steps that keeps calling itself
     /// stops growing once the count reaches this limit.

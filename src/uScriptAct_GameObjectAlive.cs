@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Core.Utility;
 
 [FriendlyName("Check GameObject Alive State")]
 [NodePath("Actions/GameObjects")]

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Assets.Core.Utility;
-using Assets.Core.Skill;
 using Assets.Core.Helper;
 
 [NodeCopyright("Copyright 2012 by Sample Developer")]

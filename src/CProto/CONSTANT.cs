@@ -776,6 +776,7 @@ namespace CProto
             CHAT_MESSAGE_TYPE_FEEDBACK = 4,
             CHAT_MESSAGE_TYPE_GM = 5,
             CHAT_MESSAGE_TYPE_TRUMPET = 10,  // added 20130823
+            USE_TRUMPETSC = 12220,  // reply to the trumpet (horn) message
 
             // 福利类型
             BENEFIT_DAILY_AWARD = 1,  // 每日签到奖励

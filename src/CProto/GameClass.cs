@@ -1,6 +1,5 @@
 using System;
 using CProto;
-using CSProtocol;
 
 namespace CProto
 {

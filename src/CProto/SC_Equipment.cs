@@ -1,7 +1,5 @@
 using System.Net.Sockets;
 using Protocol;
-using ServerRefPublicTable;
-using CGlobal;
 
 namespace CProto
 {

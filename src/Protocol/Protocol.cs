@@ -284,6 +284,7 @@ namespace Protocol
             string strRet = Encoding.Default.GetString( bytes );
             return strRet;
         }
+        public byte[] UnPackByteArray(int length) { return UnPackByteArray((Int16)length); }
         /// <summary>
         /// 解包byte数组
         /// </summary>

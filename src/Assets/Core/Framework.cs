@@ -1,7 +1,5 @@
 using Assets.Core.DataManager;
-using Assets.Core.Platform;
 using Assets.GameLogic;
-using MJDataExchange;
 using UnityEngine;
 using ScreenOrientation = UnityEngine.ScreenOrientation;
 

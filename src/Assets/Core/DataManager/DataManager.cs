@@ -1,7 +1,6 @@
 using System.IO;
 using System.Reflection;
 using System.Collections.Generic;
-using Assets.Core.Attribute;
 
 namespace Assets.Core.DataManager
 {

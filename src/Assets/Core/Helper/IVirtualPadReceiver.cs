@@ -1,6 +1,6 @@
 namespace Assets.Core.Helper
 {
-    using Assets.GameLogic.GameDefines;
+    using static Assets.GameLogic.GameDefines;
 
     /// <summary>
     /// Receives input from a virtual pad: direction changes and press begin and end.

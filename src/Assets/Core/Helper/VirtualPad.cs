@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Assets.Core.Helper;
-using Assets.GameLogic.GameDefines;
+using static Assets.GameLogic.GameDefines;
 
 namespace Assets.Core.Helper
 {

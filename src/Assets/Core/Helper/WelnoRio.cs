@@ -88,7 +88,7 @@ public static class WelnoRio
 		}
 	}
 	
-	public static Transform GetChildRecursively(GameObject root, string name)
+	public static Transform GetChildRecursively(this GameObject root, string name)
 	{
 		// Inactive objects are searched too, and the root itself is included, so a root with a
 		// matching name is returned. The first match in hierarchy order wins.
@@ -154,7 +154,7 @@ public static class WelnoRio
 		root.SetActive(bActive);
 	}
 	
-	public static void SetLayer(GameObject obj, int layer)
+	public static void SetLayer(this GameObject obj, int layer)
 	{
 		// -1 means leave layers untouched.
 		if(layer == -1)
@@ -208,7 +208,7 @@ public static class WelnoRio
 		SetMaterialShader(obj, shader, rqThreshold);
 	}
 	
-	public static void UnlitMaterial(GameObject obj)
+	public static void UnlitMaterial(this GameObject obj)
 	{
 		var shader = Shader.Find("DRAVEVAN/Pure Texture");
 		var renderers = obj.GetComponentsInChildren<Renderer>();
@@ -224,7 +224,7 @@ public static class WelnoRio
 		}
 	}	
 	
-	public static void SetObjectColor(GameObject obj, Color color)
+	public static void SetObjectColor(this GameObject obj, Color color)
 	{
 		var renderers = obj.GetComponentsInChildren<Renderer>();
 		foreach(var renderer in renderers)
@@ -491,7 +491,7 @@ public static class WelnoRio
 	/// Checks for backslash, square brackets and double quote, the same set that ReplaceBadWord
 	/// turns into "*".
 	/// </summary>
-	public static bool HasBadWord(string inputStr)
+	public static bool HasBadWord(this string inputStr)
     {
         for(int i = 0; i < badWord.Length; ++i)
         {
@@ -512,7 +512,7 @@ public static class WelnoRio
         return replaceRet;
     }
     // utf8 or gbk, 2/1 semantics used to indicate the length of characters in node
-    public static int GetStringCharLen(string str)
+    public static int GetStringCharLen(this string str)
     {
         if (string.IsNullOrEmpty(str))
         {
@@ -670,7 +670,7 @@ public static class WelnoRio
 	/// The stamp has one-second resolution, so requests within the same second share a URL. url
 	/// must not already contain a query.
 	/// </summary>
-	public static string MakeRandomURLAvoidCache(string url) {
+	public static string MakeRandomURLAvoidCache(this string url) {
 		return url+"?p="+DateTime.Now.ToString("yyyyMMdd_HHmmss");
     }
 	

@@ -1,6 +1,5 @@
 using Assets.Core.Helper;
 using Assets.GameLogic.GameModules.GameOnlineModule;
-using Assets.GameLogic.States.Definition;
 using UnityEngine;
 
 namespace Assets.Core.PAL

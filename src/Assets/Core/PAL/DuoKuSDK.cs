@@ -5,7 +5,6 @@ using Assets.Core;
 using Assets.Core.Helper;
 using Assets.Core.Network;
 using Assets.Core.PAL;
-using Assets.GameLogic.DataMgr;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using UnityEngine;
 
@@ -236,7 +235,7 @@ namespace Assets.Core.PAL
 
         private void OnSwitchAcc(UIMsgBox.Result result)
         {
-            if (result.ResultID == UIMsgBox.ButtonID.First)
+            if (result.ResultID == UIMsgBox.ResultID.YES)
             {
             }
         }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Assets.Core;
 using Assets.Core.Helper;
-using Assets.GameLogic.DataMgr;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 
 namespace Assets.Core.PAL

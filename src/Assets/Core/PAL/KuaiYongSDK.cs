@@ -5,7 +5,6 @@ using Assets.Core;
 using Assets.Core.Helper;
 using Assets.Core.Network;
 using Assets.Core.PAL;
-using Assets.GameLogic.DataMgr;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using UnityEngine;
 

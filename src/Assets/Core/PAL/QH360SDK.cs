@@ -250,7 +250,7 @@ namespace Assets.Core.PAL
 
         private void OnSwitchAcc(UIMsgBox.Result result)
         {
-            if (result.ResultID == UIMsgBox.ButtonID.YES)
+            if (result.ResultID == UIMsgBox.ResultID.YES)
             {
                 // Only the YES button starts the platform's account switch; NO closes the box and
                 // does nothing.

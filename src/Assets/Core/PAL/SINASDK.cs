@@ -235,7 +235,7 @@ namespace Assets.Core.PAL
 
         private void OnSwitchAcc(UIMsgBox.Result result)
         {
-            if (result.ResultID == UIMsgBox.ButtonID.YES)
+            if (result.ResultID == UIMsgBox.ResultID.YES)
             {
                 // Only YES starts the account switch.
                 SINASDKInterface.SINASwitchAccount();

@@ -255,7 +255,7 @@ namespace Assets.Core.PAL
 
         private void OnSwitchAcc(UIMsgBox.Result result)
         {
-            if (result.ResultID == UIMsgBox.ButtonID.YES)
+            if (result.ResultID == UIMsgBox.ResultID.YES)
             {
                  _TBfunction.EnterAccountList();
             }

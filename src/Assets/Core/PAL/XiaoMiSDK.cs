@@ -1,7 +1,6 @@
 using System;
 using Assets.Core;
 using Assets.Core.Helper;
-using Assets.Core.SchemeHandler;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using Facebook;
 

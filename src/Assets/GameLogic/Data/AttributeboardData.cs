@@ -3,7 +3,6 @@ using Assets.Core.DataManager;
 using System;
 using System.Text;
 using System.IO;
-using Assets.Core.FileReadWrite;
 
 namespace Assets.GameLogic.Data {
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using Assets.Core.DataManager;
 using System;
 using System.IO;
-using Assets.Core.FileReadWrite;
 
 namespace Assets.GameLogic.Data {
 /// <summary>

@@ -3,10 +3,6 @@ using UnityEngine;
 using Assets.GameLogic;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.GameOnlineModule;
-using Assets.GameLogic.GameModules.MainCityModel;
-using Assets.GameLogic.GameModules.Login;
-using Assets.GameLogic.GameModules.CreateRole;
-using Login;
 
 namespace Assets.GameLogic.GameStates
 {

@@ -1,15 +1,12 @@
 using Assets.Core;
 using Assets.GameLogic;
 using UnityEngine;
-using Login;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.MainCityModule;
-using Assets.GameLogic.GameModules.MainCityModel;
 using Assets.GameLogic.GameModules.Worldmap;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using Assets.GameLogic.GameModules.InviteCodeModule;
 using Assets.GameLogic.GameModules.GameSettingModule;
-using Assets.GameLogic.GameModules.ClickUnitsModule;
 using Assets.GameLogic.GameModules.TeachingModule;
 
 

@@ -14,6 +14,7 @@ namespace Assets.GameLogic.GameModules.ActivityBoardModule
     /// </summary>
     public class ActivityBoardManager : IDisposable
     {
+        public static ActivityBoardManager Instance { get { return Assets.Core.Module<ActivityBoardManager>.Instance; } }
         public UIDisableButton BtnDis;
         public List<CProto.ActivityBoardInfo> ABList;
         public List<CProto.ActivityBoardBlock> ABDetail;

@@ -6,7 +6,6 @@ using CProto;
 using Assets.GameLogic.Data;
 using Assets.Core.DataManager;
 using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.GameLogic.GameModules.CharacterBase;
 using Assets.GameLogic.GameModules.Worldmap;
 using Assets.Core.Helper;
 using Assets.Core.Network;

@@ -18,6 +18,7 @@ namespace Assets.GameLogic.GameModules.ArmyGroupModule
     /// </summary>
     public class ArmyGroupManager : IDisposable
     {
+        public static ArmyGroupManager Instance { get { return Assets.Core.Module<ArmyGroupManager>.Instance; } }
         #region MemberVariables
         /// <summary>
         /// Player whose gang ID, role ID, name and attributes fill every outgoing request. It is

@@ -2,7 +2,6 @@ using UnityEngine;
 using CProto;
 using Assets.Core;
 using Assets.Core.DataManager;
-using Assets.Core.DataManager.Interface;
 using Assets.GameLogic.Data;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using Assets.GameLogic.GameModules.CharacterModule;

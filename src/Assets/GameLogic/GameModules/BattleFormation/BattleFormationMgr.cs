@@ -4,7 +4,6 @@ using UnityEngine;
 using CProto;
 using Assets.Core;
 using Assets.Core.DataManager;
-using Assets.Core.DataManager.Interface;
 using Assets.GameLogic.Data;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using Assets.GameLogic.GameModules.CharacterModule;
@@ -14,6 +13,7 @@ namespace Assets.GameLogic.GameModules.BattleFormation
 {
     public class BattleFormationMgr : IDisposable
     {
+        public static BattleFormationMgr Instance { get { return Assets.Core.Module<BattleFormationMgr>.Instance; } }
         private DataManager<FormationData> _formDataMgr = new DataManager<FormationData>();
         List<BattleFormation> _formations = new List<BattleFormation>();
         BattleFormation _activeFormation;

@@ -6,13 +6,9 @@ using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using UnityEngine;
 using Assets.Core.Network;
-using Assets.GameLogic.GameCacheData;
 using Assets.GameLogic.GameModules.DataModule;
-using Assets.GameLogic.GameModules.LevelTowerModule;
 using CProto;
 using Assets.Core;
-using Assets.Core.Language;
-using Assets.Core.Model;
 
 namespace Assets.GameLogic.GameModules.BattleModule
 {

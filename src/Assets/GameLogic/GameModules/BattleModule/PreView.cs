@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Reflection;
-using Assets.GameLogic.GameModules.BattleModule.Model;
 
 using Assets.Core.Helper;
 using Assets.Core;

@@ -13,6 +13,7 @@ namespace Assets.GameLogic.GameModules.BenefitModule
 {
     public class BenefitModule : IDisposable
     {
+        public static BenefitModule Instance { get { return Assets.Core.Module<BenefitModule>.Instance; } }
         /// <summary>
         /// Values are sent to the server as the claim type byte and compared against the type byte
         /// in replies, so they must match the protocol codes; 100 and 101 are client-only entries.

@@ -13,6 +13,7 @@ namespace Assets.GameLogic.GameModules.BuddyModule
     /// </summary>
     public class BuddyManager : IDisposable
     {
+        public static BuddyManager Instance { get { return Assets.Core.Module<BuddyManager>.Instance; } }
         private BuddyManager()
         {
             GameOnlineManager.MainConnection.RegisterMsg((int)CMDDef.RoleInfoSC, OnRoleInfo);

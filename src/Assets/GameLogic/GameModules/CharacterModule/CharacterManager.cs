@@ -6,7 +6,6 @@ using Assets.Core.Network;
 using Assets.GameLogic.Data;
 using Assets.GameLogic.GameModules.BuddyModule;
 using Assets.GameLogic.GameModules.GameOnlineModule;
-using Assets.GameLogic.GameModules.PvpModule;
 using UnityEngine;
 
 namespace Assets.GameLogic.GameModules.CharacterModule
@@ -17,6 +16,7 @@ namespace Assets.GameLogic.GameModules.CharacterModule
     /// </summary>
     public class CharacterManager : IDisposable
     {
+        public static CharacterManager Instance { get { return Assets.Core.Module<CharacterManager>.Instance; } }
         GameObject _playerPrefab = null;
         GameObject _SimplePlayerPrefab = null;
         

@@ -80,7 +80,7 @@ namespace Assets.GameLogic.GameModules.ChatModule
 			// Handlers are registered before ChatLogin sends anything, so replies that arrive
 			// right after login already have a listener.
 			GameOnlineManager.ChatConnection.RegisterMsg(IDDefine.CHAT_MESSAGESC_ID,OnChatMessage);
-			GameOnlineManager.MainConnection.RegisterMsg(CONSTANT.USE_TRUMPETSC,OnUseTrumpet);
+			GameOnlineManager.MainConnection.RegisterMsg((ushort)CONSTANT.USE_TRUMPETSC,OnUseTrumpet);
 			ChatLogin();
 			InitialGMCMD();
 		}
@@ -230,7 +230,7 @@ namespace Assets.GameLogic.GameModules.ChatModule
 			// Unregistering stops the connections from calling into this instance after it is
 			// disposed.
 			GameOnlineManager.ChatConnection.UnregisterMsg(IDDefine.CHAT_MESSAGESC_ID,OnChatMessage);
-			GameOnlineManager.MainConnection.UnregisterMsg(CONSTANT.USE_TRUMPETSC,OnUseTrumpet);
+			GameOnlineManager.MainConnection.UnregisterMsg((ushort)CONSTANT.USE_TRUMPETSC,OnUseTrumpet);
 
 			_allMessages.Clear();
 			_worldMessages.Clear();

@@ -21,6 +21,10 @@ namespace Assets.GameLogic.GameModules.ChatModule
         public PackObject itemObjt;
         public int vipLv;
         public int IsGM;
+        // Channels and message types as the chat server numbers them (CONSTANT.CHAT_*); Client
+        // marks a line the client adds itself.
+        public enum ChannelType { World = 1, Person = 2, Announce = 3, Gang = 4 }
+        public enum MessageType { Client = 0, Normal = 1, Notice = 2, Feedback = 4, Trumpet = 10 }
         public ChatMessage(int msgType, int chType,string namePara,string contentPara,long timePara = 0,PackObject objt = null)
         {
             messageType = msgType;

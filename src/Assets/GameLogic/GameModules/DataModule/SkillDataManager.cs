@@ -10,6 +10,7 @@ namespace Assets.GameLogic.GameModules.DataModule
     /// </summary>
     public class SkillDataManager : IDisposable
     {
+        public static SkillDataManager Instance { get { return Assets.Core.Module<SkillDataManager>.Instance; } }
         private DataManager<SkillData> _buffData = new DataManager<SkillData>();
 
         private SkillDataManager()

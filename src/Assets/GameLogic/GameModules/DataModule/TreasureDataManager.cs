@@ -9,6 +9,7 @@ namespace Assets.GameLogic.GameModules.DataModule
     /// </summary>
     public class TreasureDataManager : IDisposable
     {
+        public static TreasureDataManager Instance { get { return Assets.Core.Module<TreasureDataManager>.Instance; } }
         DataManager<TreasureData> _dataMgr = new DataManager<TreasureData>();
 
         #region Module

@@ -1,22 +1,15 @@
 using Assets.Core;
 using Assets.Core.DataManager;
 using Assets.Core.Network;
-using Assets.Core.SceneManager;
+using static Assets.Core.SceneManager;
 using Assets.GameLogic.Data;
-using Assets.GameLogic.GameModules.AchievementModule;
 using Assets.GameLogic.GameModules.ArmyGroupModule;
 using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.GameLogic.GameModules.CodePunch;
-using Assets.GameLogic.GameModules.CoustomModule;
 using Assets.GameLogic.GameModules.DataModule;
 using Assets.GameLogic.GameModules.GameOnlineModule;
-using Assets.GameLogic.GameModules.mailModule;
 using Assets.GameLogic.GameModules.MessageModule;
-using Assets.GameLogic.GameModules.OtherModule;
 using Assets.GameLogic.GameModules.PackModule;
 using Assets.GameLogic.GameModules.QuestModule;
-using Assets.GameLogic.GameModules.SceneModule;
-using Assets.GameLogic.GameModules.Social;
 using Assets.GameLogic.GameModules.Worldmap;
 using System;
 using System.Collections.Generic;
@@ -26,6 +19,7 @@ namespace Assets.GameLogic.GameModules.DungeonModule
 {
 	public class DungeonModule : IDisposable
 	{
+		public static DungeonModule Instance { get { return Assets.Core.Module<DungeonModule>.Instance; } }
         private const byte REFRESH_STATECHANGE = 0;
         private const byte REFRESH_MSGNOTIFY = 1;
         private const byte REFRESH_COUNTDOWN = 2;

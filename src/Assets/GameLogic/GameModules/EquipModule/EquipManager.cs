@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Assets.Core;
 using Assets.Core.DataManager;
 using Assets.Core.Helper;
-using Assets.Core.Sound;
 using Assets.GameLogic.Data;
 using Assets.GameLogic.GameModules.BuddyModule;
 using Assets.GameLogic.GameModules.CharacterModule;
@@ -19,6 +18,7 @@ namespace Assets.GameLogic.GameModules.EquipModule
 {
     public class EquipManager : IDisposable
     {
+        public static EquipManager Instance { get { return Assets.Core.Module<EquipManager>.Instance; } }
         public enum EntranceType
         {
             Forge = 0,

@@ -5,7 +5,6 @@ using Assets.Core.Network;
 using Assets.GameLogic.Data;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.GameOnlineModule;
-using Assets.GameLogic.GameModules.UIModule.PropertyPopup.Code;
 using CProto;
 using System;
 using System.Collections.Generic;
@@ -21,6 +20,7 @@ namespace Assets.GameLogic.GameModules.GameSettingModule
     /// </summary>
     public class GameSettingModule : IDisposable
     {
+        public static GameSettingModule Instance { get { return Assets.Core.Module<GameSettingModule>.Instance; } }
         private bool _effect;
         private bool _music;
         private bool _regPhone;

@@ -4,8 +4,6 @@ using Assets.Core.Network;
 using Assets.GameLogic.Data;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.GameOnlineModule;
-using Assets.GameLogic.GameModules.GemModule;
-using Assets.GameLogic.GameModules.ItemModule;
 using CProto;
 using System;
 using System.Collections.Generic;
@@ -42,6 +40,7 @@ namespace Assets.GameLogic.GameModules.GiftBagModule
 	/// </summary>
 	public class GiftBagModule : IDisposable
 	{
+		public static GiftBagModule Instance { get { return Assets.Core.Module<GiftBagModule>.Instance; } }
 		#region 全局数据
 		private DataManager<BenefitData> _benefitData = new DataManager<BenefitData>();
 		private DataManager<TreasureCostData> _treasureCostData = new DataManager<TreasureCostData>();

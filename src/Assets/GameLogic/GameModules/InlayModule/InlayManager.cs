@@ -24,6 +24,7 @@ namespace Assets.GameLogic.GameModules.InlayModule
 {
 	public class InlayManager : IDisposable
 	{
+		public static InlayManager Instance { get { return Assets.Core.Module<InlayManager>.Instance; } }
 		#region Private member
 
 		/// <summary>

@@ -6,9 +6,7 @@ using Assets.GameLogic.GameModules.GameOnlineModule;
 using Assets.GameLogic.GameModules.PackModule;
 using Assets.GameLogic.GameModules.ChatModule;
 using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.GameLogic.GameModules.WorldMapModule;
 using Assets.Core.Helper;
-using Assets.GameLogic.LocalData;
 
 namespace Assets.GameLogic.GameModules.InviteCodeModule
 {
@@ -38,6 +36,7 @@ namespace Assets.GameLogic.GameModules.InviteCodeModule
 
     public class InviteCodeModule : IDisposable
     {
+        public static InviteCodeModule Instance { get { return Assets.Core.Module<InviteCodeModule>.Instance; } }
         public delegate void RefreInviteCodeEventHandler();
 
         private bool _inviteOpen;

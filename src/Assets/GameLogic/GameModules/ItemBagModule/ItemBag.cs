@@ -17,6 +17,7 @@ namespace Assets.GameLogic.GameModules.ItemBagModule
     /// </summary>
     public class ItemBag: IDisposable
     {
+        public static ItemBag Instance { get { return Assets.Core.Module<ItemBag>.Instance; } }
         public static int InitBagCapacity = 20;
         public static int MaxBagCapacity = 60;
 

@@ -14,6 +14,7 @@ namespace Assets.GameLogic.GameModules.LevelRewardModule
     /// </summary>
     public class LevelRewardModule : IDisposable
     {
+        public static LevelRewardModule Instance { get { return Assets.Core.Module<LevelRewardModule>.Instance; } }
 
         private DataManager<QuestLotteryData> _data = new DataManager<QuestLotteryData>();
 

@@ -4,10 +4,7 @@ using UnityEngine;
 using CProto;
 
 using Assets.GameLogic.GameModules.GameOnlineModule;
-using Assets.GameLogic.LogicEntity;
 using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.GameLogic.GameModules.DragonPetModule;
-using Assets.GameLogic.GameModules.GeneralCardModule;
 
 namespace Assets.GameLogic.GameModules.LotteryManager
 {

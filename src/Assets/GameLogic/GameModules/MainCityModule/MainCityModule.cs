@@ -6,6 +6,7 @@ namespace Assets.GameLogic.GameModules.MainCityModule
     /// </summary>
     public class MainCityModule : IDisposable
     {
+        public static MainCityModule Instance { get { return Assets.Core.Module<MainCityModule>.Instance; } }
         private MainCityModule()
         {
         }

@@ -1,23 +1,16 @@
 using UnityEngine;
 using Assets.Core;
 using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.Core.Modules.UI;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using Assets.Core.Network;
-using Assets.GameLogic.GameModules.ItemModule;
 using Assets.GameLogic.GameModules.DataModule;
 using Assets.Core.DataManager;
 using Assets.GameLogic.GameModules.BattleModule;
-using Assets.GameLogic.GameModules.BattleModule.BattleDataModule;
 using Assets.GameLogic.Data;
-using Assets.GameLogic.GameModules.BattleActionModule;
 using System.Collections.Generic;
 using System;
 using System.Text;
-using Assets.GameLogic.GameModules.BattleModule.BattleDataModule.SkillDataModule;
-using Assets.GameLogic.GameModules.RegionModule;
 using Assets.GameLogic.GameModules.TacticsModule;
-using Assets.Core.Component;
 
 namespace Assets.GameLogic.GameModules.MessageModule
 {
@@ -27,6 +20,7 @@ namespace Assets.GameLogic.GameModules.MessageModule
     /// </summary>
     public class MessageModule : IDisposable
     {
+        public static MessageModule Instance { get { return Assets.Core.Module<MessageModule>.Instance; } }
 
         private MessageManager _messageManager = new MessageManager();
         public MessageManager MessageMgr

@@ -14,6 +14,7 @@ namespace Assets.GameLogic.GameModules.MiracleModule
     /// </summary>
     public class MiracleMgr : IDisposable
     {
+        public static MiracleMgr Instance { get { return Assets.Core.Module<MiracleMgr>.Instance; } }
         public delegate void MiracleChange(MiracleChangeReason reason);
 
         #region Data members

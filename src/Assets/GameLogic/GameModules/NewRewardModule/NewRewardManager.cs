@@ -7,7 +7,6 @@ using Assets.GameLogic.Data;
 using UnityEngine;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using CProto;
-using Assets.GameLogic.GameModules.ItemModule;
 
 namespace Assets.GameLogic.GameModules.NewRewardModule
 {

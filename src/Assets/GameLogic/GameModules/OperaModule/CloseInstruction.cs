@@ -1,15 +1,8 @@
 using Assets.Core;
-using Assets.Core.Component;
 using Assets.Core.Helper;
-using Assets.Core.Modules.UI;
 using UnityEngine;
 using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.GameLogic.GameModules.SelectRoleModule;
 using System;
-using Assets.Core.Audio;
-using Assets.GameLogic.GameModules.RegionModule;
-using Assets.GameLogic.GameModules.LoginModule;
-using Assets.GameLogic.GameModules.BattleModule.Camera;
 
 
 namespace Assets.GameLogic.GameModules.OperaModule

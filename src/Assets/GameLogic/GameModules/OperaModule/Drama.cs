@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Assets.Core;
 using System.Text.RegularExpressions;
-using Assets.Core.Component;
 
 
 namespace Assets.GameLogic.GameModules.OperaModule

@@ -1,16 +1,9 @@
 using Assets.Core;
-using Assets.Core.Component;
 using Assets.Core.Helper;
-using Assets.Core.Modules.UI;
 using UnityEngine;
 using System.Text.RegularExpressions;
 using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.GameLogic.GameModules.SelectRoleModule;
 using System;
-using Assets.Core.Audio;
-using Assets.GameLogic.GameModules.RegionModule;
-using Assets.GameLogic.GameModules.LoginModule;
-using Assets.GameLogic.GameModules.BattleModule.Camera;
 using Assets.GameLogic.Data;
 using Assets.GameLogic.GameModules.DataModule;
 using Assets.GameLogic.GameModules.BattleModule;

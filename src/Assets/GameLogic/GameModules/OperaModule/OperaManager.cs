@@ -8,8 +8,6 @@ using Assets.GameLogic.GameModules.BattleModule;
 using Assets.GameLogic.GameModules.DataModule;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.TeachingModule;
-using Assets.GameScript.Gameplay.Opera;
-using Assets.Resource.Scripts;
 using UnityEngine;
 
 namespace Assets.GameLogic.GameModules.OperaModule

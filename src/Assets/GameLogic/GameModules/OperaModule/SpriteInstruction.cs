@@ -5,7 +5,6 @@ using Assets.GameLogic.GameModules;
 using Assets.GameLogic.GameModules.DataModule;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.TeachingModule;
-using Assets.GameLogic.GameModules.RegionModule;
 using CProto;
 using UnityEngine;
 

@@ -4,7 +4,6 @@ using Assets.Core.Helper;
 using Assets.GameLogic;
 using Assets.GameLogic.Data;
 using Assets.GameLogic.GameModules.DataModule;
-using Assets.Resource.Scripts;
 using UnityEngine;
 
 namespace Assets.GameLogic.GameModules.OperaModule

@@ -6,7 +6,6 @@ using Assets.GameLogic.Data;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.DataModule;
 using Assets.GameLogic.GameModules.Worldmap;
-using Assets.Resource.Scripts;
 using UnityEngine;
 
 namespace Assets.GameLogic.GameModules.OperaModule

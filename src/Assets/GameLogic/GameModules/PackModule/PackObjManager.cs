@@ -20,6 +20,7 @@ namespace Assets.GameLogic.GameModules.PackModule
     /// </summary>
     class PackObjManager : IDisposable
     {
+        public static PackObjManager Instance { get { return Assets.Core.Module<PackObjManager>.Instance; } }
         public DataManager<ItemData> _itemData = new DataManager<ItemData>();
         public DataManager<EquipData> _equipData = new DataManager<EquipData>();
         public DataManager<TattooData> _tattooData = new DataManager<TattooData>();

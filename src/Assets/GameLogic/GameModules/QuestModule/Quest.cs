@@ -1,5 +1,4 @@
 using Assets.GameLogic.GameModules.DataModule;
-using Assets.GameLogic.GameModules.HUDElementModule;
 using CProto;
 
 namespace Assets.GameLogic.GameModules.QuestModule

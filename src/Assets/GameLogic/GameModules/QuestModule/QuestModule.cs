@@ -17,6 +17,7 @@ namespace Assets.GameLogic.GameModules.QuestModule
     /// </summary>
     internal class QuestModule : IDisposable
     {
+        public static QuestModule Instance { get { return Assets.Core.Module<QuestModule>.Instance; } }
         private QuestManager _questMgr;
         private QuestInquiry _questInquiry;
 

@@ -3,9 +3,7 @@ using UnityEngine;
 using System;
 using System.Text;
 
-using DataTemplates;
 using Assets.Core;
-using Assets.Core.UI;
 using Assets.Core.Helper;
 using Assets.Core.Network;
 

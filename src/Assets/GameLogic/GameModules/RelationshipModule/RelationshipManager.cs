@@ -4,7 +4,6 @@ using System.Text;
 using System.Collections.Generic;
 using Assets.Core;
 using Assets.Core.Network;
-using Assets.Core.ResourceManager;
 using Assets.GameLogic;
 using CProto;
 using UnityEngine;
@@ -21,6 +20,7 @@ namespace Assets.GameLogic.GameModules.RelationshipModule
     /// </summary>
     public class RelationshipManager : IDisposable
     {
+        public static RelationshipManager Instance { get { return Assets.Core.Module<RelationshipManager>.Instance; } }
         /// <summary>
         /// resetPosition asks the listener to scroll back to the top.
         /// </summary>
@@ -591,7 +591,7 @@ namespace Assets.GameLogic.GameModules.RelationshipModule
         /// </summary>
         private void SendOpAgain(UIMsgBox.Result result)
         {
-            if (result.ResultID == UIMsgBox.ButtonClicked.OK)
+            if (result.ResultID == UIMsgBox.ResultID.YES)
             {
                 // Read into a local so a null check and the later field reads see the same object.
                 CMD_RELATION_OPSC oldOP = _failedOp;

@@ -14,6 +14,7 @@ namespace Assets.GameLogic.GameModules.SevenDaysGiftModule
 {
     public class SevenDaysGiftManager : IDisposable
     {
+        public static SevenDaysGiftManager Instance { get { return Assets.Core.Module<SevenDaysGiftManager>.Instance; } }
         private bool bHasShown;
         public bool ShowViewFirstTime { get; set; }
         public bool GiftGotten

@@ -5,7 +5,6 @@ using CProto;
 using Assets.GameLogic.GameModules.PackModule;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.GameOnlineModule;
-using Assets.GameLogic.UI.AprilLottery;
 
 namespace Assets.GameLogic.GameModules.ShopModule
 {
@@ -14,6 +13,7 @@ namespace Assets.GameLogic.GameModules.ShopModule
     /// </summary>
     public class ShopModule: System.IDisposable
     {
+        public static ShopModule Instance { get { return Assets.Core.Module<ShopModule>.Instance; } }
         /// <summary>
         /// Fixed gold cost of a manual shop refresh; CheckRefreshGold and CheckGold both compare
         /// against it.

@@ -80,6 +80,7 @@ namespace Assets.GameLogic.GameModules.TacticsModule
 
     public class TacticsModule : IDisposable
     {
+        public static TacticsModule Instance { get { return Assets.Core.Module<TacticsModule>.Instance; } }
         public enum TacticsType
         {
             TypeA = 1,

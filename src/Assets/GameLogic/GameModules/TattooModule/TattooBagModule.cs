@@ -8,8 +8,6 @@ using Assets.GameLogic.GameModules.GameOnlineModule;
 using Assets.Core.DataManager;
 using Assets.Core;
 using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.Core.MobileDetect;
-using Assets.Core.Budo.Utils.Network;
 using Assets.Core.Helper;
 using Assets.GameLogic.GameModules.BuddyModule;
 using Assets.GameLogic.Data;

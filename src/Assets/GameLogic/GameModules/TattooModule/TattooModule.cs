@@ -11,7 +11,6 @@ using Assets.Core.DataManager;
 using Assets.GameLogic.Data;
 using Assets.GameLogic;
 using Assets.GameLogic.GameModules.BuddyModule;
-using Assets.GameLogic.GameModules.WarModule;
 
 namespace Assets.GameLogic.GameModules.TattooModule
 {

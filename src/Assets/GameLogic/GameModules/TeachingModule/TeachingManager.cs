@@ -1,24 +1,22 @@
 using UnityEngine;
 using System;
 
-using Assets.Core.Interpolator;
 using Assets.Core;
 
 using CProto;
 
-using Assets.GameLogic.GameModules.LayoutModule;
 using Assets.GameLogic.GameModules.QuestModule;
 using Assets.GameLogic.Data;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.OperaModule;
 using Assets.GameLogic.GameModules.MessageModule;
-using Assets.GameLogic.GameModules.FxModule;
 using Assets.Core.Helper;
 
 namespace Assets.GameLogic.GameModules.TeachingModule
 {
 	public class TeachingManager : System.IDisposable
 	{
+		public static TeachingManager Instance { get { return Assets.Core.Module<TeachingManager>.Instance; } }
 		private GameObject horizonObject = null;
 		private GameObject verticalObject = null;
 		

@@ -5,10 +5,7 @@ using System.Collections.Generic;
 using Assets.Core.Network;
 using Assets.Core.ResMgr;
 using Assets.GameLogic.Data;
-using Assets.GameLogic.StringID;
-using Assets.GameLogic.GameModules.BagModule;
 using Assets.Core.DataManager;
-using Assets.Core.UI;
 using Assets.Core.Helper;
 using Assets.GameLogic.GameModules.ShopModule;
 using Assets.GameLogic.GameModules.GameOnlineModule;
@@ -19,6 +16,7 @@ namespace Assets.GameLogic.GameModules.VIPModule
 {
     public class VIPManager : IDisposable
     {
+        public static VIPManager Instance { get { return Assets.Core.Module<VIPManager>.Instance; } }
         private VIPManager()
         {
             GameOnlineManager.MainConnection.RegisterMsg((int)MSG.TRADE_IAPCS, OnWarp);

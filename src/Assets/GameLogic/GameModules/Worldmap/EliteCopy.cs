@@ -2,16 +2,10 @@ using System;
 using System.Collections.Generic;
 using Assets.Core;
 using Assets.Core.DataManager;
-using Assets.Core.Event;
 using Assets.GameLogic.Data;
-using Assets.GameLogic.GameEvent;
 using Assets.GameLogic.GameModules.DataModule;
-using Assets.GameLogic.GameModules.Dialogue.Dialog;
 using Assets.GameLogic.GameModules.PackModule;
-using Assets.GameLogic.GameModules.UIModule;
 using Assets.GameLogic.GameModules.VIPModule;
-using Assets.GameLogic.GameModules.WindowsEvent;
-using Assets.GameLogic.GameNet;
 using CProto;
 using UnityEngine;
 

@@ -4,10 +4,7 @@ using Assets.GameLogic.Data;
 using Assets.Core;
 using Assets.Core.DataManager;
 
-using Assets.GameLogic.GameModules.ActorModule;
-using Assets.GameLogic.GameModules.FittingModule;
 using Assets.GameLogic.GameModules.DataModule;
-using Assets.GameLogic.GameModules.SkillModule; 
 
 using UnityEngine;
 using Assets.GameLogic.GameModules;

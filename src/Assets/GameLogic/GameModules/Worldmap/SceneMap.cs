@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Assets.Core;
 using Assets.GameLogic.GameModules.DataModule;
+using Assets.GameLogic.Data;
 
 namespace Assets.GameLogic.GameModules.Worldmap
 {

@@ -23,6 +23,7 @@ namespace Assets.GameLogic.GameModules.Worldmap
     /// </summary>
     public class WorldmapModule : IDisposable
     {
+        public static WorldmapModule Instance { get { return Assets.Core.Module<WorldmapModule>.Instance; } }
         private int _costTime;
         /// <summary>
         /// Item base id mapped to the count from the most recent gain reply.

@@ -1,0 +1,44 @@
+// Stand-in for the game's servers: the dispatch table, command id → handler. Each job adds its handlers here.
+using CProto;
+
+namespace StandInServer
+{
+    /// <summary>
+    /// Command ids the server answers. Those src writes as numbers are repeated here; those only the missing
+    /// GameOnlineManager names (no enum in src holds them) are this server's choice, and GameOnlineManager must use
+    /// the same numbers.
+    /// </summary>
+    public static class Ids
+    {
+        // written as numbers in src (GameServer.cs, CreateRoleUI.cs, WorldmapModule.cs …)
+        public const ushort AccountLogin = 12002, NewRole = 12004, ChooseCountry = 12005, RandomRoleName = 12009,
+            DelTmpRole = 12015, WorldMapInfo = 12901, WorldMapWarp = 12902, GangBidMap = 18014, DeviceInfoUdid = 19000;
+        // named only by the missing GameOnlineManager
+        public const ushort AloginFin = 12006, Alogout = 12008, Ping = 12010, ChatPing = 12011, Error = 12016;
+    }
+
+    public static class Handlers
+    {
+        public static void RegisterAll(Server s)
+        {
+            // main port: login (network.md §7)
+            s.MainHandlers[Ids.AccountLogin] = Login.OnAccountLogin;
+            s.MainHandlers[Ids.DeviceInfoUdid] = Login.Ignore;
+            s.MainHandlers[Ids.RandomRoleName] = Login.OnRandomName;
+            s.MainHandlers[Ids.NewRole] = Login.OnNewRole;
+            s.MainHandlers[Ids.ChooseCountry] = Login.OnChooseCountry;
+            s.MainHandlers[Ids.Ping] = Login.OnPing;
+            s.MainHandlers[Ids.Alogout] = Login.OnLogout;
+            // main port: entering the world
+            s.MainHandlers[Ids.WorldMapInfo] = Login.OnWorldMapInfo;
+            s.MainHandlers[Ids.WorldMapWarp] = Login.OnWarp;
+            s.MainHandlers[Ids.GangBidMap] = Login.OnGangBidMap;
+            s.MainHandlers[(ushort)CMDDef.BuddyRefreshInfoCS] = Login.OnTavernInfo;
+
+            // chat port
+            s.ChatHandlers[IDDefine.CHAT_LOGINCS_ID] = Login.OnChatLogin;
+            s.ChatHandlers[IDDefine.CHAT_CHANNEL_REGISTERCS_ID] = Login.Ignore;
+            s.ChatHandlers[Ids.ChatPing] = Login.OnChatPing;
+        }
+    }
+}

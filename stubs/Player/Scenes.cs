@@ -1,0 +1,89 @@
+// Stand-in for the scenes authored in the Unity editor: the boot scene's objects and, for each scene
+// the code loads, the project components its root object holds. Scene content itself is not written;
+// the roots are placeholders (see UnityEngine.Host.CreatePlaceholder).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+namespace Player
+{
+    public static class Scenes
+    {
+        // Scene name -> components of its root object, in the order they wake. A UI scene's root is
+        // named after the scene and holds UILoadTriggle, which reports it to the SceneManager.
+        public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "NewLogin", new string[0] },
+            { "Login", new string[0] },
+            { "EmptyScene", new string[0] },
+            { "PreloadUI", new[] { "PreloadUI", "UILoadTriggle" } },
+            { "GUIPreloadScene", new string[0] },
+            { "LoginUI", new[] { "LoginUI", "UILoadTriggle" } },
+            { "CreateRoleUI", new[] { "CreateRoleUI", "UILoadTriggle" } },
+            { "MainUI", new[] { "MainUI", "UILoadTriggle" } },
+        };
+
+        public static Type FindType(string name)
+        {
+            foreach (var asmName in new[] { "Assembly-CSharp", "NGUI", "uScript", "Sdk", "UnityEngine" })
+            {
+                var asm = System.Reflection.Assembly.Load(asmName);
+                var t = asm.GetType(name, false);
+                if (t != null) return t;
+            }
+            return null;
+        }
+
+        static GameObject Root(string name, params string[] components)
+        {
+            var go = Host.CreatePlaceholder(name);
+            foreach (var c in components)
+            {
+                var t = FindType(c);
+                if (t == null) { Console.Error.WriteLine("Player: no component " + c + " in the build"); continue; }
+                go.AddComponent(t);
+            }
+            return go;
+        }
+
+        static GameObject Child(GameObject parent, string name, params string[] components)
+        {
+            var go = Root(name, components);
+            go.transform.parent = parent.transform;
+            return go;
+        }
+
+        /// <summary>The boot scene: the objects BootScript and SceneManager look for.</summary>
+        public static void BuildBoot()
+        {
+            var gui = Root("GUI", "UIRoot", "GUIRoot");
+            Child(gui, "UICamera", "UnityEngine.Camera", "UICamera");
+            Child(gui, "HUDCamera", "UnityEngine.Camera").tag = "HUDCamera";
+            Child(gui, "FrontUI");
+            Child(gui, "FrontUICamera", "UnityEngine.Camera");
+            Child(gui, "CharacterHUDRoot");
+            Root("Interchange");
+            Root("Main Camera", "UnityEngine.Camera").tag = "MainCamera";
+            // The managers wake before BootScript, which finds them in its Awake.
+            Root("AudioManager", "AudioManager");
+            Root("ResourceMgr", "ResourceMgr");
+            Root("NetworkManager", "NetworkManager");
+            Root("SceneLoading", "SceneLoading");
+            Root("UIMsgCenter", "UIMsgCenter");
+            Root("BootScript", "BootScript");
+        }
+
+        /// <summary>Host.SceneBuilder: creates the root of a scene the code loads.</summary>
+        public static void Build(string scene)
+        {
+            string[] components;
+            if (!Table.TryGetValue(scene, out components))
+            {
+                Console.Error.WriteLine("Player: scene " + scene + " is not in the scene table; loading an empty root");
+                components = new string[0];
+            }
+            Root(scene, components);
+        }
+    }
+}

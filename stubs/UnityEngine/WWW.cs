@@ -1,0 +1,145 @@
+// Stand-in for Unity's WWW, WWWForm, AssetBundle and Caching (UnityEngine): real HTTP with HttpClient; asset bundles hold placeholders.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public sealed class WWW : IDisposable
+    {
+        static readonly HttpClient http = new HttpClient(new HttpClientHandler { UseProxy = false }) { Timeout = TimeSpan.FromSeconds(30) };
+        volatile bool finished;
+        byte[] data = new byte[0];
+        string failure;
+        AssetBundle bundle;
+
+        public string url { get; }
+        public Dictionary<string, string> responseHeaders { get; } = new Dictionary<string, string>();
+
+        public WWW(string url) : this(url, null, null) { }
+        public WWW(string url, WWWForm form) : this(url, form?.data, form?.contentType) { }
+        public WWW(string url, byte[] postData) : this(url, postData, "application/x-www-form-urlencoded") { }
+
+        WWW(string url, byte[] postData, string contentType)
+        {
+            this.url = url;
+            Task.Run(() => Fetch(postData, contentType));
+        }
+
+        async Task Fetch(byte[] postData, string contentType)
+        {
+            try
+            {
+                if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
+                {
+                    data = File.ReadAllBytes(new Uri(url).LocalPath);
+                }
+                else
+                {
+                    HttpResponseMessage resp;
+                    if (postData != null)
+                    {
+                        var content = new ByteArrayContent(postData);
+                        content.Headers.TryAddWithoutValidation("Content-Type", contentType ?? "application/x-www-form-urlencoded");
+                        resp = await http.PostAsync(url, content).ConfigureAwait(false);
+                    }
+                    else resp = await http.GetAsync(url).ConfigureAwait(false);
+                    using (resp)
+                    {
+                        data = await resp.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
+                        lock (responseHeaders)
+                            foreach (var h in resp.Headers) responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
+                        if (!resp.IsSuccessStatusCode) failure = (int)resp.StatusCode + " " + resp.ReasonPhrase;
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                failure = e is TaskCanceledException ? "Request timeout" : e.Message;
+            }
+            finished = true;
+        }
+
+        public bool isDone { get { return finished; } }
+        public float progress { get { return finished ? 1f : 0f; } }
+        public float uploadProgress { get { return finished ? 1f : 0f; } }
+        public string error { get { return finished ? failure : null; } }
+        public byte[] bytes { get { return finished ? data : new byte[0]; } }
+        public int size { get { return bytes.Length; } }
+        public string text
+        {
+            get
+            {
+                if (!finished) return "";
+                int skip = data.Length >= 3 && data[0] == 0xEF && data[1] == 0xBB && data[2] == 0xBF ? 3 : 0;
+                return Encoding.UTF8.GetString(data, skip, data.Length - skip);
+            }
+        }
+        public AssetBundle assetBundle
+        {
+            get
+            {
+                if (!finished || failure != null) return null;
+                return bundle ?? (bundle = new AssetBundle { name = Path.GetFileNameWithoutExtension(new Uri(url).AbsolutePath) });
+            }
+        }
+        public void Dispose() { }
+
+        public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
+        public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? ""); }
+        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s ?? ""); }
+    }
+
+    public sealed class WWWForm
+    {
+        readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
+        public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
+        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
+        public string contentType { get { return "application/x-www-form-urlencoded"; } }
+        public byte[] data
+        {
+            get
+            {
+                var sb = new StringBuilder();
+                foreach (var f in fields)
+                {
+                    if (sb.Length > 0) sb.Append('&');
+                    sb.Append(Uri.EscapeDataString(f.Key)).Append('=').Append(Uri.EscapeDataString(f.Value));
+                }
+                return Encoding.UTF8.GetBytes(sb.ToString());
+            }
+        }
+    }
+
+    // a downloaded bundle: its content was made in the editor, so every asset in it is a blank placeholder
+    public sealed class AssetBundle : Object
+    {
+        readonly Dictionary<(string, Type), Object> assets = new Dictionary<(string, Type), Object>();
+        public Object mainAsset { get { return Load(name); } }
+        public Object Load(string name) { return Load(name, typeof(Object)); }
+        public Object Load(string name, Type type)
+        {
+            if (destroyed) return null;
+            var key = (name, type ?? typeof(Object));
+            if (!assets.TryGetValue(key, out var a) || Object.IsNull(a)) assets[key] = a = Resources.MissingArt(name, key.Item2);
+            return a;
+        }
+        public void Unload(bool unloadAllLoadedObjects)
+        {
+            if (unloadAllLoadedObjects) foreach (var a in assets.Values) Host.DestroyNow(a);
+            assets.Clear();
+            destroyed = true;
+        }
+    }
+
+    public static class Caching
+    {
+        // nothing is ever kept between runs here
+        public static bool IsVersionCached(string url, int version) { return false; }
+        public static bool CleanCache() { return true; }
+        public static bool ready { get { return true; } }
+    }
+}
