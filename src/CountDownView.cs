@@ -105,7 +105,7 @@ public class CountDownView : MonoBehaviour
     private void OnQuickRevive()
     {
         CMD_DUNGEON_QUICK_REVIVECS c = new CMD_DUNGEON_QUICK_REVIVECS();
-        c.Cmd = (uint)tagGameServerCmd.CMD_GAME_DUNGEON;
+        c.Cmd = (ushort)tagGameServerCmd.CMD_GAME_DUNGEON;
         c.m_dwMapID = Module<WorldmapModule>.Instance.CurrentMap.Id;
 
         // check item
@@ -157,7 +157,7 @@ public class CountDownView : MonoBehaviour
             if (myCrystal >= itemData.buyPrice)
             {
                 CMD_DUNGEON_QUICK_REVIVECS c = new CMD_DUNGEON_QUICK_REVIVECS();
-                c.Cmd = (uint)tagGameServerCmd.CMD_GAME_DUNGEON;
+                c.Cmd = (ushort)tagGameServerCmd.CMD_GAME_DUNGEON;
                 c.m_dwMapID = Module<WorldmapModule>.Instance.CurrentMap.Id;
                 c.m_bCurr = 1;
                 GameOnlineManager.MainConnection.SendMsg(c);

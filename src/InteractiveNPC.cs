@@ -50,7 +50,7 @@ public class InteractiveNPC : InteractiveUnit
         GameOnlineManager.MainConnection.SendMsg(msg);
 
         // Blocks the UI until the trigger reply or timeout.
-        UIMsgCenter.WaitForNetMsg((uint)CMDID.CMD_TRIGGER_NPCCS, 2f, 60);
+        UIMsgCenter.WaitForNetMsg((ushort)CMDID.CMD_TRIGGER_NPCCS, 2f, 60);
     }
 
     void Start()

@@ -17,7 +17,7 @@ namespace StandInServer
         public const ushort AloginFin = 12006, Alogout = 12008, Ping = 12010, ChatPing = 12011, Error = 12016;
     }
 
-    public static class Handlers
+    public static partial class Handlers
     {
         public static void RegisterAll(Server s)
         {
@@ -39,6 +39,25 @@ namespace StandInServer
             s.ChatHandlers[IDDefine.CHAT_LOGINCS_ID] = Login.OnChatLogin;
             s.ChatHandlers[IDDefine.CHAT_CHANNEL_REGISTERCS_ID] = Login.Ignore;
             s.ChatHandlers[Ids.ChatPing] = Login.OnChatPing;
+
+            // each job adds its handlers in its own file (Handlers.<Job>.cs)
+            RegisterCity(s);
+            RegisterHeroes(s);
+            RegisterItems(s);
+            RegisterShops(s);
+            RegisterRewards(s);
+            RegisterQuests(s);
+            RegisterBattle(s);
+            RegisterSocial(s);
         }
+
+        static partial void RegisterCity(Server s);
+        static partial void RegisterHeroes(Server s);
+        static partial void RegisterItems(Server s);
+        static partial void RegisterShops(Server s);
+        static partial void RegisterRewards(Server s);
+        static partial void RegisterQuests(Server s);
+        static partial void RegisterBattle(Server s);
+        static partial void RegisterSocial(Server s);
     }
 }

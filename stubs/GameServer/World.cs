@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace StandInServer
 {
-    public class Account
+    public partial class Account
     {
         public string Name;
         public uint Guid;
@@ -12,7 +12,7 @@ namespace StandInServer
         public readonly Dictionary<int, Role> Roles = new Dictionary<int, Role>();
     }
 
-    public class Role
+    public partial class Role
     {
         public uint RoleId;
         public int ServerId;
@@ -31,7 +31,7 @@ namespace StandInServer
         public uint Copper { get { return Attr[World.AttrCopper]; } set { Attr[World.AttrCopper] = value; } }
     }
 
-    public class World
+    public partial class World
     {
         // Attribute slots of RoleBase.m_awRoleAttr (CProto.CONSTANT.LIFEATT_*).
         public const int AttrCount = 60, AttrLevel = 1, AttrHp = 2, AttrHpMax = 3, AttrSp = 4, AttrGold = 31,

@@ -795,7 +795,7 @@ namespace Assets.GameLogic.GameModules.ActivityModule
         {
             ActivityDelayedRewardData data = null;
             List<object> keylists = null;
-            _delayedRewardData.GetKeyList(out keylists);
+            _delayedRewardData.GetKeyList(ref keylists);
             for (int i = 0; i < keylists.Count; i++)
             {
                 short key = Convert.ToInt16(keylists[i]);

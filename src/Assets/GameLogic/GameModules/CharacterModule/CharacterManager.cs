@@ -186,7 +186,7 @@ namespace Assets.GameLogic.GameModules.CharacterModule
                 // fewer entries fall back to rank 0.
                 if( roleInfo.m_awRoleAttr_arraylen > 46 )
                 {
-                    armyLvl = roleInfo.m_awRoleAttr[46];
+                    armyLvl = (int)roleInfo.m_awRoleAttr[46];
                 }
 
                 int appearanceMalefs = 0;
@@ -211,7 +211,7 @@ namespace Assets.GameLogic.GameModules.CharacterModule
 
                 // Index 1 of the attribute array is read as the player level, with no length
                 // check.
-                TalkingDataFacade.Inst.SetPlayerLevel(roleInfo.m_awRoleAttr[1]);
+                TalkingDataFacade.Inst.SetPlayerLevel((int)roleInfo.m_awRoleAttr[1]);
             }
             catch (Exception)
             {

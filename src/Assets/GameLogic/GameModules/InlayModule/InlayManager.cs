@@ -462,7 +462,7 @@ namespace Assets.GameLogic.GameModules.InlayModule
 			List<object> keyList = null;
 			// Keys are stored as objects and converted to short, so every key in RefineData must
 			// fit in a short.
-			_refineData.GetKeyList(out keyList);
+			_refineData.GetKeyList(ref keyList);
 			
 			foreach(object key in keyList)
 			{
@@ -484,7 +484,7 @@ namespace Assets.GameLogic.GameModules.InlayModule
 			var itemList = new List<short>();
 			List<object> keyList = null;
 			
-			_refineData.GetKeyList(out keyList);
+			_refineData.GetKeyList(ref keyList);
 			
 			foreach(object key in keyList)
 			{
@@ -506,7 +506,7 @@ namespace Assets.GameLogic.GameModules.InlayModule
 			RefineData result = null;
 			List<object> keyList = null;
 			
-			_refineData.GetKeyList(out keyList);
+			_refineData.GetKeyList(ref keyList);
 			
 			foreach(object key in keyList)
 			{

@@ -161,7 +161,7 @@ namespace Assets.GameLogic.GameModules.LevelRewardModule
 
             // Blocks the UI waiting on this command with a 2 second value and 60, whatever the
             // reply.
-            UIMsgCenter.WaitForNetMsg((uint)CMDID.CMD_QUEST_LOTTERY_CHANGECS, 2f, 60);
+            UIMsgCenter.WaitForNetMsg((ushort)CMDID.CMD_QUEST_LOTTERY_CHANGECS, 2f, 60);
         }
     }
 

@@ -141,7 +141,7 @@ namespace Assets.GameLogic.GameModules.PackModule
         /// <summary>
         /// 填充指定位置的pack obj
         /// </summary>
-        public void SetObject(PackObject obj, bool fireEvent)
+        public void SetObject(PackObject obj, bool fireEvent = true)
         {
             if (obj != null && obj.Pos >= 0 && obj.Pos < Capacity)
             {

@@ -298,7 +298,7 @@ namespace Assets.GameLogic.GameModules.PackModule
                 }
                 if (msg.m_bPlayEffect == 1 && ItemBagView.Instance != null)
                 {
-                    ItemBagView.Instance.PlayEffect(msg.m_nUsedItemPos);
+                    ItemBagView.Instance.PlayEffect((int)msg.m_nUsedItemPos);
                 }
             }
         }

@@ -145,7 +145,7 @@ namespace Assets.GameLogic.GameModules.SnatchingModule
             CMD_ROB_FIGHTCS request = new CMD_ROB_FIGHTCS();
             request.m_dwRoleID = roleID;
             request.m_dwFakeRole = isFakePlayer ? 1 : 0;
-            request.Cmd = (uint)COMMAND.CMD_ROB_FIGHT;
+            request.Cmd = (ushort)COMMAND.CMD_ROB_FIGHT;
 
             GameOnlineManager.MainConnection.SendMsg(request);
         }
@@ -159,7 +159,7 @@ namespace Assets.GameLogic.GameModules.SnatchingModule
             CMD_ROB_REFRESH_LISTCS request = new CMD_ROB_REFRESH_LISTCS();
             // For example, a DiamondType value of 1 is sent as gem type 0.
             request.m_dwGemType = (uint)diamType - 1;
-            request.Cmd = (uint)COMMAND.CMD_ROB_REFRESH_LIST;
+            request.Cmd = (ushort)COMMAND.CMD_ROB_REFRESH_LIST;
 
             GameOnlineManager.MainConnection.SendMsg(request);
         }

@@ -65,7 +65,7 @@ namespace Assets.GameLogic.GameModules.StatueModule
             Debug.Log("send update");
             CMD_STATUE_INFOCS request = new CMD_STATUE_INFOCS();
             request.m_dwRoleId = _master.GetRoleDBID();
-            request.Cmd = (uint)COMMAND.CMD_STATUE_INFO;
+            request.Cmd = (ushort)COMMAND.CMD_STATUE_INFO;
             GameOnlineManager.MainConnection.SendMsg(request);
         }
         public void CreaterStatues()

@@ -542,7 +542,7 @@ namespace Assets.GameLogic.GameModules.TacticsModule
             Debug.Log("Request update");
             CMD_TACTICS_INFOCS request = new CMD_TACTICS_INFOCS();
             request.m_dwObjectID = _master.GetRoleID();
-            request.Cmd = (uint)COMMAND.CMD_TACTICS_INFO;
+            request.Cmd = (ushort)COMMAND.CMD_TACTICS_INFO;
             GameOnlineManager.MainConnection.SendMsg(request);
         }
         
@@ -551,14 +551,14 @@ namespace Assets.GameLogic.GameModules.TacticsModule
 			Debug.Log("send update");
 			CMD_TACTICS_UPGRADECS request = new CMD_TACTICS_UPGRADECS();
 			request.m_dwTacticsID = tacticasId;
-			request.Cmd = (uint)COMMAND.CMD_TACTICS_UPGRADE;
+			request.Cmd = (ushort)COMMAND.CMD_TACTICS_UPGRADE;
 			GameOnlineManager.MainConnection.SendMsg(request);
 		    UIMsgCenter.WaitForNetMsg((int) COMMAND.CMD_TACTICS_UPGRADE);
 		}
 		public void SendTacticsCoolDown()
 		{
 			CMD_TACTICS_COOLDOWNCS request = new CMD_TACTICS_COOLDOWNCS();
-			request.Cmd = (uint)COMMAND.CMD_TACTICS_COOLDOWN;
+			request.Cmd = (ushort)COMMAND.CMD_TACTICS_COOLDOWN;
             // The cost is computed on the client at send time. A successful reply clears
             // TacticsCDTime.
             request.m_dwCostGold = (uint)CoolDownCost();

@@ -971,7 +971,7 @@ namespace Assets.GameLogic.GameModules.Worldmap
             //when is temp role and is mainmap,  wait for role data.
             GameObject player = Module<CharacterManager>.Instance.Master;
             Player p = player.GetComponent<Player>();
-            uint tempRole = p.GetAttribute((int)CONSTANT.LIFEATT_IS_TEMP_ROLE);
+            uint tempRole = p.GetAttribute(CONSTANT.LIFEATT_IS_TEMP_ROLE);
             if (tempRole > 0 && cmd_worldmap_warpsc.m_dwMapID == _mainCityId)
             {
                 return;
@@ -1060,7 +1060,7 @@ namespace Assets.GameLogic.GameModules.Worldmap
             //if temp role, automatically go to battle.
             Player p = Module<CharacterManager>.Instance.MasterPlayer();
             // A temporary role goes straight into the scripted battle and does not warp.
-            if (p != null && p.GetAttribute((int)CONSTANT.LIFEATT_IS_TEMP_ROLE) == 1)
+            if (p != null && p.GetAttribute(CONSTANT.LIFEATT_IS_TEMP_ROLE) == 1)
             {
                 Module<WorldmapModule>.Instance.BattleScene = "BattleScene_posuichengzhan";
 

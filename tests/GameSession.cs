@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using StandInServer;
+using Xunit;
+
+// Every test boots the game in its own Player process (the engine's state is per process).
+[assembly: CollectionBehavior(MaxParallelThreads = 4)]
+
+namespace Tests
+{
+    /// <summary>
+    /// The game as a player runs it: the stand-in server in-process on free loopback ports, and the
+    /// Player started against it, driven with its typed commands.
+    /// </summary>
+    public sealed class GameSession : IDisposable
+    {
+        public readonly Server Server = new Server();
+        readonly Process _player;
+        readonly string _dataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        readonly List<string> _out = new List<string>();
+        readonly StringBuilder _log = new StringBuilder();
+        int _read;
+
+        public GameSession()
+        {
+            var ports = Server.Start();
+            Directory.CreateDirectory(_dataDir);
+            var psi = new ProcessStartInfo("dotnet", "exec \"" + Path.Combine(AppContext.BaseDirectory, "Player.dll") + "\"")
+            {
+                RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
+                UseShellExecute = false, WorkingDirectory = AppContext.BaseDirectory,
+            };
+            psi.Environment["GAME_SERVER"] = "127.0.0.1:" + ports.Http;
+            psi.Environment["GAME_DATA_DIR"] = _dataDir;
+            _player = Process.Start(psi);
+            _player.OutputDataReceived += (s, e) => { if (e.Data != null) lock (_out) { _out.Add(e.Data); Monitor.PulseAll(_out); } };
+            _player.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (_log) _log.AppendLine(e.Data); };
+            _player.BeginOutputReadLine();
+            _player.BeginErrorReadLine();
+        }
+
+        /// <summary>What the game logged so far (Debug.Log goes to the Player's standard error).</summary>
+        public string Log { get { lock (_log) return _log.ToString(); } }
+
+        /// <summary>Runs one typed command and returns what it printed.</summary>
+        public string Run(string command, int timeoutSeconds = 60)
+        {
+            _player.StandardInput.WriteLine(command);
+            _player.StandardInput.WriteLine("wait 0");
+            var sb = new StringBuilder();
+            var end = DateTime.UtcNow.AddSeconds(timeoutSeconds);
+            bool started = false;
+            lock (_out)
+            {
+                while (true)
+                {
+                    while (_read < _out.Count)
+                    {
+                        string line = _out[_read++];
+                        if (!started) { started = line == "> " + command; continue; }
+                        if (line == "> wait 0") return sb.ToString();
+                        sb.AppendLine(line);
+                    }
+                    if (_player.HasExited) throw new Exception("the Player stopped:\n" + sb + Log);
+                    if (DateTime.UtcNow > end) throw new TimeoutException(command + "\n" + sb + Log);
+                    Monitor.Wait(_out, 200);
+                }
+            }
+        }
+
+        /// <summary>Lets the game run until `show path` prints text containing what, or fails after the timeout.</summary>
+        public string WaitFor(string path, string what, int timeoutSeconds = 30)
+        {
+            var end = DateTime.UtcNow.AddSeconds(timeoutSeconds);
+            string shown;
+            while (!(shown = Run("show " + path)).Contains(what))
+            {
+                if (DateTime.UtcNow > end)
+                    throw new TimeoutException("no \"" + what + "\" under " + path + ":\n" + shown + "\n--- log ---\n" + Log);
+                Run("wait 0.5");
+            }
+            return shown;
+        }
+
+        public void Dispose()
+        {
+            try { _player.StandardInput.WriteLine("quit"); _player.StandardInput.Close(); } catch { }
+            if (!_player.WaitForExit(5000)) _player.Kill(true);
+            Server.Stop();
+            try { Directory.Delete(_dataDir, true); } catch { }
+        }
+    }
+}
