@@ -910,7 +910,7 @@ namespace Assets.GameLogic.GameModules.RelationshipModule
             int ArmyLev = 0;
             if (friendInfo.m_stMasterData.m_awRoleAttr_arraylen >= 46)
             {
-                ArmyLev = friendInfo.m_stMasterData.m_awRoleAttr[46];
+                ArmyLev = (int)friendInfo.m_stMasterData.m_awRoleAttr[46];
             }
             int modelID = 0;
             ArmyRankData data = ArmyRankDataManager.Instance.GetData((short)ArmyLev);
