@@ -49,7 +49,7 @@ namespace Player
         public void Boot()
         {
             Host.SceneBuilder = Scenes.Build;
-            Scenes.BuildBoot();
+            Host.BuildScene(Scenes.BuildBoot);
             Tick();
         }
 

@@ -29,8 +29,20 @@ namespace UnityEngine
             Task.Run(() => Fetch(postData, contentType));
         }
 
+        // The game's servers are the stand-in server: every http(s) URL keeps its path and query and goes
+        // to GAME_SERVER (host:port, on this machine), or to 127.0.0.1 when it is not set.
+        static string Redirect(string url)
+        {
+            Uri uri;
+            if (!Uri.TryCreate(url, UriKind.Absolute, out uri) || (uri.Scheme != "http" && uri.Scheme != "https")) return url;
+            string server = Environment.GetEnvironmentVariable("GAME_SERVER");
+            if (string.IsNullOrEmpty(server)) server = "127.0.0.1:" + uri.Port;
+            return "http://" + server + uri.PathAndQuery;
+        }
+
         async Task Fetch(byte[] postData, string contentType)
         {
+            string url = Redirect(this.url);
             try
             {
                 if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
