@@ -12,6 +12,9 @@ namespace Player
     {
         // Scene name -> components of its root object, in the order they wake. A UI scene's root is
         // named after the scene and holds UILoadTriggle, which reports it to the SceneManager.
+        // "Scene/child/path" -> components of an object under that root, built inactive (a UI block
+        // wakes when it is first opened) unless the path is in ActiveAtLoad. A component may set its
+        // fields: "UIToggleButton ToggleUIName=ArenaUI".
         public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase)
         {
             { "NewLogin", new string[0] },
@@ -22,6 +25,10 @@ namespace Player
             { "LoginUI", new[] { "LoginUI", "UILoadTriggle" } },
             { "CreateRoleUI", new[] { "CreateRoleUI", "UILoadTriggle" } },
             { "MainUI", new[] { "MainUI", "UILoadTriggle" } },
+        };
+
+        public static readonly HashSet<string> ActiveAtLoad = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
         };
 
         public static Type FindType(string name)
@@ -38,13 +45,27 @@ namespace Player
         static GameObject Root(string name, params string[] components)
         {
             var go = Host.CreatePlaceholder(name);
-            foreach (var c in components)
-            {
-                var t = FindType(c);
-                if (t == null) { Console.Error.WriteLine("Player: no component " + c + " in the build"); continue; }
-                go.AddComponent(t);
-            }
+            AddComponents(go, components);
             return go;
+        }
+
+        static void AddComponents(GameObject go, string[] components)
+        {
+            foreach (var spec in components)
+            {
+                string[] parts = spec.Split(' ');
+                var t = FindType(parts[0]);
+                if (t == null) { Console.Error.WriteLine("Player: no component " + parts[0] + " in the build"); continue; }
+                var c = go.AddComponent(t);
+                for (int i = 1; i < parts.Length; i++)
+                {
+                    string[] kv = parts[i].Split(new[] { '=' }, 2);
+                    var f = t.GetField(kv[0]);
+                    if (f == null) { Console.Error.WriteLine("Player: no field " + kv[0] + " in " + parts[0]); continue; }
+                    f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, kv[1])
+                        : Convert.ChangeType(kv[1], f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                }
+            }
         }
 
         static GameObject Child(GameObject parent, string name, params string[] components)
@@ -83,7 +104,13 @@ namespace Player
                 Console.Error.WriteLine("Player: scene " + scene + " is not in the scene table; loading an empty root");
                 components = new string[0];
             }
-            Root(scene, components);
+            var root = Root(scene, components);
+            foreach (var entry in Table.Where(e => e.Key.StartsWith(scene + "/", StringComparison.OrdinalIgnoreCase)))
+            {
+                var child = root.transform.Find(entry.Key.Substring(scene.Length + 1)).gameObject;
+                if (!ActiveAtLoad.Contains(entry.Key)) child.SetActive(false);
+                AddComponents(child, entry.Value);
+            }
         }
     }
 }
