@@ -3,6 +3,7 @@ using Assets.Core;
 using Assets.GameLogic.GameModules.DataModule;
 using Assets.GameLogic.Data;
 using Assets.Core.Helper;
+using Assets.GameLogic.GameModules.BattleModule;
 using System.Collections.Generic;
 
 /// <summary>

@@ -3,6 +3,7 @@ using Assets.Core;
 using Assets.Core.Helper;
 using Assets.GameLogic.GameModules.BattleModule;
 using Assets.GameLogic.GameModules.DataModule;
+using Assets.GameLogic.Data;
 
 public class FightEventHandler : MonoBehaviour 
 {

@@ -387,7 +387,7 @@ public class FightView : MonoBehaviour
 	/// </summary>
 	void EnGoldSkip(UIMsgBox.Result result)
 	{
-		if (result.ResultID == UIMsgBox.ReturnValue.YES){
+		if (result.ResultID == UIMsgBox.ResultID.YES){
 			 Assets.Core.Module< BattleModule >.Instance.SendSkipBattle(1, 2);
 		}
 	}

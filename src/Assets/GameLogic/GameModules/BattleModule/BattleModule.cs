@@ -16,6 +16,7 @@ namespace Assets.GameLogic.GameModules.BattleModule
 	/// </summary>
 	public class BattleModule:IDisposable,IVirtualPadReceiver
 	{
+		public static BattleModule Instance { get { return Assets.Core.Module<BattleModule>.Instance; } }
 		bool _roundStart = false;
 		int Round;
 		//是否已经打开战斗结果界面

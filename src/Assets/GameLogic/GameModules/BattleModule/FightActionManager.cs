@@ -339,7 +339,7 @@ namespace Assets.GameLogic.GameModules.BattleModule
                 // gives the row: 0-2 front, 3-5 middle, 6-8 back. For example, 13 % 9 = 4 is
                 // "left-middle".
                 string name = fsr.bTargetPos < 9 ? "right-" : "left-";
-                uint remainder = fsr.bTargetPos % 9;
+                uint remainder = (uint)(fsr.bTargetPos % 9);
                 if (remainder < 3)
                 {
                     targetRow = Module<BattleModule>.Instance.PlayerMgr.getGameObjectByName(name + "front");

@@ -5,6 +5,7 @@ using Assets.GameLogic.GameModules;
 using Assets.GameLogic.GameModules.BattleModule;
 using Assets.GameLogic.GameModules.DataModule;
 using Assets.GameLogic.GameModules.CharacterModule;
+using Assets.GameLogic.Data;
 using UnityEngine;
 
 namespace Assets.GameLogic.GameModules.OperaModule

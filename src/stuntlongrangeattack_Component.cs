@@ -1,0 +1,85 @@
+using UnityEngine;
+
+[AddComponentMenu("uScript/Graphs/stuntlongrangeattack")]
+public class stuntlongrangeattack_Component : uScriptCode {
+
+   //Script Variables have moved to stuntlongrangeattack.cs in order to support script sharing.
+   public stuntlongrangeattack ExposedVariables = new stuntlongrangeattack();
+
+   public string actionName {
+      get {
+         return ExposedVariables.actionName;
+      }
+      set {
+         ExposedVariables.actionName = value;
+      }
+   }
+   public string AngryAction {
+      get {
+         return ExposedVariables.AngryAction;
+      }
+      set {
+         ExposedVariables.AngryAction = value;
+      }
+   }
+   public string AngryBindPoint {
+      get {
+         return ExposedVariables.AngryBindPoint;
+      }
+      set {
+         ExposedVariables.AngryBindPoint = value;
+      }
+   }
+   public string AngryEffect {
+      get {
+         return ExposedVariables.AngryEffect;
+      }
+      set {
+         ExposedVariables.AngryEffect = value;
+      }
+   }
+   public float factor {
+      get {
+         return ExposedVariables.factor;
+      }
+      set {
+         ExposedVariables.factor = value;
+      }
+   }
+
+   // Use this for initialization
+   void Awake () {
+      useGUILayout = false;
+      ExposedVariables.Awake();
+      ExposedVariables.SetParent(this.gameObject);
+      if (uScript_MasterComponent.Version != "1.CMR"){
+         uScriptDebug.Log("The generated code is not compatible with your current uScript Runtime " + uScript_MasterComponent.Version, uScriptDebug.Type.Error);
+         ExposedVariables = null;
+         UnityEngine.Debug.Break();
+      }
+   }
+   
+   void Start()
+   {
+      ExposedVariables.Start();
+   }
+   
+   void OnEnable()
+   {
+      ExposedVariables.OnEnable();
+   }
+   
+   void OnDisable()
+   {
+      ExposedVariables.OnDisable();
+   }
+
+   void Update () {
+      ExposedVariables.Update();
+   }
+   
+   void OnDestroy()
+   {
+      ExposedVariables.OnDestroy();
+   }
+}
