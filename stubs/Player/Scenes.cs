@@ -22,6 +22,8 @@ namespace Player
             { "LoginUI", new[] { "LoginUI", "UILoadTriggle" } },
             { "CreateRoleUI", new[] { "CreateRoleUI", "UILoadTriggle" } },
             { "MainUI", new[] { "MainUI", "UILoadTriggle" } },
+            { "BattleScene", new[] { "BattleSceneRoot" } },
+            { "BattleScene_posuichengzhan", new[] { "BattleSceneRoot" } },
         };
 
         public static Type FindType(string name)
