@@ -25,6 +25,8 @@ namespace Player
             { "LoginUI", new[] { "LoginUI", "UILoadTriggle" } },
             { "CreateRoleUI", new[] { "CreateRoleUI", "UILoadTriggle" } },
             { "MainUI", new[] { "MainUI", "UILoadTriggle" } },
+            { "BattleScene", new[] { "BattleSceneRoot" } },
+            { "BattleScene_posuichengzhan", new[] { "BattleSceneRoot" } },
         };
 
         public static readonly HashSet<string> ActiveAtLoad = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
