@@ -70,7 +70,7 @@ public class AGBarrackView : MonoBehaviour
             _barrack.BarrackChangeEvent -= _barrackEvent;
             // During the buddy-advance tutorial step, the tutorial marker attached directly to the
             // close button is removed as the view closes.
-            if (TeachingManager.Instance.Prompt == TeachingStep.BuddyAdvance)
+            if (TeachingManager.Instance.Prompt == PromptType._buddyAdvance)
             {
                 Transform btnTrs = gameObject.GetChildRecursively("btn_Close");
                 if (btnTrs != null)

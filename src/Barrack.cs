@@ -105,7 +105,7 @@ public class BuddyInfo : MonoBehaviour
         {
             // Recruit-state roles are not owned yet, so there is nothing to dismiss; both owned
             // states send the same delete request.
-            if ( _role != null && _role.State != BarrackRole.RoleState.Recruit )
+            if ( _role != null && _role.State != BarrackRole.RoleState.NotRecruited )
             {
                 if (_role.State == BarrackRole.RoleState.InBarrack)
                 {
@@ -143,7 +143,7 @@ public class BuddyInfo : MonoBehaviour
     {
         if (_role != null)
         {
-            if (_role.State == BarrackRole.RoleState.Recruit)
+            if (_role.State == BarrackRole.RoleState.NotRecruited)
             {
                 // In the IsAG mode only the level gate applies and a shortage only shows a notice;
                 // the other mode also checks army rank and offers to open the tavern.
@@ -264,7 +264,7 @@ public class BuddyInfo : MonoBehaviour
                     DestroyImmediate(child);
                 }
 
-                GameObject obj = CharacterManager.Instance.CreateCharacterAppearance(AppearanceRoot.transform, roleBase.appearance);
+                GameObject obj = CharacterManager.Instance.CreateCharacterAppearance(AppearanceRoot.transform, roleBase.appearance, false, 0);
                 Transform child2 = obj.transform.Find("Appearance");
                 if (child2 != null)
                 {
@@ -282,7 +282,7 @@ public class BuddyInfo : MonoBehaviour
                 WelnoRio.UnlitMaterial(obj);
             }
 
-            if (role.State == BarrackRole.RoleState.Recruit)
+            if (role.State == BarrackRole.RoleState.NotRecruited)
             {
                 SetBtnState(_btnDel, false);
                 BtnLabel.text = Localization.GetString("barrack_recruit");

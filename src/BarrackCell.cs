@@ -67,7 +67,7 @@ public class BarrackCell : IconCell
                 Stars.gameObject.SetActiveRecursively(false);
             }
             unlockRank.enabled = false;
-            if (role.State == BarrackRole.RoleState.NotHired)
+            if (role.State == BarrackRole.RoleState.NotRecruited)
             {
                 InTeam.enabled = false;
                 InBarrack.enabled = false;

@@ -42,7 +42,7 @@ public class BuddyCell : MonoBehaviour {
             Icon.spriteName = CharacterManager.GetCharacterIcon(role.BaseParam.iconID);
             Name.text = role.BaseParam.shortName;     
             unlockRank.enabled = false;
-            if (role.State == BarrackRole.RoleState.NoInBarrack)
+            if (role.State == BarrackRole.RoleState.NotRecruited)
             {
                 InTeam.enabled = false;
                 InBarrack.enabled = false;

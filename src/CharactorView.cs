@@ -247,7 +247,7 @@ public class CharactorView : MonoBehaviour
     /// </summary>
     public void OnPageChange(int index)
     {
-        GetCurrentPanel().RefreshDeatilInfo();
+        GetCurrentPanel().RefreshDeatilInfo(true);
         if (_isMaster)
         {
             var button = BtnLeaveTeam.GetComponent<UIButtonMessage>();
@@ -268,7 +268,7 @@ public class CharactorView : MonoBehaviour
             }
         }
         currentPlayer = GetCurrentPanel().Player;
-        GetCurrentPanel().RefreshPracticePanel();
+        GetCurrentPanel().RefreshPracticePanel(true);
 
         if (Practice.Instance != null && Practice.Instance.IsOneKey)
         {

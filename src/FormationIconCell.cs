@@ -108,7 +108,7 @@ public class FormationIconCell : IconCell
                 // Order runs from 1 to 5 to stay inside the ten numeral names.
                 IconSprite.spriteName = _numberSpriteNames[(_cell.Order - 1) * 2 + 1];
                 futuu.material = sheetHili;
-                FormationView.Instance.MakeAppearance(_apprearence, transform, gameObject.layer);
+                FormationView.Instance.MakeAppearance(_apprearence, transform, gameObject.layer, false);
             }
             else
             {

@@ -302,7 +302,7 @@ public class FormationView : MonoBehaviour
 
             BattleFormationMgr.Instance.ChangeEvent -= _formationChangeEvent;
             _instance = null;
-            if (TeachingManager.Instance.Prompt == PromptType.none)
+            if (TeachingManager.Instance.Prompt == PromptType._none)
             {
                 // Assumes a "btn_Close" child exists; if it is missing, .gameObject throws.
                 Transform btn_Close = WelnoRio.GetChildRecursively(gameObject, "btn_Close");

@@ -203,7 +203,7 @@ public class RankTestView : MonoBehaviour
 		GameObject armyRank = NGUITools.AddChild(AppearanceRoot, obj);
 		
 		WelnoRio.SetLayer(armyRank, AppearanceRoot.layer);
-		WelnoRio.DoAction(armyRank.animation, "stand" );
+		WelnoRio.DoAction(armyRank.animation, "stand", true, true);
 		
 		UnityEngine.Object pre = ResourceMgr.Load("dizuo/dizhuoPrefab");
 		_goDizuo = NGUITools.AddChild(AppearanceRoot, pre as GameObject);

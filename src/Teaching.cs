@@ -124,7 +124,7 @@ public class Teaching : MonoBehaviour {
         _target = targetObject;
         _offset = offset;
         _mode = mode;//arrow龙打开为0时向右移
-        if (mode == showMode.MODE_OPEN_TO_LEFT)
+        if (mode == showMode._left)
         {
             // In open-to-left mode the horizontal offset is mirrored, so callers always pass a
             // positive value.
@@ -147,11 +147,11 @@ public class Teaching : MonoBehaviour {
         // 调整teaching显示
         if (bFrontLayer)
         {
-            Helper.WelnoRio.SetLayerRecursively(this.gameObject, LayerMask.NameToLayer("FrontUI"));
+            Assets.Core.Helper.WelnoRio.SetLayerRecursively(this.gameObject, LayerMask.NameToLayer("FrontUI"));
         }
         else
         {
-            Helper.WelnoRio.SetLayerRecursively(this.gameObject, LayerMask.NameToLayer("WorldMap3D"));
+            Assets.Core.Helper.WelnoRio.SetLayerRecursively(this.gameObject, LayerMask.NameToLayer("WorldMap3D"));
         }
     }
 

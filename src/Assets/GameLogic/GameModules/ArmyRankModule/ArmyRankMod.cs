@@ -18,6 +18,7 @@ namespace Assets.GameLogic.GameModules.ArmyRankModule
     /// </summary>
     public class ArmyRankMod : IDisposable
     {
+        public static ArmyRankMod Instance { get { return Assets.Core.Module<ArmyRankMod>.Instance; } }
         private CMD_ARMYRANK_INFOSC _rankInfo = new CMD_ARMYRANK_INFOSC();
         private List<RoleBaseParam> _recruitRole = new List<RoleBaseParam>();    //招募军衔的角色
 

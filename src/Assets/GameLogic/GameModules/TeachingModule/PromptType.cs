@@ -30,6 +30,10 @@ namespace Assets.GameLogic.GameModules.TeachingModule
         _babel,
         _inlay,
         _lottery,
+        _interactive,
+        _EnterTheArena,
+        _guild_antiaircraft,
+        _buddyAdvance,
         _PromptCount
     }
 }
