@@ -118,8 +118,10 @@ namespace StandInServer
             s.Send((ushort)CMDDef.RoleInfoSC, new CMD_ROLE_INFOSC
             {
                 m_stMasterData = ToRoleBase(s.Role),
-                m_astTeamBuddyData = new RoleBase[0],
-                m_astBarrackBuddyData = new BarrackBuddyBase[0],
+                m_astTeamBuddyData = Handlers.TeamData(s.Role),
+                m_astBarrackBuddyData = Handlers.BarrackData(s.Role),
+                m_astTeamBuddyData_arraylen = (short)Handlers.TeamData(s.Role).Length,
+                m_astBarrackBuddyData_arraylen = (short)s.Role.Buddies.Count,
             });
             var init = new CMD_GAME_INITSC { m_arrInit = s.World.InitData.ToArray() };
             init.m_arrInit_arraylen = (short)init.m_arrInit.Length;

@@ -1,0 +1,348 @@
+// Stand-in for the game's servers: heroes and growth — barrack (recruit, join and leave the team, dismiss),
+// tavern card draw, battle formation (16001–16004), practice (12100/12101), tactics and army rank (17050/17052).
+using System;
+using System.Collections.Generic;
+using System.Text;
+using CProto;
+
+namespace StandInServer
+{
+    public static partial class Handlers
+    {
+        public const ushort FormationUpgrade = 16001, FormationApply = 16002, FormationModify = 16003, FormationInfo = 16004,
+            PracticeRefresh = 12100, PracticeChoose = 12101, AttChange = 12023, ArmyRankInfo = 17050, ArmyRankGift = 17052;
+
+        static partial void RegisterHeroes(Server s)
+        {
+            s.MainHandlers[(ushort)CMDDef.BuddyRecruitCS] = OnBuddyRecruit;
+            s.MainHandlers[(ushort)CMDDef.BuddyJoinTeamCS] = OnBuddyJoinTeam;
+            s.MainHandlers[(ushort)CMDDef.BuddyLeaveTeamCS] = OnBuddyLeaveTeam;
+            s.MainHandlers[(ushort)CMDDef.BuddyCycleCS] = OnBuddyCycle;
+            s.MainHandlers[(ushort)CMDDef.BuddyRefreshInfoCS] = OnTavernInfo;
+            s.MainHandlers[(ushort)CMDDef.BuddyRefreshCS] = OnTavernDraw;
+            s.MainHandlers[FormationUpgrade] = OnFormationUpgrade;
+            s.MainHandlers[FormationApply] = OnFormationApply;
+            s.MainHandlers[FormationModify] = OnFormationModify;
+            s.MainHandlers[PracticeRefresh] = OnPracticeRefresh;
+            s.MainHandlers[PracticeChoose] = OnPracticeChoose;
+            s.MainHandlers[(ushort)COMMAND.CMD_TACTICS_INFO] = OnTacticsInfo;
+            s.MainHandlers[(ushort)COMMAND.CMD_TACTICS_UPGRADE] = OnTacticsUpgrade;
+            s.MainHandlers[(ushort)COMMAND.CMD_TACTICS_COOLDOWN] = OnTacticsCoolDown;
+            s.MainHandlers[ArmyRankGift] = OnArmyRankGift;
+        }
+
+        static T Read<T>(byte[] msg, int len) where T : ProtocolHead, new()
+        {
+            var cs = new T();
+            cs.Decode(ref msg, 0, len);
+            return cs;
+        }
+
+        /// <summary>Pushes the given attribute slots of the role (or one of its heroes) as CMD_ATT_CHANGESC.</summary>
+        static void SendAttr(Session s, uint objectId, uint[] attr, params int[] slots)
+        {
+            var sc = new CMD_ATT_CHANGESC { m_dwObjectID = objectId, m_byObjectType = 1, m_stAttr = new PROPERTY[slots.Length] };
+            for (int i = 0; i < slots.Length; i++)
+                sc.m_stAttr[i] = new PROPERTY { m_bPropType = (byte)slots[i], m_dwPropValue = attr[slots[i]] };
+            sc.m_stAttr_arraylen = (short)slots.Length;
+            s.Send(AttChange, sc);
+        }
+
+        static Buddy FindBuddy(Role role, uint roleId) { return role.Buddies.Find(b => b.RoleId == roleId); }
+
+        // ---- barrack ----
+
+        public static RoleBase BuddyBase(Buddy b)
+        {
+            var rb = new RoleBase
+            {
+                m_dwRoleID = b.RoleId, m_dwRoleDBID = b.RoleId, m_bBaseId = b.BaseId,
+                m_awRoleAttr = (uint[])b.Attr.Clone(), m_awRoleAttr_arraylen = (short)b.Attr.Length, m_szName = new byte[0],
+            };
+            return rb;
+        }
+
+        /// <summary>The role's team and barrack as CMD_ROLE_INFOSC carries them.</summary>
+        public static RoleBase[] TeamData(Role role) { return role.Buddies.FindAll(b => b.InTeam).ConvertAll(BuddyBase).ToArray(); }
+
+        public static BarrackBuddyBase[] BarrackData(Role role)
+        {
+            return role.Buddies.ConvertAll(b => new BarrackBuddyBase { m_dwRoleID = b.RoleId, m_dwBaseID = b.BaseId }).ToArray();
+        }
+
+        /// <summary>Recruit costs the hero's RoleBaseParam.recruitPrice in hero tokens; result 1 is success.</summary>
+        static void OnBuddyRecruit(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_BUDDY_RECRUITCS>(msg, len);
+            Role role = s.Role;
+            var sc = new CMD_BUDDY_RECRUITSC { m_stBuddyData = new BarrackBuddyBase() };
+            System.Text.Json.JsonElement row;
+            if (World.TableRows("RoleBaseParam").TryGetValue((int)cs.m_dwRoleBaseID, out row)
+                && !role.Buddies.Exists(b => b.BaseId == cs.m_dwRoleBaseID)
+                && role.Attr[World.AttrBuddyToken] >= World.Field(row, "recruitPrice"))
+            {
+                role.Attr[World.AttrBuddyToken] -= (uint)World.Field(row, "recruitPrice");
+                var b = new Buddy { RoleId = s.World.NextBuddyId(), BaseId = cs.m_dwRoleBaseID };
+                b.Attr[World.AttrLevel] = 1;
+                b.Attr[World.AttrHp] = b.Attr[World.AttrHpMax] = (uint)World.Field(row, "baseHP");
+                role.Buddies.Add(b);
+                sc.m_bResult = 1;
+                sc.m_stBuddyData = new BarrackBuddyBase { m_dwRoleID = b.RoleId, m_dwBaseID = b.BaseId };
+                SendAttr(s, role.RoleId, role.Attr, World.AttrBuddyToken);
+            }
+            s.Send((ushort)CMDDef.BuddyRecruitSC, sc);
+        }
+
+        static void OnBuddyJoinTeam(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_BUDDY_JOINTEAMCS>(msg, len);
+            Buddy b = FindBuddy(s.Role, cs.m_dwBuddyRoleID);
+            if (b == null || b.InTeam) return;
+            b.InTeam = true;
+            s.Send((ushort)CMDDef.BuddyJoinTeamSC, new CMD_BUDDY_JOINTEAMSC { m_dwBuddyRoleID = b.RoleId, m_stRoleBase = BuddyBase(b) });
+        }
+
+        static void OnBuddyLeaveTeam(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_BUDDY_LEAVETEAMCS>(msg, len);
+            Buddy b = FindBuddy(s.Role, cs.m_dwBuddyRoleID);
+            var sc = new CMD_BUDDY_LEAVETEAMSC { m_bResultID = 1, m_dwBuddyRoleID = cs.m_dwBuddyRoleID };
+            if (b != null && b.InTeam)
+            {
+                b.InTeam = false;
+                foreach (FormationState f in s.Role.Formations.Values)
+                    for (int i = 0; i < f.RoleIds.Length; i++)
+                        if (f.RoleIds[i] == b.RoleId) f.RoleIds[i] = 0;
+                sc.m_bResultID = 0;
+            }
+            s.Send((ushort)CMDDef.BuddyLeaveTeamSC, sc);
+        }
+
+        /// <summary>Dismissing refunds recruitPrice × recycleRation / 100 tokens.</summary>
+        static void OnBuddyCycle(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_BUDDY_CYCLECS>(msg, len);
+            Role role = s.Role;
+            Buddy b = FindBuddy(role, cs.m_dwTeamRoleID);
+            var sc = new CMD_BUDDY_CYCLESC { m_bResultID = 1, m_dwTeamRoleID = cs.m_dwTeamRoleID };
+            if (b != null)
+            {
+                role.Buddies.Remove(b);
+                System.Text.Json.JsonElement row;
+                if (World.TableRows("RoleBaseParam").TryGetValue((int)b.BaseId, out row))
+                    role.Attr[World.AttrBuddyToken] += (uint)(World.Field(row, "recruitPrice") * World.Field(row, "recycleRation") / 100);
+                sc.m_bResultID = 0;
+                sc.m_dwBaseID = b.BaseId;
+                SendAttr(s, role.RoleId, role.Attr, World.AttrBuddyToken);
+            }
+            s.Send((ushort)CMDDef.BuddyCycleSC, sc);
+        }
+
+        // ---- tavern ----
+
+        static uint TavernCd(Role role) { return (uint)Math.Max(0, Math.Ceiling((role.TavernCdEnd - DateTime.UtcNow).TotalSeconds)); }
+
+        /// <summary>Sent by the client right after the role's data: the tavern state, and the role's formations and
+        /// army rank, which the client only ever receives as pushes.</summary>
+        static void OnTavernInfo(Session s, byte[] msg, int len)
+        {
+            Role role = s.Role;
+            s.Send((ushort)CMDDef.BuddyRefreshInfoSC, new CMD_BUDDY_REFRESH_INFOSC { m_dwCount = role.TavernFreeCount, m_dwCoolDownTime = TavernCd(role) });
+            if (role.Formations.Count == 0) OpenFormation(role, 1);
+            SendFormations(s, (ushort)CONSTANT.RESPONSE_SUCCESS);
+            s.Send(ArmyRankInfo, new CMD_ARMYRANK_INFOSC { step = role.ArmyRankStep, rankGift = new byte[0] });
+        }
+
+        /// <summary>A free draw (rate 1, free draws left, cooldown over) or one costing GlobalConfig.TavernCost1/2
+        /// crystal; the first of the five token values is what the role wins.</summary>
+        static void OnTavernDraw(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_BUDDY_REFRESHCS>(msg, len);
+            Role role = s.Role;
+            var sc = new CMD_BUDDY_REFRESHSC { m_dwBuddyToken = new uint[0] };
+            bool free = cs.m_bRate == 1 && role.TavernFreeCount > 0 && TavernCd(role) == 0;
+            System.Text.Json.JsonElement config;
+            World.TableRows("GlobalConf").TryGetValue(0, out config);
+            uint cost = free ? 0 : (uint)World.Field(config, cs.m_bRate == 1 ? "TavernCost1" : "TavernCost2");
+            if (cs.m_bRate >= 1 && role.Gold >= cost)
+            {
+                if (free)
+                {
+                    role.TavernFreeCount--;
+                    role.TavernCdEnd = DateTime.UtcNow.AddMinutes(10);
+                    sc.m_dwCoolDownTime = TavernCd(role);
+                }
+                role.Gold -= cost;
+                sc.m_dwBuddyToken = new uint[5];
+                for (int i = 0; i < 5; i++) sc.m_dwBuddyToken[i] = (uint)(s.World.RandomInt(2, 20) * cs.m_bRate);
+                sc.m_dwBuddyToken_arraylen = 5;
+                role.Attr[World.AttrBuddyToken] += sc.m_dwBuddyToken[0];
+                sc.m_bResult = 1;
+                SendAttr(s, role.RoleId, role.Attr, World.AttrGold, World.AttrBuddyToken);
+            }
+            sc.m_dwMyToken = role.Attr[World.AttrBuddyToken];
+            sc.m_dwCount = role.TavernFreeCount;
+            s.Send((ushort)CMDDef.BuddyRefreshSC, sc);
+        }
+
+        // ---- formation ----
+
+        static FormationState OpenFormation(Role role, ushort id)
+        {
+            System.Text.Json.JsonElement row;
+            if (!World.TableRows("FormationData").TryGetValue(id, out row)) return null;
+            var f = new FormationState { Id = id, Locs = new byte[5], Unlocked = new bool[5], RoleIds = new uint[5] };
+            for (int i = 0; i < 5; i++)
+            {
+                f.Locs[i] = (byte)(World.Field(row, "seq" + (i + 1)) - 1);
+                f.Unlocked[i] = i < 3;
+            }
+            f.RoleIds[0] = role.RoleId;
+            role.Formations[id] = f;
+            if (role.ActiveFormation == 0) role.ActiveFormation = id;
+            return f;
+        }
+
+        static Formation ToFormation(FormationState f)
+        {
+            var sf = new Formation { m_wFormationID = f.Id, m_wFormationLevel = f.Level, m_formationCells = new FormationCell[5], m_formationCells_arraylen = 5 };
+            for (int i = 0; i < 5; i++)
+                sf.m_formationCells[i] = new FormationCell { m_bLoc = f.Locs[i], m_bUnlocked = (byte)(f.Unlocked[i] ? 1 : 0), m_dwRoleID = f.RoleIds[i] };
+            return sf;
+        }
+
+        static void SendFormations(Session s, ushort reason, FormationState changed = null)
+        {
+            Role role = s.Role;
+            var sc = new CMD_FORMATION_INFOSC
+            {
+                m_wInfoReason = reason, m_wActiveFormationID = role.ActiveFormation, m_wApplyFormationID = role.ActiveFormation,
+                m_roleFormations = new List<FormationState>(role.Formations.Values).ConvertAll(ToFormation).ToArray(),
+                m_szOpenFormationName = new byte[0],
+                m_modifiedFormation = ToFormation(changed ?? role.Formations[role.ActiveFormation]),
+            };
+            sc.m_roleFormations_arraylen = (short)sc.m_roleFormations.Length;
+            if (changed != null)
+            {
+                sc.m_wUpgradeFormationID = changed.Id;
+                sc.m_wLevel = changed.Level;
+                int order = Array.LastIndexOf(changed.Unlocked, true);
+                sc.m_bOpenedLoc = changed.Locs[order];
+                sc.m_bOrder = (byte)(order + 1);
+            }
+            s.Send(FormationInfo, sc);
+        }
+
+        /// <summary>Each level opens the next seat, up to five.</summary>
+        static void OnFormationUpgrade(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_FORMATION_UPGRADECS>(msg, len);
+            FormationState f;
+            if (!s.Role.Formations.TryGetValue(cs.m_wFormationID, out f)) return;
+            f.Level++;
+            int next = Array.IndexOf(f.Unlocked, false);
+            if (next >= 0) f.Unlocked[next] = true;
+            SendFormations(s, (ushort)CONSTANT.SUGGEST_DO_UPDATE, f);
+        }
+
+        static void OnFormationApply(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_FORMATION_APPLYCS>(msg, len);
+            if (!s.Role.Formations.ContainsKey(cs.m_wFormationID)) return;
+            s.Role.ActiveFormation = cs.m_wFormationID;
+            SendFormations(s, (ushort)CONSTANT.OBJMONSTER);
+        }
+
+        /// <summary>Puts a role on a cell; a role already seated elsewhere swaps with the cell's occupant.</summary>
+        static void OnFormationModify(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_FORMATION_MODIFYCS>(msg, len);
+            FormationState f;
+            if (!s.Role.Formations.TryGetValue(cs.m_wFormationID, out f)) return;
+            int seat = Array.IndexOf(f.Locs, cs.m_bModifyToLoc);
+            if (seat < 0 || !f.Unlocked[seat]) return;
+            int prev = cs.m_dwRoleID != 0 ? Array.IndexOf(f.RoleIds, cs.m_dwRoleID) : -1;
+            if (prev >= 0) f.RoleIds[prev] = f.RoleIds[seat];
+            f.RoleIds[seat] = cs.m_dwRoleID;
+            SendFormations(s, (ushort)CONSTANT.OBJNPC, f);
+        }
+
+        // ---- practice ----
+
+        /// <summary>Rolls strength, intelligence and skill changes (-2..+5, better in the paid modes); kept until
+        /// the choose request.</summary>
+        static void OnPracticeRefresh(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_ROLE_PRACTICE_REFRESHCS>(msg, len);
+            int bonus = cs.m_bOpMode == 9 ? 3 : 0;
+            s.Role.PracticeRoll = new uint[3];
+            for (int i = 0; i < 3; i++) s.Role.PracticeRoll[i] = (uint)Math.Max(0, s.World.RandomInt(-2, 6) + bonus);
+            s.Send(PracticeRefresh, new CMD_ROLE_PRACTICE_REFRESHSC
+            {
+                m_dwStrength_AddV = s.Role.PracticeRoll[0], m_dwIntelligence_AddV = s.Role.PracticeRoll[1], m_dwSkill_AddV = s.Role.PracticeRoll[2],
+            });
+        }
+
+        /// <summary>m_bUse 1 adds the last roll to the hero's trained attributes.</summary>
+        static void OnPracticeChoose(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_ROLE_PRACTICE_CHOOSECS>(msg, len);
+            Role role = s.Role;
+            var sc = new CMD_ROLE_PRACTICE_CHOOSESC { m_bResult = 1 };
+            if (role.PracticeRoll != null)
+            {
+                if (cs.m_bUse == 1)
+                {
+                    Buddy b = FindBuddy(role, cs.m_dwObjectID);
+                    uint[] attr = b != null ? b.Attr : role.Attr;
+                    for (int i = 0; i < 3; i++) attr[World.AttrStrengthAddV + i] += role.PracticeRoll[i];
+                    SendAttr(s, cs.m_dwObjectID, attr, World.AttrStrengthAddV, World.AttrStrengthAddV + 1, World.AttrStrengthAddV + 2);
+                }
+                role.PracticeRoll = null;
+                sc.m_bResult = 0;
+            }
+            s.Send(PracticeChoose, sc);
+        }
+
+        // ---- tactics ----
+
+        static TacticsBase ToTactics(uint id, uint level) { return new TacticsBase { m_dwTacticsID = id, m_dwTacticsLevel = level }; }
+
+        static void OnTacticsInfo(Session s, byte[] msg, int len)
+        {
+            var list = new List<TacticsBase>();
+            foreach (var t in s.Role.Tactics) list.Add(ToTactics(t.Key, t.Value));
+            s.Send((ushort)COMMAND.CMD_TACTICS_INFO, new CMD_TACTICS_INFOSC { m_astTactics = list.ToArray(), m_astTactics_arraylen = (short)list.Count });
+        }
+
+        static void OnTacticsUpgrade(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_TACTICS_UPGRADECS>(msg, len);
+            uint level;
+            s.Role.Tactics.TryGetValue(cs.m_dwTacticsID, out level);
+            s.Role.Tactics[cs.m_dwTacticsID] = level + 1;
+            s.Send((ushort)COMMAND.CMD_TACTICS_UPGRADE, new CMD_TACTICS_UPGRADESC { m_stNextTactics = ToTactics(cs.m_dwTacticsID, level + 1), m_dwCoolDownTime = 120 });
+        }
+
+        static void OnTacticsCoolDown(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_TACTICS_COOLDOWNCS>(msg, len);
+            var sc = new CMD_TACTICS_COOLDOWNSC { m_bResult = 1, m_dwCostGold = cs.m_dwCostGold };
+            if (s.Role.Gold >= cs.m_dwCostGold)
+            {
+                s.Role.Gold -= cs.m_dwCostGold;
+                sc.m_bResult = 0;
+                SendAttr(s, s.Role.RoleId, s.Role.Attr, World.AttrGold);
+            }
+            s.Send((ushort)COMMAND.CMD_TACTICS_COOLDOWN, sc);
+        }
+
+        // ---- army rank ----
+
+        /// <summary>17052: the rank's pay, answered as a 17050 info with reason 1.</summary>
+        static void OnArmyRankGift(Session s, byte[] msg, int len)
+        {
+            s.Send(ArmyRankInfo, new CMD_ARMYRANK_INFOSC { step = s.Role.ArmyRankStep, rankGift = new byte[0], reason = 1, result = 1 });
+        }
+    }
+}

@@ -1,0 +1,65 @@
+// Stand-in for the game's servers: the heroes part of a role (recruited heroes and the team, tavern draws,
+// formations, tactics, army rank) and the rows of the client's tables the server reads.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+
+namespace StandInServer
+{
+    public class Buddy
+    {
+        public uint RoleId;
+        public uint BaseId;
+        public bool InTeam;
+        public readonly uint[] Attr = new uint[World.AttrCount];
+    }
+
+    public class FormationState
+    {
+        public ushort Id;
+        public ushort Level = 1;
+        /// <summary>Seats in order 1..5: the cell (0..8) each takes from FormationData seq1..seq5.</summary>
+        public byte[] Locs;
+        public bool[] Unlocked;
+        public uint[] RoleIds;
+    }
+
+    public partial class Role
+    {
+        public readonly List<Buddy> Buddies = new List<Buddy>();
+        public uint TavernFreeCount = 1;
+        public DateTime TavernCdEnd = DateTime.MinValue;
+        public readonly Dictionary<ushort, FormationState> Formations = new Dictionary<ushort, FormationState>();
+        public ushort ActiveFormation;
+        public readonly Dictionary<uint, uint> Tactics = new Dictionary<uint, uint>();
+        /// <summary>The last practice roll, kept until the player keeps or drops it.</summary>
+        public uint[] PracticeRoll;
+        public byte ArmyRankStep;
+    }
+
+    public partial class World
+    {
+        public const int AttrBuddyToken = 36, AttrStrengthAddV = 9;
+        private uint _nextBuddyId = 50001;
+
+        public uint NextBuddyId() { return _nextBuddyId++; }
+
+        /// <summary>Rows of src/Resources/Data/&lt;table&gt;.json (copied beside the server), by ID.</summary>
+        public static Dictionary<int, JsonElement> TableRows(string table)
+        {
+            var rows = new Dictionary<int, JsonElement>();
+            string path = Path.Combine(AppContext.BaseDirectory, "Resources", "Data", table + ".json");
+            if (!File.Exists(path)) return rows;
+            foreach (JsonElement row in JsonDocument.Parse(File.ReadAllText(path)).RootElement.EnumerateArray())
+                rows[row.GetProperty("ID").GetInt32()] = row;
+            return rows;
+        }
+
+        public static int Field(JsonElement row, string name)
+        {
+            JsonElement v;
+            return row.TryGetProperty(name, out v) ? v.GetInt32() : 0;
+        }
+    }
+}
