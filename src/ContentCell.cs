@@ -18,7 +18,7 @@ public class ContentCell : IconCell
         {
             IconSprite.enabled = false;
             IconSprite.spriteName = "icon_lock";
-            QualityBG.color = GameDefines.QualityBGColor((int)eQuality.Quality_0);
+            QualityBG.color = GameDefines.QualityBGColor((int)GameDefines.QualityType.White);
 
         }
         else

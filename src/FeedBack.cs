@@ -37,7 +37,7 @@ public class FeedBack : MonoBehaviour {
         // shows the empty-input notice.
         if (!(string.IsNullOrEmpty(chatString) || string.IsNullOrEmpty(_name)))
         {
-            ChatMessage message = new ChatMessage(ChatChannel.SHOW, ChatType.SYSTEM, _name, chatString, 0, null);
+            ChatMessage message = new ChatMessage((int)ChatMessage.MessageType.Feedback, (int)ChatMessage.ChannelType.Announce, _name, chatString, 0, null);
             ChatManager.Instance.SendMessage(message);
             input.text = string.Empty;
             input.selected = false;

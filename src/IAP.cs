@@ -48,7 +48,7 @@ public class IAP : MonoBehaviour {
 			if(www.error != null)
 			{
                 UnityNSLogger.Log("RequestKuaiYongGameSvr www.error " + www.error);
-				UIMsgCenter.MsgBox(Localization.GetString("order_servererror"),UIMsgBox.ButtonType.OK,null,null,null,null,null);
+				UIMsgCenter.MsgBox(Localization.GetString("order_servererror"),UIMsgBox.ButtonType.OK,(GameObject)null,null,null,null,null);
 				
 			}
 			else
@@ -65,7 +65,7 @@ public class IAP : MonoBehaviour {
                 else
                 {
                     Debug.Log("ret != 0");
-                    UIMsgCenter.MsgBox(Localization.GetString("order_servererror"),UIMsgBox.ButtonType.OK,null,null,null,null,null);
+                    UIMsgCenter.MsgBox(Localization.GetString("order_servererror"),UIMsgBox.ButtonType.OK,(GameObject)null,null,null,null,null);
                 }
 			}
 		}

@@ -61,6 +61,7 @@ public class IconFlyin : MonoBehaviour
 		Inlay,
 		Lottery,
 		Corner,
+		Album,
 		FlyTargetCount,
 		
 	};

@@ -105,7 +105,7 @@ public class KuaiYongMessageReceiver: MonoBehaviour {
                         // box; OK only dismisses it.
                         uc.Logout();
                     }					 
-					UIMsgCenter.MsgBox(Localization.GetString("preload_tokenerror"),UIMsgBox.ButtonType.OK,null,null,null,null,null);
+					UIMsgCenter.MsgBox(Localization.GetString("preload_tokenerror"),UIMsgBox.ButtonType.OK,(GameObject)null,null,null,null,null);
                 }
             }
         }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Assets.Core.Helper;
+using Assets.GameLogic;
 using Assets.GameLogic.GameModules.RechargeActivityModule;
 
 public class RechargeActivityItem : MonoBehaviour

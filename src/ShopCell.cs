@@ -152,7 +152,7 @@ public class ShopCell : IconCell
                 , CellObject.Data.buyPrice * item.Count);
             } 
         }
-        else if (CellObject.Data.type == (byte)PackObject.ObjType.SoulGem)
+        else if (CellObject.Data.type == (byte)PackObject.DetailType.Gem)
         {
             text = string.Format("[{0}]{1}\n\n[CC6600]{2}\n\n[FFCC00]{3} {4}"
                 , NGUITools.EncodeColor(GameDefines.QualityTextColor(CellObject.Data.quality))

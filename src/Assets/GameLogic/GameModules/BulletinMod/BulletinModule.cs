@@ -189,7 +189,7 @@ namespace Assets.GameLogic.GameModules.BulletinMod
                 uint loginDay = 0;
                 loginDay = Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_SEVENDAY_COUNT);
                 //七日签到功能已开启、登录不满7天且未领完7日签到奖励时，不显示公告
-                if (!(Module<GameSettingModule.GameSettingModule>.Instance.OpenFunction[(int)eFUNCTION_OPEN_POS.LOGIN_BONUS] != 0 && loginDay < 7 && !Module<SevenDaysGiftManager>.Instance.GiftGotten))
+                if (!(Module<GameSettingModule.GameSettingModule>.Instance.OpenFunction[(int)GameSettingModule.FunctionOpenType.SevenDaysGift] != 0 && loginDay < 7 && !Module<SevenDaysGiftManager>.Instance.GiftGotten))
                 {
                     UIBlock uiBlock = MainUI.Instance.GetUIBlock("ActivityBoardTextUI");
                     if (uiBlock == null || !uiBlock.Opened)

@@ -20,6 +20,7 @@ namespace Assets.GameLogic.GameModules.ChatModule
 	/// </summary>
 	public class ChatManager:IDisposable
 	{
+		public static ChatManager Instance { get { return Assets.Core.Module<ChatManager>.Instance; } }
 		#region field
 
 		//GM命令

@@ -227,7 +227,7 @@ namespace Assets.GameLogic.GameModules.MallModule
 			for (int i = 0; i < list.Count; i++) {
 				bool flag = list [i].m_dwMallId == item.m_dwMallId && list [i].m_dwItemId == item.m_dwItemId && list [i].m_dwDiscountFlag != 0u;
 				if (flag) {
-					list [i].m_dwDiscountFlag = 0u;
+					list [i].m_dwDiscountFlag = 0;
 					break;
 				}
 			}

@@ -90,7 +90,7 @@ namespace Assets.GameLogic.GameModules.OperaModule
         protected void removeNPC()
         {
             short id = (short)param;
-            NPCData data = Module<NPCDataManager>.Instance.GetNPCData(id);
+            Assets.GameLogic.Data.NPCData data = Module<NPCDataManager>.Instance.GetNPCData(id);
             Remove(data.name);
         }
 
