@@ -16,7 +16,7 @@ namespace StandInServer
         /// <summary>Pages the client only posts to; each gets an empty 200.</summary>
         public static readonly HashSet<string> TelemetryPages = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
-            "usrinfostart.php", "downloaderr.php", "loginProfiler.html", "usrinfo.php", "hehavior.html", "test.php", "rest.php",
+            "usrinfostart.php", "downloaderr.php", "loginProfiler.html", "usrinfo.php", "hehavior.html", "test.php",
         };
 
         private readonly Server _server;
@@ -127,6 +127,7 @@ namespace StandInServer
                 case "serverver.json": return ServerVer();
                 case "dir.json": return Dir();
                 case "bulletin.php": return "{\"actlist\":[]}";
+                case "rest.php": return Handlers.AccountService(_server, target);   // the account service
             }
             contentType = "text/plain";
             if (TelemetryPages.Contains(page)) return string.Empty;
