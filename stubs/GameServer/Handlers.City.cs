@@ -69,7 +69,8 @@ namespace StandInServer
             return r;
         }
 
-        /// <summary>12020: the other roles standing in the city (at most m_cNum, 0 = all); the others there hear of this one (12021).</summary>
+        /// <summary>12020: the other roles of this server standing in the main city (at most m_cNum, 0 = all);
+        /// the sessions in the city hear of this one (12021).</summary>
         public static void OnRoleList(Session s, byte[] msg, int len)
         {
             var cs = new CMD_ROLELISTUPDATECS();
@@ -78,8 +79,13 @@ namespace StandInServer
             World w = s.World;
             w.CitySessions.RemoveAll(o => o == s || o.Role == null || o.Role == s.Role);
             var list = new List<SimpleRoleBase>();
-            foreach (Session other in w.CitySessions)
-                if (cs.m_cNum == 0 || list.Count < cs.m_cNum) list.Add(ToSimpleRole(other.Role));
+            foreach (Account a in w.Accounts.Values)
+            {
+                Role other = w.FindRole(a);
+                if (other != null && other != s.Role && (other.MapId == 0 || other.MapId == w.MainCityMapId)
+                    && (cs.m_cNum == 0 || list.Count < cs.m_cNum))
+                    list.Add(ToSimpleRole(other));
+            }
             s.Send(12020, new CMD_ROLELISTUPDATESC { m_stRoleList = list.ToArray(), m_stRoleList_arraylen = (short)list.Count });
             foreach (Session other in w.CitySessions)
                 other.Send(12021, new CMD_ROLEUPATESC { m_stRole = ToSimpleRole(s.Role) });

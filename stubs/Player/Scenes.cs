@@ -21,8 +21,85 @@ namespace Player
             { "GUIPreloadScene", new string[0] },
             { "LoginUI", new[] { "LoginUI", "UILoadTriggle" } },
             { "CreateRoleUI", new[] { "CreateRoleUI", "UILoadTriggle" } },
-            { "MainUI", new[] { "MainUI", "UILoadTriggle" } },
+            { "MainUI", new[] { "MainUI", "FunctionView", "UILoadTriggle" } },
+            { "MainCity", new[] { "ScenePlayerRoot" } },
         };
+
+        // What the editor authored inside a scene beyond its root's components: wired buttons, the values set on
+        // scripts. Run after the root is made, before anything wakes.
+        static readonly Dictionary<string, Action<GameObject>> Content = new Dictionary<string, Action<GameObject>>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "LoginUI", root =>
+                {
+                    Tap(root, "MainLogin/StartButton", "MainLogin", "OnStartClick");
+                    Tap(root, "MainLogin/ServerInfo", "MainLogin", "OnChangeServer");
+                    Tap(root, "MainLogin/WelcomeInfo", "MainLogin", "OnChangeAccount");
+                    Tap(root, "AccountLogin/ButtonLabel", "AccountLogin", "OnLogin");
+                    Tap(root, "AccountLogin/SwichLabel", "AccountLogin", "OnSwichLogin");
+                    Tap(root, "ServerList/Close", "ServerList", "OnClose");
+                } },
+            // The create-role stage: its camera plays the class clips; the class models are found by name.
+            { "Login", root => Root("Main Camera", "UnityEngine.Camera", "UnityEngine.Animation", "MotionBlur").tag = "MainCamera" },
+            { "CreateRoleUI", root =>
+                {
+                    var items = new List<Component>();
+                    string[] cameraClips = { "denglu-camera-left", "denglu-camera-middle", "denglu-camera-right" };
+                    for (int i = 0; i < 3; i++)
+                    {
+                        // class i+1: male role id i+1, female i+4 (ids below 4 are male)
+                        var item = Child(root, "Ocupation" + (i + 1), "CreateRoleItem").GetComponent(FindType("CreateRoleItem"));
+                        Set(item, "MaleRoleID", i + 1);
+                        Set(item, "FemaleRoleID", i + 4);
+                        Set(item, "CameraAnimName", cameraClips[i]);
+                        Set(item, "MaleAppearence", "Login/role" + (i + 1));
+                        Set(item, "FemaleAppearence", "Login/role" + (i + 4));
+                        Set(item, "Description", "login_ocupation_" + (i + 1));
+                        Set(item, "BGNormle", "cr_ocupation_norm");
+                        Set(item, "BGHighLight", "cr_ocupation_hl");
+                        Tap(root, item.name + "/MaleBG", item.name, "OnMaleClick");
+                        Tap(root, item.name + "/FemaleBG", item.name, "OnFemaleClick");
+                        items.Add(item);
+                    }
+                    var ui = root.GetComponent(FindType("CreateRoleUI"));
+                    var array = Array.CreateInstance(FindType("CreateRoleItem"), items.Count);
+                    for (int i = 0; i < items.Count; i++) array.SetValue(items[i], i);
+                    Set(ui, "RoleItems", array);
+                    Tap(root, "SelectRoleUI/Random", "", "RadomName");
+                    Tap(root, "SelectRoleUI/Create", "", "OnCreate");
+                    Tap(root, "SelectRoleUI/Return", "", "OnReturn");
+                } },
+            { "MainUI", root =>
+                {
+                    // FunctionView drives the main buttons of MainUI's own controller.
+                    var view = root.GetComponent(FindType("FunctionView"));
+                    var controller = root.GetComponent(FindType("MainUI")).GetType().GetField("ButtonController").GetValue(root.GetComponent(FindType("MainUI")));
+                    var extra = (Component)view.GetType().GetField("btnCtl").GetValue(view);
+                    if (extra != null) UnityEngine.Object.DestroyImmediate(extra.gameObject);
+                    Set(view, "btnCtl", controller);
+                    // The player's panel (top left): the stamina button buys stamina, the crystal icon opens Recharge.
+                    Child(root, "MasterInfo", "MasterInfoView");
+                    Tap(root, "MasterInfo/AddSP", "MasterInfo", "AddSP");
+                    Toggle(root, "MasterInfo/Crystal", "Recharge");
+                } },
+        };
+
+        /// <summary>A tap on path (under root) sends method to the object at target ("" = root), as a UIButtonMessage does.</summary>
+        static void Tap(GameObject root, string path, string target, string method)
+        {
+            var button = (UIButtonMessage)root.transform.Find(path).gameObject.AddComponent(typeof(UIButtonMessage));
+            button.target = target.Length == 0 ? root : root.transform.Find(target).gameObject;
+            button.functionName = method;
+        }
+
+        /// <summary>A main-UI button that opens or closes the UI block of that name (UIToggleButton).</summary>
+        static void Toggle(GameObject root, string path, string block)
+        {
+            var button = root.transform.Find(path).gameObject.AddComponent(FindType("UIToggleButton"));
+            Set(button, "ToggleUIName", block);
+        }
+
+        /// <summary>A value the editor set on a script's serialized field.</summary>
+        static void Set(Component c, string field, object value) { c.GetType().GetField(field).SetValue(c, value); }
 
         public static Type FindType(string name)
         {
@@ -71,6 +148,8 @@ namespace Player
             Root("NetworkManager", "NetworkManager");
             Root("SceneLoading", "SceneLoading");
             Root("UIMsgCenter", "UIMsgCenter");
+            // The SDK's native side answers to this object by name; it lives as long as the game.
+            Root("MelveRoMessageReceiver", "MelveRoMessageReceiver").tag = "NotDestroy";
             Root("BootScript", "BootScript");
         }
 
@@ -83,7 +162,9 @@ namespace Player
                 Console.Error.WriteLine("Player: scene " + scene + " is not in the scene table; loading an empty root");
                 components = new string[0];
             }
-            Root(scene, components);
+            var root = Root(scene, components);
+            Action<GameObject> content;
+            if (Content.TryGetValue(scene, out content)) content(root);
         }
     }
 }

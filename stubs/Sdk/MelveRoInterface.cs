@@ -1,13 +1,31 @@
 // Stand-in for the MelveRo SDK's native Android bridge (the Java plugin behind MelveRoFunAndroid and IAP):
-// no native dialog exists here, so sign-in accepts the account typed at the game's login screen (the one the
-// game keeps as its recent account), or a guest member of this device when none was typed yet; pay always
-// ends unpaid. It answers as the native side does: a UnitySendMessage to the receiver object by name, with
-// the SDK's "key=value&..." text.
+// no native dialog exists here. Asked to sign in while the game's login screen is up, its dialog is the game's
+// own account form (LoginUI's AccountLogin panel: register or log in at the game's account service), shown the
+// frame after, as a native dialog opens over the screen. Otherwise (at start) it signs in at once the account
+// typed at the login screen (the one the game keeps as its recent account), or a guest member of this device
+// when none was typed yet. Pay always ends unpaid. It answers as the native side does: a UnitySendMessage to the
+// receiver object by name, with the SDK's "key=value&..." text.
 using System;
 using UnityEngine;
 
 public static class MelveRoInterface
 {
+    /// <summary>The game's login screen (the root of the LoginUI scene) and the panel state that is its account form.</summary>
+    const string LoginScreenObject = "LoginUI", AccountFormState = "LoginUI+LoginUIState, Assembly-CSharp";
+
+    /// <summary>Opens the account form one frame after the sign-in was asked for, then goes away.</summary>
+    class SignInDialog : MonoBehaviour
+    {
+        public GameObject LoginScreen;
+
+        void Update()
+        {
+            if (LoginScreen != null)
+                LoginScreen.SendMessage("SetUIState", Enum.Parse(Type.GetType(AccountFormState), "AccountLogin"), SendMessageOptions.DontRequireReceiver);
+            Destroy(gameObject);
+        }
+    }
+
     /// <summary>The scene object holding MelveRoMessageReceiver, as the plugin is configured to name it.</summary>
     public const string ReceiverObject = "MelveRoMessageReceiver";
 
@@ -17,6 +35,12 @@ public static class MelveRoInterface
 
     public static void MelveRoLoginAndr(bool showLoginUI)
     {
+        GameObject loginScreen = GameObject.Find(LoginScreenObject);
+        if (showLoginUI && loginScreen != null)
+        {
+            new GameObject("MelveRo sign-in dialog").AddComponent<SignInDialog>().LoginScreen = loginScreen;
+            return;
+        }
         string userName = PlayerPrefs.GetString(TypedAccountKey, string.Empty);
         string memberId = userName;
         if (memberId.Length == 0)
