@@ -37,6 +37,12 @@ namespace Player
                     Tap(root, "AccountLogin/ButtonLabel", "AccountLogin", "OnLogin");
                     Tap(root, "AccountLogin/SwichLabel", "AccountLogin", "OnSwichLogin");
                     Tap(root, "ServerList/Close", "ServerList", "OnClose");
+                    // The server list's grid makes one row per server from its row prefab, in one column.
+                    var grid = root.transform.Find("ServerList/Grid").GetComponent(FindType("UIItemGrid"));
+                    foreach (var filled in grid.transform.Cast<Transform>().ToList()) UnityEngine.Object.DestroyImmediate(filled.gameObject);
+                    Set(grid, "ItemPrefab", Resources.Load("Prefabs/UI/ServerItem"));
+                    Set(grid, "MaxColumns", 1);
+                    Set(grid, "MaxRows", 20);
                 } },
             // The create-role stage: its camera plays the class clips; the class models are found by name.
             { "Login", root => Root("Main Camera", "UnityEngine.Camera", "UnityEngine.Animation", "MotionBlur").tag = "MainCamera" },
@@ -147,7 +153,9 @@ namespace Player
             Root("ResourceMgr", "ResourceMgr");
             Root("NetworkManager", "NetworkManager");
             Root("SceneLoading", "SceneLoading");
-            Root("UIMsgCenter", "UIMsgCenter");
+            var msgCenter = Root("UIMsgCenter", "UIMsgCenter");
+            Tap(msgCenter, "MessageBox/BtnYes", "MessageBox", "OnButton1Click");
+            Tap(msgCenter, "MessageBox/BtnNo", "MessageBox", "OnButton2Click");
             // The SDK's native side answers to this object by name; it lives as long as the game.
             Root("MelveRoMessageReceiver", "MelveRoMessageReceiver").tag = "NotDestroy";
             Root("BootScript", "BootScript");

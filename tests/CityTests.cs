@@ -1,0 +1,152 @@
+using System;
+using System.Linq;
+using StandInServer;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Login, create role, entering the game, the main city and the player's HUD (issues 7 and 8).</summary>
+    public class CityTests
+    {
+        const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin", YES = "UIMsgCenter/MessageBox/BtnYes";
+
+        /// <summary>From the login screen, the sign-in dialog (the game's account form) with name and password typed in.</summary>
+        static void OpenAccountForm(GameSession game, string name, string password, bool register)
+        {
+            game.WaitFor(Main, "Stand-in");
+            game.Run("click " + Main + "/WelcomeInfo");      // switch account? → yes → sign-in dialog
+            game.WaitFor("UIMsgCenter/MessageBox", "Switch account");
+            game.Run("click " + YES);
+            game.WaitFor(Form, "E-mail");
+            if (register) game.Run("click " + Form + "/SwichLabel");
+            game.Run("type " + Form + "/NameInput " + name);
+            game.Run("type " + Form + "/PasswordInput " + password);
+            if (register) game.Run("type " + Form + "/Password2Input " + password);
+            game.Run("click " + Form + "/ButtonLabel");
+        }
+
+        static void LogIn(GameSession game, string name, string password)
+        {
+            OpenAccountForm(game, name, password, false);
+            game.WaitFor(Main, "Welcome, " + name);
+        }
+
+        /// <summary>An account of the account service with a role in the main city.</summary>
+        static Role GiveRole(GameSession game, string name, string password, string roleName, uint gold = 0)
+        {
+            return game.Server.WithWorld(w =>
+            {
+                Account a = w.GetOrCreateAccount(name);
+                a.Password = password;
+                Role r = w.CreateRole(a, 2, roleName);
+                r.Gold = gold;
+                return r;
+            });
+        }
+
+        static void EnterGame(GameSession game)
+        {
+            game.Run("click " + Main + "/StartButton");
+            game.WaitFor("GUI/MainUI/MasterInfo", "Lv. 1");
+        }
+
+        // Job 3: registering at the account service from the login screen, and picking the server from its list.
+        [Fact]
+        public void RegisterAccountAndPickServer()
+        {
+            using (var game = new GameSession())
+            {
+                OpenAccountForm(game, "ann@mail.test", "secret1", true);
+                game.WaitFor("UIMsgCenter/MessageBox", "Register this account?");
+                game.Run("click " + YES);
+                game.WaitFor(Main, "Welcome, ann@mail.test");
+                Assert.Equal("secret1", game.Server.WithWorld(w => w.Accounts["ann@mail.test"].Password));
+
+                game.Run("click " + Main + "/ServerInfo");
+                game.WaitFor("GUI/LoginUI/ServerList/Grid", "Stand-in");
+                game.Run("click GUI/LoginUI/ServerList/Grid/ServerItem(Clone)");
+                game.WaitFor(Main, "[Selected] 1 - Stand-in");
+                Assert.Contains(game.Server.HttpRequests, p => p.Contains("dir.json"));
+            }
+        }
+
+        // The account form's own check: a password under 6 characters is refused before any request.
+        [Fact]
+        public void ShortPasswordShowsWarning()
+        {
+            using (var game = new GameSession())
+            {
+                OpenAccountForm(game, "ann@mail.test", "abc", false);
+                game.WaitFor("UIMsgCenter", "The password must have 6 to 40 characters.");
+                Assert.DoesNotContain(game.Server.HttpRequests, p => p.Contains("rest.php"));
+            }
+        }
+
+        // Job 4: an account without a role goes to create role; the created role enters the game.
+        [Fact]
+        public void NewAccountCreatesRoleAndEntersGame()
+        {
+            using (var game = new GameSession())
+            {
+                game.WaitFor(Main, "Stand-in");
+                game.Run("click " + Main + "/StartButton");
+                game.WaitFor("GUI/CreateRoleUI/SelectRoleUI", "");
+                game.Run("click GUI/CreateRoleUI/Ocupation1");
+                game.Run("type GUI/CreateRoleUI/NameInput Brave");
+                game.Run("click GUI/CreateRoleUI/SelectRoleUI/Create");
+                game.WaitFor("GUI/MainUI/MasterInfo", "Lv. 1");
+                Role role = game.Server.WithWorld(w => w.Accounts.Values.Select(w.FindRole).Single(r => r != null));
+                Assert.Equal("Brave", role.Name);
+                Assert.InRange(role.Nation, 1u, 5u);
+                Assert.Contains(role.BaseId, new uint[] { 1, 4 });
+            }
+        }
+
+        // Job 5: an account that has a role enters the game at once, without create role.
+        [Fact]
+        public void AccountWithRoleEntersGame()
+        {
+            using (var game = new GameSession())
+            {
+                GiveRole(game, "bob@mail.test", "secret1", "Bobby");
+                LogIn(game, "bob@mail.test", "secret1");
+                EnterGame(game);
+                Assert.DoesNotContain((ushort)12004, game.Server.ReceivedCommands);
+                Assert.Contains((ushort)12901, game.Server.ReceivedCommands);
+            }
+        }
+
+        // Job 6: the role lands in the main city, where the other roles standing there are shown by name.
+        [Fact]
+        public void MainCityShowsOtherPlayers()
+        {
+            using (var game = new GameSession())
+            {
+                GiveRole(game, "bob@mail.test", "secret1", "Bobby");
+                GiveRole(game, "cid@mail.test", "secret2", "Cidney");
+                LogIn(game, "bob@mail.test", "secret1");
+                EnterGame(game);
+                game.WaitFor("GUI/CharacterHUDRoot", "Cidney");
+                Assert.True(game.Server.WaitForCommand(12020, TimeSpan.FromSeconds(5)));
+            }
+        }
+
+        // Job 7: the HUD shows the role's money and stamina; buying stamina spends crystals and adds 40.
+        [Fact]
+        public void HudBuysStamina()
+        {
+            using (var game = new GameSession())
+            {
+                GiveRole(game, "bob@mail.test", "secret1", "Bobby", gold: 50);
+                LogIn(game, "bob@mail.test", "secret1");
+                EnterGame(game);
+                game.WaitFor("GUI/MainUI/MasterInfo/Strenth", "100");
+                game.Run("click GUI/MainUI/MasterInfo/AddSP");
+                game.WaitFor("UIMsgCenter/MessageBox", "Spend 20 crystals for 40 stamina?");
+                game.Run("click " + YES);
+                game.WaitFor("GUI/MainUI/MasterInfo/Strenth", "140");
+                game.WaitFor("GUI/MainUI/MasterInfo/Money", "30");
+            }
+        }
+    }
+}
