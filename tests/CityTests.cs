@@ -13,10 +13,8 @@ namespace Tests
         /// <summary>From the login screen, the sign-in dialog (the game's account form) with name and password typed in.</summary>
         static void OpenAccountForm(GameSession game, string name, string password, bool register)
         {
-            game.WaitFor(Main, "Stand-in");
-            game.Run("click " + Main + "/WelcomeInfo");      // switch account? → yes → sign-in dialog
-            game.WaitFor("UIMsgCenter/MessageBox", "Switch account");
-            game.Run("click " + YES);
+            game.WaitFor(Main, "Tap here to sign in");
+            game.Run("click " + Main + "/StartButton");      // nobody signed in yet: the sign-in dialog
             game.WaitFor(Form, "E-mail");
             if (register) game.Run("click " + Form + "/SwichLabel");
             game.Run("type " + Form + "/NameInput " + name);
@@ -31,13 +29,14 @@ namespace Tests
             game.WaitFor(Main, "Welcome, " + name);
         }
 
-        /// <summary>An account of the account service with a role in the main city.</summary>
-        static Role GiveRole(GameSession game, string name, string password, string roleName, uint gold = 0)
+        /// <summary>An account of the account service, with a role in the main city when roleName is given.</summary>
+        static Role GiveAccount(GameSession game, string name, string password, string roleName = null, uint gold = 0)
         {
             return game.Server.WithWorld(w =>
             {
                 Account a = w.GetOrCreateAccount(name);
                 a.Password = password;
+                if (roleName == null) return null;
                 Role r = w.CreateRole(a, 2, roleName);
                 r.Gold = gold;
                 return r;
@@ -88,9 +87,10 @@ namespace Tests
         {
             using (var game = new GameSession())
             {
-                game.WaitFor(Main, "Stand-in");
+                GiveAccount(game, "ann@mail.test", "secret1");
+                LogIn(game, "ann@mail.test", "secret1");
                 game.Run("click " + Main + "/StartButton");
-                game.WaitFor("GUI/CreateRoleUI/SelectRoleUI", "");
+                game.WaitFor("GUI/CreateRoleUI/SelectRoleUI", "Create");
                 game.Run("click GUI/CreateRoleUI/Ocupation1");
                 game.Run("type GUI/CreateRoleUI/NameInput Brave");
                 game.Run("click GUI/CreateRoleUI/SelectRoleUI/Create");
@@ -108,7 +108,7 @@ namespace Tests
         {
             using (var game = new GameSession())
             {
-                GiveRole(game, "bob@mail.test", "secret1", "Bobby");
+                GiveAccount(game, "bob@mail.test", "secret1", "Bobby");
                 LogIn(game, "bob@mail.test", "secret1");
                 EnterGame(game);
                 Assert.DoesNotContain((ushort)12004, game.Server.ReceivedCommands);
@@ -122,8 +122,8 @@ namespace Tests
         {
             using (var game = new GameSession())
             {
-                GiveRole(game, "bob@mail.test", "secret1", "Bobby");
-                GiveRole(game, "cid@mail.test", "secret2", "Cidney");
+                GiveAccount(game, "bob@mail.test", "secret1", "Bobby");
+                GiveAccount(game, "cid@mail.test", "secret2", "Cidney");
                 LogIn(game, "bob@mail.test", "secret1");
                 EnterGame(game);
                 game.WaitFor("GUI/CharacterHUDRoot", "Cidney");
@@ -137,7 +137,7 @@ namespace Tests
         {
             using (var game = new GameSession())
             {
-                GiveRole(game, "bob@mail.test", "secret1", "Bobby", gold: 50);
+                GiveAccount(game, "bob@mail.test", "secret1", "Bobby", gold: 50);
                 LogIn(game, "bob@mail.test", "secret1");
                 EnterGame(game);
                 game.WaitFor("GUI/MainUI/MasterInfo/Strenth", "100");
