@@ -70,7 +70,7 @@ public class AssembleEquipItem : MonoBehaviour
             {
                 // Open type follows the role list: a character cell means worn gear, the bag cell
                 // means bag gear.
-                manager.CurrentOpenType = EquipAssemble.Instance.RoleList.SelectedRole() ? EquipAssembleView.OpenType.Wear : EquipAssembleView.OpenType.Bag;
+                manager.CurrentOpenType = EquipAssemble.Instance.RoleList.SelectedRole() ? EquipAssembleView.OpenType.wearEquip : EquipAssembleView.OpenType.bag;
                 manager.CurrentDrawing = GetDrawing(Equip);
                 manager.Equip = Equip;
             }

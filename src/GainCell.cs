@@ -15,7 +15,7 @@ public class GainCell : IconCell
             IconSprite.enabled = false;
             // An empty cell keeps a white quality background instead of the previous item's
             // colour.
-            QualityBG.color = GameDefines.QualityBGColor(ItemQuality.COLOR_WHITE);
+            QualityBG.color = GameDefines.QualityBGColor((int)QualityType.QT_WHITE);
             CountLabel.enabled = false;
         }
         else
@@ -43,7 +43,7 @@ public class GainCell : IconCell
     public void SetNull()
     {
         IconSprite.enabled = false;
-        QualityBG.color = GameDefines.QualityBGColor(ItemQuality.COLOR_WHITE);
+        QualityBG.color = GameDefines.QualityBGColor((int)QualityType.QT_WHITE);
         CountLabel.enabled = false;
     }
 

@@ -61,7 +61,7 @@ public class SimpleBuddyCell : IconCell
         if (role == null)
         {
             IconSprite.enabled = false;
-			QualityBG.color = GameDefines.QualityBGColor((int)Quality.WHITE);
+			QualityBG.color = GameDefines.QualityBGColor((int)QualityType.QT_WHITE);
         }
         else
         {

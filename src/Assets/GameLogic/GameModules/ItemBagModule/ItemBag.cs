@@ -31,7 +31,7 @@ namespace Assets.GameLogic.GameModules.ItemBagModule
         /// </summary>
         private ItemBag()
         {
-            Container = Module<PackObjManager>.Instance.GetContainer((int)ContainerType.CONTAINER_TYPE_BAG, 0, true);
+            Container = Module<PackObjManager>.Instance.GetContainer((int)Domain.E_CONTAINER_TYPE.CONTAINER_TYPE_BAG, 0, true);
 
             GameOnlineManager.MainConnection.RegisterMsg((UInt16)CMDID.CMD_ROLE_BAGSC, OnFullBagChange);
             GameOnlineManager.MainConnection.RegisterMsg((UInt16)CMDID.CMD_ROLE_BAGEXTENDSC, OnPackEnlarge);
@@ -45,7 +45,7 @@ namespace Assets.GameLogic.GameModules.ItemBagModule
             // message replaces them.
             PackObj weapon = new PackObj();
             weapon.m_bPos = 0;
-            weapon.m_bObjectType = (Byte)ObjectType.OBJECT_TYPE_EQUIP;
+            weapon.m_bObjectType = (Byte)Domain.E_PACK_OBJECT_TYPE.PACKOBJ_TYPE_EQUIP;
             weapon.m_stEquip = new Equip();
             weapon.m_stEquip.m_wBaseID = 1;
             PackObject testWeapon = Module<PackObjManager>.Instance.CreatePackObj(weapon);
@@ -57,7 +57,7 @@ namespace Assets.GameLogic.GameModules.ItemBagModule
             {
                 PackObj item = new PackObj();
                 item.m_bPos = (Byte)pos;
-                item.m_bObjectType = (Byte)ObjectType.OBJECT_TYPE_ITEM;
+                item.m_bObjectType = (Byte)Domain.E_PACK_OBJECT_TYPE.PACKOBJ_TYPE_ITEM;
                 item.m_stItem = new Item();
                 item.m_stItem.m_wBaseID = (UInt16)pos;
                 item.m_stItem.m_bCount = (Byte)pos;
@@ -113,7 +113,7 @@ namespace Assets.GameLogic.GameModules.ItemBagModule
 			// Bag-to-bag move uses the BAG_WEAR container type and the master player's role ID.
 			AudioManager.Instance.PlayEffect("E2");
             CMD_PACKOBJ_MOVECS msg = new CMD_PACKOBJ_MOVECS();
-            msg.m_bContainerType = (byte)ContainerType.CONTAINER_TYPE_BAG_WEAR;
+            msg.m_bContainerType = (byte)Domain.E_CONTAINER_TYPE.CONTAINER_TYPE_BAG_WEAR;
             msg.m_dwWearRoleID = Module<CharacterManager>.Instance.MasterPlayer().RoleDynamicInfo.m_dwRoleID;
             msg.m_bSrcPos = srcPos;
             msg.m_bDesPos = desPos;
@@ -149,7 +149,7 @@ namespace Assets.GameLogic.GameModules.ItemBagModule
         {
 			AudioManager.Instance.PlayEffect("E3");
             CMD_PACKOBJ_MOVECS msg = new CMD_PACKOBJ_MOVECS();
-            msg.m_bContainerType = (Byte)ContainerType.CONTAINER_TYPE_WEAR;
+            msg.m_bContainerType = (Byte)Domain.E_CONTAINER_TYPE.CONTAINER_TYPE_WEAR;
             msg.m_dwWearRoleID = roleID;
             msg.m_bSrcPos = (byte)bagPos;
             msg.m_bDesPos = (byte)wearPos;
@@ -173,7 +173,7 @@ namespace Assets.GameLogic.GameModules.ItemBagModule
 
 			AudioManager.Instance.PlayEffect("E3");
             CMD_PACKOBJ_MOVECS msg = new CMD_PACKOBJ_MOVECS();
-            msg.m_bContainerType = (Byte)ContainerType.CONTAINER_TYPE_UNWEAR;
+            msg.m_bContainerType = (Byte)Domain.E_CONTAINER_TYPE.CONTAINER_TYPE_UNWEAR;
             msg.m_dwWearRoleID = roleID;
             // For unwearing, the source is the wear slot and the destination is the bag slot.
             msg.m_bSrcPos = (byte)wearPos;

@@ -9,6 +9,8 @@ namespace Assets.GameLogic.GameModules.MiracleModule
         WingPreStrengthen,
         WingStrengthen,
         WingPreUpgrade,
-        WingUpgrade
+        WingUpgrade,
+        WingData,
+        Change
     }
 }

@@ -16,6 +16,8 @@ namespace Assets.GameLogic.GameModules.MiracleModule
     {
         public static MiracleMgr Instance { get { return Assets.Core.Module<MiracleMgr>.Instance; } }
         public delegate void MiracleChange(MiracleChangeReason reason);
+        /// <summary>What a wing strengthen is paid with (CONSTANT.MIRACLE_OP_CURR_*).</summary>
+        public enum StrengMethod { Gold = 1, Crystal = 2, Copper = 3 }
 
         #region Data members
 

@@ -21,6 +21,8 @@ namespace Assets.GameLogic.GameModules.PackModule
     class PackObjManager : IDisposable
     {
         public static PackObjManager Instance { get { return Assets.Core.Module<PackObjManager>.Instance; } }
+        /// <summary>Container type of a role's gear: its worn equipment (HERO) or the bag (PLAYER).</summary>
+        public static class PackType { public const byte PLAYER = (byte)Domain.E_CONTAINER_TYPE.CONTAINER_TYPE_BAG, HERO = (byte)Domain.E_CONTAINER_TYPE.CONTAINER_TYPE_BUDDY; }
         public DataManager<ItemData> _itemData = new DataManager<ItemData>();
         public DataManager<EquipData> _equipData = new DataManager<EquipData>();
         public DataManager<TattooData> _tattooData = new DataManager<TattooData>();

@@ -205,19 +205,19 @@ namespace Assets.GameLogic.GameModules.ShopModule
         }
 
         /// <summary>
-        /// Only one free slot is checked, whatever the count, in the alchemy bag for potion items
-        /// or the main bag otherwise.
+        /// Only one free slot is checked, whatever the count, in the bag; potions have no bag of
+        /// their own (CONSTANT lists only bag, wear, tattoo and tattoo bag).
         /// </summary>
         private bool CheckEmptyCell()
         {
             PackObjContainer container = null;
             if (item.Data.type == (int)ItemType.DESC_ALCHEMY_JS)//药水类特殊处理
             {
-                container = Module<PackObjManager>.Instance.GetContainer((byte)ContainerType.ALCHEMY_CONTAINER, 0, true);
+                container = Module<PackObjManager>.Instance.GetContainer((byte)Domain.E_CONTAINER_TYPE.CONTAINER_TYPE_BAG, 0, true);
             }
             else
             {
-                container = Module<PackObjManager>.Instance.GetContainer((byte)ContainerType.EQUIP_CONTAINER, 0, true);
+                container = Module<PackObjManager>.Instance.GetContainer((byte)Domain.E_CONTAINER_TYPE.CONTAINER_TYPE_BAG, 0, true);
             }
             int pos = container.GetEmptyPos();
             if (pos < 0)

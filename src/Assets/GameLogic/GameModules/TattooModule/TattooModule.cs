@@ -35,7 +35,8 @@ namespace Assets.GameLogic.GameModules.TattooModule
 			ConvertSouls,
 			ConvertTattoo,
 			Hire,
-			Unknown
+			Unknown,
+			Init
 		}
 		
 		public delegate void Change(ChangeReason reason);
