@@ -95,7 +95,7 @@ public class InlayAssemblePanel : MonoBehaviour
         List<short> dStoneList = Assets.Core.Module<InlayManager>.Instance.GetItemKeyList();
         for (int i = 0; i < dStoneList.Count; i++)
         {
-            RefineData refineData = Assets.Core.Module<InlayManager>.Instance.GetRefineDataByKey(dStoneList[i]);
+            Assets.GameLogic.Data.RefineData refineData = Assets.Core.Module<InlayManager>.Instance.GetRefineDataByKey(dStoneList[i]);
             if (refineData == null)
                 continue;
             ItemObj item = new ItemObj();

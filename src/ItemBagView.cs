@@ -144,7 +144,7 @@ public class ItemBagView : MonoBehaviour
                 if (obj is EquipObj)
                 {
                     EquipObj equip = obj as EquipObj;
-                    bool isUse = equip.CanEquip(occupation); 
+                    bool isUse = equip.CanEquip(occupation, false); 
                     if (isUse && _isLearned == false)
                     {
                         TeachingManager teach = TeachingManager.Instance;

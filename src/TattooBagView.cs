@@ -530,6 +530,6 @@ public class TattooBagView : MonoBehaviour
     //推荐数据
     private void RefreshRecom()
     {
-        RecomLabel.text = Assets.GameLogic.GameModules.ShopModule.RecommendManager.Instance.GetRecomData(Assets.GameLogic.GameModules.ShopModule.RecommendManager.RecommendType.Tattoo);
+        RecomLabel.text = RecommendManager.Instance.GetRecomData(RecommendManager.RecommendType.Tattoo);
     }
 }

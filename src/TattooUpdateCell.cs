@@ -33,7 +33,7 @@ public class TattooUpdateCell : IconCell
 	/// A null or unsupported cell leaves obj null, which takes the empty branch. Unity's bool
 	/// conversion also makes destroyed cells count as missing.
 	/// </summary>
-	public void Reset(IconCell clientCell)
+	public void Reset(IconCell clientCell = null)
 	{
 		PackObject obj = null;
 		TattooBagView.CellType type = TattooBagView.CellType.BagCell;

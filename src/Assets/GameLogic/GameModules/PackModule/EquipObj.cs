@@ -52,7 +52,7 @@ namespace Assets.GameLogic.GameModules.PackModule
         /// </summary>
         /// <param name="ocupation"></param>
         /// <returns></returns>
-        public bool CanEquip(int ocupation, bool showReson)
+        public bool CanEquip(int ocupation, bool showReson = true)
         {
             if (EquipBaseData.ocupation == 0)
                 return true;
