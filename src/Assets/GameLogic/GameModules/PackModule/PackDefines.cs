@@ -137,15 +137,3 @@ namespace CProto
         ASSISTANT = 1,
     }
 }
-
-namespace Assets.GameLogic
-{
-    /// <summary>
-    /// Item and role qualities, the index of GameDefines.QualityBGColor/QualityTextColor.
-    /// </summary>
-    public enum QualityType
-    {
-        QT_NONE = -1,   // no quality: the colour lookups fall back to White's
-        QT_WHITE = 0,
-    }
-}
