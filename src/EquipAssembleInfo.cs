@@ -62,8 +62,8 @@ public class EquipAssembleInfo : MonoBehaviour
         {
             EquipIcon.enabled = false;
             PreEquipIcon.enabled = false;
-            QualityBG.color = GameDefines.QualityBGColor((int)QualityType.QT_NONE);
-            PreQualityBG.color = GameDefines.QualityBGColor((int)QualityType.QT_NONE);
+            QualityBG.color = GameDefines.QualityBGColor((int)GameDefines.QualityType.White);
+            PreQualityBG.color = GameDefines.QualityBGColor((int)GameDefines.QualityType.White);
             EquipUpdateOld.text = string.Empty;
             EquipAttributeNew.text = string.Empty;
             ForgeLevelOld.text = string.Empty;
