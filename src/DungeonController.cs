@@ -148,7 +148,7 @@ public class DungeonController : MonoBehaviour, IVirtualPadReceiver
             // Random.Range with ints excludes the upper value, so rand is 0 or 1 and the delay is
             // applied about half the time.
             int rand = Random.Range(0, 2);
-            if (Module<Worldmap.WorldmapModule>.Instance.CurrentMap.PvpScene) {
+            if (Module<Assets.GameLogic.GameModules.Worldmap.WorldmapModule>.Instance.CurrentMap.PvpScene) {
                 float pvp_delay = rand == 1 ? pvpDelay : 0;
                 AudioManager.Instance.PlayMusic(pvpMusic, pvp_delay, 0.5f, 1.0f);
             }
@@ -200,7 +200,7 @@ public class DungeonController : MonoBehaviour, IVirtualPadReceiver
             RestrictCamera(pos);
         }
 
-        bool isPvpDungeon = Module<Worldmap.WorldmapModule>.Instance.CurrentMap.PvpScene;
+        bool isPvpDungeon = Module<Assets.GameLogic.GameModules.Worldmap.WorldmapModule>.Instance.CurrentMap.PvpScene;
         Transform effect = transform.Find("PVPEffect");
         if (effect != null) {
             effect.gameObject.SetActive(isPvpDungeon);

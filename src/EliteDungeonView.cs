@@ -227,7 +227,7 @@ public class EliteDungeonView : MonoBehaviour
 
     private void OnMsgBoxResult(UIMsgBox.Result result)
     {
-        if (result.ResultID == msgBoxResultID.ID_YES)
+        if (result.ResultID == UIMsgBox.ResultID.YES)
         {
             if (_isUseGold == true)
             {

@@ -657,7 +657,7 @@ public class QuickQuestController : MonoBehaviour
 	
 	private void NaviToEvent(LinkEvent linkEvent)
 	{
-		DungeonState dungeonState = Module<DungeonModule>.Instance.State;
+		LinkState dungeonState = Module<DungeonModule>.Instance.State;
 		dungeonState.ExecuteEvent(linkEvent);
 	}
 	
@@ -729,7 +729,7 @@ public class QuickQuestController : MonoBehaviour
 		{
 			TeachingManager TM = Module<TeachingManager>.Instance;
 			
-			if(TM.Prompt==PromptType._EnterTheArena ||TM.Prompt==PromptType._barrack)
+			if(TM.Prompt==PromptType._arena ||TM.Prompt==PromptType._barrack)
 			{
 				//显示指引
 				if(gameObject.transform.localScale.x!=0)

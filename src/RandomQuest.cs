@@ -55,7 +55,7 @@ public class RandomQuest : MonoBehaviour
     private void EnsureUseMoney(UIMsgBox.Result result)
     {
         BulletinBoard itemBoard = host.GetComponent<BulletinBoard>();
-        if (result.ResultID == UIMsgBox.ButtonType.OK)
+        if (result.ResultID == UIMsgBox.ResultID.YES)
         {
             // Ticking the box turns off the confirmation for later refreshes. The refresh is sent
             // on OK either way.

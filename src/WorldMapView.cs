@@ -354,7 +354,7 @@ public class WorldMapView : MonoBehaviour {
 					// The dungeon is looked up through the quest's map; data that is missing or
 					// not elite is skipped.
 					DungeonData dd = DungeonDataMgr.Instance._dungeonDataMgr.GetData(dungeonId) as DungeonData;
-					if (dd != null && dd.dungeonType == (int)DungeonData.DUNGEON_TYPE.ELITE) {
+					if (dd != null && dd.dungeonType == DungeonType.Elite) {
 						ret = true;
 						break;
 					}

@@ -54,7 +54,9 @@ namespace CProto
         CMD_QUEST_LOTTERY_CHANGECS = 14521, CMD_QUEST_LOTTERY_CHANGESC = 14521,
         CMD_TREASURE_HUNTCS = 14530, CMD_TREASURE_HUNTSC = 14530,
         CMD_TREASURE_LISTSC = 14531,
-        CMD_TRIGGER_NPCCS = 13029,                                    // MapEventProtocol.cs order: FIGHT_SKIP 13028, TRIGGER_NPC
+        CMD_QUEST_REFRESH_STARCS = 14509, CMD_QUEST_REFRESH_STARSC = 14509,   // free ids of the quest block (BulletinBoard)
+        CMD_QUEST_RESETCS = 14510, CMD_QUEST_RESETSC = 14510,
+        CMD_TRIGGER_NPCCS = 14501,                                    // QuestManager handles the reply as 14501
     }
 
     public enum COMMAND

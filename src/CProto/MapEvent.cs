@@ -9,6 +9,8 @@ namespace CProto
     /// </summary>
     public class MapEvent
     {
+        /// <summary>Bit of MapEventUpdate.m_cType: the event became active.</summary>
+        public const byte F_ENABLE = 0x10;
         public ushort m_wEventType;
         public uint m_dwNodeID;
         public uint m_dwEventID;

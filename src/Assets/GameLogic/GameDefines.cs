@@ -78,7 +78,8 @@ namespace Assets.GameLogic
         public enum MoveType
         {
             Manual,
-            Auto
+            Auto,
+            Force
         }
 
         /// <summary>

@@ -42,6 +42,9 @@ namespace Assets.GameLogic.GameModules.BabelModule
 
     public class BabelManager : IDisposable
     {
+        /// <summary>BabelState: the last fight result (m_dwResult) or the plain view.</summary>
+        public const int BABEL_WIN = 0, BABEL_LOSE = 1, BABEL_NORMAL = 2, BABEL_OVER = 3;
+
         public DataManager<RoleBaseParam> _roleData = new DataManager<RoleBaseParam>();
         DataManager<MonsterGroupData> _monsterData = new DataManager<MonsterGroupData>();
 

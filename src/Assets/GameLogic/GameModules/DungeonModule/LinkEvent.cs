@@ -27,6 +27,16 @@ namespace Assets.GameLogic.GameModules.DungeonModule
 			ActiveA,
 			ActiveB,
 			Arbitrary,
+			ActiveImmedd,
+		};
+
+		/// <summary>Event type of the world and lord boss of an activity map.</summary>
+		public const int LINKEVENT_MAJORBOSS = 11;
+
+		/// <summary>Event types of the transfer points.</summary>
+		public enum TransType
+		{
+			GoCity = 12,
 		};
 		
 		private int _eventId;	
@@ -258,7 +268,7 @@ namespace Assets.GameLogic.GameModules.DungeonModule
 			// scene on success, and at once on failure.
 			_state = State.Disposed;
 
-            if (result.m_bResult == (byte)MAPEVENTRESULT.MAPEVENTRESULT_SUCCESS)
+            if (result.m_bResult == (byte)MapEventResultStatus.MER_SUCCESS)
                 PlayPostOpera();
             else
             {

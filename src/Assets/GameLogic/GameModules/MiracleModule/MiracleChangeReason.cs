@@ -9,6 +9,7 @@ namespace Assets.GameLogic.GameModules.MiracleModule
         WingPreStrengthen,
         WingStrengthen,
         WingPreUpgrade,
-        WingUpgrade
+        WingUpgrade,
+        DressState
     }
 }

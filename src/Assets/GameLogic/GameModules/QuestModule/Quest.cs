@@ -9,6 +9,20 @@ namespace Assets.GameLogic.GameModules.QuestModule
     /// </summary>
     public class Quest
     {
+        /// <summary>Values of Accomplish: 0 done and not handed in, 2 target still open.</summary>
+        public enum QuestState
+        {
+            Accomplish = 0,
+            Finished = 2,
+        }
+
+        /// <summary>QuestData.theme values beyond QuestTheme: routine (board) and gang quests.</summary>
+        public enum QuestType
+        {
+            qtroutine = 4,
+            qtMilitary = 5,
+        }
+
         IQuestTarget _target = null;
         Assets.GameLogic.Data.QuestData _questData;
         QuestTargetFactory creator = new QuestTargetFactory();

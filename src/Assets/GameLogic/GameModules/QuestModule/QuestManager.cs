@@ -385,7 +385,7 @@ namespace Assets.GameLogic.GameModules.QuestModule
                 }
                 if ((QuestUI.Instance != null) && (QuestUI.Instance.LookforQuestID == sc.m_dwQuestID))
                 {
-                    QuestUI.Instance.LookforQuestID = 0L;
+                    QuestUI.Instance.LookforQuestID = 0;
                 }
                 QuestData questData = Module<QuestDataManager>.Instance.GetQuestData((short) sc.m_dwQuestID);
                 Module<QuestModule>.Instance.QuestMgr.showPostDrama(sc.m_dwQuestID);

@@ -30,6 +30,7 @@ namespace Assets.GameLogic.GameModules.TeachingModule
         _babel,
         _inlay,
         _lottery,
+        _interactive,
         _PromptCount
     }
 }
