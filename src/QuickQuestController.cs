@@ -729,7 +729,7 @@ public class QuickQuestController : MonoBehaviour
 		{
 			TeachingManager TM = Module<TeachingManager>.Instance;
 			
-			if(TM.Prompt==PromptType._arena ||TM.Prompt==PromptType._barrack)
+			if(TM.Prompt==PromptType._EnterTheArena ||TM.Prompt==PromptType._barrack)
 			{
 				//显示指引
 				if(gameObject.transform.localScale.x!=0)

@@ -5,6 +5,7 @@ using Assets.GameLogic.GameModules;
 using Assets.GameLogic.GameModules.BattleModule;
 using Assets.GameLogic.GameModules.DataModule;
 using Assets.GameLogic.GameModules.CharacterModule;
+using Assets.GameLogic.Data;
 using UnityEngine;
 
 namespace Assets.GameLogic.GameModules.OperaModule
@@ -90,7 +91,7 @@ namespace Assets.GameLogic.GameModules.OperaModule
         protected void removeNPC()
         {
             short id = (short)param;
-            NPCData data = Module<NPCDataManager>.Instance.GetNPCData(id);
+            Assets.GameLogic.Data.NPCData data = Module<NPCDataManager>.Instance.GetNPCData(id);
             Remove(data.name);
         }
 

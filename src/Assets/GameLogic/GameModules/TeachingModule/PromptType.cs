@@ -31,6 +31,9 @@ namespace Assets.GameLogic.GameModules.TeachingModule
         _inlay,
         _lottery,
         _interactive,
+        _EnterTheArena,
+        _guild_antiaircraft,
+        _buddyAdvance,
         _PromptCount
     }
 }
