@@ -282,7 +282,7 @@ public static class WelnoRio
 	/// When the clip is missing, the AnimationLoader is asked to load it and the lookup is retried.
 	/// Returns false for a null animation, an empty name, or a clip that is still missing.
 	/// </summary>
-	public static bool DoAction(this Animation anim, string name, bool loop, bool cross = false)
+	public static bool DoAction(this Animation anim, string name, bool loop = true, bool cross = false)
 	{
 		if(anim != null && !string.IsNullOrEmpty(name))
 		{

@@ -64,6 +64,11 @@ namespace Assets.GameLogic.GameModules.ActivityModule
         /// </summary>
         public bool _NeedWarpOut = false;
         private int _openActivityType = 0;
+        /// <summary>Values of openActivityType (ActivityButton.activityType): 0 lists every activity.</summary>
+        public static class OpenActivityType
+        {
+            public const int DefaultAll = 0;
+        }
         
         //constructor
         public ActivityManager()
