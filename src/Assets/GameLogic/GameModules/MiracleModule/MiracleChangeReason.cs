@@ -11,6 +11,7 @@ namespace Assets.GameLogic.GameModules.MiracleModule
         WingPreUpgrade,
         WingUpgrade,
         WingData,
-        Change
+        Change,
+        DressState
     }
 }
