@@ -21,9 +21,6 @@ namespace Assets.GameLogic.GameModules.DungeonModule
             Disposed,
 		};
 		
-		/// <summary>Event types that carry the party to another map; type 4 is the way back to the city.</summary>
-		public enum TransType { GoCity = 4 }
-
 		public enum Trait
 		{
 			Passive = 0,
