@@ -4,7 +4,7 @@ namespace Assets.GameLogic.GameModules.BenefitModule
 {
     /// <summary>
     /// One entry of the sign-in and welfare list: what it gives, what it costs, its state
-    /// (0 can take, 1 taken, 2 none left) and the message its cell sends when tapped.
+    /// as the server sends it (0 not yet due, 1 ready to take, 2 taken) and the message its cell sends when tapped.
     /// </summary>
     public class DailyReward
     {

@@ -1,0 +1,165 @@
+// Stand-in for the game's servers: daily sign-in and welfare (MsgCode.MSG_BENEFIT_*), the seven-day gift (12310/12311),
+// daily goals (19010) and past-activity rewards (14606): per-role dates and counters, rewards from the client's own
+// BenefitData rows, paid into the role's attributes and pushed as the real server does.
+using System;
+using System.Collections.Generic;
+using Assets.GameLogic.Data;
+using CProto;
+
+namespace StandInServer
+{
+    public static partial class Handlers
+    {
+        const byte BenefitNotDue = 0, BenefitReady = 1, BenefitTaken = 2;
+        const int SalaryCoin = 1000, WelfareCoin = 500, WelfareTimes = 3;
+
+        static partial void RegisterRewards(Server s)
+        {
+            s.MainHandlers[(ushort)MsgCode.MSG_BENEFIT_INFOCS] = OnBenefitInfo;
+            s.MainHandlers[(ushort)MsgCode.MSG_BENEFIT_DETAILCS] = OnBenefitDetail;
+            s.MainHandlers[(ushort)MsgCode.MSG_BENEFIT_GETCS] = OnBenefitGet;
+            s.MainHandlers[12311] = OnSevenDaysGet;
+            s.MainHandlers[(ushort)CNET_CSCmd.CMD_ENLIVEN_QUEST_QUERYCS] = OnDailyGoals;
+            s.MainHandlers[14606] = OnDelayedRewards;
+        }
+
+        static int Today() { return (int)(DateTime.Now.Date - new DateTime(2000, 1, 1)).TotalDays; }
+
+        /// <summary>A new day: the login streak grows (or starts again after a missed day) and the day's rewards are due.</summary>
+        static void RollDay(Role r)
+        {
+            int today = Today();
+            if (r.BenefitDay == today) return;
+            r.LoginDays = r.BenefitDay == today - 1 ? Math.Min(r.LoginDays + 1, 7) : 1;
+            r.BenefitDay = today;
+            r.LoginTaken = r.SalaryTaken = false;
+            r.WelfareLeft = WelfareTimes;
+        }
+
+        static void OnBenefitInfo(Session s, byte[] msg, int len)
+        {
+            if (s.Role == null) return;
+            Role r = s.Role;
+            RollDay(r);
+            s.Send((ushort)MsgCode.MSG_BENEFIT_INFOSC, new CMD_BENEFIT_INFOSC
+            {
+                m_bDailyStatus = r.SalaryTaken ? BenefitTaken : BenefitReady,
+                m_bLoginStatus = r.LoginTaken ? BenefitTaken : BenefitReady,
+                m_bTreasureStatus = r.WelfareLeft > 0 ? BenefitReady : BenefitTaken,
+                m_bTreasureCount = (uint)r.WelfareLeft,
+                m_bSevendaysStatus = (byte)(r.Attr[(int)CONSTANT.LIFEATT_SEVENDAY_LAST_DATE] == (uint)Today() ? 1 : 0),
+            });
+        }
+
+        /// <summary>The login table: the streak so far and today's row of BenefitData (row = day of the streak).</summary>
+        static void OnBenefitDetail(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_BENEFIT_DETAILCS();
+            cs.Decode(ref msg, 0, len);
+            if (s.Role == null) return;
+            RollDay(s.Role);
+            BenefitData row = LoginRow(s);
+            s.Send((ushort)MsgCode.MSG_BENEFIT_DETAILSC, new CMD_BENEFIT_DETAILSC
+            {
+                m_bType = cs.m_bType, m_bLoginDays = (byte)s.Role.LoginDays,
+                m_dwCoin = row == null ? 0 : (uint)row.coin, m_dwGold = row == null ? 0 : (uint)row.gold,
+                m_dwItem1 = row == null ? 0 : (uint)row.item1, m_dwItem1Cnt = row == null ? 0 : (uint)row.item1Count,
+            });
+        }
+
+        static BenefitData LoginRow(Session s)
+        {
+            return s.World.Table<BenefitData>("BenefitData").Find(b => b.ID == s.Role.LoginDays);
+        }
+
+        /// <summary>Claims one reward: 0 taken now, 2 already taken today (BenefitModule.RewardType ids).</summary>
+        static void OnBenefitGet(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_BENEFIT_GETCS();
+            cs.Decode(ref msg, 0, len);
+            if (s.Role == null) return;
+            Role r = s.Role;
+            RollDay(r);
+            var sc = new CMD_BENEFIT_GETSC { m_bType = cs.m_bType, m_bResult = 2 };
+            var attrs = new List<int>();
+            var slots = new List<byte>();
+            if (cs.m_bType == 2 && !r.LoginTaken)
+            {
+                r.LoginTaken = true;
+                BenefitData row = LoginRow(s);
+                if (row != null)
+                {
+                    r.Copper += (uint)row.coin;
+                    r.Gold += (uint)row.gold;
+                    attrs.Add(World.AttrCopper);
+                    attrs.Add(World.AttrGold);
+                    if (row.item1 != 0)
+                    {
+                        List<byte> added = s.World.AddToBag(r, row.item1, (uint)Math.Max(1, row.item1Count));
+                        if (added != null) slots.AddRange(added);
+                    }
+                }
+                sc.m_bResult = 0;
+            }
+            else if (cs.m_bType == 1 && !r.SalaryTaken)
+            {
+                r.SalaryTaken = true;
+                r.Copper += SalaryCoin;
+                attrs.Add(World.AttrCopper);
+                sc.m_bResult = 0;
+            }
+            else if (cs.m_bType == 3 && r.WelfareLeft > 0)
+            {
+                r.WelfareLeft--;
+                r.Copper += WelfareCoin;
+                attrs.Add(World.AttrCopper);
+                sc.m_bResult = 0;
+            }
+            sc.m_dwTreasureCount = (uint)r.WelfareLeft;
+            if (attrs.Count > 0) PushAttrs(s, attrs.ToArray());
+            if (slots.Count > 0) PushBag(s, slots);
+            s.Send((ushort)MsgCode.MSG_BENEFIT_GETSC, sc);
+        }
+
+        /// <summary>12311: the seven-day gift of today, once a day for seven days (result 1 taken, 0 nothing to take).</summary>
+        static void OnSevenDaysGet(Session s, byte[] msg, int len)
+        {
+            if (s.Role == null) return;
+            Role r = s.Role;
+            int count = (int)CONSTANT.LIFEATT_SEVENDAY_COUNT, last = (int)CONSTANT.LIFEATT_SEVENDAY_LAST_DATE;
+            var sc = new CMD_BENEFIT_SEVENDAYS_GIFT_GETSC();
+            if (r.Attr[count] < 7 && r.Attr[last] != (uint)Today())
+            {
+                r.Attr[count]++;
+                r.Attr[last] = (uint)Today();
+                r.Gold += 10 * r.Attr[count];
+                PushAttrs(s, count, last, World.AttrGold);
+                sc.m_bResult = 1;
+            }
+            s.Send(12311, sc);
+        }
+
+        /// <summary>19010: no daily goals are kept here; the reply says so with an empty list.</summary>
+        static void OnDailyGoals(Session s, byte[] msg, int len)
+        {
+            s.Send((ushort)CNET_CSCmd.CMD_ENLIVEN_QUEST_QUERYSC, new CMD_ENLIVEN_QUEST_QUERYSC
+            {
+                m_aDailyQuestList = new SDailyQuest[0], m_aDailyAwardList = new SDailyAward[0],
+            });
+        }
+
+        /// <summary>14606: no past activities to take rewards from.</summary>
+        static void OnDelayedRewards(Session s, byte[] msg, int len)
+        {
+            s.Send(14606, new CMD_QUERY_ACTIVITY_REWARD_RECOVERYSC { m_activityRewardRecoveryInfo = new ActivityRewardRecoveryInfo[0] });
+        }
+    }
+
+    public partial class Role
+    {
+        /// <summary>Day (days since 2000-01-01) the benefit state was last rolled over, and the login streak.</summary>
+        public int BenefitDay = -10, LoginDays;
+        public bool LoginTaken, SalaryTaken;
+        public int WelfareLeft;
+    }
+}

@@ -1,0 +1,313 @@
+// Stand-in for the game's servers: NPC/mystical/rune/gang shops with buy-back (14100–14108), the mall (14124–14126)
+// and recharge orders (MSG.TRADE_*): prices from the client's ItemData table, money in the role's attributes, goods
+// in its bag; every change is pushed as the real server does (CMD_ATT_CHANGESC, CMD_CHANGE_CONTAINERSC).
+using System;
+using System.Collections.Generic;
+using System.Text;
+using Assets.GameLogic.Data;
+using Assets.GameLogic.GameModules.PackModule;
+using CProto;
+
+namespace StandInServer
+{
+    public static partial class Handlers
+    {
+        const ushort AttChange = 12023;
+        const byte TradeOk = 0, TradeNoMoney = 1, TradeFailed = 3, TradeBagFull = 7;
+
+        static partial void RegisterShops(Server s)
+        {
+            s.MainHandlers[14100] = OnShopList;
+            s.MainHandlers[14103] = OnShopBuy;
+            s.MainHandlers[14104] = OnShopSell;
+            s.MainHandlers[14105] = OnShopBuyBack;
+            s.MainHandlers[14107] = OnShopStatus;
+            s.MainHandlers[14108] = OnShopRefresh;
+            s.MainHandlers[14124] = OnMallList;
+            s.MainHandlers[14125] = OnMallLimit;
+            s.MainHandlers[14126] = OnMallBuy;
+            s.MainHandlers[(ushort)MSG.TRADE_MELVERO_ORDERCS] = OnMelveRoOrder;
+        }
+
+        /// <summary>Sends the role's attributes that changed.</summary>
+        public static void PushAttrs(Session s, params int[] attrs)
+        {
+            var sc = new CMD_ATT_CHANGESC { m_dwObjectID = s.Role.RoleId, m_byObjectType = 1, m_stAttr = new PROPERTY[attrs.Length] };
+            for (int i = 0; i < attrs.Length; i++)
+                sc.m_stAttr[i] = new PROPERTY { m_bPropType = (byte)attrs[i], m_dwPropValue = s.Role.Attr[attrs[i]] };
+            sc.m_stAttr_arraylen = (short)attrs.Length;
+            s.Send(AttChange, sc);
+        }
+
+        /// <summary>Sends the bag slots that changed (an empty slot clears it on the client).</summary>
+        public static void PushBag(Session s, IEnumerable<byte> slots)
+        {
+            var objs = new List<PackObj>();
+            foreach (byte pos in slots)
+            {
+                BagItem it;
+                var obj = new PackObj { m_bPos = pos };
+                if (s.Role.Bag.TryGetValue(pos, out it))
+                {
+                    ItemData data = s.World.Item(it.ItemId);
+                    obj.m_dwObjectID = it.ObjectId;
+                    if (data != null && data.type == 1)
+                    {
+                        obj.m_bObjectType = (byte)CONSTANT.OBJEQUIP;
+                        obj.m_stEquip = new Equip { m_wBaseID = it.ItemId, m_stMosaicItems = new MosaicItemObj[0] };
+                    }
+                    else
+                    {
+                        obj.m_bObjectType = (byte)CONSTANT.OBJITEM;
+                        obj.m_stItem = new Item { m_wBaseID = it.ItemId, m_bCount = (byte)it.Count };
+                    }
+                }
+                objs.Add(obj);
+            }
+            s.Send((ushort)Cmd.CMD_CHANGE_CONTAINERS, new CMD_CHANGE_CONTAINERSC
+            {
+                m_dwRoleID = s.Role.RoleId,
+                m_stChgContainer = new CHANGE_CONTAINER
+                {
+                    m_bType = (byte)Domain.E_CONTAINER_TYPE.CONTAINER_TYPE_BAG,
+                    m_Container = objs.ToArray(), m_Container_arraylen = (short)objs.Count,
+                },
+            });
+        }
+
+        static int ShopTurn(Session s, int shopId)
+        {
+            int turn;
+            return s.Role.ShopTurns.TryGetValue(shopId, out turn) ? turn : 0;
+        }
+
+        static void SendShopList(Session s, int shopId)
+        {
+            if (shopId == World.ShopBuyBack)
+            {
+                var list = new RepurchaseItem[s.Role.BuyBack.Count];
+                for (int i = 0; i < list.Length; i++)
+                    list[i] = new RepurchaseItem { m_wItemID = s.Role.BuyBack[i].ItemId, m_dwCount = s.Role.BuyBack[i].Count };
+                s.Send(14102, new CMD_TRADE_REPURCHASELISTSC { m_repurchaseList = list, m_repurchaseList_arraylen = (short)list.Length });
+                return;
+            }
+            List<ItemData> stock = s.World.Stock(shopId, ShopTurn(s, shopId));
+            var sale = new SaleItem[stock.Count];
+            for (int i = 0; i < sale.Length; i++)
+                sale[i] = new SaleItem { m_wBaseID = (ushort)i, m_wItemID = (ushort)stock[i].ID, m_dwCount = 1 };
+            s.Send(14101, new CMD_TRADE_SALELISTSC { m_bShopID = (byte)shopId, m_saleList = sale, m_saleList_arraylen = (short)sale.Length });
+        }
+
+        static void OnShopList(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_TRADE_REQ_SALELISTCS();
+            cs.Decode(ref msg, 0, len);
+            if (s.Role == null) return;
+            s.Role.CurrentShop = cs.m_bShopID;
+            SendShopList(s, cs.m_bShopID);
+        }
+
+        static void TradeResult(Session s, byte result)
+        {
+            s.Send(14106, new CMD_TRADE_RESULTSC { m_bResult = result });
+        }
+
+        /// <summary>Pays price in a currency; false when the role has too little.</summary>
+        static bool Pay(Session s, int currency, long price, List<int> changed)
+        {
+            int attr = World.CurrencyAttr(currency);
+            if (attr < 0 || s.Role.Attr[attr] < price) return false;
+            s.Role.Attr[attr] -= (uint)price;
+            changed.Add(attr);
+            return true;
+        }
+
+        static void OnShopBuy(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_TRADE_BUYCS();
+            cs.Decode(ref msg, 0, len);
+            if (s.Role == null) return;
+            List<ItemData> stock = s.World.Stock(s.Role.CurrentShop, ShopTurn(s, s.Role.CurrentShop));
+            if (cs.m_bCommID >= stock.Count) { TradeResult(s, TradeFailed); return; }
+            ItemData item = stock[cs.m_bCommID];
+            if (s.World.FreeSlots(s.Role) == 0 && !HasStack(s.Role, item.ID)) { TradeResult(s, TradeBagFull); return; }
+            var attrs = new List<int>();
+            if (!Pay(s, item.buyCurrency, item.buyPrice, attrs)) { TradeResult(s, TradeNoMoney); return; }
+            List<byte> slots = s.World.AddToBag(s.Role, item.ID, 1);
+            PushAttrs(s, attrs.ToArray());
+            PushBag(s, slots);
+            TradeResult(s, TradeOk);
+        }
+
+        static bool HasStack(Role role, int itemId)
+        {
+            foreach (BagItem it in role.Bag.Values)
+                if (it.ItemId == itemId && it.Count < World.StackMax) return true;
+            return false;
+        }
+
+        static void OnShopSell(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_TRADE_SELLCS();
+            cs.Decode(ref msg, 0, len);
+            BagItem it;
+            if (s.Role == null || !s.Role.Bag.TryGetValue(cs.m_bPos, out it) || it.ItemId != cs.m_wItemID
+                || cs.m_dwCount == 0 || cs.m_dwCount > it.Count) { TradeResult(s, TradeFailed); return; }
+            ItemData data = s.World.Item(it.ItemId);
+            int attr = data == null ? -1 : World.CurrencyAttr(data.sellCurrency);
+            if (attr < 0) { TradeResult(s, TradeFailed); return; }
+            it.Count -= cs.m_dwCount;
+            if (it.Count == 0) s.Role.Bag.Remove(cs.m_bPos);
+            s.Role.Attr[attr] += (uint)(data.sellPrice * cs.m_dwCount);
+            s.Role.BuyBack.Add(new BagItem { ItemId = it.ItemId, Count = cs.m_dwCount });
+            if (s.Role.BuyBack.Count > World.BuyBackMax) s.Role.BuyBack.RemoveAt(0);
+            PushAttrs(s, attr);
+            PushBag(s, new[] { cs.m_bPos });
+            TradeResult(s, TradeOk);
+        }
+
+        static void OnShopBuyBack(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_TRADE_REPURCHASECS();
+            cs.Decode(ref msg, 0, len);
+            if (s.Role == null || cs.m_bPos >= s.Role.BuyBack.Count || s.Role.BuyBack[cs.m_bPos].ItemId != cs.m_wItemID)
+            { TradeResult(s, TradeFailed); return; }
+            BagItem back = s.Role.BuyBack[cs.m_bPos];
+            ItemData data = s.World.Item(back.ItemId);
+            if (data == null || s.World.FreeSlots(s.Role) == 0) { TradeResult(s, TradeBagFull); return; }
+            var attrs = new List<int>();
+            if (!Pay(s, data.sellCurrency, (long)data.sellPrice * back.Count, attrs)) { TradeResult(s, TradeNoMoney); return; }
+            s.Role.BuyBack.RemoveAt(cs.m_bPos);
+            List<byte> slots = s.World.AddToBag(s.Role, back.ItemId, back.Count);
+            PushAttrs(s, attrs.ToArray());
+            PushBag(s, slots);
+            TradeResult(s, TradeOk);
+        }
+
+        /// <summary>14107: every shop is open (state 0); the mystical shop's stock turns over every hour.</summary>
+        static void OnShopStatus(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_TRADE_SHOP_STATUSCS();
+            cs.Decode(ref msg, 0, len);
+            s.Send(14107, new CMD_TRADE_SHOP_STATUSSC { m_bShopID = cs.m_bShopID, m_bState = 0, m_dwOpenTime = 3600 - (int)(DateTime.Now.TimeOfDay.TotalSeconds % 3600) });
+        }
+
+        /// <summary>14108: a manual refresh costs ShopModule.GoldRefreshCost gold and turns the stock.</summary>
+        static void OnShopRefresh(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_TRADE_MANUAL_REFRESHCS();
+            cs.Decode(ref msg, 0, len);
+            var attrs = new List<int>();
+            if (s.Role == null || !Pay(s, 3, 50, attrs)) return;
+            s.Role.ShopTurns[cs.m_bShopID] = ShopTurn(s, cs.m_bShopID) + 1;
+            PushAttrs(s, attrs.ToArray());
+            SendShopList(s, cs.m_bShopID);
+        }
+
+        static byte[] Utf8(string text) { return Encoding.UTF8.GetBytes(text ?? string.Empty); }
+
+        /// <summary>The mall sells, for gold, every table item that has a gold price; hot items are the first four.</summary>
+        static List<MallItem> MallGoods(Session s)
+        {
+            var goods = new List<MallItem>();
+            foreach (ItemData row in s.World.Items.Values)
+            {
+                if (row.goldReplace <= 0 && row.buyCurrency != 3) continue;
+                int price = row.buyCurrency == 3 ? row.buyPrice : row.goldReplace;
+                if (price <= 0) continue;
+                byte[] name = Utf8(row.name), desc = Utf8(row.description);
+                goods.Add(new MallItem
+                {
+                    m_dwMallId = 1000 + row.ID, m_dwHot = goods.Count < 4 ? 1 : 0, m_dwType = row.type == 1 ? 1 : 2, m_dwItemId = row.ID,
+                    m_szItemName = name, m_szItemName_arraylen = (short)name.Length, m_szItemDesc = desc, m_szItemDesc_arraylen = (short)desc.Length,
+                    m_dwMoneyType = 2, m_dwBasicValue = price,
+                });
+            }
+            return goods;
+        }
+
+        static void OnMallList(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_TRADE_MALL_LISTCS();
+            cs.Decode(ref msg, 0, len);
+            List<MallItem> goods = MallGoods(s);
+            s.Send(14124, new CMD_TRADE_MALL_LISTSC { m_nTotal = goods.Count, m_nIndex = 0, m_arrItemList = goods.ToArray(), m_arrItemList_arraylen = (short)goods.Count });
+        }
+
+        static void OnMallLimit(Session s, byte[] msg, int len)
+        {
+            s.Send(14125, new CMD_TRADE_MALL_LIMITSC { m_arrItemList = new MallLimitItem[0] });
+        }
+
+        /// <summary>14126: 5 bought, 2 too little gold, 4 no room in the bag, 3 no such goods.</summary>
+        static void OnMallBuy(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_TRADE_MALL_BUYCS();
+            cs.Decode(ref msg, 0, len);
+            var sc = new CMD_TRADE_MALL_BUYSC { m_dwMallId = cs.m_nMallId, m_dwItemId = cs.m_nItemId, m_nResult = 3 };
+            MallItem goods = MallGoods(s).Find(g => g.m_dwMallId == cs.m_nMallId && g.m_dwItemId == cs.m_nItemId);
+            int count = Math.Max(1, cs.m_nCnt);
+            if (s.Role != null && goods != null)
+            {
+                long price = (long)goods.m_dwBasicValue * count;
+                if (s.Role.Gold < price) sc.m_nResult = 2;
+                else if (s.World.FreeSlots(s.Role) == 0 && !HasStack(s.Role, goods.m_dwItemId)) sc.m_nResult = 4;
+                else
+                {
+                    s.Role.Gold -= (uint)price;
+                    List<byte> slots = s.World.AddToBag(s.Role, goods.m_dwItemId, (uint)count);
+                    PushAttrs(s, World.AttrGold);
+                    if (slots != null) PushBag(s, slots);
+                    sc.m_nResult = 5;
+                }
+            }
+            s.Send(14126, sc);
+        }
+
+        /// <summary>The recharge products, one per RechargeInfoData row in row order (VIPManager pairs them by position):
+        /// the IAP id is "crystal" + the crystals it gives.</summary>
+        public static void PushRechargeProducts(Session s)
+        {
+            var items = new List<IAPItem>();
+            foreach (RechargeInfoData row in s.World.RechargeRows())
+            {
+                byte[] name = Utf8(row.Name), iap = Utf8("crystal" + row.Gain), icon = Utf8(row.SpriteName), discount = Utf8(row.Discount);
+                items.Add(new IAPItem
+                {
+                    m_wItemID = row.ID, m_dwPrice = row.Price, m_dwGold = row.Gain, m_szDiscount = discount, m_szDiscount_arraylen = (short)discount.Length,
+                    m_szItemName = name, m_szItemName_arraylen = (short)name.Length, m_szIAPId = iap, m_szIAPId_arraylen = (short)iap.Length,
+                    m_szIcon = icon, m_szIcon_arraylen = (short)icon.Length,
+                });
+            }
+            s.Send((ushort)MSG.TRADE_IAP_INFOCS, new CMD_TRADE_IAP_INFOSC { m_oItems = items.ToArray(), m_oItems_arraylen = (short)items.Count });
+        }
+
+        /// <summary>MSG.TRADE_MELVERO_ORDERCS: an order for a recharge product. It is paid only when the pay platform says
+        /// so (World.PayOrder, which only a test calls here), never on the client's word.</summary>
+        static void OnMelveRoOrder(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_TRADE_MELVERO_ORDERCS();
+            cs.Decode(ref msg, 0, len);
+            if (s.Role == null) return;
+            string productId = Encoding.UTF8.GetString(cs.m_szProductId ?? new byte[0]);
+            RechargeInfoData row = s.World.RechargeRows().Find(r => "crystal" + r.Gain == productId);
+            if (row == null) return;
+            s.Role.Online = s;
+            byte[] order = Utf8(s.World.NewOrder(s.Role, (uint)row.Gain)), id = Utf8(productId);
+            s.Send((ushort)MSG.TRADE_MELVERO_ORDERCS, new CMD_TRADE_MELVERO_ORDERSC
+            {
+                m_szOrderId = order, m_szOrderId_arraylen = (short)order.Length, m_dwZoneId = s.World.ServerId, m_dwRoleId = (int)s.Role.RoleId,
+                m_dwAmount = row.Price, m_szProductId = id, m_szProductId_arraylen = (short)id.Length,
+            });
+        }
+    }
+
+    public partial class Role
+    {
+        public int CurrentShop;
+        /// <summary>The connection the role's last order came from, for the pay platform's answer.</summary>
+        public Session Online;
+        /// <summary>Manual refreshes per shop id.</summary>
+        public readonly Dictionary<int, int> ShopTurns = new Dictionary<int, int>();
+    }
+}

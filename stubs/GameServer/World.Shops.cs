@@ -1,0 +1,187 @@
+// Stand-in for the game's servers: shop, mall, recharge and VIP state — each role's bag slots and buy-back list,
+// the stock each shop sells (drawn from the client's own ItemData table), orders waiting for the pay platform.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Assets.GameLogic.Data;
+using CProto;
+
+namespace StandInServer
+{
+    /// <summary>One bag slot or buy-back entry.</summary>
+    public class BagItem
+    {
+        public ushort ItemId;
+        public uint Count;
+        public uint ObjectId;
+    }
+
+    public partial class Role
+    {
+        /// <summary>The bag: slot → item (CONSTANT.CONTAINER_BAG_INIT_SIZE slots).</summary>
+        public readonly SortedDictionary<byte, BagItem> Bag = new SortedDictionary<byte, BagItem>();
+        /// <summary>What the role sold, newest last; the index is the slot CMD_TRADE_REPURCHASECS names.</summary>
+        public readonly List<BagItem> BuyBack = new List<BagItem>();
+        /// <summary>Mall purchases per mall id (the per-person limit counts them).</summary>
+        public readonly Dictionary<uint, uint> MallBought = new Dictionary<uint, uint>();
+        /// <summary>Orders made and not yet paid: order id → crystals it gives.</summary>
+        public readonly Dictionary<string, uint> Orders = new Dictionary<string, uint>();
+    }
+
+    public partial class World
+    {
+        public const int BagSlots = (int)CONSTANT.CONTAINER_BAG_INIT_SIZE, BuyBackMax = 12, StackMax = 255;
+        /// <summary>Shop ids the client names: 0 NPC shop, 1 mystical, 2 rune, 4 gang goods, 5 stall upgrades; 6 is buy-back.</summary>
+        public const int ShopBuyBack = 6;
+
+        private Dictionary<short, ItemData> _items;
+        private uint _nextObjectId = 500001;
+        private int _nextOrder = 1;
+
+        private readonly Dictionary<string, object> _tables = new Dictionary<string, object>();
+
+        /// <summary>A table of the client's (Resources/Data/&lt;name&gt;.bytes beside this program) read with its own Decode,
+        /// rows in id order; empty when the file is not there.</summary>
+        public List<T> Table<T>(string name) where T : Assets.Core.DataManager.DataBase, new()
+        {
+            object rows;
+            if (!_tables.TryGetValue(name, out rows))
+            {
+                var list = new List<T>();
+                string path = Path.Combine(AppContext.BaseDirectory, "Resources", "Data", name + ".bytes");
+                if (File.Exists(path))
+                {
+                    var stream = new MemoryStream(File.ReadAllBytes(path));
+                    while (stream.Position < stream.Length)
+                    {
+                        var row = new T();
+                        row.Decode(stream);
+                        list.Add(row);
+                    }
+                }
+                list.Sort((x, y) => x.Key().CompareTo(y.Key()));
+                _tables[name] = rows = list;
+            }
+            return (List<T>)rows;
+        }
+
+        public Dictionary<short, ItemData> Items
+        {
+            get
+            {
+                if (_items == null)
+                {
+                    _items = new Dictionary<short, ItemData>();
+                    foreach (ItemData row in Table<ItemData>("ItemData")) _items[row.ID] = row;
+                }
+                return _items;
+            }
+        }
+
+        public ItemData Item(int id)
+        {
+            ItemData row;
+            return Items.TryGetValue((short)id, out row) ? row : null;
+        }
+
+        /// <summary>What a shop sells: every item of the table bought with that shop's currency (rune shop: tattoos);
+        /// the commodity id is the position in that list. A manual refresh turns the list by one.</summary>
+        public List<ItemData> Stock(int shopId, int turn)
+        {
+            var list = new List<ItemData>();
+            foreach (ItemData row in Items.Values)
+            {
+                if (row.buyPrice <= 0) continue;
+                bool sells = shopId == 2 ? row.type == 7
+                    : row.type != 7 && row.buyCurrency == (shopId == 0 ? 1 : shopId == 1 ? 3 : shopId == 4 ? 6 : shopId == 5 ? 2 : -1);
+                if (sells) list.Add(row);
+            }
+            list.Sort((a, b) => a.ID.CompareTo(b.ID));
+            if (list.Count > 0)
+            {
+                int k = turn % list.Count;
+                list.AddRange(list.GetRange(0, k));
+                list.RemoveRange(0, k);
+            }
+            return list;
+        }
+
+        /// <summary>Shop currencies (ItemData.buyCurrency/sellCurrency) → the role attribute that holds them.</summary>
+        public static int CurrencyAttr(int currency)
+        {
+            switch (currency)
+            {
+                case 1: return (int)CONSTANT.LIFEATT_COPPER;
+                case 2: return (int)CONSTANT.LIFEATT_FEATS;
+                case 3: return (int)CONSTANT.LIFEATT_GOLD;
+                case 4: return (int)CONSTANT.LIFEATT_SOULCOIN;
+                case 5: return (int)CONSTANT.LIFEATT_MINECOIN;
+                case 6: return (int)CONSTANT.LIFEATT_DADI;
+            }
+            return -1;
+        }
+
+        /// <summary>Puts count of an item in the bag (onto its stack, else the first free slot); the slots changed, or null when full.</summary>
+        public List<byte> AddToBag(Role role, int itemId, uint count)
+        {
+            ItemData data = Item(itemId);
+            bool stacks = data != null && data.type != 1 && data.type != 7;
+            var changed = new List<byte>();
+            if (stacks)
+                foreach (var slot in role.Bag)
+                    if (slot.Value.ItemId == itemId && slot.Value.Count + count <= StackMax)
+                    {
+                        slot.Value.Count += count;
+                        changed.Add(slot.Key);
+                        return changed;
+                    }
+            for (int n = 0; n < (stacks ? 1 : (int)count); n++)
+            {
+                int free = 0;
+                while (free < BagSlots && role.Bag.ContainsKey((byte)free)) free++;
+                if (free == BagSlots) return changed.Count == 0 ? null : changed;
+                role.Bag[(byte)free] = new BagItem { ItemId = (ushort)itemId, Count = stacks ? count : 1, ObjectId = _nextObjectId++ };
+                changed.Add((byte)free);
+            }
+            return changed;
+        }
+
+        public int FreeSlots(Role role) { return BagSlots - role.Bag.Count; }
+
+        public List<RechargeInfoData> RechargeRows() { return Table<RechargeInfoData>("RechargeInfoData"); }
+
+        /// <summary>The pay platform's word that an order was paid (a test's own call; the client's pay stand-in
+        /// always ends unpaid): the role gets the order's crystals (gold) and its charge total, and is told so.</summary>
+        public bool PayOrder(string orderId)
+        {
+            foreach (Account account in Accounts.Values)
+                foreach (Role role in account.Roles.Values)
+                {
+                    uint crystals;
+                    if (!role.Orders.TryGetValue(orderId, out crystals)) continue;
+                    role.Orders.Remove(orderId);
+                    role.Gold += crystals;
+                    role.Attr[(int)CONSTANT.LIFEATT_CHARGE_GOLD] += crystals;
+                    if (role.Online != null)
+                    {
+                        Handlers.PushAttrs(role.Online, AttrGold, (int)CONSTANT.LIFEATT_CHARGE_GOLD);
+                        byte[] order = System.Text.Encoding.UTF8.GetBytes(orderId);
+                        role.Online.Send((ushort)MSG.CONSUMESTAT_CHARGEOKCS, new CMD_CONSUMESTAT_CHARGEOKSC
+                        {
+                            m_szOrderId = order, m_szOrderId_arraylen = (short)order.Length, m_nVCurrency = (int)crystals,
+                            m_szItemName = new byte[0], m_szPayType = new byte[0],
+                        });
+                    }
+                    return true;
+                }
+            return false;
+        }
+
+        public string NewOrder(Role role, uint crystals)
+        {
+            string id = "SO" + role.RoleId + "-" + _nextOrder++;
+            role.Orders[id] = crystals;
+            return id;
+        }
+    }
+}
