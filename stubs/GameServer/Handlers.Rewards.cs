@@ -21,6 +21,10 @@ namespace StandInServer
             s.MainHandlers[12311] = OnSevenDaysGet;
             s.MainHandlers[(ushort)CNET_CSCmd.CMD_ENLIVEN_QUEST_QUERYCS] = OnDailyGoals;
             s.MainHandlers[14606] = OnDelayedRewards;
+            s.MainHandlers[(ushort)SERVER_CMD.PLAYER_REMOVEROLE] = OnRemoveRole;
+            s.MainHandlers[(ushort)SERVER_CMD.REG_PHONE] = OnRegPhone;
+            s.MainHandlers[(ushort)SERVER_CMD.REG_PHONE_AUTH] = OnRegPhoneAuth;
+            s.MainHandlers[(ushort)SERVER_CMD.REG_GIFT_CODE] = OnGiftCode;
         }
 
         static int Today() { return (int)(DateTime.Now.Date - new DateTime(2000, 1, 1)).TotalDays; }
@@ -155,8 +159,100 @@ namespace StandInServer
         }
     }
 
+    public static partial class Handlers
+    {
+        /// <summary>PLAYER_REMOVEROLE: the role leaves its account (0 done, 1 not this account's role).</summary>
+        static void OnRemoveRole(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_DELROLECS();
+            cs.Decode(ref msg, 0, len);
+            var sc = new CMD_DELROLESC { m_nResult = 1 };
+            if (s.Role != null && s.Role.RoleId == cs.m_RoleID)
+            {
+                s.Account.Roles.Remove(s.Role.ServerId);
+                s.Role = null;
+                sc.m_nResult = 0;
+            }
+            s.Send((ushort)SERVER_CMD.PLAYER_REMOVEROLE, sc);
+        }
+
+        static string Text(byte[] bytes) { return bytes == null ? string.Empty : System.Text.Encoding.UTF8.GetString(bytes).TrimEnd('\0'); }
+
+        /// <summary>REG_PHONE: 0 the number is kept and its code "sent" (the code is its last four digits), 1 another
+        /// role holds it, 2 not a phone number.</summary>
+        static void OnRegPhone(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_REG_PHONECS();
+            cs.Decode(ref msg, 0, len);
+            string phone = Text(cs.m_szPhone);
+            var sc = new CMD_REG_PHONESC { m_nResult = 2 };
+            if (s.Role != null && phone.Length >= 7 && phone.Length <= 15 && Array.TrueForAll(phone.ToCharArray(), char.IsDigit))
+            {
+                sc.m_nResult = s.World.PhoneTaken(phone, s.Role) ? (ushort)1 : (ushort)0;
+                if (sc.m_nResult == 0) s.Role.Phone = phone;
+            }
+            s.Send((ushort)SERVER_CMD.REG_PHONE, sc);
+        }
+
+        /// <summary>REG_PHONE_AUTH: the right code binds the phone and gives 50 gold (0), a bound phone gives 1, a wrong code 101.</summary>
+        static void OnRegPhoneAuth(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_REG_PHONE_AUTHCS();
+            cs.Decode(ref msg, 0, len);
+            var sc = new CMD_REG_PHONE_AUTHSC { m_nResult = 101 };
+            Role r = s.Role;
+            if (r != null && r.PhoneBound) sc.m_nResult = 1;
+            else if (r != null && r.Phone != null && Text(cs.m_szPhoneAuth) == r.Phone.Substring(r.Phone.Length - 4))
+            {
+                r.PhoneBound = true;
+                r.Gold += 50;
+                PushAttrs(s, World.AttrGold);
+                sc.m_nResult = 0;
+            }
+            s.Send((ushort)SERVER_CMD.REG_PHONE_AUTH, sc);
+        }
+
+        /// <summary>REG_GIFT_CODE: a known code gives its gold once per role (0), again gives 1, an unknown code 101.</summary>
+        static void OnGiftCode(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_REG_GIFT_CODECS();
+            cs.Decode(ref msg, 0, len);
+            string code = Text(cs.m_szGIFTCODE).Trim().ToUpperInvariant();
+            var sc = new CMD_REG_GIFT_CODESC { m_nResult = 101 };
+            uint gold;
+            if (s.Role != null && s.World.GiftCodes.TryGetValue(code, out gold))
+            {
+                if (!s.Role.GiftCodesUsed.Add(code)) sc.m_nResult = 1;
+                else
+                {
+                    s.Role.Gold += gold;
+                    PushAttrs(s, World.AttrGold);
+                    sc.m_nResult = 0;
+                }
+            }
+            s.Send((ushort)SERVER_CMD.REG_GIFT_CODE, sc);
+        }
+    }
+
+    public partial class World
+    {
+        /// <summary>Gift codes this server hands out, and the gold each gives.</summary>
+        public readonly Dictionary<string, uint> GiftCodes = new Dictionary<string, uint> { { "WELCOME", 100 } };
+
+        public bool PhoneTaken(string phone, Role self)
+        {
+            foreach (Account account in Accounts.Values)
+                foreach (Role role in account.Roles.Values)
+                    if (role != self && role.Phone == phone) return true;
+            return false;
+        }
+    }
+
     public partial class Role
     {
+        public string Phone;
+        public bool PhoneBound;
+        public readonly HashSet<string> GiftCodesUsed = new HashSet<string>();
         /// <summary>Day (days since 2000-01-01) the benefit state was last rolled over, and the login streak.</summary>
         public int BenefitDay = -10, LoginDays;
         public bool LoginTaken, SalaryTaken;
