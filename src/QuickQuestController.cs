@@ -657,7 +657,7 @@ public class QuickQuestController : MonoBehaviour
 	
 	private void NaviToEvent(LinkEvent linkEvent)
 	{
-		DungeonState dungeonState = Module<DungeonModule>.Instance.State;
+		LinkState dungeonState = Module<DungeonModule>.Instance.State;
 		dungeonState.ExecuteEvent(linkEvent);
 	}
 	

@@ -9,6 +9,9 @@ namespace Assets.GameLogic.GameModules.MiracleModule
         WingPreStrengthen,
         WingStrengthen,
         WingPreUpgrade,
-        WingUpgrade
+        WingUpgrade,
+        WingData,
+        Change,
+        DressState
     }
 }
