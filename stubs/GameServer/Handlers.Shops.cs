@@ -12,7 +12,6 @@ namespace StandInServer
 {
     public static partial class Handlers
     {
-        const ushort AttChange = 12023;
         const byte TradeOk = 0, TradeNoMoney = 1, TradeFailed = 3, TradeBagFull = 7;
 
         static partial void RegisterShops(Server s)
