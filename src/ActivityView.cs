@@ -84,7 +84,7 @@ public class ActivityView : MonoBehaviour
         List<STActivityInfo> retList = new List<STActivityInfo>();
         // DefaultAll keeps only entries with an empty queryString or one of the three listed. The
         // other mode keeps only all-day entries, and the rest are dropped.
-        if (Module<ActivityManager>.Instance.openActivityType == (int)ActivityManager.OpenActivityType.DefaultAll)
+        if (Module<ActivityManager>.Instance.openActivityType == ActivityManager.OpenActivityType.DefaultAll)
         {
             foreach (var item in actInfoData)
             {

@@ -672,8 +672,6 @@ namespace Assets.GameLogic.GameModules.ActivityModule
             }
         }
 
-        /// <summary>ActivityButton.activityType of the button that opened the panel: 0 the timed activities, 1 the all-day ones.</summary>
-        public enum OpenActivityType { DefaultAll = 0 }
         public int openActivityType { get { return _openActivityType; } set { _openActivityType = value; } }
 
         /// <summary>

@@ -12,6 +12,7 @@ namespace Assets.GameLogic.GameModules.MallModule
 	/// </summary>
 	public class MallManager : IDisposable
 	{
+		public static MallManager Instance { get { return Assets.Core.Module<MallManager>.Instance; } }
 		public delegate void RefreshMallLimitHandler();
 		private MallManager ()
 		{
