@@ -12,8 +12,8 @@ namespace Player
     {
         // Scene name -> components of its root object, in the order they wake. A UI scene's root is
         // named after the scene and holds UILoadTriggle, which reports it to the SceneManager.
-        // "Scene/child/path" -> components of an object under that root, built inactive (a UI block
-        // wakes when it is first opened) unless the path is in ActiveAtLoad. A component may set its
+        // "Scene/child/path" -> components of an object under that root; a UI block is built inactive
+        // (it wakes when it is first opened) unless the path is in ActiveAtLoad. A component may set its
         // fields: "UIToggleButton ToggleUIName=ArenaUI".
         public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase)
         {
@@ -26,6 +26,20 @@ namespace Player
             { "CreateRoleUI", new[] { "CreateRoleUI", "UILoadTriggle" } },
             { "MainUI", new[] { "MainUI", "FunctionView", "UILoadTriggle" } },
             { "MainCity", new[] { "ScenePlayerRoot" } },
+            // heroes: the hero screens' blocks and the main buttons that open them
+            { "MainUI/btn_character", new[] { "UIToggleButton ToggleUIName=CharactorInfo" } },
+            { "MainUI/btn_team", new[] { "UIToggleButton ToggleUIName=BarrackUI" } },
+            { "MainUI/btn_skill", new[] { "UIToggleButton ToggleUIName=Tactics" } },
+            { "MainUI/CharactorInfo", new[] { "UIBlock", "CharactorView" } },
+            { "MainUI/CharactorDetail", new[] { "UIBlock", "CharactorDetail" } },
+            { "MainUI/BarrackUI", new[] { "UIBlock", "BarrackView" } },
+            { "MainUI/BuddyTeamUI", new[] { "UIBlock", "BuddyTeamView" } },
+            { "MainUI/TavernUI", new[] { "UIBlock", "TavernView" } },
+            { "MainUI/FormationUI", new[] { "UIBlock", "FormationView" } },
+            { "MainUI/PracticeUI", new[] { "UIBlock", "Practice" } },
+            { "MainUI/Tactics", new[] { "UIBlock", "TacticsView" } },
+            { "MainUI/UpgradeRankUI", new[] { "UIBlock", "UpgradeRankView" } },
+            { "MainUI/RankTestUI", new[] { "UIBlock", "RankTestView" } },
             { "BattleScene", new[] { "BattleSceneRoot" } },
             { "BattleScene_posuichengzhan", new[] { "BattleSceneRoot" } },
         };
@@ -197,7 +211,7 @@ namespace Player
             foreach (var entry in Table.Where(e => e.Key.StartsWith(scene + "/", StringComparison.OrdinalIgnoreCase)))
             {
                 var child = root.transform.Find(entry.Key.Substring(scene.Length + 1)).gameObject;
-                if (!ActiveAtLoad.Contains(entry.Key)) child.SetActive(false);
+                if (entry.Value.Contains("UIBlock") && !ActiveAtLoad.Contains(entry.Key)) child.SetActive(false);
                 AddComponents(child, entry.Value);
             }
             Action<GameObject> content;
