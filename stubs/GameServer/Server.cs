@@ -97,7 +97,7 @@ namespace StandInServer
                     catch (Exception) { break; }
                     var session = new Session(this, channel, client);
                     lock (_sessions) _sessions.Add(session);
-                    new Thread(session.Run) { IsBackground = true, Name = "StandIn " + channel }.Start();
+                    new Thread(() => { session.Run(); lock (_sessions) _sessions.Remove(session); }) { IsBackground = true, Name = "StandIn " + channel }.Start();
                 }
             });
             thread.IsBackground = true;
@@ -128,6 +128,9 @@ namespace StandInServer
         {
             lock (_sent) _sent.Add(new NetRecord { Channel = channel, Cmd = cmd });
         }
+
+        /// <summary>The connected sessions of both ports (a session leaves when its client goes away).</summary>
+        public List<Session> Sessions { get { lock (_sessions) return new List<Session>(_sessions); } }
 
         /// <summary>Every request received on the TCP ports, in order.</summary>
         public List<NetRecord> Received { get { lock (_lock) return new List<NetRecord>(_received); } }

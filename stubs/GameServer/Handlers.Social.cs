@@ -1,0 +1,538 @@
+// Stand-in for the game's servers: chat (chat port), friends, guilds and the arena (main port), answered
+// from the in-memory world with the client's own CProto classes.
+using System;
+using System.Collections.Generic;
+using System.Text;
+using CProto;
+
+namespace StandInServer
+{
+    public static partial class Handlers
+    {
+        static partial void RegisterSocial(Server s)
+        {
+            // chat port
+            s.ChatHandlers[IDDefine.CHAT_CHANNEL_REGISTERCS_ID] = OnChatRegister;
+            s.ChatHandlers[IDDefine.CHAT_MESSAGECS_ID] = OnChatMessage;
+            // friends
+            s.MainHandlers[(ushort)GAME_CMD.MSG_RELATION_QUERYALLCS] = OnRelationQueryAll;
+            s.MainHandlers[(ushort)GAME_CMD.MSG_RELATION_GETONLINEINFOCS] = OnRelationOnline;
+            s.MainHandlers[(ushort)GAME_CMD.MSG_RELATION_OPCS] = OnRelationOp;
+            s.MainHandlers[(ushort)GAME_CMD.MSG_RELATION_UPDATEINFOCS] = OnRelationMood;
+            s.MainHandlers[(ushort)GAME_CMD.MSG_RELATION_GETNEARBYCS] = OnRelationNearby;
+            s.MainHandlers[(ushort)GAME_CMD.MSG_RELATION_QUERY_FRIENDCS] = OnRelationQueryFriend;
+            // guilds
+            s.MainHandlers[(ushort)CON_SSIDDEF.CMD_SSID_GANG_LISTCS] = OnGangList;
+            s.MainHandlers[(ushort)CON_SSIDDEF.CMD_SSID_GANG_CREATECS] = OnGangCreate;
+            s.MainHandlers[(ushort)CON_SSIDDEF.CMD_SSID_GANG_JOINCS] = OnGangJoin;
+            s.MainHandlers[(ushort)CON_SSIDDEF.CMD_SSID_GANG_JOIN_ACCEPTCS] = OnGangJoinAccept;
+            s.MainHandlers[(ushort)CON_SSIDDEF.CMD_SSID_GANG_LEAVECS] = OnGangLeave;
+            s.MainHandlers[(ushort)CON_SSIDDEF.CMD_SSID_GANG_DONATECS] = OnGangDonate;
+            s.MainHandlers[(ushort)CON_SSIDDEF.CMD_SSID_GANG_INFOCS] = OnGangInfo;
+            // arena
+            s.MainHandlers[(ushort)theDungeonMannager.DUNGEON_MSG.MSG_GETTOPRANK_INFO_CS] = OnArenaTop;
+            s.MainHandlers[(ushort)ARENA_MSG.MSG_GETMYARENA_INFO_CS] = OnArenaMine;
+            s.MainHandlers[(ushort)ARENA_MSG.MSG_DO_ARENA_PK_CS] = OnArenaPK;
+        }
+
+        static byte[] Utf8(string text) { return Encoding.UTF8.GetBytes(text ?? string.Empty); }
+
+        static string Text(byte[] bytes) { return bytes == null ? string.Empty : Encoding.UTF8.GetString(bytes).TrimEnd('\0'); }
+
+        /// <summary>The main-port session of a role that is online, or null.</summary>
+        static Session MainSession(Server server, Role role)
+        {
+            foreach (Session x in server.Sessions)
+                if (x.Channel == Channel.Main && x.Role == role) return x;
+            return null;
+        }
+
+        // ---- chat ----
+
+        /// <summary>Register (and the client's "unregister", sent under the same id): the session's channel of that type.</summary>
+        static void OnChatRegister(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_CHAT_CHANNEL_REGISTERCS();
+            cs.Decode(ref msg, 0, len);
+            Dictionary<uint, uint> channels;
+            if (!s.World.ChatChannels.TryGetValue(s, out channels))
+                s.World.ChatChannels[s] = channels = new Dictionary<uint, uint>();
+            channels[cs.m_dwChannelType] = cs.m_dwChannelID;
+        }
+
+        /// <summary>A message goes to every chat session registered on its channel (the sender's too); feedback is kept.</summary>
+        static void OnChatMessage(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_CHAT_MESSAGECS();
+            cs.Decode(ref msg, 0, len);
+            if (cs.m_dwChannelType == (uint)CONSTANT.CHAT_CHANNEL_FEEDBACK)
+            {
+                s.World.Feedback.Add(Text(cs.m_szMessage));
+                return;
+            }
+            var sc = new CMD_CHAT_MESSAGESC
+            {
+                m_dwMessageType = cs.m_dwMessageType, m_dwChannelType = cs.m_dwChannelType, m_dwChannelID = cs.m_dwChannelID,
+                m_dwVIP = cs.m_dwVIP, m_dwGM = cs.m_dwGM,
+                m_szName = s.Role != null ? Utf8(s.Role.Name) : (cs.m_szName ?? new byte[0]),
+                m_szMessage = cs.m_szMessage ?? new byte[0],
+            };
+            sc.m_szName_arraylen = (short)sc.m_szName.Length;
+            sc.m_szMessage_arraylen = (short)sc.m_szMessage.Length;
+            var to = new List<Session>();
+            foreach (var pair in s.World.ChatChannels)
+            {
+                uint id;
+                if (pair.Key == s && cs.m_dwChannelType == (uint)CONSTANT.CHAT_CHANNEL_PERSON)
+                    to.Add(s);   // the sender sees its own whisper
+                else if (pair.Value.TryGetValue(cs.m_dwChannelType, out id) && id == cs.m_dwChannelID
+                         && (cs.m_dwChannelType != (uint)CONSTANT.CHAT_CHANNEL_GANG || id != 0))
+                    to.Add(pair.Key);
+            }
+            foreach (Session x in s.Server.Sessions)
+                if (to.Contains(x)) x.Send(IDDefine.CHAT_MESSAGESC_ID, sc);
+        }
+
+        // ---- friends ----
+
+        static GameFriend ToFriend(Server server, Role role, Role owner, int list)
+        {
+            Gang g = server.World.GangOf(role);
+            var f = new GameFriend
+            {
+                m_dwGUID = role.RoleId, m_szName = Utf8(role.Name), m_szMood = Utf8(role.Mood),
+                m_szArmyGroup = Utf8(g != null ? g.Name : string.Empty), m_nLevel = role.Level,
+                m_cOnline = (byte)(MainSession(server, role) != null ? 1 : 0), m_cJob = (byte)role.BaseId,
+                m_cAddedByHer = (byte)(role.Relations[list].Contains(owner.RoleId) ? 1 : 0),
+            };
+            f.m_szName_arraylen = (short)f.m_szName.Length;
+            f.m_szMood_arraylen = (short)f.m_szMood.Length;
+            f.m_szArmyGroup_arraylen = (short)f.m_szArmyGroup.Length;
+            return f;
+        }
+
+        static GameFriend[] ToFriends(Server server, Role owner, int list)
+        {
+            var result = new List<GameFriend>();
+            foreach (uint id in owner.Relations[list])
+            {
+                Role r = server.World.FindRole(id);
+                if (r != null) result.Add(ToFriend(server, r, owner, list));
+            }
+            return result.ToArray();
+        }
+
+        static void OnRelationQueryAll(Session s, byte[] msg, int len)
+        {
+            if (s.Role == null) return;
+            var sc = new CMD_RELATION_QUERYALLSC
+            {
+                m_FriendList = ToFriends(s.Server, s.Role, 0), m_EnemyList = ToFriends(s.Server, s.Role, 1),
+                m_BlackList = ToFriends(s.Server, s.Role, 2),
+            };
+            sc.m_FriendList_arraylen = (short)sc.m_FriendList.Length;
+            sc.m_EnemyList_arraylen = (short)sc.m_EnemyList.Length;
+            sc.m_BlackList_arraylen = (short)sc.m_BlackList.Length;
+            s.Send((ushort)GAME_CMD.MSG_RELATION_QUERYALLSC, sc);
+        }
+
+        static FriendOnlineInfo[] OnlineInfo(Server server, List<uint> ids)
+        {
+            var result = new List<FriendOnlineInfo>();
+            foreach (uint id in ids)
+            {
+                Role r = server.World.FindRole(id);
+                result.Add(new FriendOnlineInfo { m_dwGUID = id, m_cOnline = (byte)(r != null && MainSession(server, r) != null ? 1 : 0) });
+            }
+            return result.ToArray();
+        }
+
+        static void OnRelationOnline(Session s, byte[] msg, int len)
+        {
+            if (s.Role == null) return;
+            var sc = new CMD_RELATION_GETONLINEINFOSC
+            {
+                m_FriendList = OnlineInfo(s.Server, s.Role.Relations[0]), m_EnemyList = OnlineInfo(s.Server, s.Role.Relations[1]),
+            };
+            sc.m_FriendList_arraylen = (short)sc.m_FriendList.Length;
+            sc.m_EnemyList_arraylen = (short)sc.m_EnemyList.Length;
+            s.Send((ushort)GAME_CMD.MSG_RELATION_GETONLINEINFOSC, sc);
+        }
+
+        /// <summary>
+        /// Op codes (CONSTANT.RELATIONOP_*): an add is even, its delete the next odd number; op / 2 is the kind
+        /// (0 friend, 1 black, 2 enemy). The reply carries a RELATIONOPRESULT_*; a change is pushed as
+        /// CMD_RELATION_UPDATEFRIENDSC on the list (RELATIONLIST_*: 0 friend, 1 enemy, 2 black).
+        /// </summary>
+        static void OnRelationOp(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_RELATION_OPCS();
+            cs.Decode(ref msg, 0, len);
+            Role me = s.Role;
+            if (me == null) return;
+            World w = s.World;
+            Role target = cs.m_dwGUID != 0 ? w.FindRole(cs.m_dwGUID) : w.FindRole(Text(cs.m_szName));
+            int kind = cs.m_bType / 2;
+            int list = kind == 0 ? 0 : kind == 1 ? 2 : 1;
+            bool add = cs.m_bType % 2 == 0;
+            byte result = 0;
+            if (target == null || target == me)
+                result = (byte)CONSTANT.RELATIONOPRESULT_NOTEXIST;
+            else if (add)
+            {
+                if (me.Relations[list].Contains(target.RoleId))
+                    result = (byte)(list == 0 ? CONSTANT.RELATIONOPRESULT_INFRIEND : list == 1 ? CONSTANT.RELATIONOPRESULT_INENEMY : CONSTANT.RELATIONOPRESULT_INBALCK);
+                else if (cs.m_dwFlag == 0 && list != 2 && me.Relations[2].Contains(target.RoleId))
+                    result = (byte)CONSTANT.RELATIONOPRESULT_INBALCK;
+                else if (cs.m_dwFlag == 0 && list != 1 && me.Relations[1].Contains(target.RoleId))
+                    result = (byte)CONSTANT.RELATIONOPRESULT_INENEMY;
+                else if (me.Relations[list].Count >= 50)
+                    result = (byte)CONSTANT.RELATIONOPRESULT_FULL;
+            }
+            var sc = new CMD_RELATION_OPSC { m_cResult = result, m_cType = cs.m_bType, m_szName = Utf8(target != null ? target.Name : Text(cs.m_szName)), m_dwGUID = target != null ? target.RoleId : 0 };
+            sc.m_szName_arraylen = (short)sc.m_szName.Length;
+            s.Send((ushort)GAME_CMD.MSG_RELATION_OPSC, sc);
+            if (result != 0) return;
+
+            if (add)
+            {
+                // a confirmed add (flag 1) moves the player out of the other lists
+                for (int i = 0; i < 3; i++)
+                    if (i != list && me.Relations[i].Remove(target.RoleId))
+                        SendFriendUpdate(s, i, CONSTANT.RELATIONUPDATE_DEL, ToFriend(s.Server, target, me, i));
+                me.Relations[list].Add(target.RoleId);
+                SendFriendUpdate(s, list, CONSTANT.RELATIONUPDATE_ADD, ToFriend(s.Server, target, me, list));
+                Session other = MainSession(s.Server, target);
+                if (list == 0 && other != null)
+                {
+                    var by = new CMD_RELATION_OPBYOTHERSC { m_cType = 0, m_szName = Utf8(me.Name) };
+                    by.m_szName_arraylen = (short)by.m_szName.Length;
+                    other.Send((ushort)GAME_CMD.MSG_RELATION_OPBYOTHERSC, by);
+                }
+            }
+            else if (me.Relations[list].Remove(target.RoleId))
+                SendFriendUpdate(s, list, CONSTANT.RELATIONUPDATE_DEL, ToFriend(s.Server, target, me, list));
+        }
+
+        static void SendFriendUpdate(Session s, int list, CONSTANT type, GameFriend friend)
+        {
+            s.Send((ushort)GAME_CMD.MSG_RELATION_UPDATEFRIENDSC, new CMD_RELATION_UPDATEFRIENDSC
+            {
+                m_cType = (byte)type, m_clistType = (byte)list, m_stFriendInfo = new[] { friend }, m_stFriendInfo_arraylen = 1,
+            });
+        }
+
+        /// <summary>The mood's answer shares CMD_RELATION_OPSC: op 6 (RelationOp.RELATION_OP_UPDATE), the accepted text in the name.</summary>
+        static void OnRelationMood(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_RELATION_UPDATEINFOCS();
+            cs.Decode(ref msg, 0, len);
+            if (s.Role == null) return;
+            s.Role.Mood = Text(cs.m_info.m_szMood);
+            var sc = new CMD_RELATION_OPSC { m_cType = 6, m_szName = Utf8(s.Role.Mood), m_dwGUID = s.Role.RoleId };
+            sc.m_szName_arraylen = (short)sc.m_szName.Length;
+            s.Send((ushort)GAME_CMD.MSG_RELATION_OPSC, sc);
+        }
+
+        /// <summary>The other online roles on the same map, in one page.</summary>
+        static void OnRelationNearby(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_RELATION_GETNEARBYCS();
+            cs.Decode(ref msg, 0, len);
+            if (s.Role == null) return;
+            var sc = new CMD_RELATION_GETNEARBYSC { m_cTotalPageCount = 1, m_cCurPage = cs.m_cPageNum };
+            var list = new List<FriendNearby>();
+            if (cs.m_cPageNum > 0)
+                sc.m_cResult = (byte)CONSTANT.RELATIONGETNEAR_PAGENUMERR;
+            else
+                foreach (Session x in s.Server.Sessions)
+                    if (x.Channel == Channel.Main && x.Role != null && x.Role != s.Role && x.Role.MapId == s.Role.MapId)
+                    {
+                        Gang g = s.World.GangOf(x.Role);
+                        var n = new FriendNearby
+                        {
+                            m_dwBaseID = x.Role.BaseId, m_szName = Utf8(x.Role.Name), m_szArmyGroup = Utf8(g != null ? g.Name : null),
+                            m_nLevel = x.Role.Level, m_cJob = (byte)x.Role.BaseId, m_dwRank = x.Role.ArenaRank,
+                        };
+                        n.m_szName_arraylen = (short)n.m_szName.Length;
+                        n.m_szArmyGroup_arraylen = (short)n.m_szArmyGroup.Length;
+                        list.Add(n);
+                    }
+            sc.m_astInfo = list.ToArray();
+            sc.m_astInfo_arraylen = (short)list.Count;
+            s.Send((ushort)GAME_CMD.MSG_RELATION_GETNEARBYSC, sc);
+        }
+
+        /// <summary>A named online role's data (no buddies, nothing worn); result 1 when it is not online.</summary>
+        static void OnRelationQueryFriend(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_RELATION_QUERY_FRIENDCS();
+            cs.Decode(ref msg, 0, len);
+            Role target = s.World.FindRole(Text(cs.m_szName));
+            var sc = new CMD_RELATION_QUERY_FRIENDSC
+            {
+                m_cResult = 1, m_stMasterData = new RoleBase { m_awRoleAttr = new uint[0], m_szName = new byte[0] },
+                m_astTeamBuddyData = new RoleBase[0], m_stMasterWear = new FriendWearInfo { m_astWear = new PackObj[0] },
+                m_stBuddyWear = new FriendWearInfo[0], m_cListType = 3,
+            };
+            if (target != null && s.Role != null && MainSession(s.Server, target) != null)
+            {
+                sc.m_cResult = 0;
+                sc.m_stMasterData = Login.ToRoleBase(target);
+                for (byte i = 0; i < 3; i++)
+                    if (s.Role.Relations[i].Contains(target.RoleId)) sc.m_cListType = i;
+            }
+            s.Send((ushort)GAME_CMD.MSG_RELATION_QUERY_FRIENDSC, sc);
+        }
+
+        // ---- guilds ----
+
+        static GangRole ToGangRole(Role r, Gang g)
+        {
+            int contribution;
+            g.Contribution.TryGetValue(r.RoleId, out contribution);
+            var gr = new GangRole
+            {
+                m_dwRoleId = r.RoleId, m_dwRoleLvl = (int)r.Level, m_dwContribution = contribution, m_dwRank = (int)r.Attr[46],
+                m_dwRoleProfession = (int)r.BaseId, m_dwRoleType = r.RoleId == g.LeaderId ? 2 : 0, m_szRoleName = Utf8(r.Name),
+            };
+            gr.m_szRoleName_arraylen = (short)gr.m_szRoleName.Length;
+            return gr;
+        }
+
+        static GangRole[] ToGangRoles(World w, Gang g, List<uint> ids)
+        {
+            var result = new List<GangRole>();
+            foreach (uint id in ids)
+            {
+                Role r = w.FindRole(id);
+                if (r != null) result.Add(ToGangRole(r, g));
+            }
+            return result.ToArray();
+        }
+
+        static GangBriefData ToBrief(World w, Gang g)
+        {
+            Role leader = w.FindRole(g.LeaderId);
+            var b = new GangBriefData
+            {
+                m_dwFounderId = (int)g.Id, m_dwFlagId = g.FlagId, m_dwFlagColor = g.FlagColor, m_szGangName = Utf8(g.Name),
+                m_dwLvl = g.Level, m_dwReputation = g.Reputation, m_szLeaderName = Utf8(leader != null ? leader.Name : null),
+                m_szDeclaration = Utf8(g.Declaration), m_szAnnouncement = Utf8(g.Notice), m_dwJulong = g.Julong,
+                m_dwJoinList = ToGangRoles(w, g, g.Applicants), m_dwRoleList = ToGangRoles(w, g, g.Members),
+            };
+            b.m_szGangName_arraylen = (short)b.m_szGangName.Length;
+            b.m_szLeaderName_arraylen = (short)b.m_szLeaderName.Length;
+            b.m_szDeclaration_arraylen = (short)b.m_szDeclaration.Length;
+            b.m_szAnnouncement_arraylen = (short)b.m_szAnnouncement.Length;
+            b.m_dwJoinList_arraylen = (short)b.m_dwJoinList.Length;
+            b.m_dwRoleList_arraylen = (short)b.m_dwRoleList.Length;
+            return b;
+        }
+
+        static void OnGangList(Session s, byte[] msg, int len)
+        {
+            var list = new List<GangBriefData>();
+            foreach (Gang g in s.World.Gangs.Values) list.Add(ToBrief(s.World, g));
+            s.Send((ushort)CON_SSIDDEF.CMD_SSID_GANG_LISTSC, new CMD_SSID_GANG_LISTSC { m_stGangList = list.ToArray(), m_stGangList_arraylen = (short)list.Count });
+            s.Send((ushort)CON_SSIDDEF.CMD_SSID_GANG_LIST_ENDSC, new CMD_SSID_GANG_LIST_ENDSC { m_dwFin = 1 });
+        }
+
+        /// <summary>Results: 1 a bad name (empty) or too little copper, 2 the name is taken or the role has a guild.</summary>
+        static void OnGangCreate(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_SSID_GANG_CREATECS();
+            cs.Decode(ref msg, 0, len);
+            Role me = s.Role;
+            if (me == null) return;
+            string name = Text(cs.m_szGangName).Trim();
+            var sc = new CMD_SSID_GANG_CREATESC();
+            bool taken = me.Attr[World.AttrGangId] != 0;
+            foreach (Gang g in s.World.Gangs.Values) if (g.Name == name) taken = true;
+            if (name.Length == 0 || me.Copper < World.GangPrice) sc.m_dwResult = 1;
+            else if (taken) sc.m_dwResult = 2;
+            Gang gang = null;
+            if (sc.m_dwResult == 0)
+            {
+                gang = s.World.CreateGang(me, name);
+                gang.FlagId = cs.m_dwFlagId;
+                gang.FlagColor = cs.m_dwFlagColor;
+                gang.Declaration = Text(cs.m_szDeclaration);
+                me.Copper -= World.GangPrice;
+                SendAttributes(s, World.AttrCopper, World.AttrGangId);
+            }
+            sc.m_stGang = gang != null ? ToBrief(s.World, gang) : ToBrief(s.World, new Gang { Name = string.Empty });
+            if (gang == null) sc.m_stGang.m_dwFounderId = 0;
+            s.Send((ushort)CON_SSIDDEF.CMD_SSID_GANG_CREATESC, sc);
+        }
+
+        /// <summary>An application: the role waits in the guild's join list for the leader's answer.</summary>
+        static void OnGangJoin(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_SSID_GANG_JOINCS();
+            cs.Decode(ref msg, 0, len);
+            Gang g;
+            if (s.Role != null && s.Role.Attr[World.AttrGangId] == 0 && s.World.Gangs.TryGetValue(cs.m_dwGangId, out g)
+                && !g.Applicants.Contains(s.Role.RoleId))
+                g.Applicants.Add(s.Role.RoleId);
+        }
+
+        /// <summary>The leader's answer; the applicant joins on accept (result 2 when it has found a guild meanwhile).</summary>
+        static void OnGangJoinAccept(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_SSID_GANG_JOIN_ACCEPTCS();
+            cs.Decode(ref msg, 0, len);
+            Gang g;
+            if (!s.World.Gangs.TryGetValue(cs.m_dwGangId, out g) || s.Role == null || g.LeaderId != s.Role.RoleId) return;
+            Role applicant = s.World.FindRole(cs.m_dwRoleId);
+            g.Applicants.Remove(cs.m_dwRoleId);
+            var sc = new CMD_SSID_GANG_JOIN_ACCEPTSC { m_dwAccept = cs.m_dwAccept, m_dwGangId = g.Id, m_dwRoleId = cs.m_dwRoleId, m_szGangName = Utf8(g.Name) };
+            sc.m_szGangName_arraylen = (short)sc.m_szGangName.Length;
+            if (applicant == null) sc.m_dwResult = 1;
+            else if (cs.m_dwAccept == 1 && applicant.Attr[World.AttrGangId] != 0) sc.m_dwResult = 2;
+            else if (cs.m_dwAccept == 1)
+            {
+                g.Members.Add(applicant.RoleId);
+                applicant.Attr[World.AttrGangId] = g.Id;
+                Session other = MainSession(s.Server, applicant);
+                if (other != null) SendAttributes(other, World.AttrGangId);
+            }
+            s.Send((ushort)CON_SSIDDEF.CMD_SSID_GANG_JOIN_ACCEPTSC, sc);
+        }
+
+        /// <summary>Leaving (or the leader expelling a member); a guild left empty is gone, a leader leaving hands it on.</summary>
+        static void OnGangLeave(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_SSID_GANG_LEAVECS();
+            cs.Decode(ref msg, 0, len);
+            Gang g;
+            var sc = new CMD_SSID_GANG_LEAVESC { m_dwRoleId = cs.m_dwRoleId, m_dwGangId = cs.m_dwGangId, m_szGangName = new byte[0] };
+            Role who = s.World.FindRole(cs.m_dwRoleId);
+            if (s.Role == null || who == null || !s.World.Gangs.TryGetValue(cs.m_dwGangId, out g) || !g.Members.Contains(who.RoleId)
+                || (who != s.Role && g.LeaderId != s.Role.RoleId))
+                sc.m_dwResult = 1;
+            else
+            {
+                g.Members.Remove(who.RoleId);
+                who.Attr[World.AttrGangId] = 0;
+                if (g.Members.Count == 0) s.World.Gangs.Remove(g.Id);
+                else if (g.LeaderId == who.RoleId) g.LeaderId = g.Members[0];
+                sc.m_szGangName = Utf8(g.Name);
+                Session other = MainSession(s.Server, who);
+                if (other != null) SendAttributes(other, World.AttrGangId);
+            }
+            sc.m_szGangName_arraylen = (short)sc.m_szGangName.Length;
+            s.Send((ushort)CON_SSIDDEF.CMD_SSID_GANG_LEAVESC, sc);
+        }
+
+        /// <summary>Gives the role's julong tokens to its guild; result 1 when it has fewer than it offers.</summary>
+        static void OnGangDonate(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_SSID_GANG_DONATECS();
+            cs.Decode(ref msg, 0, len);
+            Role me = s.Role;
+            Gang g = s.World.GangOf(me);
+            var sc = new CMD_SSID_GANG_DONATESC();
+            if (g == null || cs.m_dwJulonglin <= 0 || me.Attr[World.AttrJulong] < (uint)cs.m_dwJulonglin)
+                sc.m_dwResult = 1;
+            else
+            {
+                me.Attr[World.AttrJulong] -= (uint)cs.m_dwJulonglin;
+                me.Attr[World.AttrContribution] += (uint)cs.m_dwJulonglin;
+                g.Julong += cs.m_dwJulonglin;
+                g.Reputation += cs.m_dwJulonglin;
+                int c;
+                g.Contribution.TryGetValue(me.RoleId, out c);
+                g.Contribution[me.RoleId] = c + cs.m_dwJulonglin;
+                SendAttributes(s, World.AttrJulong, World.AttrContribution);
+            }
+            s.Send((ushort)CON_SSIDDEF.CMD_SSID_GANG_DONATESC, sc);
+        }
+
+        static void OnGangInfo(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_SSID_GANG_INFOCS();
+            cs.Decode(ref msg, 0, len);
+            Gang g;
+            if (s.World.Gangs.TryGetValue(cs.m_dwGangId, out g))
+                s.Send((ushort)CON_SSIDDEF.CMD_SSID_GANG_INFOSC, new CMD_SSID_GANG_INFOSC { m_stGang = ToBrief(s.World, g) });
+        }
+
+        // ---- arena ----
+
+        static void OnArenaTop(Session s, byte[] msg, int len)
+        {
+            var list = new List<TopRankInfo>();
+            foreach (Role r in s.World.ArenaLadder())
+            {
+                var t = new TopRankInfo { m_RoleID = r.RoleId, m_szName = Utf8(r.Name), m_bLevel = (byte)r.Level, m_dwCombat = r.Attr[30] };
+                t.m_szName_arraylen = (short)t.m_szName.Length;
+                list.Add(t);
+            }
+            s.Send((ushort)theDungeonMannager.DUNGEON_MSG.MSG_GETTOPRANK_INFO_SC, new CMD_GETTOPRANK_INFOSC { m_stTopRankInfo = list.ToArray(), m_stTopRankInfo_arraylen = (short)list.Count });
+        }
+
+        static ushort CoolSeconds(Role r)
+        {
+            double left = (r.ArenaCoolUntil - DateTime.UtcNow).TotalSeconds;
+            return (ushort)(left > 0 ? Math.Ceiling(left) : 0);
+        }
+
+        static void OnArenaMine(Session s, byte[] msg, int len)
+        {
+            Role me = s.Role;
+            if (me == null) return;
+            s.World.ArenaLadder();
+            var records = new List<ArenaPKRet>();
+            foreach (ArenaRecord a in me.ArenaRecords)
+            {
+                var p = new ArenaPKRet { m_dwPKTime = a.Time, m_szReplayUUID = Utf8(a.ReplayId), m_szRivalName = Utf8(a.Rival), m_bIsWin = (byte)(a.Win ? 1 : 0), m_bIsAttacker = (byte)(a.Attacker ? 1 : 0) };
+                p.m_szReplayUUID_arraylen = (short)p.m_szReplayUUID.Length;
+                p.m_szRivalName_arraylen = (short)p.m_szRivalName.Length;
+                records.Add(p);
+            }
+            ushort cool = CoolSeconds(me);
+            s.Send((ushort)ARENA_MSG.MSG_GETMYARENA_INFO_SC, new CMD_GETMYARENA_INFOSC
+            {
+                m_bGetType = 1,
+                m_stArenaInfo = new MyArenaInfo
+                {
+                    m_wRank = me.ArenaRank, m_wContinueWin = me.ArenaWins, m_bLeftCount = me.ArenaLeft, m_wCoolSeconds = cool,
+                    m_bIsNeedCool = (byte)(cool > 0 ? 1 : 0), m_Award = new QuestAward { m_AwardItem = new Item[0] },
+                    m_CanPKRoleList = new ArenaRole[0],
+                },
+                m_PKHistory = records.ToArray(), m_PKHistory_arraylen = (short)records.Count,
+            });
+        }
+
+        /// <summary>
+        /// A challenge: the higher level wins (the challenger on a tie); a winner placed below its rival takes
+        /// the rival's place. Both sides get a record; the challenger waits out a cool-down (13506).
+        /// </summary>
+        static void OnArenaPK(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_DO_ARENA_PKCS();
+            cs.Decode(ref msg, 0, len);
+            Role me = s.Role;
+            Role rival = s.World.FindRole(cs.m_RoleID);
+            if (me == null || rival == null || rival == me || me.ArenaLeft == 0 || CoolSeconds(me) > 0) return;
+            s.World.ArenaLadder();
+            bool win = me.Level >= rival.Level;
+            if (win && me.ArenaRank > rival.ArenaRank)
+            {
+                ushort r = me.ArenaRank;
+                me.ArenaRank = rival.ArenaRank;
+                rival.ArenaRank = r;
+            }
+            me.ArenaWins = (ushort)(win ? me.ArenaWins + 1 : 0);
+            me.ArenaLeft--;
+            me.ArenaCoolUntil = DateTime.UtcNow.AddSeconds(World.ArenaCoolSeconds);
+            uint now = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            string replay = Guid.NewGuid().ToString("N");
+            me.ArenaRecords.Insert(0, new ArenaRecord { Time = now, Rival = rival.Name, Win = win, Attacker = true, ReplayId = replay });
+            rival.ArenaRecords.Insert(0, new ArenaRecord { Time = now, Rival = me.Name, Win = !win, Attacker = false, ReplayId = replay });
+            s.Send(13506, new CMD_ARENA_COOLDOWN_TIMESC { m_dwCoolTime = World.ArenaCoolSeconds });
+            s.Send((ushort)ARENA_MSG.MSG_DO_ARENA_PK_SC, new CMD_DO_ARENA_PKSC { m_wCoolSeconds = World.ArenaCoolSeconds, m_bIsNeedCool = 1, m_bLeftCount = me.ArenaLeft });
+        }
+    }
+}

@@ -1,0 +1,97 @@
+// Stand-in for the game's servers: the state chat, friends, guilds (gangs) and the arena keep.
+using System;
+using System.Collections.Generic;
+
+namespace StandInServer
+{
+    public partial class Role
+    {
+        /// <summary>Relation lists by role id: friends, enemies, blacklist (CONSTANT.RELATIONLIST_* 0, 1, 2).</summary>
+        public readonly List<uint>[] Relations = { new List<uint>(), new List<uint>(), new List<uint>() };
+        public string Mood = string.Empty;
+        /// <summary>Arena place, 1 = top; 0 until the role first meets the arena.</summary>
+        public ushort ArenaRank;
+        public ushort ArenaWins;
+        public byte ArenaLeft = 5;
+        public DateTime ArenaCoolUntil;
+        public readonly List<ArenaRecord> ArenaRecords = new List<ArenaRecord>();
+    }
+
+    public class ArenaRecord
+    {
+        public uint Time;
+        public string Rival;
+        public bool Win, Attacker;
+        public string ReplayId;
+    }
+
+    public class Gang
+    {
+        public uint Id;
+        public string Name, Declaration = string.Empty, Notice = string.Empty;
+        public int FlagId, FlagColor, Level = 1, Reputation, Julong;
+        public uint LeaderId;
+        public readonly List<uint> Members = new List<uint>();
+        public readonly List<uint> Applicants = new List<uint>();
+        public readonly Dictionary<uint, int> Contribution = new Dictionary<uint, int>();
+    }
+
+    public partial class World
+    {
+        public const int AttrContribution = 38, AttrJulong = 51;
+        /// <summary>Copper a guild costs to found (AGInfoView.CreateCondition asks for as much).</summary>
+        public const uint GangPrice = 1000000;
+        public const int ArenaCoolSeconds = 60;
+
+        public readonly Dictionary<uint, Gang> Gangs = new Dictionary<uint, Gang>();
+        private uint _nextGangId = 1;
+        /// <summary>Chat-port sessions and the channel id each registered per channel type (1 world, 2 person, 4 gang).</summary>
+        public readonly Dictionary<Session, Dictionary<uint, uint>> ChatChannels = new Dictionary<Session, Dictionary<uint, uint>>();
+        /// <summary>Player feedback sent on the announce channel.</summary>
+        public readonly List<string> Feedback = new List<string>();
+
+        public IEnumerable<Role> AllRoles()
+        {
+            foreach (Account a in Accounts.Values)
+                foreach (Role r in a.Roles.Values)
+                    yield return r;
+        }
+
+        public Role FindRole(uint roleId)
+        {
+            foreach (Role r in AllRoles()) if (r.RoleId == roleId) return r;
+            return null;
+        }
+
+        public Role FindRole(string name)
+        {
+            foreach (Role r in AllRoles()) if (r.Name == name) return r;
+            return null;
+        }
+
+        public Gang CreateGang(Role founder, string name)
+        {
+            var g = new Gang { Id = _nextGangId++, Name = name, LeaderId = founder.RoleId };
+            g.Members.Add(founder.RoleId);
+            Gangs[g.Id] = g;
+            founder.Attr[AttrGangId] = g.Id;
+            return g;
+        }
+
+        public Gang GangOf(Role role)
+        {
+            Gang g;
+            return role != null && Gangs.TryGetValue(role.Attr[AttrGangId], out g) ? g : null;
+        }
+
+        /// <summary>The arena ladder, best first; a role that has no place yet joins at the bottom.</summary>
+        public List<Role> ArenaLadder()
+        {
+            var ladder = new List<Role>();
+            foreach (Role r in AllRoles()) if (r.ArenaRank > 0) ladder.Add(r);
+            foreach (Role r in AllRoles()) if (r.ArenaRank == 0) { ladder.Add(r); r.ArenaRank = (ushort)ladder.Count; }
+            ladder.Sort((a, b) => a.ArenaRank.CompareTo(b.ArenaRank));
+            return ladder;
+        }
+    }
+}
