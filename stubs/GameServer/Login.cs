@@ -123,6 +123,7 @@ namespace StandInServer
                 m_astTeamBuddyData_arraylen = (short)Handlers.TeamData(s.Role).Length,
                 m_astBarrackBuddyData_arraylen = (short)s.Role.Buddies.Count,
             });
+            Handlers.EnterItems(s);
             var init = new CMD_GAME_INITSC { m_arrInit = s.World.InitData.ToArray() };
             init.m_arrInit_arraylen = (short)init.m_arrInit.Length;
             s.Send((ushort)SERVER_CMD.PLAYER_INITDATA, init);

@@ -1,0 +1,508 @@
+// Stand-in for the game's servers: items and equipment — the bag and the tattoo bag (14001/14002 pushed at enter,
+// sort, extend 14005/14006, move/wear 14007, use 14008, destroy 14009, container changes 14000), forge 14011,
+// crafting 14012, tattoo upgrade 14013, the soul works 14301→14307, and the wing (19050–19052).
+using System;
+using System.Collections.Generic;
+using System.Text.Json;
+using CProto;
+
+namespace StandInServer
+{
+    public static partial class Handlers
+    {
+        public const ushort ChangeContainers = 14000, RoleBag = 14001, TattooBag = 14002, BagExtend = 14005,
+            TattooBagExtend = 14006, PackMove = 14007, PackUse = 14008, PackDestroy = 14009, EquipForge = 14011,
+            EquipAssemble = 14012, TattooUpgrade = 14013, TattooSoulInfo = 14301, TattooInfo = 14307;
+
+        static partial void RegisterItems(Server s)
+        {
+            s.MainHandlers[RoleBag] = OnBagSort;
+            s.MainHandlers[BagExtend] = OnBagExtend;
+            s.MainHandlers[TattooBagExtend] = OnTattooBagExtend;
+            s.MainHandlers[PackMove] = OnPackMove;
+            s.MainHandlers[PackUse] = OnPackUse;
+            s.MainHandlers[PackDestroy] = OnPackDestroy;
+            s.MainHandlers[EquipForge] = OnEquipForge;
+            s.MainHandlers[EquipAssemble] = OnEquipAssemble;
+            s.MainHandlers[TattooUpgrade] = OnTattooUpgrade;
+            s.MainHandlers[TattooSoulInfo] = OnTattooSoulInfo;
+            s.MainHandlers[CProto.Protocol.CMD_MIRACLE_WING_STRENGTHENCS] = OnWingStrengthen;
+            s.MainHandlers[CProto.Protocol.CMD_MIRACLE_WING_UPGRADECS] = OnWingUpgrade;
+        }
+
+        /// <summary>At enter-game: the bag, the worn equipment and tattoos, the tattoo bag and the wing.</summary>
+        public static void EnterItems(Session s)
+        {
+            Role role = s.Role;
+            s.World.GiveStarterItems(role);
+            SendBag(s);
+            var wear = new CMD_ROLE_WEARSC { m_dwRoleID = role.RoleId, m_astWear = Pack(role.WornBy(role.RoleId), WearSlotsAll) };
+            wear.m_astWear_arraylen = (short)wear.m_astWear.Length;
+            s.Send((ushort)CMDDef.RoleWearSC, wear);
+            var tattoos = new CMD_ROLE_TATTOOSC { m_dwRoleID = role.RoleId, m_bBagSize = World.TattooSlots, m_tattoos = Pack(role.TattoosOf(role.RoleId), TattooSlotsAll) };
+            tattoos.m_tattoos_arraylen = (short)tattoos.m_tattoos.Length;
+            s.Send((ushort)CMDDef.RoleTattooSC, tattoos);
+            var bag = new CMD_ROLE_TATTOOBAGSC { m_stData = BagData(role.TattooBag, role.TattooBagSize) };
+            s.Send(TattooBag, bag);
+            SendWing(s);
+        }
+
+        static readonly int[] WearSlotsAll = { 0, 1, 2, 3, 4, 5 }, TattooSlotsAll = { 0, 1, 2, 3, 4, 5, 6, 7 };
+
+        static PackObj ToPackObj(PackItem it, int pos)
+        {
+            var p = new PackObj { m_bPos = (byte)pos };
+            if (it == null) return p;       // type 0: the client empties that slot
+            p.m_bObjectType = it.ObjectType;
+            p.m_dwObjectID = it.ObjectId;
+            if (it.ObjectType == 6) p.m_stItem = new Item { m_wBaseID = it.BaseId, m_bCount = it.Count };
+            else if (it.ObjectType == 7) p.m_stEquip = new Equip { m_wBaseID = it.BaseId, m_bCurForgeLv = it.Level, m_stMosaicItems = new MosaicItemObj[0] };
+            else p.m_stTattoo = new Tattoo { m_wBaseID = it.BaseId, m_bLevel = it.Level, m_dwSoulforce = it.SoulForce, m_dwCapacity = it.Capacity, m_dwUpgradeNeeded = it.UpgradeNeeded };
+            return p;
+        }
+
+        /// <summary>The filled slots among these positions (all of them when empties are wanted, for a change message).</summary>
+        static PackObj[] Pack(PackItem[] slots, IEnumerable<int> positions, bool withEmpty = false)
+        {
+            var list = new List<PackObj>();
+            foreach (int i in positions)
+                if (withEmpty || slots[i] != null) list.Add(ToPackObj(slots[i], i));
+            return list.ToArray();
+        }
+
+        static RoleBag BagData(PackItem[] slots, byte size)
+        {
+            var all = new List<int>();
+            for (int i = 0; i < size; i++) all.Add(i);
+            var data = new RoleBag { m_bBagSize = size, m_Bag = Pack(slots, all) };
+            data.m_Bag_arraylen = (short)data.m_Bag.Length;
+            return data;
+        }
+
+        static void SendBag(Session s)
+        {
+            s.Send(RoleBag, new CMD_ROLE_BAGSC { m_stData = BagData(s.Role.Bag, s.Role.BagSize) });
+        }
+
+        /// <summary>CMD_CHANGE_CONTAINERSC: these slots of one container (of the wearer roleId for worn ones) as they are now.</summary>
+        static void SendChange(Session s, byte container, uint roleId, PackItem[] slots, IEnumerable<int> positions)
+        {
+            var chg = new CHANGE_CONTAINER { m_bType = container, m_Container = Pack(slots, positions, true) };
+            chg.m_Container_arraylen = (short)chg.m_Container.Length;
+            s.Send(ChangeContainers, new CMD_CHANGE_CONTAINERSC { m_dwRoleID = roleId, m_stChgContainer = chg });
+        }
+
+        /// <summary>The master's or one of its heroes' ids; others are refused.</summary>
+        static bool OwnWearer(Role role, uint roleId)
+        {
+            return roleId == role.RoleId || role.Buddies.Exists(b => b.RoleId == roleId);
+        }
+
+        // ---- bag ----
+
+        /// <summary>14001 with flag 1: the bag sorted by item id (stacks of one kind joined), then sent whole.</summary>
+        static void OnBagSort(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_ROLE_BAGCS>(msg, len);
+            Role role = s.Role;
+            if (cs.m_bFlag == 1)
+            {
+                var items = new List<PackItem>();
+                for (int i = 0; i < role.BagSize; i++)
+                    if (role.Bag[i] != null) { items.Add(role.Bag[i]); role.Bag[i] = null; }
+                items.Sort((a, b) => a.BaseId != b.BaseId ? a.BaseId.CompareTo(b.BaseId) : a.ObjectId.CompareTo(b.ObjectId));
+                int n = 0;
+                foreach (PackItem it in items)
+                {
+                    if (n > 0 && it.ObjectType == 6 && role.Bag[n - 1].BaseId == it.BaseId && role.Bag[n - 1].Count + it.Count <= World.MaxStack)
+                        role.Bag[n - 1].Count += it.Count;
+                    else role.Bag[n++] = it;
+                }
+            }
+            SendBag(s);
+        }
+
+        /// <summary>14005: the bag grows to m_bPackNum slots (at most 60) for 2 gold per slot past the first 20,
+        /// doubling with the slot's place, as the bag view counts it; too little gold leaves it as it is.</summary>
+        static void OnBagExtend(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_ROLE_BAGEXTENDCS>(msg, len);
+            Role role = s.Role;
+            int to = Math.Min((int)cs.m_bPackNum, World.MaxBag), cost = 0;
+            for (int i = role.BagSize; i < to; i++) cost += (i - 20 + 1) * 2;
+            if (to > role.BagSize && role.Gold >= cost)
+            {
+                role.Gold -= (uint)cost;
+                role.BagSize = (byte)to;
+                SendAttributes(s, World.AttrGold);
+            }
+            s.Send(BagExtend, new CMD_ROLE_BAGEXTENDSC { m_bPackNum = role.BagSize });
+        }
+
+        /// <summary>14006: the tattoo bag grows to m_bPackNum slots (at most 20), one gold per new slot.</summary>
+        static void OnTattooBagExtend(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_ROLE_TATTOOBAGEXTENDCS>(msg, len);
+            Role role = s.Role;
+            int to = Math.Min((int)cs.m_bPackNum, World.MaxTattooBag);
+            if (to > role.TattooBagSize && role.Gold >= to - role.TattooBagSize)
+            {
+                role.Gold -= (uint)(to - role.TattooBagSize);
+                role.TattooBagSize = (byte)to;
+                SendAttributes(s, World.AttrGold);
+            }
+            s.Send(TattooBagExtend, new CMD_ROLE_TATTOOBAGEXTENDSC { m_bPackNum = role.TattooBagSize });
+        }
+
+        /// <summary>
+        /// 14007: m_bContainerType names the source container in its high nibble and the target in its low one
+        /// (0x11 bag to bag, 0x12 wear, 0x21 take off; 0x44, 0x43, 0x34 the same for tattoos). The two slots swap;
+        /// wearing checks the equipment's slot (EquipData.equipPos) and tattoos may not be worn twice of a kind.
+        /// </summary>
+        static void OnPackMove(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_PACKOBJ_MOVECS>(msg, len);
+            Role role = s.Role;
+            int from = cs.m_bContainerType >> 4, to = cs.m_bContainerType & 0xF;
+            PackItem[] src = Slots(role, from, cs.m_dwWearRoleID), dst = Slots(role, to, cs.m_dwWearRoleID);
+            if (src == null || dst == null || cs.m_bSrcPos >= Size(role, from, src) || cs.m_bDesPos >= Size(role, to, dst)) return;
+            PackItem moving = src[cs.m_bSrcPos], back = dst[cs.m_bDesPos];
+            if (moving == null) return;
+            if (to == World.ContainerWear && (moving.ObjectType != 7 || EquipPos(moving.BaseId) != cs.m_bDesPos)) return;
+            if (from == World.ContainerWear && back != null && EquipPos(back.BaseId) != cs.m_bSrcPos) return;
+            if (to == World.ContainerTattoo && (moving.ObjectType != 8 || Array.Exists(dst, t => t != null && t != back && t.BaseId == moving.BaseId))) return;
+            src[cs.m_bSrcPos] = back;
+            dst[cs.m_bDesPos] = moving;
+            uint srcOwner = from == World.ContainerWear || from == World.ContainerTattoo ? cs.m_dwWearRoleID : 0;
+            uint dstOwner = to == World.ContainerWear || to == World.ContainerTattoo ? cs.m_dwWearRoleID : 0;
+            if (src == dst) SendChange(s, (byte)from, srcOwner, src, new[] { (int)cs.m_bSrcPos, cs.m_bDesPos });
+            else
+            {
+                SendChange(s, (byte)from, srcOwner, src, new[] { (int)cs.m_bSrcPos });
+                SendChange(s, (byte)to, dstOwner, dst, new[] { (int)cs.m_bDesPos });
+            }
+        }
+
+        static PackItem[] Slots(Role role, int container, uint wearer)
+        {
+            switch (container)
+            {
+                case World.ContainerBag: return role.Bag;
+                case World.ContainerTattooBag: return role.TattooBag;
+                case World.ContainerWear: return OwnWearer(role, wearer) ? role.WornBy(wearer) : null;
+                case World.ContainerTattoo: return OwnWearer(role, wearer) ? role.TattoosOf(wearer) : null;
+            }
+            return null;
+        }
+
+        static int Size(Role role, int container, PackItem[] slots)
+        {
+            return container == World.ContainerBag ? role.BagSize : container == World.ContainerTattooBag ? role.TattooBagSize : slots.Length;
+        }
+
+        static int EquipPos(int baseId)
+        {
+            JsonElement row;
+            return World.TableRows("EquipData").TryGetValue(baseId, out row) ? World.Field(row, "equipPos") : -1;
+        }
+
+        /// <summary>
+        /// 14008: one item of the bag slot is used. A gift box (type 3) gives its GiftItemData items (result 4 when
+        /// they do not fit, nothing used); a potion (type 8) answers 2 (ERR_DRUGGROUD); a consumable adds its
+        /// useEffect to stamina (1), gold (4), copper (5) or experience (7), or its drugData to the chosen role's
+        /// strength, intelligence and skill (17). Then the slot change.
+        /// </summary>
+        static void OnPackUse(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_PACKOBJ_USECS>(msg, len);
+            Role role = s.Role;
+            World w = s.World;
+            PackItem it = cs.m_bPos < role.BagSize ? role.Bag[cs.m_bPos] : null;
+            var sc = new CMD_PACKOBJ_USESC { m_bResult = 1, m_GetItem = new uint[0], m_nUsedItemPos = cs.m_bPos };
+            JsonElement row;
+            if (it == null || it.ObjectType != 6 || !World.TableRows("ItemData").TryGetValue(it.BaseId, out row))
+            {
+                s.Send(PackUse, sc);
+                return;
+            }
+            sc.m_nUsedItemId = it.BaseId;
+            int type = World.Field(row, "type");
+            var changed = new List<int> { cs.m_bPos };
+            var got = new List<uint>();
+            if (type == 3)
+            {
+                JsonElement gift;
+                World.TableRows("GiftItemData").TryGetValue(it.BaseId, out gift);
+                var trial = (PackItem[])role.Bag.Clone();
+                it.Count--;
+                if (it.Count == 0) trial[cs.m_bPos] = null;
+                var placed = new List<int>();
+                for (int k = 1; k <= 15 && gift.ValueKind == JsonValueKind.Object; k++)
+                {
+                    int id = World.Field(gift, "item" + k), count = World.Field(gift, "item" + k + "Count");
+                    if (id <= 0 || count <= 0) continue;
+                    List<int> at = w.Place(trial, role.BagSize, id, count);
+                    if (at == null) { placed = null; break; }
+                    placed.AddRange(at);
+                    got.Add((uint)id);
+                }
+                if (placed == null)
+                {
+                    it.Count++;
+                    sc.m_bResult = 4;
+                    s.Send(PackUse, sc);
+                    return;
+                }
+                Array.Copy(trial, role.Bag, trial.Length);
+                changed.AddRange(placed);
+                sc.m_bResult = 0;
+                sc.m_bPlayEffect = 1;
+            }
+            else if (type == 2 || type == 8)
+            {
+                int effect = World.Field(row, "useEffectType"), value = World.Field(row, "useEffect");
+                var attrs = new List<int>();
+                uint[] target = role.Attr;
+                uint targetId = role.RoleId;
+                if (effect == 17)
+                {
+                    JsonElement drug;
+                    Buddy b = role.Buddies.Find(x => x.RoleId == cs.m_dwObjectID);
+                    if (b != null) { target = b.Attr; targetId = b.RoleId; }
+                    else if (cs.m_dwObjectID != role.RoleId) { s.Send(PackUse, sc); return; }
+                    if (World.TableRows("drugData").TryGetValue(it.BaseId, out drug))
+                    {
+                        target[6] += (uint)World.Field(drug, "StrengthAdd");
+                        target[7] += (uint)World.Field(drug, "IntelAdd");
+                        target[8] += (uint)World.Field(drug, "SkillAdd");
+                        attrs.AddRange(new[] { 6, 7, 8 });
+                    }
+                }
+                else
+                {
+                    int slot = effect == 1 ? World.AttrSp : effect == 4 ? World.AttrGold : effect == 5 ? World.AttrCopper : effect == 7 ? 0 : -1;
+                    if (slot >= 0) { role.Attr[slot] += (uint)value; attrs.Add(slot); }
+                }
+                it.Count--;
+                if (it.Count == 0) role.Bag[cs.m_bPos] = null;
+                sc.m_bResult = (byte)(type == 8 ? 2 : 0);
+                if (attrs.Count > 0) SendAttr(s, targetId, target, attrs.ToArray());
+            }
+            else
+            {
+                s.Send(PackUse, sc);
+                return;
+            }
+            sc.m_GetItem = got.ToArray();
+            sc.m_GetItem_arraylen = (short)got.Count;
+            s.Send(PackUse, sc);
+            SendChange(s, World.ContainerBag, 0, role.Bag, changed);
+        }
+
+        /// <summary>14009: the bag slot is emptied when it holds that item id and ItemData.isDestroy allows it (0 done, 1 refused).</summary>
+        static void OnPackDestroy(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_PACKOBJ_DESTROYCS>(msg, len);
+            Role role = s.Role;
+            PackItem it = cs.m_iConType == World.ContainerBag && cs.m_iItemPos < role.BagSize ? role.Bag[cs.m_iItemPos] : null;
+            JsonElement row;
+            bool ok = it != null && it.BaseId == cs.m_iItemId && World.TableRows("ItemData").TryGetValue(it.BaseId, out row)
+                && World.Field(row, "isDestroy") == 0;
+            if (ok) role.Bag[cs.m_iItemPos] = null;
+            s.Send(PackDestroy, new CMD_PACKOBJ_DESTROYSC { m_bResult = ok ? 0u : 1u });
+            if (ok) SendChange(s, World.ContainerBag, 0, role.Bag, new[] { (int)cs.m_iItemPos });
+        }
+
+        // ---- forge and crafting ----
+
+        /// <summary>
+        /// 14011: the equipment (bag slot, or a wearer's slot) goes up one level for EquipForgeData[level+1].rank{rank+1}
+        /// copper, up to EquipData.maxForgeLevel; result 0 done, 1 refused (too little copper or at the top).
+        /// </summary>
+        static void OnEquipForge(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_EQUIP_FORGECS>(msg, len);
+            Role role = s.Role;
+            PackItem[] slots = cs.m_bConType == World.ContainerBag ? role.Bag : cs.m_bConType == World.ContainerWear && OwnWearer(role, cs.m_dwObjectID) ? role.WornBy(cs.m_dwObjectID) : null;
+            PackItem it = slots != null && cs.m_bConPos < slots.Length ? slots[cs.m_bConPos] : null;
+            if (it == null || it.ObjectType != 7) return;
+            JsonElement equip, forge;
+            World.TableRows("EquipData").TryGetValue(it.BaseId, out equip);
+            World.TableRows("EquipForgeData").TryGetValue(it.Level + 1, out forge);
+            int cost = forge.ValueKind == JsonValueKind.Object ? World.Field(forge, "rank" + (World.Field(equip, "rank") + 1)) : -1;
+            var sc = new CMD_EQUIP_FORGESC { m_dwObjectID = cs.m_dwObjectID, m_bConType = cs.m_bConType, m_bConPos = cs.m_bConPos, m_bResult = 1 };
+            if (cost >= 0 && it.Level < World.Field(equip, "maxForgeLevel") && role.Copper >= cost)
+            {
+                role.Copper -= (uint)cost;
+                it.Level++;
+                sc.m_bResult = 0;
+            }
+            s.Send(EquipForge, sc);
+            if (sc.m_bResult == 0)
+            {
+                SendAttributes(s, World.AttrCopper);
+                SendChange(s, cs.m_bConType, cs.m_dwObjectID, slots, new[] { (int)cs.m_bConPos });
+            }
+        }
+
+        /// <summary>
+        /// 14012: the drawing (bag slot m_dwAssemblePos) turns the equipment (EquipAssembleData.preID, in the bag or
+        /// on a wearer) into postID, keeping its level; it takes the materials from the bag, or GoldConsume gold when
+        /// m_bIsConsumeGold is 1. Results: 0 done, 2 too little gold, 3 materials missing, 1 anything else.
+        /// </summary>
+        static void OnEquipAssemble(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_EQUIP_ASSEMBLECS>(msg, len);
+            Role role = s.Role;
+            var sc = new CMD_EQUIP_ASSEMBLESC { m_dwAssembleID = cs.m_dwAssembleID, m_dwBaseEquipID = cs.m_dwBaseEquipID, m_dwAssemblePos = cs.m_dwAssemblePos, m_bResult = 1 };
+            PackItem drawing = cs.m_dwAssemblePos < role.BagSize ? role.Bag[cs.m_dwAssemblePos] : null;
+            PackItem[] slots = cs.m_bConType == World.ContainerBag ? role.Bag : cs.m_bConType == World.ContainerWear && OwnWearer(role, cs.m_dwRoleID) ? role.WornBy(cs.m_dwRoleID) : null;
+            PackItem equip = slots != null && cs.m_bConPos < slots.Length ? slots[cs.m_bConPos] : null;
+            JsonElement data;
+            if (drawing == null || drawing.BaseId != cs.m_dwAssembleID || equip == null || equip.BaseId != cs.m_dwBaseEquipID
+                || !World.TableRows("EquipAssembleData").TryGetValue(drawing.BaseId, out data) || World.Field(data, "preID") != equip.BaseId)
+            {
+                s.Send(EquipAssemble, sc);
+                return;
+            }
+            var bagChanged = new List<int>();
+            if (cs.m_bIsConsumeGold == 1)
+            {
+                int gold = World.Field(data, "GoldConsume");
+                if (role.Gold < gold) { sc.m_bResult = 2; s.Send(EquipAssemble, sc); return; }
+                role.Gold -= (uint)gold;
+                SendAttributes(s, World.AttrGold);
+            }
+            else
+            {
+                for (int k = 1; k <= 6; k++)
+                    if (World.Field(data, "material" + k + "ID") > 0 && World.CountOf(role, World.Field(data, "material" + k + "ID")) < World.Field(data, "material" + k + "Count"))
+                    {
+                        sc.m_bResult = 3;
+                        s.Send(EquipAssemble, sc);
+                        return;
+                    }
+                for (int k = 1; k <= 6; k++)
+                    if (World.Field(data, "material" + k + "ID") > 0)
+                        bagChanged.AddRange(World.Take(role, World.Field(data, "material" + k + "ID"), World.Field(data, "material" + k + "Count")));
+            }
+            bagChanged.AddRange(World.Take(role, drawing.BaseId, 1));
+            equip.BaseId = (ushort)World.Field(data, "postID");
+            sc.m_bResult = 0;
+            if (slots == role.Bag) bagChanged.Add(cs.m_bConPos);
+            else SendChange(s, World.ContainerWear, cs.m_dwRoleID, slots, new[] { (int)cs.m_bConPos });
+            SendChange(s, World.ContainerBag, 0, role.Bag, bagChanged);
+            s.Send(EquipAssemble, sc);
+        }
+
+        // ---- tattoos and the soul works ----
+
+        /// <summary>14013: a worn tattoo goes up a level when it holds its UpgradeNeeded soul force (result 0, else 1).</summary>
+        static void OnTattooUpgrade(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_TATTOO_UPGRADECS>(msg, len);
+            Role role = s.Role;
+            PackItem[] slots = OwnWearer(role, cs.m_dwRoleID) ? role.TattoosOf(cs.m_dwRoleID) : null;
+            PackItem t = slots != null && cs.m_bPos < slots.Length ? slots[cs.m_bPos] : null;
+            var sc = new CMD_TATTOO_UPGRADESC { m_bResult = 1, m_dwRoleID = cs.m_dwRoleID, m_bPos = cs.m_bPos };
+            if (t != null && t.Level < CONSTANTMaxTattooLevel && t.SoulForce >= t.UpgradeNeeded)
+            {
+                t.SoulForce -= t.UpgradeNeeded;
+                t.Level++;
+                t.Capacity += t.UpgradeNeeded;
+                t.UpgradeNeeded *= 2;
+                sc.m_bResult = 0;
+            }
+            if (t != null)
+            {
+                sc.m_bLevel = t.Level; sc.m_dwSoulforce = t.SoulForce; sc.m_dwCapacity = t.Capacity; sc.m_dwUpgradeNeeded = t.UpgradeNeeded;
+            }
+            s.Send(TattooUpgrade, sc);
+        }
+
+        const int CONSTANTMaxTattooLevel = (int)CONSTANT.MAX_TATTOO_LEVEL;
+
+        /// <summary>14301: the soul works' state (reason 0, no souls caught yet, catcher 1, the role's soul force).</summary>
+        static void OnTattooSoulInfo(Session s, byte[] msg, int len)
+        {
+            s.Send(TattooInfo, new CMD_TATTOO_INFOSC
+            {
+                m_wInfoReason = 0, m_bCurCatcherID = 1, m_curSouls = new SoulInfo[0],
+                m_dwSoulForce = s.Role != null ? s.Role.Attr[(int)CONSTANT.LIFEATT_SOULFORCE] : 0,
+            });
+        }
+
+        // ---- the wing ----
+
+        static void SendWing(Session s)
+        {
+            s.Send(CProto.Protocol.CMD_MIRACLE_INFOSC, new CMD_MIRACLE_INFOSC { m_bWingID = s.Role.WingId, m_bWingStar = s.Role.WingStar, m_wWingMerit = s.Role.WingMerit });
+        }
+
+        /// <summary>
+        /// 19051: one star more for MiracleWingData's price in the chosen currency (StrengMethod: 1 gold, 2 the
+        /// strengthen item, 3 copper); replies the MIRACLE_OP_RESULT_* lack codes 1–3 or 4 (strengthened).
+        /// </summary>
+        static void OnWingStrengthen(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_MIRACLE_WING_STRENGTHENCS>(msg, len);
+            Role role = s.Role;
+            JsonElement wing;
+            var sc = new CMD_MIRACLE_WING_STRENGTHENSC { m_bWingID = role.WingId, m_bWingStar = role.WingStar };
+            if (cs.m_bWingID != role.WingId || !World.TableRows("MiracleWingData").TryGetValue(role.WingId, out wing)) return;
+            byte result = Pay(s, wing, cs.m_bCurrency, "strengthenGoldNum", "strengthenItemId", "strengthenItemNum", "strengthenCopperNum");
+            if (result == 0)
+            {
+                role.WingStar++;
+                result = 4;
+            }
+            sc.m_bWingStar = role.WingStar;
+            sc.m_bResult = result;
+            s.Send(CProto.Protocol.CMD_MIRACLE_WING_STRENGTHENSC, sc);
+        }
+
+        /// <summary>19052: ten merit more for upgradeGoldNum gold (1) or upgradeItemNum of upgradeItemId (2); 6 when done.</summary>
+        static void OnWingUpgrade(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_MIRACLE_WING_UPGRADECS>(msg, len);
+            Role role = s.Role;
+            JsonElement wing;
+            if (cs.m_bWingID != role.WingId || !World.TableRows("MiracleWingData").TryGetValue(role.WingId, out wing)) return;
+            byte result = Pay(s, wing, cs.m_bCurrency, "upgradeGoldNum", "upgradeItemId", "upgradeItemNum", null);
+            if (result == 0)
+            {
+                role.WingMerit += 10;
+                result = 6;
+            }
+            s.Send(CProto.Protocol.CMD_MIRACLE_WING_UPGRADESC, new CMD_MIRACLE_WING_UPGRADESC { m_bWingID = role.WingId, m_wWingMerit = role.WingMerit, m_bResult = result });
+        }
+
+        /// <summary>Takes the price in that currency (CONSTANT.MIRACLE_OP_CURR_*): 0 paid, else the MIRACLE_OP_RESULT_LACK* code.</summary>
+        static byte Pay(Session s, JsonElement wing, byte currency, string goldField, string itemField, string itemNumField, string copperField)
+        {
+            Role role = s.Role;
+            if (currency == 1)
+            {
+                int gold = World.Field(wing, goldField);
+                if (role.Gold < gold) return 1;
+                role.Gold -= (uint)gold;
+                SendAttributes(s, World.AttrGold);
+            }
+            else if (currency == 2)
+            {
+                int id = World.Field(wing, itemField), n = World.Field(wing, itemNumField);
+                if (World.CountOf(role, id) < n) return 2;
+                SendChange(s, World.ContainerBag, 0, role.Bag, World.Take(role, id, n));
+            }
+            else if (currency == 3 && copperField != null)
+            {
+                int copper = World.Field(wing, copperField);
+                if (role.Copper < copper) return 3;
+                role.Copper -= (uint)copper;
+                SendAttributes(s, World.AttrCopper);
+            }
+            else return 1;
+            return 0;
+        }
+    }
+}
