@@ -26,6 +26,18 @@ namespace Player
             { "CreateRoleUI", new[] { "CreateRoleUI", "UILoadTriggle" } },
             { "MainUI", new[] { "MainUI", "FunctionView", "UILoadTriggle" } },
             { "MainCity", new[] { "ScenePlayerRoot" } },
+            // the item screens (issue 11)
+            { "MainUI/ItemBagUI", new[] { "UIBlock", "ItemBagView" } },
+            { "MainUI/ItemUseUI", new[] { "UIBlock", "ItemUseView" } },
+            { "MainUI/EquipForge", new[] { "UIBlock", "EquipForge" } },
+            { "MainUI/EquipAssemble", new[] { "UIBlock", "EquipAssemble", "EquipAssembleView" } },
+            { "MainUI/InlayUI", new[] { "UIBlock", "InlayUI" } },
+            { "MainUI/DiamondUpgradeUI", new[] { "UIBlock", "DiamondUpgradeUI" } },
+            { "MainUI/SnatchingUI", new[] { "UIBlock", "SnatchingUI" } },
+            { "MainUI/SoulCatch", new[] { "UIBlock", "SoulCatchView" } },
+            { "MainUI/TattooBag", new[] { "UIBlock", "TattooBagView" } },
+            { "MainUI/MiracleUI", new[] { "UIBlock", "MiracleView" } },
+            { "MainUI/WingUpgradeUI", new[] { "UIBlock", "WingUpgradeView" } },
             { "BattleScene", new[] { "BattleSceneRoot" } },
             { "BattleScene_posuichengzhan", new[] { "BattleSceneRoot" } },
         };
@@ -95,6 +107,11 @@ namespace Player
                     Child(root, "MasterInfo", "MasterInfoView");
                     Tap(root, "MasterInfo/AddSP", "MasterInfo", "AddSP");
                     Toggle(root, "MasterInfo/Crystal", "Recharge");
+                    // The main buttons of the item screens.
+                    Toggle(root, "ButtonController/BagFunction", "ItemBagUI");
+                    Toggle(root, "ButtonController/ForgeFunction", "EquipForge");
+                    Toggle(root, "ButtonController/TattooFunction", "SoulCatch");
+                    Toggle(root, "ButtonController/MiracleFunction", "MiracleUI");
                 } },
         };
 
