@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: items and equipment — the bag and the tattoo bag (14001/14002 pushed at enter,
 // sort, extend 14005/14006, move/wear 14007, use 14008, destroy 14009, container changes 14000), forge 14011,
-// crafting 14012, tattoo upgrade 14013, the soul works 14301→14307, and the wing (19050–19052).
+// crafting 14012, gem sockets (COMMANDS.MOSAIC_AVAIL/PLACE), tattoo upgrade 14013, the soul works 14301→14307, and the
+// wing (19050–19052).
 using System;
 using System.Collections.Generic;
 using System.Text.Json;
@@ -24,6 +25,8 @@ namespace StandInServer
             s.MainHandlers[PackDestroy] = OnPackDestroy;
             s.MainHandlers[EquipForge] = OnEquipForge;
             s.MainHandlers[EquipAssemble] = OnEquipAssemble;
+            s.MainHandlers[(ushort)COMMANDS.MOSAIC_AVAILCS] = OnMosaicAvail;
+            s.MainHandlers[(ushort)COMMANDS.MOSAIC_PLACECS] = OnMosaicPlace;
             s.MainHandlers[TattooUpgrade] = OnTattooUpgrade;
             s.MainHandlers[TattooSoulInfo] = OnTattooSoulInfo;
             s.MainHandlers[CProto.Protocol.CMD_MIRACLE_WING_STRENGTHENCS] = OnWingStrengthen;
@@ -56,7 +59,11 @@ namespace StandInServer
             p.m_bObjectType = it.ObjectType;
             p.m_dwObjectID = it.ObjectId;
             if (it.ObjectType == 6) p.m_stItem = new Item { m_wBaseID = it.BaseId, m_bCount = it.Count };
-            else if (it.ObjectType == 7) p.m_stEquip = new Equip { m_wBaseID = it.BaseId, m_bCurForgeLv = it.Level, m_stMosaicItems = new MosaicItemObj[0] };
+            else if (it.ObjectType == 7)
+            {
+                p.m_stEquip = new Equip { m_wBaseID = it.BaseId, m_bCurForgeLv = it.Level, m_stMosaicItems = it.Sockets.ConvertAll(g => new MosaicItemObj { m_dwObjID = g }).ToArray() };
+                p.m_stEquip.m_stMosaicItems_arraylen = (short)it.Sockets.Count;
+            }
             else p.m_stTattoo = new Tattoo { m_wBaseID = it.BaseId, m_bLevel = it.Level, m_dwSoulforce = it.SoulForce, m_dwCapacity = it.Capacity, m_dwUpgradeNeeded = it.UpgradeNeeded };
             return p;
         }
@@ -393,6 +400,53 @@ namespace StandInServer
             else SendChange(s, World.ContainerWear, cs.m_dwRoleID, slots, new[] { (int)cs.m_bConPos });
             SendChange(s, World.ContainerBag, 0, role.Bag, bagChanged);
             s.Send(EquipAssemble, sc);
+        }
+
+        // ---- gem sockets ----
+
+        public const int MaxSockets = 3;
+
+        /// <summary>COMMANDS.MOSAIC_AVAILCS: one more socket on the equipment (bag or a wearer's), at most 3, for
+        /// 10 gold each; result 1 with the new count, 0 refused.</summary>
+        static void OnMosaicAvail(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_MOSAIC_AVAILCS>(msg, len);
+            Role role = s.Role;
+            PackItem[] slots = cs.m_bConType == World.ContainerBag ? role.Bag : cs.m_bConType == World.ContainerWear && OwnWearer(role, cs.m_dwObjectID) ? role.WornBy(cs.m_dwObjectID) : null;
+            PackItem it = slots != null && cs.m_bConPos < slots.Length ? slots[cs.m_bConPos] : null;
+            var sc = new CMD_MOSAIC_AVAILSC { m_dwObjectID = cs.m_dwObjectID, m_bConType = cs.m_bConType, m_bConPos = cs.m_bConPos };
+            if (it != null && it.ObjectType == 7 && it.Sockets.Count < MaxSockets && role.Gold >= 10)
+            {
+                role.Gold -= 10;
+                it.Sockets.Add(0);
+                sc.m_cResult = 1;
+                sc.m_availCount = (byte)it.Sockets.Count;
+                SendAttributes(s, World.AttrGold);
+            }
+            s.Send((ushort)COMMANDS.MOSAIC_AVAILSC, sc);
+        }
+
+        /// <summary>COMMANDS.MOSAIC_PLACECS: the gem (ItemData type 4) of the bag slot goes into an open socket of the
+        /// wearer's equipment; a gem already there goes back to the bag. Result 1 done, 0 refused.</summary>
+        static void OnMosaicPlace(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_MOSAIC_PLACECS>(msg, len);
+            Role role = s.Role;
+            PackItem[] worn = OwnWearer(role, cs.m_dwObjectID) ? role.WornBy(cs.m_dwObjectID) : null;
+            PackItem equip = worn != null && cs.m_bWearConPos < worn.Length ? worn[cs.m_bWearConPos] : null;
+            PackItem gem = cs.m_bBagConPos < role.BagSize ? role.Bag[cs.m_bBagConPos] : null;
+            var sc = new CMD_MOSAIC_PLACESC();
+            if (equip != null && gem != null && World.ItemType(gem.BaseId) == 4 && cs.m_bMosaicPos < equip.Sockets.Count)
+            {
+                var bagChanged = World.Take(role, gem.BaseId, 1);
+                if (equip.Sockets[cs.m_bMosaicPos] != 0)
+                    bagChanged.AddRange(s.World.Place(role.Bag, role.BagSize, (int)equip.Sockets[cs.m_bMosaicPos], 1) ?? new List<int>());
+                equip.Sockets[cs.m_bMosaicPos] = gem.BaseId;
+                sc.m_cResult = 1;
+                SendChange(s, World.ContainerWear, cs.m_dwObjectID, worn, new[] { (int)cs.m_bWearConPos });
+                SendChange(s, World.ContainerBag, 0, role.Bag, bagChanged);
+            }
+            s.Send((ushort)COMMANDS.MOSAIC_PLACESC, sc);
         }
 
         // ---- tattoos and the soul works ----

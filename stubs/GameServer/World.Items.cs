@@ -14,6 +14,8 @@ namespace StandInServer
         public byte Count = 1;
         public byte Level;          // forge level of an equipment, level of a tattoo
         public uint SoulForce, Capacity, UpgradeNeeded;
+        /// <summary>The equipment's unlocked gem sockets: the gem's item id in each, 0 when empty.</summary>
+        public readonly List<uint> Sockets = new List<uint>();
     }
 
     public partial class Role
