@@ -46,7 +46,7 @@ namespace StandInServer
             {
                 BagItem it;
                 var obj = new PackObj { m_bPos = pos };
-                if (s.Role.Bag.TryGetValue(pos, out it))
+                if (s.Role.ShopBag.TryGetValue(pos, out it))
                 {
                     ItemData data = s.World.Item(it.ItemId);
                     obj.m_dwObjectID = it.ObjectId;
@@ -140,7 +140,7 @@ namespace StandInServer
 
         static bool HasStack(Role role, int itemId)
         {
-            foreach (BagItem it in role.Bag.Values)
+            foreach (BagItem it in role.ShopBag.Values)
                 if (it.ItemId == itemId && it.Count < World.StackMax) return true;
             return false;
         }
@@ -150,13 +150,13 @@ namespace StandInServer
             var cs = new CMD_TRADE_SELLCS();
             cs.Decode(ref msg, 0, len);
             BagItem it;
-            if (s.Role == null || !s.Role.Bag.TryGetValue(cs.m_bPos, out it) || it.ItemId != cs.m_wItemID
+            if (s.Role == null || !s.Role.ShopBag.TryGetValue(cs.m_bPos, out it) || it.ItemId != cs.m_wItemID
                 || cs.m_dwCount == 0 || cs.m_dwCount > it.Count) { TradeResult(s, TradeFailed); return; }
             ItemData data = s.World.Item(it.ItemId);
             int attr = data == null ? -1 : World.CurrencyAttr(data.sellCurrency);
             if (attr < 0) { TradeResult(s, TradeFailed); return; }
             it.Count -= cs.m_dwCount;
-            if (it.Count == 0) s.Role.Bag.Remove(cs.m_bPos);
+            if (it.Count == 0) s.Role.ShopBag.Remove(cs.m_bPos);
             s.Role.Attr[attr] += (uint)(data.sellPrice * cs.m_dwCount);
             s.Role.BuyBack.Add(new BagItem { ItemId = it.ItemId, Count = cs.m_dwCount });
             if (s.Role.BuyBack.Count > World.BuyBackMax) s.Role.BuyBack.RemoveAt(0);

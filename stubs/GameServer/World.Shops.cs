@@ -19,7 +19,7 @@ namespace StandInServer
     public partial class Role
     {
         /// <summary>The bag: slot → item (CONSTANT.CONTAINER_BAG_INIT_SIZE slots).</summary>
-        public readonly SortedDictionary<byte, BagItem> Bag = new SortedDictionary<byte, BagItem>();
+        public readonly SortedDictionary<byte, BagItem> ShopBag = new SortedDictionary<byte, BagItem>();
         /// <summary>What the role sold, newest last; the index is the slot CMD_TRADE_REPURCHASECS names.</summary>
         public readonly List<BagItem> BuyBack = new List<BagItem>();
         /// <summary>Mall purchases per mall id (the per-person limit counts them).</summary>
@@ -35,7 +35,7 @@ namespace StandInServer
         public const int ShopBuyBack = 6;
 
         private Dictionary<short, ItemData> _items;
-        private uint _nextObjectId = 500001;
+        private uint _nextShopObjectId = 500001;
         private int _nextOrder = 1;
 
         private readonly Dictionary<string, object> _tables = new Dictionary<string, object>();
@@ -128,7 +128,7 @@ namespace StandInServer
             bool stacks = data != null && data.type != 1 && data.type != 7;
             var changed = new List<byte>();
             if (stacks)
-                foreach (var slot in role.Bag)
+                foreach (var slot in role.ShopBag)
                     if (slot.Value.ItemId == itemId && slot.Value.Count + count <= StackMax)
                     {
                         slot.Value.Count += count;
@@ -138,15 +138,15 @@ namespace StandInServer
             for (int n = 0; n < (stacks ? 1 : (int)count); n++)
             {
                 int free = 0;
-                while (free < BagSlots && role.Bag.ContainsKey((byte)free)) free++;
+                while (free < BagSlots && role.ShopBag.ContainsKey((byte)free)) free++;
                 if (free == BagSlots) return changed.Count == 0 ? null : changed;
-                role.Bag[(byte)free] = new BagItem { ItemId = (ushort)itemId, Count = stacks ? count : 1, ObjectId = _nextObjectId++ };
+                role.ShopBag[(byte)free] = new BagItem { ItemId = (ushort)itemId, Count = stacks ? count : 1, ObjectId = _nextShopObjectId++ };
                 changed.Add((byte)free);
             }
             return changed;
         }
 
-        public int FreeSlots(Role role) { return BagSlots - role.Bag.Count; }
+        public int FreeSlots(Role role) { return BagSlots - role.ShopBag.Count; }
 
         public List<RechargeInfoData> RechargeRows() { return Table<RechargeInfoData>("RechargeInfoData"); }
 
