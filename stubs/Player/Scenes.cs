@@ -213,6 +213,10 @@ namespace Player
             // The SDK's native side answers to this object by name; it lives as long as the game.
             Root("MelveRoMessageReceiver", "MelveRoMessageReceiver").tag = "NotDestroy";
             Root("BootScript", "BootScript");
+            // The boot scene's objects live as long as the game: NotDestroyObject keeps them through level
+            // loads and DestroyLevelScene spares their tag.
+            foreach (var root in Host.Roots)
+                if (root.tag != "MainCamera") { root.tag = "NotDestroy"; AddComponents(root, new[] { "NotDestroyObject" }); }
         }
 
         /// <summary>Host.SceneBuilder: creates the root of a scene the code loads.</summary>

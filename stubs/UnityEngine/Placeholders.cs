@@ -46,7 +46,8 @@ namespace UnityEngine
         // Fills a game script's null serialized fields as the editor would have: placeholder children for objects, empty strings/arrays/lists, new [Serializable] instances.
         internal static void FillFields(Component c)
         {
-            if (!(c is MonoBehaviour) || !IsGameType(c.GetType()) || filling.Count > 2) return;
+            // Only the game's own scripts: the outside libraries' components (NGUI …) find what they need themselves.
+            if (!(c is MonoBehaviour) || c.GetType().Assembly.GetName().Name != "Assembly-CSharp" || filling.Count > 2) return;
             filling.Add(c.GetType());
             try
             {
