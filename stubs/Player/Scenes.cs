@@ -194,8 +194,9 @@ namespace Player
         /// <summary>The boot scene: the objects BootScript and SceneManager look for.</summary>
         public static void BuildBoot()
         {
-            var gui = Root("GUI", "UIRoot", "GUIRoot");
+            var gui = Root("GUI", "UIRoot");
             Child(gui, "UICamera", "UnityEngine.Camera", "UICamera");
+            AddComponents(gui, new[] { "GUIRoot" });   // its UICamera field is the child above
             Child(gui, "HUDCamera", "UnityEngine.Camera").tag = "HUDCamera";
             Child(gui, "FrontUI");
             Child(gui, "FrontUICamera", "UnityEngine.Camera");

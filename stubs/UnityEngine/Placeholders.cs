@@ -58,9 +58,13 @@ namespace UnityEngine
                     // a reference back to a script of the kind being filled points at existing content, not a new copy
                     if (filling.Any(t => ft.IsAssignableFrom(t) || t.IsAssignableFrom(ft))) continue;
                     object v = null;
-                    if (ft == typeof(GameObject)) v = CreateChild(c.transform, f.Name);
-                    else if (ft == typeof(Transform)) v = CreateChild(c.transform, f.Name).transform;
-                    else if (CanAdd(ft)) v = CreateChild(c.transform, f.Name).AddComponent(ft);
+                    // a child of that name already there is the one the editor pointed at
+                    Transform existing = null;
+                    foreach (Transform t in c.transform) if (t.name == f.Name) { existing = t; break; }
+                    GameObject child = existing != null ? existing.gameObject : null;
+                    if (ft == typeof(GameObject)) v = child ?? CreateChild(c.transform, f.Name);
+                    else if (ft == typeof(Transform)) v = (child ?? CreateChild(c.transform, f.Name)).transform;
+                    else if (CanAdd(ft)) { child = child ?? CreateChild(c.transform, f.Name); v = (object)child.GetComponents<Component>().FirstOrDefault(ft.IsInstanceOfType) ?? child.AddComponent(ft); }
                     else if (typeof(Object).IsAssignableFrom(ft)) v = BlankAsset(ft, f.Name);
                     else v = PlainValue(ft, 0);
                     if (v != null) f.SetValue(c, v);
