@@ -8,7 +8,7 @@ using UnityEngine;
 
 namespace Player
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         // Scene name -> components of its root object, in the order they wake. A UI scene's root is
         // named after the scene and holds UILoadTriggle, which reports it to the SceneManager.
@@ -95,6 +95,7 @@ namespace Player
                     Child(root, "MasterInfo", "MasterInfoView");
                     Tap(root, "MasterInfo/AddSP", "MasterInfo", "AddSP");
                     Toggle(root, "MasterInfo/Crystal", "Recharge");
+                    SocialContent(root);
                 } },
         };
 

@@ -1,0 +1,46 @@
+// Stand-in for the scenes authored in the Unity editor: the chat, friends, guild and arena blocks of MainUI
+// and the main-UI buttons that open them.
+using UnityEngine;
+
+namespace Player
+{
+    public static partial class Scenes
+    {
+        /// <summary>A UI block under root with its components; awake at load when open is false (it closes itself in Start).</summary>
+        static void Block(GameObject root, string name, bool awake, params string[] components)
+        {
+            var go = root.transform.Find(name).gameObject;
+            if (!awake) go.SetActive(false);
+            AddComponents(go, components);
+        }
+
+        static void SocialContent(GameObject root)
+        {
+            // chat: the ticker (ChatManager reads ChatView every frame, so the chat block wakes at load)
+            AddComponents(root.transform.Find("ChatTable").gameObject, new[] { "ChatUITable" });
+            Tap(root, "ChatTable", "ChatTable", "OpenChatWindow");
+            Block(root, "ChatUI", true, "UIBlock Opened=False", "ChatView");
+            Tap(root, "ChatUI/Send", "ChatUI", "SendMsg");
+            // friends: the add box takes a name
+            Toggle(root, "btn_friend", "RelationshipUI");
+            Block(root, "RelationshipUI", false, "UIBlock", "RelationshipUI");
+            Tap(root, "RelationshipUI/AddBtn", "RelationshipUI", "OnAdd");
+            Tap(root, "RelationshipUI/relationshipBox/OK", "RelationshipUI/relationshipBox", "OnOK");
+            // guild: list, create form, donation box
+            Toggle(root, "btn_armygroup", "ArmyGroupUI");
+            Block(root, "ArmyGroupUI", false, "UIBlock", "ArmyGroupUIView");
+            Block(root, "ArmyGroupInfo", false, "UIBlock", "AGInfoView");
+            Block(root, "ContributionUI", false, "UIBlock", "ContributionUIView");
+            Tap(root, "ArmyGroupUI/CreateBtn", "ArmyGroupUI", "CreateAG");
+            Tap(root, "ArmyGroupUI/DonateBtn", "ArmyGroupUI", "DonateAG");
+            Tap(root, "ArmyGroupInfo/OK", "ArmyGroupInfo", "Verify");
+            // the guild name is typed into the field over the name box and shows on NameLabel
+            Transform info = root.transform.Find("ArmyGroupInfo");
+            ((UIInput)info.Find("NameBox").gameObject.AddComponent(typeof(UIInput))).label = info.Find("NameLabel").GetComponent<UILabel>();
+            Tap(root, "ContributionUI/OK", "ContributionUI", "OnOK");
+            // arena: the rank list (TopUI) and the player's place and records (ArenaUI) share the block
+            Toggle(root, "btn_arena", "ArenaUI");
+            Block(root, "ArenaUI", false, "UIBlock", "ArenaUI", "TopUI");
+        }
+    }
+}

@@ -1,0 +1,123 @@
+using System;
+using System.Linq;
+using CProto;
+using StandInServer;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Chat, friends, guilds and the arena (issue 16), each opened from the main city.</summary>
+    public class SocialTests
+    {
+        const string UI = "GUI/MainUI/", Notice = "UIMsgCenter";
+
+        static Role GiveRole(GameSession game, string account, string name, uint level = 1, uint copper = 1000)
+        {
+            return game.Server.WithWorld(w =>
+            {
+                Account a = w.GetOrCreateAccount(account);
+                a.Password = "secret1";
+                Role r = w.CreateRole(a, 2, name);
+                r.Level = level;
+                r.Copper = copper;
+                return r;
+            });
+        }
+
+        /// <summary>Signs in at the login screen and enters the main city.</summary>
+        static void EnterCity(GameSession game, string account, string level = "1")
+        {
+            const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin";
+            game.WaitFor(Main, "Tap here to sign in");
+            game.Run("click " + Main + "/StartButton");
+            game.WaitFor(Form, "E-mail");
+            game.Run("type " + Form + "/NameInput " + account);
+            game.Run("type " + Form + "/PasswordInput secret1");
+            game.Run("click " + Form + "/ButtonLabel");
+            game.WaitFor(Main, "Welcome, " + account);
+            game.Run("click " + Main + "/StartButton");
+            game.WaitFor(UI + "MasterInfo", "Lv. " + level);
+        }
+
+        // Job 47: a line said on the world channel comes back from the chat port to everyone on it; an empty
+        // line is refused with the chat's own notice.
+        [Fact]
+        public void ChatWorldChannel()
+        {
+            using (var game = new GameSession())
+            {
+                GiveRole(game, "bob@mail.test", "Bobby");
+                EnterCity(game, "bob@mail.test");
+                game.Run("click " + UI + "ChatTable");
+                game.Run("click " + UI + "ChatUI/Send");
+                game.WaitFor(UI + "ChatUI/textList", "Type something to say first.");
+                game.Run("type " + UI + "ChatUI/input hello all");
+                game.Run("click " + UI + "ChatUI/Send");
+                game.WaitFor(UI + "ChatUI/textList", "Bobby: hello all");
+                Assert.Contains(game.Server.Sent, r => r.Channel == Channel.Chat && r.Cmd == IDDefine.CHAT_MESSAGESC_ID);
+            }
+        }
+
+        // Job 48: adding a friend by name from the friends panel; an unknown name gets the game's message.
+        [Fact]
+        public void FriendsAddByName()
+        {
+            using (var game = new GameSession())
+            {
+                Role bob = GiveRole(game, "bob@mail.test", "Bobby");
+                GiveRole(game, "cid@mail.test", "Cidney");
+                EnterCity(game, "bob@mail.test");
+                game.Run("click " + UI + "btn_friend");
+                game.Run("click " + UI + "RelationshipUI/AddBtn");
+                game.Run("type " + UI + "RelationshipUI/relationshipBox/NameInput Nobody");
+                game.Run("click " + UI + "RelationshipUI/relationshipBox/OK");
+                game.WaitFor(Notice, "There is no such player.");
+                game.Run("click " + UI + "RelationshipUI/AddBtn");
+                game.Run("type " + UI + "RelationshipUI/relationshipBox/NameInput Cidney");
+                game.Run("click " + UI + "RelationshipUI/relationshipBox/OK");
+                game.WaitFor(UI + "RelationshipUI/playerList", "Cidney");
+                Assert.Single(game.Server.WithWorld(w => bob.Relations[0].ToList()));
+            }
+        }
+
+        // Job 45: founding a guild from the guild panel costs its copper; without a name the form's own
+        // warning shows and nothing is sent.
+        [Fact]
+        public void GuildCreate()
+        {
+            using (var game = new GameSession())
+            {
+                Role bob = GiveRole(game, "bob@mail.test", "Bobby", level: 30, copper: 1500000);
+                EnterCity(game, "bob@mail.test", "30");
+                game.Run("click " + UI + "btn_armygroup");
+                game.Run("click " + UI + "ArmyGroupUI/CreateBtn");
+                game.Run("click " + UI + "ArmyGroupInfo/OK");
+                game.WaitFor(Notice, "Founding a guild needs level 30");
+                Assert.DoesNotContain((ushort)CON_SSIDDEF.CMD_SSID_GANG_CREATECS, game.Server.ReceivedCommands);
+                game.Run("type " + UI + "ArmyGroupInfo/NameBox Dragons");
+                game.Run("click " + UI + "ArmyGroupInfo/OK");
+                game.WaitFor(Notice, "Your guild is founded.");
+                Assert.Equal("Dragons", game.Server.WithWorld(w => w.GangOf(bob).Name));
+                Assert.Equal(500000u, game.Server.WithWorld(w => bob.Copper));
+            }
+        }
+
+        // Job 44: the arena's rank list; tapping a rival challenges them, and the winner takes the higher place.
+        [Fact]
+        public void ArenaChallenge()
+        {
+            using (var game = new GameSession())
+            {
+                Role cid = GiveRole(game, "cid@mail.test", "Cidney");
+                Role bob = GiveRole(game, "bob@mail.test", "Bobby", level: 5);
+                EnterCity(game, "bob@mail.test", "5");
+                game.Run("click " + UI + "btn_arena");
+                game.WaitFor(UI + "ArenaUI/topListObj", "Cidney");
+                game.Run("click " + UI + "ArenaUI/topListObj/HeroInfoPrefab(Clone)");
+                Assert.True(game.Server.WaitForCommand((ushort)ARENA_MSG.MSG_DO_ARENA_PK_CS, TimeSpan.FromSeconds(10)));
+                Assert.Equal(1, game.Server.WithWorld(w => (int)bob.ArenaRank));
+                Assert.Equal("Bobby", game.Server.WithWorld(w => cid.ArenaRecords[0].Rival));
+            }
+        }
+    }
+}
