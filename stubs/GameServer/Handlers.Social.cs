@@ -35,10 +35,6 @@ namespace StandInServer
             s.MainHandlers[(ushort)ARENA_MSG.MSG_DO_ARENA_PK_CS] = OnArenaPK;
         }
 
-        static byte[] Utf8(string text) { return Encoding.UTF8.GetBytes(text ?? string.Empty); }
-
-        static string Text(byte[] bytes) { return bytes == null ? string.Empty : Encoding.UTF8.GetString(bytes).TrimEnd('\0'); }
-
         /// <summary>The main-port session of a role that is online, or null.</summary>
         static Session MainSession(Server server, Role role)
         {
