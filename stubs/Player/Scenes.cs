@@ -8,7 +8,7 @@ using UnityEngine;
 
 namespace Player
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         // Scene name -> components of its root object, in the order they wake. A UI scene's root is
         // named after the scene and holds UILoadTriggle, which reports it to the SceneManager.
@@ -126,6 +126,7 @@ namespace Player
                     Toggle(root, "ButtonController/ForgeFunction", "EquipForge");
                     Toggle(root, "ButtonController/TattooFunction", "SoulCatch");
                     Toggle(root, "ButtonController/MiracleFunction", "MiracleUI");
+                    SocialContent(root);
                 } },
         };
 
