@@ -86,7 +86,7 @@ namespace StandInServer
             RollDay(r);
             var sc = new CMD_BENEFIT_GETSC { m_bType = cs.m_bType, m_bResult = 2 };
             var attrs = new List<int>();
-            var slots = new List<byte>();
+            var slots = new List<int>();
             if (cs.m_bType == 2 && !r.LoginTaken)
             {
                 r.LoginTaken = true;
@@ -99,7 +99,7 @@ namespace StandInServer
                     attrs.Add(World.AttrGold);
                     if (row.item1 != 0)
                     {
-                        List<byte> added = s.World.AddToBag(r, row.item1, (uint)Math.Max(1, row.item1Count));
+                        List<int> added = s.World.Place(r.Bag, r.BagSize, row.item1, Math.Max(1, row.item1Count));
                         if (added != null) slots.AddRange(added);
                     }
                 }

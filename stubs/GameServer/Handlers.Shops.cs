@@ -1,11 +1,10 @@
 // Stand-in for the game's servers: NPC/mystical/rune/gang shops with buy-back (14100–14108), the mall (14124–14126)
 // and recharge orders (MSG.TRADE_*): prices from the client's ItemData table, money in the role's attributes, goods
-// in its bag; every change is pushed as the real server does (CMD_ATT_CHANGESC, CMD_CHANGE_CONTAINERSC).
+// in the items' bag (Role.Bag); every change is pushed as the real server does (CMD_ATT_CHANGESC, CMD_CHANGE_CONTAINERSC).
 using System;
 using System.Collections.Generic;
 using System.Text;
 using Assets.GameLogic.Data;
-using Assets.GameLogic.GameModules.PackModule;
 using CProto;
 
 namespace StandInServer
@@ -39,39 +38,9 @@ namespace StandInServer
         }
 
         /// <summary>Sends the bag slots that changed (an empty slot clears it on the client).</summary>
-        public static void PushBag(Session s, IEnumerable<byte> slots)
+        public static void PushBag(Session s, IEnumerable<int> slots)
         {
-            var objs = new List<PackObj>();
-            foreach (byte pos in slots)
-            {
-                BagItem it;
-                var obj = new PackObj { m_bPos = pos };
-                if (s.Role.ShopBag.TryGetValue(pos, out it))
-                {
-                    ItemData data = s.World.Item(it.ItemId);
-                    obj.m_dwObjectID = it.ObjectId;
-                    if (data != null && data.type == 1)
-                    {
-                        obj.m_bObjectType = (byte)CONSTANT.OBJEQUIP;
-                        obj.m_stEquip = new Equip { m_wBaseID = it.ItemId, m_stMosaicItems = new MosaicItemObj[0] };
-                    }
-                    else
-                    {
-                        obj.m_bObjectType = (byte)CONSTANT.OBJITEM;
-                        obj.m_stItem = new Item { m_wBaseID = it.ItemId, m_bCount = (byte)it.Count };
-                    }
-                }
-                objs.Add(obj);
-            }
-            s.Send((ushort)Cmd.CMD_CHANGE_CONTAINERS, new CMD_CHANGE_CONTAINERSC
-            {
-                m_dwRoleID = s.Role.RoleId,
-                m_stChgContainer = new CHANGE_CONTAINER
-                {
-                    m_bType = (byte)Domain.E_CONTAINER_TYPE.CONTAINER_TYPE_BAG,
-                    m_Container = objs.ToArray(), m_Container_arraylen = (short)objs.Count,
-                },
-            });
+            SendChange(s, World.ContainerBag, s.Role.RoleId, s.Role.Bag, slots);
         }
 
         static int ShopTurn(Session s, int shopId)
@@ -86,7 +55,7 @@ namespace StandInServer
             {
                 var list = new RepurchaseItem[s.Role.BuyBack.Count];
                 for (int i = 0; i < list.Length; i++)
-                    list[i] = new RepurchaseItem { m_wItemID = s.Role.BuyBack[i].ItemId, m_dwCount = s.Role.BuyBack[i].Count };
+                    list[i] = new RepurchaseItem { m_wItemID = s.Role.BuyBack[i].BaseId, m_dwCount = s.Role.BuyBack[i].Count };
                 s.Send(14102, new CMD_TRADE_REPURCHASELISTSC { m_repurchaseList = list, m_repurchaseList_arraylen = (short)list.Length });
                 return;
             }
@@ -111,14 +80,24 @@ namespace StandInServer
             s.Send(14106, new CMD_TRADE_RESULTSC { m_bResult = result });
         }
 
-        /// <summary>Pays price in a currency; false when the role has too little.</summary>
-        static bool Pay(Session s, int currency, long price, List<int> changed)
+        /// <summary>The attribute holding a currency when the role has price of it, else -1.</summary>
+        static int Affords(Session s, int currency, long price)
         {
             int attr = World.CurrencyAttr(currency);
-            if (attr < 0 || s.Role.Attr[attr] < price) return false;
+            return attr < 0 || s.Role.Attr[attr] < price ? -1 : attr;
+        }
+
+        /// <summary>Pays price and puts the goods in the bag: TradeOk, TradeNoMoney, or TradeBagFull (nothing paid).</summary>
+        static byte PayInto(Session s, int currency, long price, int itemId, int count)
+        {
+            int attr = Affords(s, currency, price);
+            if (attr < 0) return TradeNoMoney;
+            List<int> slots = s.World.Place(s.Role.Bag, s.Role.BagSize, itemId, count);
+            if (slots == null) return TradeBagFull;
             s.Role.Attr[attr] -= (uint)price;
-            changed.Add(attr);
-            return true;
+            PushAttrs(s, attr);
+            PushBag(s, slots);
+            return TradeOk;
         }
 
         static void OnShopBuy(Session s, byte[] msg, int len)
@@ -129,39 +108,25 @@ namespace StandInServer
             List<ItemData> stock = s.World.Stock(s.Role.CurrentShop, ShopTurn(s, s.Role.CurrentShop));
             if (cs.m_bCommID >= stock.Count) { TradeResult(s, TradeFailed); return; }
             ItemData item = stock[cs.m_bCommID];
-            if (s.World.FreeSlots(s.Role) == 0 && !HasStack(s.Role, item.ID)) { TradeResult(s, TradeBagFull); return; }
-            var attrs = new List<int>();
-            if (!Pay(s, item.buyCurrency, item.buyPrice, attrs)) { TradeResult(s, TradeNoMoney); return; }
-            List<byte> slots = s.World.AddToBag(s.Role, item.ID, 1);
-            PushAttrs(s, attrs.ToArray());
-            PushBag(s, slots);
-            TradeResult(s, TradeOk);
-        }
-
-        static bool HasStack(Role role, int itemId)
-        {
-            foreach (BagItem it in role.ShopBag.Values)
-                if (it.ItemId == itemId && it.Count < World.StackMax) return true;
-            return false;
+            TradeResult(s, PayInto(s, item.buyCurrency, item.buyPrice, item.ID, 1));
         }
 
         static void OnShopSell(Session s, byte[] msg, int len)
         {
             var cs = new CMD_TRADE_SELLCS();
             cs.Decode(ref msg, 0, len);
-            BagItem it;
-            if (s.Role == null || !s.Role.ShopBag.TryGetValue(cs.m_bPos, out it) || it.ItemId != cs.m_wItemID
-                || cs.m_dwCount == 0 || cs.m_dwCount > it.Count) { TradeResult(s, TradeFailed); return; }
-            ItemData data = s.World.Item(it.ItemId);
+            PackItem it = s.Role == null || cs.m_bPos >= s.Role.BagSize ? null : s.Role.Bag[cs.m_bPos];
+            if (it == null || it.BaseId != cs.m_wItemID || cs.m_dwCount == 0 || cs.m_dwCount > it.Count) { TradeResult(s, TradeFailed); return; }
+            ItemData data = s.World.Item(it.BaseId);
             int attr = data == null ? -1 : World.CurrencyAttr(data.sellCurrency);
             if (attr < 0) { TradeResult(s, TradeFailed); return; }
-            it.Count -= cs.m_dwCount;
-            if (it.Count == 0) s.Role.ShopBag.Remove(cs.m_bPos);
+            it.Count -= (byte)cs.m_dwCount;
+            if (it.Count == 0) s.Role.Bag[cs.m_bPos] = null;
             s.Role.Attr[attr] += (uint)(data.sellPrice * cs.m_dwCount);
-            s.Role.BuyBack.Add(new BagItem { ItemId = it.ItemId, Count = cs.m_dwCount });
+            s.Role.BuyBack.Add(new PackItem { BaseId = it.BaseId, Count = (byte)cs.m_dwCount });
             if (s.Role.BuyBack.Count > World.BuyBackMax) s.Role.BuyBack.RemoveAt(0);
             PushAttrs(s, attr);
-            PushBag(s, new[] { cs.m_bPos });
+            PushBag(s, new int[] { cs.m_bPos });
             TradeResult(s, TradeOk);
         }
 
@@ -169,18 +134,13 @@ namespace StandInServer
         {
             var cs = new CMD_TRADE_REPURCHASECS();
             cs.Decode(ref msg, 0, len);
-            if (s.Role == null || cs.m_bPos >= s.Role.BuyBack.Count || s.Role.BuyBack[cs.m_bPos].ItemId != cs.m_wItemID)
+            if (s.Role == null || cs.m_bPos >= s.Role.BuyBack.Count || s.Role.BuyBack[cs.m_bPos].BaseId != cs.m_wItemID)
             { TradeResult(s, TradeFailed); return; }
-            BagItem back = s.Role.BuyBack[cs.m_bPos];
-            ItemData data = s.World.Item(back.ItemId);
-            if (data == null || s.World.FreeSlots(s.Role) == 0) { TradeResult(s, TradeBagFull); return; }
-            var attrs = new List<int>();
-            if (!Pay(s, data.sellCurrency, (long)data.sellPrice * back.Count, attrs)) { TradeResult(s, TradeNoMoney); return; }
-            s.Role.BuyBack.RemoveAt(cs.m_bPos);
-            List<byte> slots = s.World.AddToBag(s.Role, back.ItemId, back.Count);
-            PushAttrs(s, attrs.ToArray());
-            PushBag(s, slots);
-            TradeResult(s, TradeOk);
+            PackItem back = s.Role.BuyBack[cs.m_bPos];
+            ItemData data = s.World.Item(back.BaseId);
+            byte result = data == null ? TradeFailed : PayInto(s, data.sellCurrency, (long)data.sellPrice * back.Count, back.BaseId, back.Count);
+            if (result == TradeOk) s.Role.BuyBack.RemoveAt(cs.m_bPos);
+            TradeResult(s, result);
         }
 
         /// <summary>14107: every shop is open (state 0); the mystical shop's stock turns over every hour.</summary>
@@ -196,10 +156,10 @@ namespace StandInServer
         {
             var cs = new CMD_TRADE_MANUAL_REFRESHCS();
             cs.Decode(ref msg, 0, len);
-            var attrs = new List<int>();
-            if (s.Role == null || !Pay(s, 3, 50, attrs)) return;
+            if (s.Role == null || s.Role.Gold < 50) return;
+            s.Role.Gold -= 50;
             s.Role.ShopTurns[cs.m_bShopID] = ShopTurn(s, cs.m_bShopID) + 1;
-            PushAttrs(s, attrs.ToArray());
+            PushAttrs(s, World.AttrGold);
             SendShopList(s, cs.m_bShopID);
         }
 
@@ -248,17 +208,8 @@ namespace StandInServer
             int count = Math.Max(1, cs.m_nCnt);
             if (s.Role != null && goods != null)
             {
-                long price = (long)goods.m_dwBasicValue * count;
-                if (s.Role.Gold < price) sc.m_nResult = 2;
-                else if (s.World.FreeSlots(s.Role) == 0 && !HasStack(s.Role, goods.m_dwItemId)) sc.m_nResult = 4;
-                else
-                {
-                    s.Role.Gold -= (uint)price;
-                    List<byte> slots = s.World.AddToBag(s.Role, goods.m_dwItemId, (uint)count);
-                    PushAttrs(s, World.AttrGold);
-                    if (slots != null) PushBag(s, slots);
-                    sc.m_nResult = 5;
-                }
+                byte result = PayInto(s, 3, (long)goods.m_dwBasicValue * count, goods.m_dwItemId, count);
+                sc.m_nResult = result == TradeOk ? 5 : result == TradeNoMoney ? 2 : 4;
             }
             s.Send(14126, sc);
         }
