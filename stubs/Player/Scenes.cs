@@ -127,6 +127,7 @@ namespace Player
                     Toggle(root, "ButtonController/TattooFunction", "SoulCatch");
                     Toggle(root, "ButtonController/MiracleFunction", "MiracleUI");
                     SocialContent(root);
+                    ShopsContent(root);
                 } },
         };
 
