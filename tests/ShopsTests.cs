@@ -35,7 +35,7 @@ namespace Tests
             return role;
         }
 
-        /// <summary>The bag's shop button opens the NPC shop; its first row is the healing draught (ItemData 2, 100 coins).</summary>
+        /// <summary>The bag's shop button opens the NPC shop; its first row is the healing draught (ItemData 3001, 100 coins).</summary>
         static void OpenShop(GameSession game)
         {
             game.Run("click GUI/MainUI/ButtonController/BagFunction");
@@ -52,12 +52,12 @@ namespace Tests
             using (var game = new GameSession())
             {
                 Role role = EnterCity(game, copper: 1000);
-                int before = game.Server.WithWorld(w => World.CountOf(role, 2));
+                int before = game.Server.WithWorld(w => World.CountOf(role, 3001));
                 OpenShop(game);
                 game.Run("click GUI/MainUI/TextTip/Button");
                 game.WaitFor("UIMsgCenter", "Bought for 100 Coins.");
                 game.WaitFor("GUI/MainUI/MasterInfo/Coin", "900");
-                Assert.Equal(before + 1, game.Server.WithWorld(w => World.CountOf(role, 2)));
+                Assert.Equal(before + 1, game.Server.WithWorld(w => World.CountOf(role, 3001)));
             }
         }
 
@@ -72,6 +72,44 @@ namespace Tests
                 game.Run("click GUI/MainUI/TextTip/Button");
                 game.WaitFor("UIMsgCenter", "Not enough coins.");
                 Assert.DoesNotContain((ushort)14103, game.Server.ReceivedCommands);
+            }
+        }
+
+        /// <summary>The mall's first page; its first goods are the healing draught, on sale at 4 of its 5 gold.</summary>
+        static void BuyInMall(GameSession game)
+        {
+            game.Run("click GUI/MainUI/btn_mall");
+            game.WaitFor("GUI/MainUI/MallUI/PanelGrid", "Healing Draught");
+            game.Run("click GUI/MainUI/MallUI/PanelGrid/MallPanel(Clone)/Goods0");
+            game.WaitFor("UIMsgCenter/MessageBox", "Buy Healing Draught?");
+            game.Run("click " + YES);
+        }
+
+        // Job 25: buying in the mall takes the gold and puts the goods in the bag.
+        [Fact]
+        public void MallBuyTakesGoldAndFillsBag()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, gold: 100);
+                BuyInMall(game);
+                game.WaitFor("UIMsgCenter", "Bought.");
+                game.WaitFor("GUI/MainUI/MallUI/GoldLabel", "96");
+                Assert.Equal(1, game.Server.WithWorld(w => World.CountOf(role, 3001)));
+            }
+        }
+
+        // Too little gold: the server refuses and the game offers to recharge.
+        [Fact]
+        public void MallBuyWithTooLittleGoldOffersRecharge()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, gold: 3);
+                BuyInMall(game);
+                game.WaitFor("UIMsgCenter/MessageBox", "Not enough gold. Recharge now?");
+                Assert.Equal(0, game.Server.WithWorld(w => World.CountOf(role, 3001)));
+                Assert.Equal(3u, role.Gold);
             }
         }
     }

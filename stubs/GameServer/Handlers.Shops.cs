@@ -21,7 +21,7 @@ namespace StandInServer
             s.MainHandlers[14105] = OnShopBuyBack;
             s.MainHandlers[14107] = OnShopStatus;
             s.MainHandlers[14108] = OnShopRefresh;
-            s.MainHandlers[14124] = OnMallList;
+            s.MainHandlers[14124] = (s2, msg, len) => SendMallList(s2);
             s.MainHandlers[14125] = OnMallLimit;
             s.MainHandlers[14126] = OnMallBuy;
             s.MainHandlers[(ushort)MSG.TRADE_MELVERO_ORDERCS] = OnMelveRoOrder;
@@ -165,7 +165,8 @@ namespace StandInServer
 
         static byte[] Utf8(string text) { return Encoding.UTF8.GetBytes(text ?? string.Empty); }
 
-        /// <summary>The mall sells, for gold, every table item that has a gold price; hot items are the first four.</summary>
+        /// <summary>The mall sells, for gold (money type 1), every table item that has a gold price: gift boxes (ItemData
+        /// type 3) under gifts (4), the others under items (3); the first four are also hot, at 80% of the price (discount 8 tenths).</summary>
         static List<MallItem> MallGoods(Session s)
         {
             var goods = new List<MallItem>();
@@ -177,24 +178,24 @@ namespace StandInServer
                 byte[] name = Utf8(row.name), desc = Utf8(row.description);
                 goods.Add(new MallItem
                 {
-                    m_dwMallId = 1000 + row.ID, m_dwHot = goods.Count < 4 ? 1 : 0, m_dwType = row.type == 1 ? 1 : 2, m_dwItemId = row.ID,
+                    m_dwMallId = 1000 + row.ID, m_dwDiscountFlag = goods.Count < 4 ? 1 : 0, m_dwDiscount = 8, m_dwType = row.type == 3 ? 4 : 3, m_dwItemId = row.ID,
                     m_szItemName = name, m_szItemName_arraylen = (short)name.Length, m_szItemDesc = desc, m_szItemDesc_arraylen = (short)desc.Length,
-                    m_dwMoneyType = 2, m_dwBasicValue = price,
+                    m_dwMoneyType = 1, m_dwBasicValue = price,
                 });
             }
             return goods;
         }
 
-        static void OnMallList(Session s, byte[] msg, int len)
+        static void SendMallList(Session s)
         {
-            var cs = new CMD_TRADE_MALL_LISTCS();
-            cs.Decode(ref msg, 0, len);
             List<MallItem> goods = MallGoods(s);
             s.Send(14124, new CMD_TRADE_MALL_LISTSC { m_nTotal = goods.Count, m_nIndex = 0, m_arrItemList = goods.ToArray(), m_arrItemList_arraylen = (short)goods.Count });
         }
 
+        /// <summary>14125: the goods list (14124) comes first, then the limits — none here.</summary>
         static void OnMallLimit(Session s, byte[] msg, int len)
         {
+            SendMallList(s);
             s.Send(14125, new CMD_TRADE_MALL_LIMITSC { m_arrItemList = new MallLimitItem[0] });
         }
 
@@ -208,7 +209,8 @@ namespace StandInServer
             int count = Math.Max(1, cs.m_nCnt);
             if (s.Role != null && goods != null)
             {
-                byte result = PayInto(s, 3, (long)goods.m_dwBasicValue * count, goods.m_dwItemId, count);
+                long price = goods.m_dwDiscountFlag != 0 ? goods.m_dwBasicValue * goods.m_dwDiscount / 10 : goods.m_dwBasicValue;
+                byte result = PayInto(s, 3, price * count, goods.m_dwItemId, count);
                 sc.m_nResult = result == TradeOk ? 5 : result == TradeNoMoney ? 2 : 4;
             }
             s.Send(14126, sc);

@@ -17,6 +17,16 @@ namespace Player
             // shop: the bag's shop button opens the NPC shop
             Block(root, "ShopUI", true, "ShopView", "UIBlock Opened=False");
             Tap(root, "ItemBagUI/ShopButton", "ItemBagUI", "IsButtonA");
+            // mall: a page (a prefab) shows four goods
+            var page = (GameObject)Resources.Load("Prefabs/UI/MallPanel");
+            var panel = page.AddComponent(FindType("MallPanel"));
+            var goods = System.Array.CreateInstance(FindType("MallShowItem"), 4);
+            for (int i = 0; i < 4; i++) goods.SetValue(Child(page, "Goods" + i, "MallShowItem").GetComponent(FindType("MallShowItem")), i);
+            Set(panel, "ShowItems", goods);
+            Toggle(root, "btn_mall", "MallUI");
+            Block(root, "MallUI", true, "MallUIView", "UIBlock Opened=False");
+            Set(root.transform.Find("MallUI").GetComponent(FindType("MallUIView")), "MainInfoPanel", page);
+            Object.DestroyImmediate(root.transform.Find("MallUI/MainInfoPanel").gameObject);   // the blank filled in for the field
         }
     }
 }
