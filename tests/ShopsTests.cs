@@ -112,5 +112,29 @@ namespace Tests
                 Assert.Equal(3u, role.Gold);
             }
         }
+
+        // Job 26 (and the MelveRo pay of job 2): the crystal icon opens Recharge; a product's order goes to the pay
+        // SDK, whose stand-in answers unpaid, so nothing is given until the pay platform tells the server it is paid.
+        [Fact]
+        public void RechargeGivesCrystalsOnlyWhenPaid()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, gold: 0);
+                game.Run("click GUI/MainUI/MasterInfo/Crystal");
+                game.WaitFor("GUI/MainUI/Recharge/List", "60 Crystals");
+                game.Run("click GUI/MainUI/Recharge/List/RechargeShopItem");
+                game.WaitFor("GUI/MainUI/Recharge", "60 Crystals");
+                string order = null;
+                for (int i = 0; i < 50 && order == null; i++, game.Run("wait 0.2"))
+                    order = game.Server.WithWorld(w => role.Orders.Keys.FirstOrDefault());
+                Assert.NotNull(order);
+                game.Run("wait 0.5");
+                Assert.Contains("MelveRo native: pay on server 1 not made", game.Log);
+                Assert.Equal(0u, game.Server.WithWorld(w => role.Gold));
+                Assert.True(game.Server.WithWorld(w => w.PayOrder(order)));
+                game.WaitFor("GUI/MainUI/MasterInfo/Money", "60");
+            }
+        }
     }
 }

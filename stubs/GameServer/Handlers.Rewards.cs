@@ -239,6 +239,13 @@ namespace StandInServer
         /// <summary>Gift codes this server hands out, and the gold each gives.</summary>
         public readonly Dictionary<string, uint> GiftCodes = new Dictionary<string, uint> { { "WELCOME", 100 } };
 
+        public bool PhoneBound(Account account)
+        {
+            foreach (Role role in account.Roles.Values)
+                if (role.PhoneBound) return true;
+            return false;
+        }
+
         public bool PhoneTaken(string phone, Role self)
         {
             foreach (Account account in Accounts.Values)

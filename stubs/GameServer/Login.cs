@@ -37,6 +37,10 @@ namespace StandInServer
                 m_szLoginMsg = new byte[0],
                 m_stAccountInfo = new AccountInfo { m_abInfoArray = new byte[2], m_abInfoArray_arraylen = 2 },
             };
+            // flag bit 3: an account registered at the account service (not a guest) is bound; bit 0: its phone is bound
+            Account known;
+            if (s.World.Accounts.TryGetValue(name, out known))
+                sc.m_stAccountInfo.m_dwAccountFlag = (known.Password != null ? 8u : 0u) | (s.World.PhoneBound(known) ? 1u : 0u);
             if (!SameVersion(version, s.World.ClientVersion))
                 sc.m_nResult = 10000;
             else if (name.Length == 0)

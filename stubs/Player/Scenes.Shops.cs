@@ -27,6 +27,10 @@ namespace Player
             Block(root, "MallUI", true, "MallUIView", "UIBlock Opened=False");
             Set(root.transform.Find("MallUI").GetComponent(FindType("MallUIView")), "MainInfoPanel", page);
             Object.DestroyImmediate(root.transform.Find("MallUI/MainInfoPanel").gameObject);   // the blank filled in for the field
+            // recharge (opened by the HUD's crystal icon): a tap on a product orders it through the pay SDK (IAP)
+            Block(root, "Recharge", true, "RechargeView", "UIBlock Opened=False");
+            Tap(root, "Recharge/List/RechargeShopItem", "Recharge/List/RechargeShopItem", "BuyProduct");
+            if (Object.FindObjectOfType(FindType("IAP")) == null) Child(root, "IAP", "IAP");
         }
     }
 }

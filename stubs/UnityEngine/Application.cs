@@ -28,7 +28,7 @@ namespace UnityEngine
         public static string temporaryCachePath { get { return DataDir; } }
         public static string streamingAssetsPath { get { return Path.Combine(DataDir, "StreamingAssets"); } }
 
-        public static RuntimePlatform platform { get { return RuntimePlatform.WindowsPlayer; } }
+        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }   // the MelveRo Android build (URLs name android/melvero_hi)
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
