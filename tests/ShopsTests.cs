@@ -136,5 +136,63 @@ namespace Tests
                 game.WaitFor("GUI/MainUI/MasterInfo/Money", "60");
             }
         }
+
+        /// <summary>The welfare list from its main button; its rows: salary, login reward, welfare chest, seven-day
+        /// gift, gift bags, gang salary.</summary>
+        static void OpenWelfare(GameSession game)
+        {
+            game.Run("click GUI/MainUI/ButtonController/SignInFunction");
+            game.WaitFor("GUI/MainUI/SignIn/List", "Welfare chest");
+        }
+
+        // Job 30: the daily salary is taken once a day: coins paid, its row marked taken.
+        [Fact]
+        public void WelfareSalaryPaysCoinsOnce()
+        {
+            using (var game = new GameSession())
+            {
+                EnterCity(game, copper: 1000);
+                OpenWelfare(game);
+                game.Run("click GUI/MainUI/SignIn/List/SignInItem");
+                game.WaitFor("GUI/MainUI/SignIn/Box", "Take your daily coins.");
+                game.Run("click GUI/MainUI/SignIn/Box/Button1");
+                game.WaitFor("UIMsgCenter", "Salary taken.");
+                game.WaitFor("GUI/MainUI/MasterInfo/Coin", "2000");
+                game.WaitFor("GUI/MainUI/SignIn/List/SignInItem", "Taken");
+            }
+        }
+
+        // The welfare chest costs crystals: with too few the game offers to recharge, and nothing is asked of the server.
+        [Fact]
+        public void WelfareChestWithTooFewCrystalsOffersRecharge()
+        {
+            using (var game = new GameSession())
+            {
+                EnterCity(game, gold: 0);
+                OpenWelfare(game);
+                game.Run("click GUI/MainUI/SignIn/List/SignInItem(Clone)#1");
+                game.WaitFor("GUI/MainUI/SignIn/Box", "Welfare chest");
+                game.Run("click GUI/MainUI/SignIn/Box/Button1");
+                game.WaitFor("UIMsgCenter/MessageBox", "Not enough crystal. Recharge now?");
+                Assert.DoesNotContain((ushort)CProto.MsgCode.MSG_BENEFIT_GETCS, game.Server.ReceivedCommands);
+            }
+        }
+
+        // Job 31: the seven-day gift of day 1, from the welfare list, goes into the bag once.
+        [Fact]
+        public void SevenDayGiftFillsBag()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game);
+                OpenWelfare(game);
+                game.Run("click GUI/MainUI/SignIn/List/SignInItem(Clone)#2");
+                game.WaitFor("GUI/MainUI/SevenDaysGiftUI/Table", "item3001");
+                game.Run("click GUI/MainUI/SevenDaysGiftUI/GetGiftButton");
+                game.WaitFor("UIMsgCenter", "Today's gift is in your bag.");
+                Assert.Equal(1, game.Server.WithWorld(w => World.CountOf(role, 3001)));
+                game.WaitFor("GUI/MainUI/SignIn/List/SignInItem(Clone)#2", "Taken");
+            }
+        }
     }
 }

@@ -51,7 +51,7 @@ namespace StandInServer
                 m_bLoginStatus = r.LoginTaken ? BenefitTaken : BenefitReady,
                 m_bTreasureStatus = r.WelfareLeft > 0 ? BenefitReady : BenefitTaken,
                 m_bTreasureCount = (uint)r.WelfareLeft,
-                m_bSevendaysStatus = (byte)(r.Attr[(int)CONSTANT.LIFEATT_SEVENDAY_LAST_DATE] == (uint)Today() ? 1 : 0),
+                m_bSevendaysStatus = SevenDayDue(r) ? BenefitReady : BenefitTaken,
             });
         }
 
@@ -125,20 +125,60 @@ namespace StandInServer
             s.Send((ushort)MsgCode.MSG_BENEFIT_GETSC, sc);
         }
 
-        /// <summary>12311: the seven-day gift of today, once a day for seven days (result 1 taken, 0 nothing to take).</summary>
+        /// <summary>The seven-day gift of a day (1–7): that many healing draughts and a stamina tonic.</summary>
+        static SevenDaysGift[] SevenDayItems(int day)
+        {
+            return new[] { new SevenDaysGift { m_dwItemID = 3001, m_dwNum = day }, new SevenDaysGift { m_dwItemID = 3004, m_dwNum = 1 } };
+        }
+
+        static bool SevenDayDue(Role r)
+        {
+            return r.Attr[(int)CONSTANT.LIFEATT_SEVENDAY_COUNT] < 7 && r.Attr[(int)CONSTANT.LIFEATT_SEVENDAY_LAST_DATE] != (uint)Today();
+        }
+
+        /// <summary>12310 (at enter): the seven-day gift's day and items; status 1 while today's gift is still to take.</summary>
+        static void SendSevenDays(Session s)
+        {
+            Role r = s.Role;
+            uint count = r.Attr[(int)CONSTANT.LIFEATT_SEVENDAY_COUNT];
+            bool due = SevenDayDue(r);
+            int day = (int)Math.Max(1, Math.Min(7, due ? count + 1 : count));
+            SevenDaysGift[] items = SevenDayItems(day);
+            s.Send(12310, new CMD_BENEFIT_SEVENDAYS_GIFT_ITEMINFOSC
+            {
+                m_bStatus = (byte)(due ? 1 : 0), m_bDay = (byte)day, m_astBuddy = new SevenDaysBuddy[0],
+                m_astItem = items, m_astItem_arraylen = (short)items.Length,
+            });
+        }
+
+        /// <summary>12311: today's seven-day gift into the bag (result 0), once a day for seven days: 2 already taken
+        /// today, 3 all seven taken, 1 no room in the bag.</summary>
         static void OnSevenDaysGet(Session s, byte[] msg, int len)
         {
             if (s.Role == null) return;
             Role r = s.Role;
             int count = (int)CONSTANT.LIFEATT_SEVENDAY_COUNT, last = (int)CONSTANT.LIFEATT_SEVENDAY_LAST_DATE;
-            var sc = new CMD_BENEFIT_SEVENDAYS_GIFT_GETSC();
-            if (r.Attr[count] < 7 && r.Attr[last] != (uint)Today())
+            var sc = new CMD_BENEFIT_SEVENDAYS_GIFT_GETSC { m_bResult = 3 };
+            if (r.Attr[count] < 7 && r.Attr[last] == (uint)Today()) sc.m_bResult = 2;
+            else if (r.Attr[count] < 7)
             {
-                r.Attr[count]++;
-                r.Attr[last] = (uint)Today();
-                r.Gold += 10 * r.Attr[count];
-                PushAttrs(s, count, last, World.AttrGold);
+                var slots = new List<int>();
+                var placed = new List<PackItem>((PackItem[])r.Bag.Clone());
+                foreach (SevenDaysGift g in SevenDayItems((int)r.Attr[count] + 1))
+                {
+                    List<int> at = s.World.Place(r.Bag, r.BagSize, g.m_dwItemID, g.m_dwNum);
+                    if (at == null) { placed.CopyTo(r.Bag); slots = null; break; }
+                    slots.AddRange(at);
+                }
                 sc.m_bResult = 1;
+                if (slots != null)
+                {
+                    r.Attr[count]++;
+                    r.Attr[last] = (uint)Today();
+                    PushAttrs(s, count, last);
+                    PushBag(s, slots);
+                    sc.m_bResult = 0;
+                }
             }
             s.Send(12311, sc);
         }

@@ -216,6 +216,13 @@ namespace StandInServer
             s.Send(14126, sc);
         }
 
+        /// <summary>At enter-game: the recharge products and the seven-day gift.</summary>
+        public static void EnterShops(Session s)
+        {
+            PushRechargeProducts(s);
+            SendSevenDays(s);
+        }
+
         /// <summary>The recharge products, one per RechargeInfoData row in row order (VIPManager pairs them by position):
         /// the IAP id is "crystal" + the crystals it gives.</summary>
         public static void PushRechargeProducts(Session s)

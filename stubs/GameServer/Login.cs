@@ -131,7 +131,7 @@ namespace StandInServer
             var init = new CMD_GAME_INITSC { m_arrInit = s.World.InitData.ToArray() };
             init.m_arrInit_arraylen = (short)init.m_arrInit.Length;
             s.Send((ushort)SERVER_CMD.PLAYER_INITDATA, init);
-            Handlers.PushRechargeProducts(s);
+            Handlers.EnterShops(s);
             s.Send(Ids.AloginFin, new CMD_ALOGIN_FINSC { m_NPCInfo = new NPCName[0] });
         }
 

@@ -10,6 +10,9 @@ namespace StandInServer
 {
     public partial class Role
     {
+        /// <summary>Every role has the welfare features open (LIFEATT_TURNON_FEATURE bits 18 salary, 19 welfare).</summary>
+        public Role() { Attr[(int)CONSTANT.LIFEATT_TURNON_FEATURE] = (1u << 18) | (1u << 19); }
+
         /// <summary>What the role sold, newest last; the index is the slot CMD_TRADE_REPURCHASECS names.</summary>
         public readonly List<PackItem> BuyBack = new List<PackItem>();
         /// <summary>Mall purchases per mall id (the per-person limit counts them).</summary>
@@ -28,6 +31,10 @@ namespace StandInServer
         private int _nextOrder = 1;
 
         private readonly Dictionary<string, object> _tables = new Dictionary<string, object>();
+
+        /// <summary>The features this server opens (CMD_GAME_INITSC → GameSettingModule.OpenFunction): gift codes,
+        /// the first-charge gift, invite codes and the seven-day gift on; WeChat and the QQ group off.</summary>
+        public World() { InitData.AddRange(new[] { 1, 0, 1, 1, 1, 0 }); }
 
         /// <summary>A table of the client's (Resources/Data/&lt;name&gt;.bytes beside this program) read with its own Decode,
         /// rows in id order; empty when the file is not there.</summary>

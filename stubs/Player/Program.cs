@@ -113,7 +113,7 @@ namespace Player
             return true;
         }
 
-        /// <summary>An existing object by its path from a root ("GUI/LoginUI/Start"); nothing is created.</summary>
+        /// <summary>An existing object by its path from a root ("GUI/LoginUI/Start", "GUI/X/List/Row(Clone)#2"); nothing is created.</summary>
         public static GameObject FindPath(string path)
         {
             string[] names = path.Trim('/').Split('/');
@@ -121,8 +121,12 @@ namespace Player
             Transform t = root == null ? null : root.transform;
             for (int i = 1; t != null && i < names.Length; i++)
             {
+                // "name#n": the n-th (from 0) of the children of that name, as a list's rows are all "Row(Clone)"
+                string name = names[i];
+                int n = 0, hash = name.LastIndexOf('#');
+                if (hash > 0 && int.TryParse(name.Substring(hash + 1), out n)) name = name.Substring(0, hash);
                 Transform next = null;
-                foreach (Transform c in t) if (c.name == names[i]) { next = c; break; }
+                foreach (Transform c in t) if (c.name == name && n-- == 0) { next = c; break; }
                 t = next;
             }
             return t == null ? null : t.gameObject;
