@@ -49,6 +49,7 @@ namespace Player
         public void Boot()
         {
             Host.SceneBuilder = Scenes.Build;
+            Host.PrefabBuilder = Scenes.BuildPrefab;
             Host.BuildScene(Scenes.BuildBoot);
             Tick();
         }

@@ -64,6 +64,16 @@ namespace Player
         // scripts. Run after the root is made, before anything wakes.
         static readonly Dictionary<string, Action<GameObject>> Content = new Dictionary<string, Action<GameObject>>(StringComparer.OrdinalIgnoreCase)
         {
+            // The GUI parts PreloadState removes from the boot GUI come back with this scene; the HUD root holds the
+            // characters' name and life bars.
+            { "GUIPreloadScene", root =>
+                {
+                    var gui = GameObject.Find("/GUI");
+                    Child(gui, "HUDCamera", "UnityEngine.Camera").tag = "HUDCamera";
+                    Child(gui, "FrontUI");
+                    Child(gui, "FrontUICamera", "UnityEngine.Camera");
+                    Child(gui, "CharacterHUDRoot", "HUDRoot");
+                } },
             { "LoginUI", root =>
                 {
                     Tap(root, "MainLogin/StartButton", "MainLogin", "OnStartClick");
@@ -80,7 +90,11 @@ namespace Player
                     Set(grid, "MaxRows", 20);
                 } },
             // The create-role stage: its camera plays the class clips; the class models are found by name.
-            { "Login", root => Root("Main Camera", "UnityEngine.Camera", "UnityEngine.Animation", "MotionBlur").tag = "MainCamera" },
+            { "Login", root =>
+                {
+                    Root("Main Camera", "UnityEngine.Camera", "UnityEngine.Animation", "MotionBlur").tag = "MainCamera";
+                    for (int i = 1; i <= 6; i++) Set(Child(root, "role" + i, "UnityEngine.Animation", "LoginRole").GetComponent(FindType("LoginRole")), "RoleID", i);
+                } },
             { "CreateRoleUI", root =>
                 {
                     var items = new List<Component>();
@@ -133,6 +147,7 @@ namespace Player
         static void Tap(GameObject root, string path, string target, string method)
         {
             var button = (UIButtonMessage)root.transform.Find(path).gameObject.AddComponent(typeof(UIButtonMessage));
+            if (button.target != null) UnityEngine.Object.DestroyImmediate(button.target);   // a blank filled in for the field
             button.target = target.Length == 0 ? root : root.transform.Find(target).gameObject;
             button.functionName = method;
         }
@@ -199,7 +214,7 @@ namespace Player
             Child(gui, "HUDCamera", "UnityEngine.Camera").tag = "HUDCamera";
             Child(gui, "FrontUI");
             Child(gui, "FrontUICamera", "UnityEngine.Camera");
-            Child(gui, "CharacterHUDRoot");
+            Child(gui, "CharacterHUDRoot", "HUDRoot");
             Root("Interchange");
             Root("Main Camera", "UnityEngine.Camera").tag = "MainCamera";
             // The managers wake before BootScript, which finds them in its Awake.
@@ -213,6 +228,13 @@ namespace Player
             // The SDK's native side answers to this object by name; it lives as long as the game.
             Root("MelveRoMessageReceiver", "MelveRoMessageReceiver").tag = "NotDestroy";
             Root("BootScript", "BootScript");
+        }
+
+        /// <summary>Host.PrefabBuilder: a character model (RoleBaseParam.appearance) has its head-up anchor, where
+        /// the name and life bars hang.</summary>
+        public static void BuildPrefab(string path, GameObject prefab)
+        {
+            if (path.StartsWith("Prefabs/Character/")) prefab.transform.Find("v_hud");
         }
 
         /// <summary>Host.SceneBuilder: creates the root of a scene the code loads.</summary>

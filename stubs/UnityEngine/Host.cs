@@ -22,6 +22,8 @@ namespace UnityEngine
 
         /// <summary>Creates the root objects of a scene by name (set by the Player).</summary>
         public static Action<string> SceneBuilder;
+        /// <summary>Adds what the editor authored inside a prefab (by its resource path) to its blank placeholder.</summary>
+        public static Action<string, GameObject> PrefabBuilder;
         /// <summary>Folder that Resources.Load reads text assets from.</summary>
         public static string ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
         public static readonly List<string> OpenedURLs = new List<string>();

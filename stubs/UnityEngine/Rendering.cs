@@ -27,6 +27,8 @@ namespace UnityEngine
         {
             get
             {
+                // a renderer made in the editor has its (blank) material
+                if (shared.Length == 0 && go != null && go.placeholder) shared = new[] { new Material { name = go.name } };
                 if (instances == null) instances = shared.Select(m => m == null ? null : new Material(m)).ToArray();
                 return instances;
             }

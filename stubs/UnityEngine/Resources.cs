@@ -54,7 +54,9 @@ namespace UnityEngine
                 }
                 if (type == typeof(TextAsset)) return null;
             }
-            return MissingArt(shortName, type);
+            var art = MissingArt(shortName, type);
+            if (art is GameObject prefab) Host.PrefabBuilder?.Invoke(path, prefab);
+            return art;
         }
 
         // A blank stand-in for art made in the editor: a placeholder prefab, or an empty asset of the asked type.

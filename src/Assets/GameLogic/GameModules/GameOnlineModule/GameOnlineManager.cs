@@ -7,6 +7,7 @@ using System.Text;
 using Assets.Core;
 using Assets.Core.PAL;
 using Assets.GameLogic.GameModules.CharacterModule;
+using Assets.GameLogic.GameModules.VIPModule;
 using CProto;
 using UnityEngine;
 
@@ -268,6 +269,8 @@ namespace Assets.GameLogic.GameModules.GameOnlineModule
                 account.New = false;
             }
             Debug.Log("Login finished, " + _npcNames.Count + " NPC names.");
+            // The master is there (role info came first): the VIP levels are read against it.
+            Module<VIPManager>.Instance.InitialInfoData();
             if (!StateManager.Instance.ContainState("InGameState"))
             {
                 StateManager.Instance.PopToState("GameBaseState");
