@@ -35,7 +35,6 @@ namespace StandInServer
             s.MainHandlers[(ushort)ARENA_MSG.MSG_DO_ARENA_PK_CS] = OnArenaPK;
         }
 
-
         /// <summary>The main-port session of a role that is online, or null.</summary>
         static Session MainSession(Server server, Role role)
         {

@@ -8,7 +8,7 @@ using UnityEngine;
 
 namespace Player
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         // Scene name -> components of its root object, in the order they wake. A UI scene's root is
         // named after the scene and holds UILoadTriggle, which reports it to the SceneManager.
@@ -140,6 +140,7 @@ namespace Player
                     Toggle(root, "ButtonController/ForgeFunction", "EquipForge");
                     Toggle(root, "ButtonController/TattooFunction", "SoulCatch");
                     Toggle(root, "ButtonController/MiracleFunction", "MiracleUI");
+                    SocialContent(root);
                 } },
         };
 
@@ -209,8 +210,9 @@ namespace Player
         /// <summary>The boot scene: the objects BootScript and SceneManager look for.</summary>
         public static void BuildBoot()
         {
-            var gui = Root("GUI", "UIRoot", "GUIRoot");
+            var gui = Root("GUI", "UIRoot");
             Child(gui, "UICamera", "UnityEngine.Camera", "UICamera");
+            AddComponents(gui, new[] { "GUIRoot" });   // its UICamera field is the child above
             Child(gui, "HUDCamera", "UnityEngine.Camera").tag = "HUDCamera";
             Child(gui, "FrontUI");
             Child(gui, "FrontUICamera", "UnityEngine.Camera");
@@ -228,6 +230,10 @@ namespace Player
             // The SDK's native side answers to this object by name; it lives as long as the game.
             Root("MelveRoMessageReceiver", "MelveRoMessageReceiver").tag = "NotDestroy";
             Root("BootScript", "BootScript");
+            // The boot scene's objects live as long as the game: NotDestroyObject keeps them through level
+            // loads and DestroyLevelScene spares their tag.
+            foreach (var root in Host.Roots)
+                if (root.tag != "MainCamera") { root.tag = "NotDestroy"; AddComponents(root, new[] { "NotDestroyObject" }); }
         }
 
         /// <summary>Host.PrefabBuilder: a character model (RoleBaseParam.appearance) has its head-up anchor, where
