@@ -26,6 +26,9 @@ namespace Player
             { "CreateRoleUI", new[] { "CreateRoleUI", "UILoadTriggle" } },
             { "MainUI", new[] { "MainUI", "FunctionView", "UILoadTriggle" } },
             { "MainCity", new[] { "ScenePlayerRoot" } },
+            // city: the player's panel (top left) and the newcomer's guide arrow
+            { "MainUI/MasterInfo", new[] { "MasterInfoView" } },
+            { "MainUI/TyroUI", new[] { "TyroUI" } },
             // heroes: the hero screens' blocks and the main buttons that open them
             { "MainUI/btn_character", new[] { "UIToggleButton ToggleUIName=CharactorInfo" } },
             { "MainUI/btn_team", new[] { "UIToggleButton ToggleUIName=BarrackUI" } },
@@ -132,7 +135,6 @@ namespace Player
                     if (extra != null) UnityEngine.Object.DestroyImmediate(extra.gameObject);
                     Set(view, "btnCtl", controller);
                     // The player's panel (top left): the stamina button buys stamina, the crystal icon opens Recharge.
-                    Child(root, "MasterInfo", "MasterInfoView");
                     Tap(root, "MasterInfo/AddSP", "MasterInfo", "AddSP");
                     Toggle(root, "MasterInfo/Crystal", "Recharge");
                     // The main buttons of the item screens.
@@ -223,7 +225,7 @@ namespace Player
             Root("AudioManager", "AudioManager");
             Root("ResourceMgr", "ResourceMgr");
             Root("NetworkManager", "NetworkManager");
-            Root("SceneLoading", "SceneLoading");
+            Root("SceneLoading", "SceneLoading").transform.Find("RootObject/Sign/Sign1");   // the loading screen's turning sign
             var msgCenter = Root("UIMsgCenter", "UIMsgCenter");
             Tap(msgCenter, "MessageBox/BtnYes", "MessageBox", "OnButton1Click");
             Tap(msgCenter, "MessageBox/BtnNo", "MessageBox", "OnButton2Click");
