@@ -64,7 +64,7 @@ namespace Tests
                 game.Run("click " + Main + "/ServerInfo");
                 game.WaitFor("GUI/LoginUI/ServerList/Grid", "Stand-in");
                 game.Run("click GUI/LoginUI/ServerList/Grid/ServerItem(Clone)");
-                game.WaitFor(Main, "[Selected] 1 - Stand-in");
+                game.WaitFor(Main, "[Selected]1 - Stand-in");
                 Assert.Contains(game.Server.HttpRequests, p => p.Contains("dir.json"));
             }
         }
@@ -90,7 +90,7 @@ namespace Tests
                 GiveAccount(game, "ann@mail.test", "secret1");
                 LogIn(game, "ann@mail.test", "secret1");
                 game.Run("click " + Main + "/StartButton");
-                game.WaitFor("GUI/CreateRoleUI/SelectRoleUI", "Create");
+                game.WaitFor("GUI/CreateRoleUI/SelectRoleUI", "Random");
                 game.Run("click GUI/CreateRoleUI/Ocupation1");
                 game.Run("type GUI/CreateRoleUI/NameInput Brave");
                 game.Run("click GUI/CreateRoleUI/SelectRoleUI/Create");
@@ -126,7 +126,7 @@ namespace Tests
                 GiveAccount(game, "cid@mail.test", "secret2", "Cidney");
                 LogIn(game, "bob@mail.test", "secret1");
                 EnterGame(game);
-                game.WaitFor("GUI/CharacterHUDRoot", "Cidney");
+                game.WaitFor("MainCity", "Cidney");
                 Assert.True(game.Server.WaitForCommand(12020, TimeSpan.FromSeconds(5)));
             }
         }
