@@ -50,7 +50,7 @@ namespace Tests
                 EnterCity(game, "bob@mail.test");
                 game.Run("click " + UI + "ChatTable");
                 game.Run("click " + UI + "ChatUI/Send");
-                game.WaitFor(UI + "ChatUI/textList", "Type something to say first.");
+                game.WaitFor(UI + "ChatUI/textList", "Enter some text first.");
                 game.Run("type " + UI + "ChatUI/input hello all");
                 game.Run("click " + UI + "ChatUI/Send");
                 game.WaitFor(UI + "ChatUI/textList", "Bobby: hello all");

@@ -14,6 +14,16 @@ namespace Player
             AddComponents(go, components);
         }
 
+        /// <summary>A list's row template: a prefab in the editor (Resources), not a row left under the list.</summary>
+        static void RowPrefab(GameObject root, string path, string component, string field)
+        {
+            var list = root.transform.Find(path).GetComponent(FindType(component));
+            var f = list.GetType().GetField(field);
+            var filled = f.GetValue(list);
+            if (filled is GameObject) Object.DestroyImmediate((GameObject)filled);
+            f.SetValue(list, Resources.Load("Prefabs/UI/" + field, f.FieldType));
+        }
+
         static void SocialContent(GameObject root)
         {
             // chat: the ticker (ChatManager reads ChatView every frame, so the chat block wakes at load)
@@ -21,15 +31,26 @@ namespace Player
             Tap(root, "ChatTable", "ChatTable", "OpenChatWindow");
             Block(root, "ChatUI", true, "UIBlock Opened=False", "ChatView");
             Tap(root, "ChatUI/Send", "ChatUI", "SendMsg");
+            RowPrefab(root, "ChatTable", "ChatUITable", "ChatTextItem");
+            RowPrefab(root, "ChatUI/textList", "ChatUIList", "ChatTextItem");
+            // the ticker ChatView names is the main screen's, not a second one inside the chat block
+            var view = root.transform.Find("ChatUI").GetComponent(FindType("ChatView"));
+            Object.DestroyImmediate(root.transform.Find("ChatUI/table").gameObject);
+            Set(view, "table", root.transform.Find("ChatTable").GetComponent(FindType("ChatUITable")));
             // friends: the add box takes a name
             Toggle(root, "btn_friend", "RelationshipUI");
             Block(root, "RelationshipUI", false, "UIBlock", "RelationshipUI");
             Tap(root, "RelationshipUI/AddBtn", "RelationshipUI", "OnAdd");
             Tap(root, "RelationshipUI/relationshipBox/OK", "RelationshipUI/relationshipBox", "OnOK");
+            RowPrefab(root, "RelationshipUI/playerList", "RelationshipList", "RelationshipItem");
             // guild: list, create form, donation box
             Toggle(root, "btn_armygroup", "ArmyGroupUI");
-            Block(root, "ArmyGroupUI", false, "UIBlock", "ArmyGroupUIView");
-            Block(root, "ArmyGroupInfo", false, "UIBlock", "AGInfoView");
+            // the list and the create form take turns on the full-screen stack: the list is kept under the form
+            AddComponents(root.transform.Find("FullScreenStack").gameObject, new[] { "UIStack Name=FullScreen" });
+            Block(root, "ArmyGroupUI", false, "UIBlock Stack=FullScreen KeepInStack=True", "ArmyGroupUIView");
+            Block(root, "ArmyGroupInfo", false, "UIBlock Stack=FullScreen", "AGInfoView");
+            RowPrefab(root, "ArmyGroupUI/AGList", "ArmyGroupUIList", "ArmyGroupItem");
+            RowPrefab(root, "ArmyGroupUI/ManagerList", "AGManagerList", "AGManagerItem");
             Block(root, "ContributionUI", false, "UIBlock", "ContributionUIView");
             Tap(root, "ArmyGroupUI/CreateBtn", "ArmyGroupUI", "CreateAG");
             Tap(root, "ArmyGroupUI/DonateBtn", "ArmyGroupUI", "DonateAG");
