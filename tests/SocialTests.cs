@@ -72,6 +72,7 @@ namespace Tests
                 game.Run("type " + UI + "RelationshipUI/relationshipBox/NameInput Nobody");
                 game.Run("click " + UI + "RelationshipUI/relationshipBox/OK");
                 game.WaitFor(Notice, "There is no such player.");
+                game.Run("click " + Notice + "/MessageBox/BtnYes");
                 game.Run("click " + UI + "RelationshipUI/AddBtn");
                 game.Run("type " + UI + "RelationshipUI/relationshipBox/NameInput Cidney");
                 game.Run("click " + UI + "RelationshipUI/relationshipBox/OK");
@@ -97,6 +98,7 @@ namespace Tests
                 game.Run("type " + UI + "ArmyGroupInfo/NameBox Dragons");
                 game.Run("click " + UI + "ArmyGroupInfo/OK");
                 game.WaitFor(Notice, "Your guild is founded.");
+                game.WaitFor(UI + "ArmyGroupUI/ManagerList", "Bobby");
                 Assert.Equal("Dragons", game.Server.WithWorld(w => w.GangOf(bob).Name));
                 Assert.Equal(500000u, game.Server.WithWorld(w => bob.Copper));
             }

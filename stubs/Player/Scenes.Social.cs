@@ -62,6 +62,8 @@ namespace Player
             // arena: the rank list (TopUI) and the player's place and records (ArenaUI) share the block
             Toggle(root, "btn_arena", "ArenaUI");
             Block(root, "ArenaUI", false, "UIBlock", "ArenaUI", "TopUI");
+            RowPrefab(root, "ArenaUI/topListObj", "TopList", "HeroInfoPrefab");
+            RowPrefab(root, "ArenaUI/recordList", "RecordList", "recordPrefab");
         }
     }
 }
