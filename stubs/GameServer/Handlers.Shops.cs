@@ -41,37 +41,7 @@ namespace StandInServer
         /// <summary>Sends the bag slots that changed (an empty slot clears it on the client).</summary>
         public static void PushBag(Session s, IEnumerable<byte> slots)
         {
-            var objs = new List<PackObj>();
-            foreach (byte pos in slots)
-            {
-                BagItem it;
-                var obj = new PackObj { m_bPos = pos };
-                if (s.Role.ShopBag.TryGetValue(pos, out it))
-                {
-                    ItemData data = s.World.Item(it.ItemId);
-                    obj.m_dwObjectID = it.ObjectId;
-                    if (data != null && data.type == 1)
-                    {
-                        obj.m_bObjectType = (byte)CONSTANT.OBJEQUIP;
-                        obj.m_stEquip = new Equip { m_wBaseID = it.ItemId, m_stMosaicItems = new MosaicItemObj[0] };
-                    }
-                    else
-                    {
-                        obj.m_bObjectType = (byte)CONSTANT.OBJITEM;
-                        obj.m_stItem = new Item { m_wBaseID = it.ItemId, m_bCount = (byte)it.Count };
-                    }
-                }
-                objs.Add(obj);
-            }
-            s.Send((ushort)Cmd.CMD_CHANGE_CONTAINERS, new CMD_CHANGE_CONTAINERSC
-            {
-                m_dwRoleID = s.Role.RoleId,
-                m_stChgContainer = new CHANGE_CONTAINER
-                {
-                    m_bType = (byte)Domain.E_CONTAINER_TYPE.CONTAINER_TYPE_BAG,
-                    m_Container = objs.ToArray(), m_Container_arraylen = (short)objs.Count,
-                },
-            });
+            SendChange(s, World.ContainerBag, 0, s.Role.Bag, new List<byte>(slots).ConvertAll(p => (int)p));
         }
 
         static int ShopTurn(Session s, int shopId)
@@ -140,8 +110,8 @@ namespace StandInServer
 
         static bool HasStack(Role role, int itemId)
         {
-            foreach (BagItem it in role.ShopBag.Values)
-                if (it.ItemId == itemId && it.Count < World.StackMax) return true;
+            foreach (PackItem it in role.Bag)
+                if (it != null && it.BaseId == itemId && it.ObjectType == 6 && it.Count < World.MaxStack) return true;
             return false;
         }
 
@@ -149,16 +119,16 @@ namespace StandInServer
         {
             var cs = new CMD_TRADE_SELLCS();
             cs.Decode(ref msg, 0, len);
-            BagItem it;
-            if (s.Role == null || !s.Role.ShopBag.TryGetValue(cs.m_bPos, out it) || it.ItemId != cs.m_wItemID
+            PackItem it = s.Role != null && cs.m_bPos < s.Role.BagSize ? s.Role.Bag[cs.m_bPos] : null;
+            if (it == null || it.BaseId != cs.m_wItemID
                 || cs.m_dwCount == 0 || cs.m_dwCount > it.Count) { TradeResult(s, TradeFailed); return; }
-            ItemData data = s.World.Item(it.ItemId);
+            ItemData data = s.World.Item(it.BaseId);
             int attr = data == null ? -1 : World.CurrencyAttr(data.sellCurrency);
             if (attr < 0) { TradeResult(s, TradeFailed); return; }
-            it.Count -= cs.m_dwCount;
-            if (it.Count == 0) s.Role.ShopBag.Remove(cs.m_bPos);
+            it.Count -= (byte)cs.m_dwCount;
+            if (it.Count == 0) s.Role.Bag[cs.m_bPos] = null;
             s.Role.Attr[attr] += (uint)(data.sellPrice * cs.m_dwCount);
-            s.Role.BuyBack.Add(new BagItem { ItemId = it.ItemId, Count = cs.m_dwCount });
+            s.Role.BuyBack.Add(new BagItem { ItemId = it.BaseId, Count = cs.m_dwCount });
             if (s.Role.BuyBack.Count > World.BuyBackMax) s.Role.BuyBack.RemoveAt(0);
             PushAttrs(s, attr);
             PushBag(s, new[] { cs.m_bPos });

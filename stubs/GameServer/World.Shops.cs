@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: shop, mall, recharge and VIP state — each role's bag slots and buy-back list,
+// Stand-in for the game's servers: shop, mall, recharge and VIP state — each role's buy-back list (the bag is World.Items'),
 // the stock each shop sells (drawn from the client's own ItemData table), orders waiting for the pay platform.
 using System;
 using System.Collections.Generic;
@@ -18,8 +18,6 @@ namespace StandInServer
 
     public partial class Role
     {
-        /// <summary>The bag: slot → item (CONSTANT.CONTAINER_BAG_INIT_SIZE slots).</summary>
-        public readonly SortedDictionary<byte, BagItem> ShopBag = new SortedDictionary<byte, BagItem>();
         /// <summary>What the role sold, newest last; the index is the slot CMD_TRADE_REPURCHASECS names.</summary>
         public readonly List<BagItem> BuyBack = new List<BagItem>();
         /// <summary>Mall purchases per mall id (the per-person limit counts them).</summary>
@@ -30,12 +28,11 @@ namespace StandInServer
 
     public partial class World
     {
-        public const int BagSlots = (int)CONSTANT.CONTAINER_BAG_INIT_SIZE, BuyBackMax = 12, StackMax = 255;
+        public const int BuyBackMax = 12;
         /// <summary>Shop ids the client names: 0 NPC shop, 1 mystical, 2 rune, 4 gang goods, 5 stall upgrades; 6 is buy-back.</summary>
         public const int ShopBuyBack = 6;
 
         private Dictionary<short, ItemData> _items;
-        private uint _nextShopObjectId = 500001;
         private int _nextOrder = 1;
 
         private readonly Dictionary<string, object> _tables = new Dictionary<string, object>();
@@ -121,32 +118,14 @@ namespace StandInServer
             return -1;
         }
 
-        /// <summary>Puts count of an item in the bag (onto its stack, else the first free slot); the slots changed, or null when full.</summary>
+        /// <summary>Puts count of an item in the role's bag (World.Items); the slots changed, or null when it does not fit.</summary>
         public List<byte> AddToBag(Role role, int itemId, uint count)
         {
-            ItemData data = Item(itemId);
-            bool stacks = data != null && data.type != 1 && data.type != 7;
-            var changed = new List<byte>();
-            if (stacks)
-                foreach (var slot in role.ShopBag)
-                    if (slot.Value.ItemId == itemId && slot.Value.Count + count <= StackMax)
-                    {
-                        slot.Value.Count += count;
-                        changed.Add(slot.Key);
-                        return changed;
-                    }
-            for (int n = 0; n < (stacks ? 1 : (int)count); n++)
-            {
-                int free = 0;
-                while (free < BagSlots && role.ShopBag.ContainsKey((byte)free)) free++;
-                if (free == BagSlots) return changed.Count == 0 ? null : changed;
-                role.ShopBag[(byte)free] = new BagItem { ItemId = (ushort)itemId, Count = stacks ? count : 1, ObjectId = _nextShopObjectId++ };
-                changed.Add((byte)free);
-            }
-            return changed;
+            List<int> at = Place(role.Bag, role.BagSize, itemId, (int)count);
+            return at == null ? null : at.ConvertAll(i => (byte)i);
         }
 
-        public int FreeSlots(Role role) { return BagSlots - role.ShopBag.Count; }
+        public int FreeSlots(Role role) { int n = 0; for (int i = 0; i < role.BagSize; i++) if (role.Bag[i] == null) n++; return n; }
 
         public List<RechargeInfoData> RechargeRows() { return Table<RechargeInfoData>("RechargeInfoData"); }
 
