@@ -27,6 +27,8 @@ namespace UnityEngine
         {
             get
             {
+                // a renderer of editor-made content (a placeholder) has its material, blank art
+                if (shared.Length == 0 && gameObject != null && gameObject.placeholder) shared = new[] { new Material { name = "placeholder" } };
                 if (instances == null) instances = shared.Select(m => m == null ? null : new Material(m)).ToArray();
                 return instances;
             }
