@@ -38,15 +38,16 @@ namespace CProto
         RESULT_MAX = 2,
     }
 
-    /// <summary>Stage of CMD_WORLDMAP_AUTOBATTLECS (sweep).</summary>
+    /// <summary>m_bAction of CMD_WORLDMAP_AUTOBATTLECS/SC (sweep), as WorldmapModule.OnAutoBattle reads the reply:
+    /// 0 started, 1 finished, 2 gains (polled without waiting), 3 monsters, 4 accelerated, 5 stopped.</summary>
     public enum BATTLESTAGETYPE
     {
-        START = 1,
-        CANCEL = 2,
-        FINISH = 3,
-        QUERY_BOUTY = 4,
-        QUERY_MONSTER = 5,
-        ACCELERATE = 6,
+        START = 0,
+        FINISH = 1,
+        QUERY_BOUTY = 2,
+        QUERY_MONSTER = 3,
+        ACCELERATE = 4,
+        CANCEL = 5,
     }
 
     /// <summary>Gang-war state of the PVP map (WorldmapModule.CurrentPVPState).</summary>

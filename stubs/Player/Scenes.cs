@@ -3,12 +3,13 @@
 // the roots are placeholders (see UnityEngine.Host.CreatePlaceholder).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 
 namespace Player
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         // Scene name -> components of its root object, in the order they wake. A UI scene's root is
         // named after the scene and holds UILoadTriggle, which reports it to the SceneManager.
@@ -38,6 +39,16 @@ namespace Player
         // scripts. Run after the root is made, before anything wakes.
         static readonly Dictionary<string, Action<GameObject>> Content = new Dictionary<string, Action<GameObject>>(StringComparer.OrdinalIgnoreCase)
         {
+            { "MainCity", QuestsCity },
+            // PreloadState destroys the GUI's HUD parts and loads them again with this scene.
+            { "GUIPreloadScene", root =>
+                {
+                    var gui = GameObject.Find("GUI");
+                    Child(gui, "CharacterHUDRoot", "HUDRoot");
+                    Child(gui, "FrontUI");
+                    Child(gui, "FrontUICamera", "UnityEngine.Camera");
+                    Child(gui, "HUDCamera", "UnityEngine.Camera").tag = "HUDCamera";
+                } },
             { "LoginUI", root =>
                 {
                     Tap(root, "MainLogin/StartButton", "MainLogin", "OnStartClick");
@@ -95,6 +106,7 @@ namespace Player
                     Child(root, "MasterInfo", "MasterInfoView");
                     Tap(root, "MasterInfo/AddSP", "MasterInfo", "AddSP");
                     Toggle(root, "MasterInfo/Crystal", "Recharge");
+                    QuestsContent(root);
                 } },
         };
 
@@ -182,6 +194,22 @@ namespace Player
             // The SDK's native side answers to this object by name; it lives as long as the game.
             Root("MelveRoMessageReceiver", "MelveRoMessageReceiver").tag = "NotDestroy";
             Root("BootScript", "BootScript");
+            // the character models carry the anchor their name bar follows (CharacterBarHUD looks for "v_hud")
+            var models = new List<string>();
+            string roles = Path.Combine(AppContext.BaseDirectory, "Resources", "Data", "RoleBaseParam.json");
+            if (File.Exists(roles))
+                foreach (var row in System.Text.Json.JsonDocument.Parse(File.ReadAllText(roles)).RootElement.EnumerateArray())
+                    models.Add(row.GetProperty("appearance").GetString());
+            foreach (var model in models)
+                ((GameObject)Resources.Load(model)).transform.Find("v_hud");
+            // the boot scene's objects live as long as the game (NotDestroyObject); SceneManager.DestroyLevelScene
+            // keeps what is tagged NotDestroy
+            foreach (var name in new[] { "GUI", "Interchange", "AudioManager", "ResourceMgr", "NetworkManager", "SceneLoading", "UIMsgCenter", "MelveRoMessageReceiver", "BootScript" })
+            {
+                var go = GameObject.Find(name);
+                go.tag = "NotDestroy";
+                AddComponents(go, new[] { "NotDestroyObject" });
+            }
         }
 
         /// <summary>Host.SceneBuilder: creates the root of a scene the code loads.</summary>

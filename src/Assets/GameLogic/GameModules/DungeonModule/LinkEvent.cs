@@ -35,12 +35,6 @@ namespace Assets.GameLogic.GameModules.DungeonModule
 
 		/// <summary>Event type of the world and lord boss of an activity map.</summary>
 		public const int LINKEVENT_MAJORBOSS = 11;
-
-		/// <summary>Event types of the transfer points.</summary>
-		public enum TransType
-		{
-			GoCity = 12,
-		};
 		
 		private int _eventId;	
 		private int _eventType;

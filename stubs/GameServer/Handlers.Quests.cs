@@ -1,0 +1,440 @@
+// Stand-in for the game's servers: quests and NPC dialogue, the quest board, world-map travel and sweeps, elite
+// dungeons, dungeon exploration, the Babel tower and the timed activities. Answers come from the request, the role's
+// state (World.Quests.cs) and the client's own table rows (src/Resources/Data/*.json).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Text.Json;
+using CProto;
+
+namespace StandInServer
+{
+    public static partial class Handlers
+    {
+        static partial void RegisterQuests(Server s)
+        {
+            s.MainHandlers[14501] = OnTriggerNpc;
+            s.MainHandlers[14503] = OnAcceptQuest;
+            s.MainHandlers[14505] = OnSubmitQuest;
+            s.MainHandlers[(ushort)CMDID.CMD_QUEST_REFRESH_STARCS] = OnRefreshStar;
+            s.MainHandlers[(ushort)CMDID.CMD_QUEST_RESETCS] = OnResetBoard;
+            // the city's handler keeps who stands in the city; the quest marks of its buildings follow
+            Handler cityState = s.MainHandlers[14511];
+            s.MainHandlers[14511] = (x, m, l) => { cityState(x, m, l); SendQuestMarks(x); };
+            // the quests a role holds go out before its world map (the first thing InGameState asks for)
+            s.MainHandlers[12901] = (x, m, l) => { SendQuestInfo(x); OnWorldMap(x, m, l); };
+            s.MainHandlers[12906] = OnSweep;
+            s.MainHandlers[15101] = (x, m, l) => SendTowerInfo(x);
+            s.MainHandlers[15102] = OnTowerReset;
+            s.MainHandlers[15103] = OnTowerFight;
+            s.MainHandlers[15105] = OnTowerRevive;
+            s.MainHandlers[15107] = OnTowerRank;
+            Handler warp = s.MainHandlers[12902];
+            s.MainHandlers[12902] = (x, m, l) => { warp(x, m, l); OnArrived(x); };
+        }
+
+        static byte[] Utf8(string text) { return Encoding.UTF8.GetBytes(text); }
+
+        static Dictionary<int, JsonElement> QuestRows() { return World.TableRows("QuestData"); }
+
+        /// <summary>A quest with a map goes to that map; any other is a talk with its submit NPC.</summary>
+        static QuestTarget TargetOf(JsonElement row)
+        {
+            int map = World.Field(row, "QuestMapID");
+            if (map != 0)
+                return new QuestTarget { bTargetType = 2, gotoMap = new GotoMap { m_dwMapID = (uint)map } };
+            return new QuestTarget { bTargetType = 3, talktoNPC = new TalkNPC { m_dwNPCID = (uint)World.Field(row, "submitNPCID") } };
+        }
+
+        /// <summary>Experience grows with the quest's level, money with the board stars.</summary>
+        static QuestAward AwardOf(JsonElement row, ushort stars)
+        {
+            return new QuestAward
+            {
+                m_experience = (uint)(100 + 20 * World.Field(row, "levelLimit")),
+                m_money = (uint)(200 * Math.Max(1, (int)stars)),
+                m_AwardItem = new Item[0],
+            };
+        }
+
+        static bool Reached(Role role, JsonElement row)
+        {
+            uint progress;
+            return role.Quests.TryGetValue((uint)World.Field(row, "ID"), out progress) && (progress > 0 || TargetOf(row).bTargetType == 3);
+        }
+
+        static SimpleQuestInfo InfoOf(Role role, JsonElement row, byte status)
+        {
+            uint id = (uint)World.Field(row, "ID");
+            ushort stars;
+            role.BoardQuests.TryGetValue(id, out stars);
+            uint progress;
+            role.Quests.TryGetValue(id, out progress);
+            return new SimpleQuestInfo
+            {
+                m_dwQuestID = id, m_bQuestStatus = status, m_QuestTarget = TargetOf(row), m_QuestAward = AwardOf(row, stars),
+                m_accomplishCount = progress, m_star = stars,
+            };
+        }
+
+        /// <summary>Why the role cannot take this quest now, or null.</summary>
+        static string CannotAccept(Role role, JsonElement row)
+        {
+            uint id = (uint)World.Field(row, "ID");
+            if (role.Quests.ContainsKey(id)) return "quest already accepted";
+            if (role.SubmittedQuests.Contains(id)) return "quest already handed in";
+            if (role.Level < World.Field(row, "levelLimit")) return "level too low";
+            int pre = World.Field(row, "preQuestID");
+            if (pre != 0 && !role.SubmittedQuests.Contains((uint)pre)) return "the quest before it is not done";
+            return null;
+        }
+
+        /// <summary>A building's quests as its NPC offers them (questTipNum): 1 to accept, 0 to hand in, 2 taken and
+        /// not done, 3 not open yet.</summary>
+        static List<SimpleQuestInfo> BuildingQuests(Role role, uint building)
+        {
+            var list = new List<SimpleQuestInfo>();
+            foreach (JsonElement row in QuestRows().Values)
+            {
+                uint id = (uint)World.Field(row, "ID");
+                bool supply = World.Field(row, "supplyBuildingID") == building, submit = World.Field(row, "submitBuildingID") == building;
+                if (role.SubmittedQuests.Contains(id) || World.Field(row, "theme") == 4) continue;
+                if (role.Quests.ContainsKey(id))
+                {
+                    bool done = Reached(role, row);
+                    if (submit && done) list.Add(InfoOf(role, row, 0));
+                    else if (supply && !done) list.Add(InfoOf(role, row, 2));
+                }
+                else if (supply)
+                {
+                    string why = CannotAccept(role, row);
+                    if (why == null) list.Add(InfoOf(role, row, 1));
+                    else if (why == "level too low") list.Add(InfoOf(role, row, 3));
+                }
+            }
+            return list;
+        }
+
+        /// <summary>The board's quests (QuestData theme 4): 5 once handed in, else as at an NPC.</summary>
+        static List<SimpleQuestInfo> BoardQuests(Session s)
+        {
+            Role role = s.Role;
+            var rows = QuestRows();
+            if (role.BoardQuests.Count == 0)
+                foreach (JsonElement row in rows.Values.Where(r => World.Field(r, "theme") == 4).Take(World.BoardSize))
+                    role.BoardQuests[(uint)World.Field(row, "ID")] = (ushort)s.World.RandomInt(1, 4);
+            var list = new List<SimpleQuestInfo>();
+            foreach (uint id in role.BoardQuests.Keys)
+            {
+                JsonElement row = rows[(int)id];
+                byte status = role.SubmittedQuests.Contains(id) ? (byte)5 : !role.Quests.ContainsKey(id) ? (byte)1 : Reached(role, row) ? (byte)0 : (byte)2;
+                list.Add(InfoOf(role, row, status));
+            }
+            return list;
+        }
+
+        static CMD_TRIGGER_NPCSC TriggerReply(Session s, uint building)
+        {
+            List<SimpleQuestInfo> list = building == World.BoardBuilding ? BoardQuests(s) : BuildingQuests(s.Role, building);
+            return new CMD_TRIGGER_NPCSC
+            {
+                m_dwObjectID = building, m_ResetCount = s.Role.BoardResets,
+                m_SimpleQuestInfoList = list.ToArray(), m_SimpleQuestInfoList_arraylen = (short)list.Count,
+            };
+        }
+
+        /// <summary>14501: talking to the NPC of a building lists its quests.</summary>
+        public static void OnTriggerNpc(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_TRIGGER_NPCCS();
+            cs.Decode(ref msg, 0, len);
+            if (s.Role == null) return;
+            s.Send(14501, TriggerReply(s, cs.m_dwObjectID));
+        }
+
+        /// <summary>14503: takes a quest; 1 with the reason when the role may not.</summary>
+        public static void OnAcceptQuest(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_ACCEPT_QUESTCS();
+            cs.Decode(ref msg, 0, len);
+            JsonElement row;
+            var sc = new CMD_ACCEPT_QUESTSC { m_errorMessage = new byte[0] };
+            string why = !QuestRows().TryGetValue((int)cs.m_dwQuestID, out row) ? "no such quest" : CannotAccept(s.Role, row);
+            if (why != null)
+            {
+                sc.m_result = 1;
+                sc.m_errorMessage = Utf8(why);
+                sc.m_SimpleQuestInfo = new SimpleQuestInfo { m_QuestTarget = new QuestTarget { bTargetType = 0xff }, m_QuestAward = new QuestAward { m_AwardItem = new Item[0] } };
+            }
+            else
+            {
+                s.Role.Quests[cs.m_dwQuestID] = TargetOf(row).bTargetType == 2 && s.Role.MapId == (uint)World.Field(row, "QuestMapID") ? 1u : 0u;
+                sc.m_SimpleQuestInfo = InfoOf(s.Role, row, Reached(s.Role, row) ? (byte)0 : (byte)2);
+            }
+            sc.m_errorMessage_arraylen = (short)sc.m_errorMessage.Length;
+            s.Send(14503, sc);
+        }
+
+        /// <summary>14505: hands a quest in at its submit building; the award goes to the role's experience and
+        /// money. 1 with the reason when it is not done or handed in at the wrong place.</summary>
+        public static void OnSubmitQuest(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_SUBMIT_QUESTCS();
+            cs.Decode(ref msg, 0, len);
+            Role role = s.Role;
+            JsonElement row;
+            string why = null;
+            if (!QuestRows().TryGetValue((int)cs.m_dwQuestID, out row) || !role.Quests.ContainsKey(cs.m_dwQuestID)) why = "quest not accepted";
+            else if (!Reached(role, row)) why = "quest not finished";
+            else if (World.Field(row, "theme") != 4 && World.Field(row, "submitBuildingID") != cs.m_dwBuildingID) why = "hand it in elsewhere";
+            var sc = new CMD_SUBMIT_QUESTSC { m_dwQuestID = cs.m_dwQuestID, m_errorMessage = new byte[0] };
+            if (why != null)
+            {
+                sc.m_result = 1;
+                sc.m_errorMessage = Utf8(why);
+            }
+            else
+            {
+                ushort stars;
+                role.BoardQuests.TryGetValue(cs.m_dwQuestID, out stars);
+                QuestAward award = AwardOf(row, stars);
+                role.Quests.Remove(cs.m_dwQuestID);
+                role.SubmittedQuests.Add(cs.m_dwQuestID);
+                role.Attr[(int)CONSTANT.LIFEATT_EXP] += award.m_experience;
+                role.Copper += award.m_money;
+            }
+            sc.m_errorMessage_arraylen = (short)sc.m_errorMessage.Length;
+            s.Send(14505, sc);
+            if (why == null)
+            {
+                SendAttributes(s, (int)CONSTANT.LIFEATT_EXP, (int)CONSTANT.LIFEATT_COPPER);
+                SendQuestMarks(s);
+            }
+        }
+
+        /// <summary>14509: a board quest's stars are drawn again for 10 gold (40 at 4 stars).</summary>
+        public static void OnRefreshStar(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_QUEST_REFRESH_STARCS();
+            cs.Decode(ref msg, 0, len);
+            Role role = s.Role;
+            ushort stars;
+            JsonElement row;
+            if (!role.BoardQuests.TryGetValue(cs.m_QuestID, out stars) || !QuestRows().TryGetValue(cs.m_QuestID, out row)) return;
+            uint cost = stars == 4 ? 40u : 10u;
+            if (role.Gold < cost || stars >= 5) return;
+            role.Gold -= cost;
+            role.BoardQuests[cs.m_QuestID] = stars = (ushort)Math.Min(5, stars + s.World.RandomInt(1, 3));
+            s.Send((ushort)CMDID.CMD_QUEST_REFRESH_STARSC, new CMD_QUEST_REFRESH_STARSC { m_QuestID = cs.m_QuestID, m_star = (byte)stars, m_QuestAward = AwardOf(row, stars) });
+            SendAttributes(s, World.AttrGold);
+        }
+
+        /// <summary>14510: the board is drawn anew (its handed-in quests may be taken again).</summary>
+        public static void OnResetBoard(Session s, byte[] msg, int len)
+        {
+            Role role = s.Role;
+            foreach (uint id in role.BoardQuests.Keys) role.SubmittedQuests.Remove(id);
+            role.BoardQuests.Clear();
+            role.BoardResets++;
+            s.Send((ushort)CMDID.CMD_QUEST_RESETSC, TriggerReply(s, World.BoardBuilding));
+        }
+
+        /// <summary>14508: the accepted quests and the handed-in ones (bit k of byte j = quest 8j+k).</summary>
+        static void SendQuestInfo(Session s)
+        {
+            if (s.Role == null) return;
+            var rows = QuestRows();
+            var accepted = s.Role.Quests.Keys.Where(id => rows.ContainsKey((int)id))
+                .Select(id => InfoOf(s.Role, rows[(int)id], 2)).ToArray();
+            var bits = new byte[s.Role.SubmittedQuests.Count == 0 ? 0 : (int)(s.Role.SubmittedQuests.Max() / 8 + 1)];
+            foreach (uint id in s.Role.SubmittedQuests) bits[id / 8] |= (byte)(1 << (int)(id % 8));
+            s.Send(14508, new CMD_QUEST_INFOSC
+            {
+                m_dwAcceptedQuest = accepted, m_dwAcceptedQuest_arraylen = (short)accepted.Length,
+                m_SubmittedQuest = bits, m_SubmittedQuest_arraylen = (short)bits.Length,
+            });
+        }
+
+        /// <summary>14511: each building with quests gets its mark (_HouseState: 0 hand in, 1 accept, 2 taken).</summary>
+        static void SendQuestMarks(Session s)
+        {
+            if (s.Role == null) return;
+            var buildings = new SortedSet<int>();
+            foreach (JsonElement row in QuestRows().Values)
+            {
+                buildings.Add(World.Field(row, "supplyBuildingID"));
+                buildings.Add(World.Field(row, "submitBuildingID"));
+            }
+            buildings.Remove(0);
+            foreach (int b in buildings)
+            {
+                var list = BuildingQuests(s.Role, (uint)b);
+                byte mark = list.Any(q => q.m_bQuestStatus == 0) ? (byte)0 : list.Any(q => q.m_bQuestStatus == 1) ? (byte)1 : list.Any(q => q.m_bQuestStatus == 2) ? (byte)2 : (byte)3;
+                s.Send(14511, new CMD_UPDATE_QUEST_STATESC { m_Building = (byte)b, m_ShowState = mark });
+            }
+        }
+
+        /// <summary>After a warp: a quest whose target is the map the role reached is done (14506).</summary>
+        static void OnArrived(Session s)
+        {
+            if (s.Role == null) return;
+            var rows = QuestRows();
+            foreach (uint id in s.Role.Quests.Keys.ToList())
+            {
+                JsonElement row;
+                if (!rows.TryGetValue((int)id, out row) || s.Role.Quests[id] > 0) continue;
+                QuestTarget target = TargetOf(row);
+                if (target.bTargetType != 2 || target.gotoMap.m_dwMapID != s.Role.MapId) continue;
+                s.Role.Quests[id] = 1;
+                s.Send(14506, new CMD_UPDATE_QUESTSC { m_dwTaskID = id, m_accomplishCount = 1, m_QuestTarget = target });
+            }
+        }
+        /// <summary>12901: the main city and the maps of WorldMapData (type 2, DungeonData's kind 4 = elite); the first
+        /// map is open from the start, each next one once the one before is cleared; cleared maps can be swept.</summary>
+        public static void OnWorldMap(Session s, byte[] msg, int len)
+        {
+            World w = s.World;
+            Role role = s.Role;
+            var tiles = new List<MapTile>
+            {
+                new MapTile { m_bType = 1, m_bOpen = 1, m_bUnlock = 1, m_dwMapID = w.MainCityMapId, m_dwSceneTemplateID = w.MainCitySceneId, m_adjoinMaps = new uint[0] },
+            };
+            bool open = true;
+            foreach (JsonElement row in World.TableRows("WorldMapData").Values.OrderBy(r => World.Field(r, "ID")))
+            {
+                uint id = (uint)World.Field(row, "ID");
+                bool cleared = role != null && role.ClearedMaps.Contains(id);
+                tiles.Add(new MapTile
+                {
+                    m_bType = 2, m_bOpen = (byte)(open ? 1 : 0), m_bUnlock = (byte)(open ? 1 : 0), m_bSweepable = (byte)(cleared ? 1 : 0),
+                    m_dwMapID = id, m_dwSceneTemplateID = id, m_adjoinMaps = new uint[0],
+                });
+                open = cleared;
+            }
+            uint current = role != null && role.MapId != 0 ? role.MapId : w.MainCityMapId;
+            s.Send(12901, new CMD_WORLDMAP_INFOSC
+            {
+                m_dwCurrentMapID = current, m_dwCurrentNodeID = role != null ? role.NodeId : 0, m_dwMainCityID = w.MainCityMapId,
+                m_maps = tiles.ToArray(), m_maps_arraylen = (short)tiles.Count,
+            });
+        }
+
+        /// <summary>12906 sweep of a cleared map: start (1 when the map is not cleared or stamina is short, 5 per
+        /// round), gains (money and experience of the rounds run), finish, monsters, stop.</summary>
+        public static void OnSweep(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_WORLDMAP_AUTOBATTLECS();
+            cs.Decode(ref msg, 0, len);
+            Role role = s.Role;
+            uint map = cs.m_dwMapIds_arraylen > 0 ? (uint)cs.m_dwMapIds[0] : 0;
+            var sc = new CMD_WORLDMAP_AUTOBATTLESC { m_bAction = cs.m_bAction, m_bIsElite = cs.m_bIsElite, m_monsters = new uint[0], m_dwAwardItem = new Item[0] };
+            switch ((BATTLESTAGETYPE)cs.m_bAction)
+            {
+                case BATTLESTAGETYPE.START:
+                    uint rounds = (uint)Math.Max(1, cs.m_dwRounds), cost = 5 * rounds;
+                    if (!role.ClearedMaps.Contains(map) || role.Attr[World.AttrSp] < cost) { sc.m_bResult = 1; break; }
+                    role.Attr[World.AttrSp] -= cost;
+                    role.SweepMap = map;
+                    role.SweepRounds = rounds;
+                    sc.m_dwMapID = (int)map;
+                    sc.m_dwCostTime = sc.m_dwCostTimePerRound = 0;
+                    sc.m_bIsRuning = 1;
+                    SendAttributes(s, World.AttrSp);
+                    break;
+                case BATTLESTAGETYPE.QUERY_BOUTY:
+                case BATTLESTAGETYPE.FINISH:
+                    sc.m_dwMapID = (int)role.SweepMap;
+                    sc.m_dwGainMoney = (int)(20 * role.SweepRounds);
+                    sc.m_dwGainExp = (int)(10 * role.SweepRounds);
+                    if (cs.m_bAction == (byte)BATTLESTAGETYPE.FINISH && role.SweepMap != 0)
+                    {
+                        role.Copper += (uint)sc.m_dwGainMoney;
+                        role.Attr[(int)CONSTANT.LIFEATT_EXP] += (uint)sc.m_dwGainExp;
+                        role.SweepMap = role.SweepRounds = 0;
+                        SendAttributes(s, World.AttrCopper, (int)CONSTANT.LIFEATT_EXP);
+                    }
+                    break;
+                case BATTLESTAGETYPE.QUERY_MONSTER:
+                    sc.m_dwMapID = (int)role.SweepMap;
+                    sc.m_bIsRuning = (byte)(role.SweepMap != 0 ? 1 : 0);
+                    break;
+                default:
+                    role.SweepMap = role.SweepRounds = 0;
+                    break;
+            }
+            s.Send(12906, sc);
+        }
+
+        /// <summary>The Babel floor's monster group: the MonsterGroupData rows of type 2, one a floor, in id order.</summary>
+        static int TowerGroup(int floor)
+        {
+            var groups = World.TableRows("MonsterGroupData").Values.Where(r => World.Field(r, "type") == 2).Select(r => World.Field(r, "ID")).OrderBy(i => i).ToList();
+            return floor >= 1 && floor <= groups.Count ? groups[floor - 1] : -1;
+        }
+
+        static void SendTowerInfo(Session s)
+        {
+            Role role = s.Role;
+            s.Send(15101, new CMD_TOWER_INFOSC
+            {
+                m_dwCurrentTower = role.TowerFloor, m_dwMonsterGroupId = TowerGroup(role.TowerFloor), m_dwRevivalLeft = role.TowerRevives,
+                m_dwMyRecord = role.TowerBest, m_dwRoleStat = role.TowerDead ? 1 : 0,
+            });
+        }
+
+        /// <summary>15103: the floor's fight (played as a monster-group battle, 13600); won when the role's level is at
+        /// least the floor's, then the next floor opens. 0 won, 1 lost (the role is dead until revived).</summary>
+        public static void OnTowerFight(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_TOWER_FIGHTCS();
+            cs.Decode(ref msg, 0, len);
+            Role role = s.Role;
+            int group = TowerGroup(role.TowerFloor);
+            if (role.TowerDead || group < 0 || cs.m_dwCurrentTower != role.TowerFloor) { SendTowerInfo(s); return; }
+            bool win = role.Level >= role.TowerFloor;
+            s.Send(15103, new CMD_TOWER_FIGHTSC { m_dwResult = win ? 0 : 1, m_dwEvaluate = win ? 3 : 0 });
+            var fight = new CMD_CHALLENGE_MONSTERGROUPCS { Cmd = ChallengeMonsterGroup, m_monsterGrpID = (uint)group };
+            byte[] buf = new byte[256];
+            int size = buf.Length;
+            fight.Encode(ref buf, ref size, 0);
+            s.Server.Dispatch(s, ChallengeMonsterGroup, buf, size);
+            if (win)
+            {
+                role.TowerBest = Math.Max(role.TowerBest, role.TowerFloor);
+                role.TowerFloor++;
+            }
+            else role.TowerDead = true;
+        }
+
+        /// <summary>15105: a revival brings the role back on its floor while revivals are left.</summary>
+        public static void OnTowerRevive(Session s, byte[] msg, int len)
+        {
+            Role role = s.Role;
+            if (role.TowerDead && role.TowerRevives > 0) { role.TowerRevives--; role.TowerDead = false; }
+            SendTowerInfo(s);
+        }
+
+        /// <summary>15102: back to the first floor with the revivals refilled.</summary>
+        public static void OnTowerReset(Session s, byte[] msg, int len)
+        {
+            Role role = s.Role;
+            role.TowerFloor = 1;
+            role.TowerDead = false;
+            role.TowerRevives = 3;
+            SendTowerInfo(s);
+        }
+
+        /// <summary>15107: the roles of this world by best floor.</summary>
+        public static void OnTowerRank(Session s, byte[] msg, int len)
+        {
+            var roles = s.World.Accounts.Values.SelectMany(a => a.Roles.Values).OrderByDescending(r => r.TowerBest).ToList();
+            Func<Role, TowerRank> rank = r => new TowerRank { m_RoleID = r.RoleId, m_szName = Utf8(r.Name), m_szName_arraylen = (short)Utf8(r.Name).Length, m_dwLevel = (int)r.Level, m_dwTower = r.TowerBest };
+            var top = roles.Take(10).Select(rank).ToArray();
+            s.Send(15107, new CMD_TOWER_RANKSC
+            {
+                m_stTopRankInfo = top, m_stTopRankInfo_arraylen = (short)top.Length, m_stSelfInfo = rank(s.Role), m_stSelfRank = roles.IndexOf(s.Role) + 1,
+            });
+        }
+    }
+}

@@ -1,0 +1,29 @@
+// Stand-in for the game's servers: the state of quests, world-map travel, dungeons, the Babel tower and the timed
+// activities of a role (quest rows come from the client's QuestData table).
+using System.Collections.Generic;
+
+namespace StandInServer
+{
+    public partial class Role
+    {
+        /// <summary>Accepted quests: quest id → target progress (1 = the target is reached).</summary>
+        public readonly Dictionary<uint, uint> Quests = new Dictionary<uint, uint>();
+        public readonly HashSet<uint> SubmittedQuests = new HashSet<uint>();
+        /// <summary>Stars of the quests on the board of building 5 (quest id → stars), drawn on first look.</summary>
+        public readonly Dictionary<uint, ushort> BoardQuests = new Dictionary<uint, ushort>();
+        public byte BoardResets;
+        /// <summary>Maps whose dungeon was cleared (sweepable); the sweep running on one of them.</summary>
+        public readonly HashSet<uint> ClearedMaps = new HashSet<uint>();
+        public uint SweepMap, SweepRounds;
+        /// <summary>Babel tower: floor reached (1 = first), best floor, revivals left, dead after a lost fight.</summary>
+        public int TowerFloor = 1, TowerBest, TowerRevives = 3;
+        public bool TowerDead;
+    }
+
+    public partial class World
+    {
+        /// <summary>The quest board's building; its quests are the QuestData rows of theme 4.</summary>
+        public const uint BoardBuilding = 5;
+        public const int BoardSize = 5;
+    }
+}
