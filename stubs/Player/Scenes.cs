@@ -3,6 +3,7 @@
 // the roots are placeholders (see UnityEngine.Host.CreatePlaceholder).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 
@@ -67,6 +68,7 @@ namespace Player
         // scripts. Run after the root is made, before anything wakes.
         static readonly Dictionary<string, Action<GameObject>> Content = new Dictionary<string, Action<GameObject>>(StringComparer.OrdinalIgnoreCase)
         {
+            { "MainCity", QuestsCity },
             // The GUI parts PreloadState removes from the boot GUI come back with this scene; the HUD root holds the
             // characters' name and life bars.
             { "GUIPreloadScene", root =>
@@ -144,6 +146,7 @@ namespace Player
                     Toggle(root, "ButtonController/MiracleFunction", "MiracleUI");
                     SocialContent(root);
                     ShopsContent(root);
+                    QuestsContent(root);
                 } },
         };
 
