@@ -34,7 +34,6 @@ namespace StandInServer
             s.MainHandlers[12902] = (x, m, l) => { warp(x, m, l); OnArrived(x); };
         }
 
-        static byte[] Utf8(string text) { return Encoding.UTF8.GetBytes(text); }
 
         static Dictionary<int, JsonElement> QuestRows() { return World.TableRows("QuestData"); }
 

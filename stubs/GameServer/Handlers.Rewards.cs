@@ -176,7 +176,6 @@ namespace StandInServer
             s.Send((ushort)SERVER_CMD.PLAYER_REMOVEROLE, sc);
         }
 
-        static string Text(byte[] bytes) { return bytes == null ? string.Empty : System.Text.Encoding.UTF8.GetString(bytes).TrimEnd('\0'); }
 
         /// <summary>REG_PHONE: 0 the number is kept and its code "sent" (the code is its last four digits), 1 another
         /// role holds it, 2 not a phone number.</summary>

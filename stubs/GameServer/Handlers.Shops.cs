@@ -163,7 +163,6 @@ namespace StandInServer
             SendShopList(s, cs.m_bShopID);
         }
 
-        static byte[] Utf8(string text) { return Encoding.UTF8.GetBytes(text ?? string.Empty); }
 
         /// <summary>The mall sells, for gold, every table item that has a gold price; hot items are the first four.</summary>
         static List<MallItem> MallGoods(Session s)

@@ -51,6 +51,10 @@ namespace StandInServer
             RegisterSocial(s);
         }
 
+        /// <summary>Text as the client's byte arrays hold it (UTF-8), and back.</summary>
+        static byte[] Utf8(string text) { return System.Text.Encoding.UTF8.GetBytes(text ?? string.Empty); }
+        static string Text(byte[] bytes) { return bytes == null ? string.Empty : System.Text.Encoding.UTF8.GetString(bytes).TrimEnd('\0'); }
+
         static partial void RegisterCity(Server s);
         static partial void RegisterHeroes(Server s);
         static partial void RegisterItems(Server s);
