@@ -1,7 +1,8 @@
 // Stand-in for the Unity player that hosts the game: it builds the boot scene, runs frames at a
 // steady rate and is the screen and the touch. It reads typed commands on standard input, one a line:
 //   show [path]          the active objects under a path, with each label's text and sprite name
-//   click <path>         taps that object (OnPress, OnClick, UIButtonMessage …)
+//   click <path>         taps that object (OnPress, OnClick, UIButtonMessage …); "name#2" in a path is
+//                        the third object of that name
 //   type <path> <text>   types text into the input field at path
 //   wait <seconds>       lets the game run
 //   quit
@@ -117,13 +118,17 @@ namespace Player
         /// <summary>An existing object by its path from a root ("GUI/LoginUI/Start"); nothing is created.</summary>
         public static GameObject FindPath(string path)
         {
+            // a segment "name#2" is the third object of that name under its parent (rows of a list share one name)
             string[] names = path.Trim('/').Split('/');
             var root = Host.Roots.FirstOrDefault(r => r != null && r.name == names[0]);
             Transform t = root == null ? null : root.transform;
             for (int i = 1; t != null && i < names.Length; i++)
             {
+                string name = names[i];
+                int skip = 0, hash = name.LastIndexOf('#');
+                if (hash > 0 && int.TryParse(name.Substring(hash + 1), out skip)) name = name.Substring(0, hash);
                 Transform next = null;
-                foreach (Transform c in t) if (c.name == names[i]) { next = c; break; }
+                foreach (Transform c in t) if (c.name == name && skip-- == 0) { next = c; break; }
                 t = next;
             }
             return t == null ? null : t.gameObject;
