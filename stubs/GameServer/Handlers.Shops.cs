@@ -163,7 +163,6 @@ namespace StandInServer
             SendShopList(s, cs.m_bShopID);
         }
 
-        static byte[] Utf8(string text) { return Encoding.UTF8.GetBytes(text ?? string.Empty); }
 
         /// <summary>The mall sells, for gold (money type 1), every table item that has a gold price: gift boxes (ItemData
         /// type 3) under gifts (4), the others under items (3); the first four are also hot, at 80% of the price (discount 8 tenths).</summary>

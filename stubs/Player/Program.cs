@@ -1,7 +1,8 @@
 // Stand-in for the Unity player that hosts the game: it builds the boot scene, runs frames at a
 // steady rate and is the screen and the touch. It reads typed commands on standard input, one a line:
 //   show [path]          the active objects under a path, with each label's text and sprite name
-//   click <path>         taps that object (OnPress, OnClick, UIButtonMessage …)
+//   click <path>         taps that object (OnPress, OnClick, UIButtonMessage …); "name#2" in a path is
+//                        the third object of that name
 //   type <path> <text>   types text into the input field at path
 //   wait <seconds>       lets the game run
 //   quit
@@ -49,6 +50,7 @@ namespace Player
         public void Boot()
         {
             Host.SceneBuilder = Scenes.Build;
+            Host.PrefabBuilder = Scenes.BuildPrefab;
             Host.BuildScene(Scenes.BuildBoot);
             Tick();
         }
@@ -113,20 +115,20 @@ namespace Player
             return true;
         }
 
-        /// <summary>An existing object by its path from a root ("GUI/LoginUI/Start", "GUI/X/List/Row(Clone)#2"); nothing is created.</summary>
+        /// <summary>An existing object by its path from a root ("GUI/LoginUI/Start"); nothing is created.</summary>
         public static GameObject FindPath(string path)
         {
+            // a segment "name#2" is the third object of that name under its parent (rows of a list share one name)
             string[] names = path.Trim('/').Split('/');
             var root = Host.Roots.FirstOrDefault(r => r != null && r.name == names[0]);
             Transform t = root == null ? null : root.transform;
             for (int i = 1; t != null && i < names.Length; i++)
             {
-                // "name#n": the n-th (from 0) of the children of that name, as a list's rows are all "Row(Clone)"
                 string name = names[i];
-                int n = 0, hash = name.LastIndexOf('#');
-                if (hash > 0 && int.TryParse(name.Substring(hash + 1), out n)) name = name.Substring(0, hash);
+                int skip = 0, hash = name.LastIndexOf('#');
+                if (hash > 0 && int.TryParse(name.Substring(hash + 1), out skip)) name = name.Substring(0, hash);
                 Transform next = null;
-                foreach (Transform c in t) if (c.name == name && n-- == 0) { next = c; break; }
+                foreach (Transform c in t) if (c.name == name && skip-- == 0) { next = c; break; }
                 t = next;
             }
             return t == null ? null : t.gameObject;
