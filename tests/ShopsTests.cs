@@ -32,6 +32,7 @@ namespace Tests
             game.WaitFor(Main, "Welcome, bob@mail.test");
             game.Run("click " + Main + "/StartButton");
             game.WaitFor("GUI/MainUI/MasterInfo", "Lv. 1");
+            for (int i = 0; i < 100 && !game.Log.Contains("In main city state entered."); i++) game.Run("wait 0.2");
             return role;
         }
 
@@ -192,6 +193,25 @@ namespace Tests
                 game.WaitFor("UIMsgCenter", "Today's gift is in your bag.");
                 Assert.Equal(1, game.Server.WithWorld(w => World.CountOf(role, 3001)));
                 game.WaitFor("GUI/MainUI/SignIn/List/SignInItem(Clone)#2", "Taken");
+            }
+        }
+
+        // Job 34: the welcome gift bag waiting for a new role, opened from the welfare list, goes into the bag.
+        [Fact]
+        public void GiftBagGoesIntoBag()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game);
+                OpenWelfare(game);
+                game.Run("click GUI/MainUI/SignIn/List/SignInItem(Clone)#3");
+                game.WaitFor("GUI/MainUI/GiftBagUI/List", "Welcome gift");
+                game.Run("click GUI/MainUI/GiftBagUI/List/GiftBagItem(Clone)");
+                game.WaitFor("GUI/MainUI/TextTip", "2 × Healing Draught");
+                game.Run("click GUI/MainUI/TextTip/Button");
+                for (int i = 0; i < 25 && game.Server.WithWorld(w => role.GiftBags.Count) > 0; i++) game.Run("wait 0.2");
+                Assert.Equal(2, game.Server.WithWorld(w => World.CountOf(role, 3001)));
+                Assert.DoesNotContain("Welcome gift", game.Run("show GUI/MainUI/GiftBagUI"));
             }
         }
     }

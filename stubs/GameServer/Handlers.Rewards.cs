@@ -19,6 +19,7 @@ namespace StandInServer
             s.MainHandlers[(ushort)MsgCode.MSG_BENEFIT_DETAILCS] = OnBenefitDetail;
             s.MainHandlers[(ushort)MsgCode.MSG_BENEFIT_GETCS] = OnBenefitGet;
             s.MainHandlers[12311] = OnSevenDaysGet;
+            s.MainHandlers[(ushort)SERVER_CMD.OFFLINE_BAG_GET] = OnGiftBagGet;
             s.MainHandlers[(ushort)CNET_CSCmd.CMD_ENLIVEN_QUEST_QUERYCS] = OnDailyGoals;
             s.MainHandlers[14606] = OnDelayedRewards;
             s.MainHandlers[(ushort)SERVER_CMD.PLAYER_REMOVEROLE] = OnRemoveRole;
@@ -163,11 +164,11 @@ namespace StandInServer
             else if (r.Attr[count] < 7)
             {
                 var slots = new List<int>();
-                var placed = new List<PackItem>((PackItem[])r.Bag.Clone());
+                var before = (PackItem[])r.Bag.Clone();
                 foreach (SevenDaysGift g in SevenDayItems((int)r.Attr[count] + 1))
                 {
                     List<int> at = s.World.Place(r.Bag, r.BagSize, g.m_dwItemID, g.m_dwNum);
-                    if (at == null) { placed.CopyTo(r.Bag); slots = null; break; }
+                    if (at == null) { before.CopyTo(r.Bag, 0); slots = null; break; }
                     slots.AddRange(at);
                 }
                 sc.m_bResult = 1;
@@ -181,6 +182,51 @@ namespace StandInServer
                 }
             }
             s.Send(12311, sc);
+        }
+
+        /// <summary>OFFLINE_BAG_SYN (at enter): the gift bags waiting for the role.</summary>
+        static void SendGiftBags(Session s)
+        {
+            var list = s.Role.GiftBags.ConvertAll(g =>
+            {
+                byte[] desc = Utf8(g.Text);
+                return new OfflineBagPkg
+                {
+                    m_dwMessageID = g.Id, m_dwDesc = desc, m_dwDesc_arraylen = (short)desc.Length,
+                    m_OfflineBag = g.Items, m_OfflineBag_arraylen = (short)g.Items.Length,
+                };
+            });
+            s.Send((ushort)SERVER_CMD.OFFLINE_BAG_SYN, new CMD_OFFLINE_BAG_SYNSC { m_OfflineBagList = list.ToArray(), m_OfflineBagList_arraylen = (short)list.Count });
+        }
+
+        /// <summary>OFFLINE_BAG_GET: a gift bag's items into the bag and the gift gone (0); 1 no such gift, 2 no room.</summary>
+        static void OnGiftBagGet(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_OFFLINE_BAG_GETCS();
+            cs.Decode(ref msg, 0, len);
+            if (s.Role == null) return;
+            Role r = s.Role;
+            var sc = new CMD_OFFLINE_BAG_GETSC { m_dwMessageID = cs.m_dwMessageID, m_dwResult = 1 };
+            GiftBag gift = r.GiftBags.Find(g => g.Id == cs.m_dwMessageID);
+            if (gift != null)
+            {
+                var before = (PackItem[])r.Bag.Clone();
+                var slots = new List<int>();
+                foreach (OfflineBag it in gift.Items)
+                {
+                    List<int> at = s.World.Place(r.Bag, r.BagSize, it.m_dwItemID, it.m_dwNum);
+                    if (at == null) { before.CopyTo(r.Bag, 0); slots = null; break; }
+                    slots.AddRange(at);
+                }
+                sc.m_dwResult = 2;
+                if (slots != null)
+                {
+                    r.GiftBags.Remove(gift);
+                    PushBag(s, slots);
+                    sc.m_dwResult = 0;
+                }
+            }
+            s.Send((ushort)SERVER_CMD.OFFLINE_BAG_GET, sc);
         }
 
         /// <summary>19010: no daily goals are kept here; the reply says so with an empty list.</summary>
@@ -294,8 +340,21 @@ namespace StandInServer
         }
     }
 
+    /// <summary>A gift bag waiting for its role (an offline reward): its text and items.</summary>
+    public class GiftBag
+    {
+        public int Id;
+        public string Text;
+        public OfflineBag[] Items;
+    }
+
     public partial class Role
     {
+        /// <summary>A new role finds a welcome gift bag waiting.</summary>
+        public readonly List<GiftBag> GiftBags = new List<GiftBag>
+        {
+            new GiftBag { Id = 1, Text = "Welcome gift", Items = new[] { new OfflineBag { m_dwItemID = 3001, m_dwNum = 2 }, new OfflineBag { m_dwItemID = 3004, m_dwNum = 1 } } },
+        };
         public string Phone;
         public bool PhoneBound;
         public readonly HashSet<string> GiftCodesUsed = new HashSet<string>();

@@ -215,11 +215,12 @@ namespace StandInServer
             s.Send(14126, sc);
         }
 
-        /// <summary>At enter-game: the recharge products and the seven-day gift.</summary>
+        /// <summary>At enter-game: the recharge products, the seven-day gift and the waiting gift bags.</summary>
         public static void EnterShops(Session s)
         {
             PushRechargeProducts(s);
             SendSevenDays(s);
+            SendGiftBags(s);
         }
 
         /// <summary>The recharge products, one per RechargeInfoData row in row order (VIPManager pairs them by position):

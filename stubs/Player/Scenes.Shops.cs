@@ -19,6 +19,23 @@ namespace Player
             if (blank != null) Object.DestroyImmediate(blank);
         }
 
+        /// <summary>A list's row template, a prefab (Prefabs/UI/&lt;name&gt;) with its script; a tap on a row calls method on it.</summary>
+        static void RowPrefab(GameObject root, string list, string listType, string field, string rowType, string method)
+        {
+            var row = (GameObject)Resources.Load("Prefabs/UI/" + rowType);
+            if (row.GetComponents(FindType(rowType)).Length == 0)
+            {
+                AddComponents(row, new[] { rowType });
+                var button = (UIButtonMessage)row.AddComponent(typeof(UIButtonMessage));
+                button.target = row;
+                button.functionName = method;
+            }
+            var c = root.transform.Find(list).GetComponent(FindType(listType));
+            var blank = (GameObject)c.GetType().GetField(field).GetValue(c);
+            Set(c, field, row);
+            if (blank != null) Object.DestroyImmediate(blank);
+        }
+
         /// <summary>A script's GameObject field set to the object at path (not the blank child made for it, which goes).</summary>
         static void Field(GameObject root, string owner, string type, string field, string path)
         {
@@ -65,6 +82,9 @@ namespace Player
             Block(root, "SevenDaysGiftUI", false, "SevenDaysGiftUI", "UIBlock");
             root.transform.Find("SevenDaysGiftUI/BuddiesTrans/Buddy");
             ItemRow(root, "SevenDaysGiftUI/Table", 4);
+            // gift bags (from the welfare list): a tap on a bag shows its items in the text tip, whose button takes it
+            Block(root, "GiftBagUI", false, "GiftBagView", "UIBlock");
+            RowPrefab(root, "GiftBagUI/List", "GiftBagList", "GiftBagItem", "GiftBagItem", "ShowTips");
             Tap(root, "SevenDaysGiftUI/GetGiftButton", "SevenDaysGiftUI", "OnGetGift");
         }
     }
