@@ -12,10 +12,11 @@ namespace Tests
         const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin", YES = "UIMsgCenter/MessageBox/BtnYes";
 
         /// <summary>Logs in with an account that has a role and enters the main city; the role as the server keeps it.</summary>
-        static Role EnterCity(GameSession game, uint gold = 0, uint copper = 1000)
+        static Role EnterCity(GameSession game, uint gold = 0, uint copper = 1000, bool inviteCampaign = false)
         {
             Role role = game.Server.WithWorld(w =>
             {
+                w.InviteCampaign = inviteCampaign;
                 Account a = w.GetOrCreateAccount("bob@mail.test");
                 a.Password = "secret1";
                 Role r = w.CreateRole(a, 2, "Bobby");
@@ -212,6 +213,26 @@ namespace Tests
                 for (int i = 0; i < 25 && game.Server.WithWorld(w => role.GiftBags.Count) > 0; i++) game.Run("wait 0.2");
                 Assert.Equal(2, game.Server.WithWorld(w => World.CountOf(role, 3001)));
                 Assert.DoesNotContain("Welcome gift", game.Run("show GUI/MainUI/GiftBagUI"));
+            }
+        }
+
+        // Job 35: while the invite campaign runs, a new role entering the city is offered the invite-code box; a
+        // friend's code gives the gift and counts for the friend. An empty code gets the game's own hint first.
+        [Fact]
+        public void InviteCodeFromFriendGivesGift()
+        {
+            using (var game = new GameSession())
+            {
+                Role friend = game.Server.WithWorld(w => w.CreateRole(w.GetOrCreateAccount("cid@mail.test"), 1, "Cidney"));
+                Role role = EnterCity(game, inviteCampaign: true);
+                game.WaitFor("GUI/MainUI", "InviteCode");
+                game.Run("click GUI/MainUI/InviteCode/GetGift");
+                game.WaitFor("UIMsgCenter", "Type a friend's invite code first.");
+                game.Run("type GUI/MainUI/InviteCode/CodeInput " + World.InviteCodeOf(friend));
+                game.Run("click GUI/MainUI/InviteCode/GetGift");
+                game.WaitFor("UIMsgCenter", "Invite code accepted: the gift is in your bag.");
+                Assert.Equal(1, game.Server.WithWorld(w => World.CountOf(role, World.InviteGift)));
+                Assert.Equal(1, game.Server.WithWorld(w => friend.Invitees));
             }
         }
     }

@@ -20,6 +20,7 @@ namespace StandInServer
             s.MainHandlers[(ushort)MsgCode.MSG_BENEFIT_GETCS] = OnBenefitGet;
             s.MainHandlers[12311] = OnSevenDaysGet;
             s.MainHandlers[(ushort)SERVER_CMD.OFFLINE_BAG_GET] = OnGiftBagGet;
+            s.MainHandlers[(ushort)COMMANDS.INVITEUI] = OnInviteCode;
             s.MainHandlers[(ushort)CNET_CSCmd.CMD_ENLIVEN_QUEST_QUERYCS] = OnDailyGoals;
             s.MainHandlers[14606] = OnDelayedRewards;
             s.MainHandlers[(ushort)SERVER_CMD.PLAYER_REMOVEROLE] = OnRemoveRole;
@@ -229,6 +230,40 @@ namespace StandInServer
             s.Send((ushort)SERVER_CMD.OFFLINE_BAG_GET, sc);
         }
 
+        /// <summary>INVITEUI at enter, while the world runs its invite campaign: a new role (level 20 at most) is offered,
+        /// once, to enter a friend's invite code for a gift (result 0 opens the box).</summary>
+        static void OfferInviteCode(Session s)
+        {
+            Role r = s.Role;
+            if (!s.World.InviteCampaign || r.InviteOffered || r.Level > 20) return;
+            r.InviteOffered = true;
+            s.Send((ushort)COMMANDS.INVITEUI, new CMD_BENEFIT_INVITE_LOGINSC { m_dwResult = 0, m_dwGiftId = World.InviteGift });
+        }
+
+        /// <summary>INVITEUI: another role's invite code gives the gift into the bag and counts for its owner (2, as the
+        /// client reads it); a code of nobody, or the role's own, is refused (1); an empty code declines the offer (4).</summary>
+        static void OnInviteCode(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_BENEFIT_INVITE_LOGINCS();
+            cs.Decode(ref msg, 0, len);
+            if (s.Role == null) return;
+            string code = Text(cs.m_szCode).Trim();
+            var sc = new CMD_BENEFIT_INVITE_LOGINSC { m_dwResult = code.Length == 0 ? 4u : 1u };
+            Role inviter = s.World.RoleByInviteCode(code);
+            if (inviter != null && inviter != s.Role && s.Role.InvitedBy == 0)
+            {
+                List<int> slots = s.World.Place(s.Role.Bag, s.Role.BagSize, World.InviteGift, 1);
+                if (slots != null)
+                {
+                    s.Role.InvitedBy = inviter.RoleId;
+                    inviter.Invitees++;
+                    PushBag(s, slots);
+                    sc.m_dwResult = 2;
+                }
+            }
+            s.Send((ushort)COMMANDS.INVITEUI, sc);
+        }
+
         /// <summary>19010: no daily goals are kept here; the reply says so with an empty list.</summary>
         static void OnDailyGoals(Session s, byte[] msg, int len)
         {
@@ -321,6 +356,21 @@ namespace StandInServer
 
     public partial class World
     {
+        /// <summary>While on, new roles are offered to enter an invite code; the invited role's gift (a stamina tonic).</summary>
+        public bool InviteCampaign;
+        public const int InviteGift = 3004;
+
+        /// <summary>A role's invite code: its id in 12 digits.</summary>
+        public static string InviteCodeOf(Role role) { return role.RoleId.ToString("D12"); }
+
+        public Role RoleByInviteCode(string code)
+        {
+            foreach (Account account in Accounts.Values)
+                foreach (Role role in account.Roles.Values)
+                    if (InviteCodeOf(role) == code) return role;
+            return null;
+        }
+
         /// <summary>Gift codes this server hands out, and the gold each gives.</summary>
         public readonly Dictionary<string, uint> GiftCodes = new Dictionary<string, uint> { { "WELCOME", 100 } };
 
@@ -357,6 +407,9 @@ namespace StandInServer
         };
         public string Phone;
         public bool PhoneBound;
+        public bool InviteOffered;
+        public uint InvitedBy;
+        public int Invitees;
         public readonly HashSet<string> GiftCodesUsed = new HashSet<string>();
         /// <summary>Day (days since 2000-01-01) the benefit state was last rolled over, and the login streak.</summary>
         public int BenefitDay = -10, LoginDays;

@@ -85,6 +85,12 @@ namespace Player
             // gift bags (from the welfare list): a tap on a bag shows its items in the text tip, whose button takes it
             Block(root, "GiftBagUI", false, "GiftBagView", "UIBlock");
             RowPrefab(root, "GiftBagUI/List", "GiftBagList", "GiftBagItem", "GiftBagItem", "ShowTips");
+            // invite code (offered when the main city is entered): the code is typed into the field over its label
+            Block(root, "InviteCode", false, "InviteCodeView", "UIBlock");
+            Transform invite = root.transform.Find("InviteCode");
+            ((UIInput)invite.Find("CodeInput").gameObject.AddComponent(typeof(UIInput))).label = invite.Find("CodeLabel").GetComponent<UILabel>();
+            Tap(root, "InviteCode/GetGift", "InviteCode", "GetGift");
+            Tap(root, "InviteCode/Cancel", "InviteCode", "CancelGift");
             Tap(root, "SevenDaysGiftUI/GetGiftButton", "SevenDaysGiftUI", "OnGetGift");
         }
     }
