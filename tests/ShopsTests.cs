@@ -235,5 +235,23 @@ namespace Tests
                 Assert.Equal(1, game.Server.WithWorld(w => friend.Invitees));
             }
         }
+
+        // Job 32: the first new-player reward is ready at once and goes into the bag; the next one counts down.
+        [Fact]
+        public void NewPlayerRewardThenCountdown()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game);
+                game.Run("click GUI/MainUI/ButtonController/GiftFunction");
+                game.WaitFor("GUI/MainUI/NewRewardUI", "Take the reward");
+                game.Run("click GUI/MainUI/NewRewardUI/Button");
+                for (int i = 0; i < 25 && game.Server.WithWorld(w => World.CountOf(role, 3001)) == 0; i++) game.Run("wait 0.2");
+                Assert.Equal(2, game.Server.WithWorld(w => World.CountOf(role, 3001)));
+                game.Run("click GUI/MainUI/ButtonController/GiftFunction");
+                game.WaitFor("GUI/MainUI/NewRewardUI/Button", "00:04:");
+                game.WaitFor("GUI/MainUI/NewRewardUI/Table", "item3004");
+            }
+        }
     }
 }

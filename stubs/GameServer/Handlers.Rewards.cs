@@ -21,6 +21,8 @@ namespace StandInServer
             s.MainHandlers[12311] = OnSevenDaysGet;
             s.MainHandlers[(ushort)SERVER_CMD.OFFLINE_BAG_GET] = OnGiftBagGet;
             s.MainHandlers[(ushort)COMMANDS.INVITEUI] = OnInviteCode;
+            s.MainHandlers[CProto.Protocol.CMD_NEW_REWARD_INFOCS] = (s2, msg, len) => { if (s2.Role != null) SendNewReward(s2); };
+            s.MainHandlers[CProto.Protocol.CMD_NEW_REWARD_GETCS] = OnNewRewardGet;
             s.MainHandlers[(ushort)CNET_CSCmd.CMD_ENLIVEN_QUEST_QUERYCS] = OnDailyGoals;
             s.MainHandlers[14606] = OnDelayedRewards;
             s.MainHandlers[(ushort)SERVER_CMD.PLAYER_REMOVEROLE] = OnRemoveRole;
@@ -264,6 +266,73 @@ namespace StandInServer
             s.Send((ushort)COMMANDS.INVITEUI, sc);
         }
 
+        /// <summary>The timed new-player rewards, step by step: items (type 1, id, count); the first is ready at once,
+        /// each next one NewRewardWait seconds after the last was taken.</summary>
+        static readonly NewReward[][] NewRewardSteps =
+        {
+            new[] { new NewReward { m_bType = 1, m_nID = 3001, m_nVal = 2 } },
+            new[] { new NewReward { m_bType = 1, m_nID = 3004, m_nVal = 1 } },
+            new[] { new NewReward { m_bType = 1, m_nID = 3003, m_nVal = 1 } },
+        };
+        const int NewRewardWait = 300;
+
+        static ushort NewRewardLeft(Role r) { return (ushort)Math.Max(0, (r.NewRewardDue - DateTime.Now).TotalSeconds); }
+
+        /// <summary>CMD_NEW_REWARD_INFOCS (asked while LIFEATT_NEW_REWARD_STEP is not 0): result 1 while a reward is left,
+        /// with the seconds until it is ready and its items.</summary>
+        static void SendNewReward(Session s)
+        {
+            Role r = s.Role;
+            bool left = r.NewRewardStep < NewRewardSteps.Length;
+            NewReward[] items = left ? NewRewardSteps[r.NewRewardStep] : new NewReward[0];
+            s.Send(CProto.Protocol.CMD_NEW_REWARD_INFOSC, new CMD_NEW_REWARD_INFOSC
+            {
+                m_bResult = (byte)(left ? 1 : 0), m_wLeftTime = NewRewardLeft(r), m_astReward = items, m_astReward_arraylen = (short)items.Length,
+            });
+        }
+
+        /// <summary>CMD_NEW_REWARD_GETCS: a ready reward goes into the bag; 1 with the next one, 0 when it was the last,
+        /// 2 no room. Asked before it is ready, the answer is 1 with the same reward and its time left.</summary>
+        static void OnNewRewardGet(Session s, byte[] msg, int len)
+        {
+            Role r = s.Role;
+            if (r == null) return;
+            var sc = new CMD_NEW_REWARD_GETSC { m_bResult = 0, m_astReward = new NewReward[0] };
+            if (r.NewRewardStep < NewRewardSteps.Length)
+            {
+                sc.m_bResult = 1;
+                if (NewRewardLeft(r) == 0)
+                {
+                    var before = (PackItem[])r.Bag.Clone();
+                    var slots = new List<int>();
+                    foreach (NewReward it in NewRewardSteps[r.NewRewardStep])
+                    {
+                        List<int> at = s.World.Place(r.Bag, r.BagSize, (int)it.m_nID, (int)it.m_nVal);
+                        if (at == null) { before.CopyTo(r.Bag, 0); slots = null; break; }
+                        slots.AddRange(at);
+                    }
+                    if (slots == null) sc.m_bResult = 2;
+                    else
+                    {
+                        PushBag(s, slots);
+                        r.NewRewardStep++;
+                        r.NewRewardDue = DateTime.Now.AddSeconds(NewRewardWait);
+                        int step = (int)CONSTANT.LIFEATT_NEW_REWARD_STEP;
+                        r.Attr[step] = r.NewRewardStep < NewRewardSteps.Length ? (uint)r.NewRewardStep + 1 : 0;
+                        PushAttrs(s, step);
+                        if (r.NewRewardStep == NewRewardSteps.Length) sc.m_bResult = 0;
+                    }
+                }
+                if (sc.m_bResult == 1)
+                {
+                    sc.m_wLeftTime = NewRewardLeft(r);
+                    sc.m_astReward = NewRewardSteps[r.NewRewardStep];
+                }
+            }
+            sc.m_astReward_arraylen = (short)sc.m_astReward.Length;
+            s.Send(CProto.Protocol.CMD_NEW_REWARD_GETSC, sc);
+        }
+
         /// <summary>19010: no daily goals are kept here; the reply says so with an empty list.</summary>
         static void OnDailyGoals(Session s, byte[] msg, int len)
         {
@@ -408,6 +477,9 @@ namespace StandInServer
         public string Phone;
         public bool PhoneBound;
         public bool InviteOffered;
+        /// <summary>The next new-player reward (its index) and when it is ready.</summary>
+        public int NewRewardStep;
+        public DateTime NewRewardDue;
         public uint InvitedBy;
         public int Invitees;
         public readonly HashSet<string> GiftCodesUsed = new HashSet<string>();

@@ -10,8 +10,13 @@ namespace StandInServer
 {
     public partial class Role
     {
-        /// <summary>Every role has the welfare features open (LIFEATT_TURNON_FEATURE bits 18 salary, 19 welfare).</summary>
-        public Role() { Attr[(int)CONSTANT.LIFEATT_TURNON_FEATURE] = (1u << 18) | (1u << 19); }
+        /// <summary>Every role has the welfare features open (LIFEATT_TURNON_FEATURE bits 18 salary, 19 welfare) and its
+        /// first new-player reward to come (LIFEATT_NEW_REWARD_STEP, 0 once all are taken).</summary>
+        public Role()
+        {
+            Attr[(int)CONSTANT.LIFEATT_TURNON_FEATURE] = (1u << 18) | (1u << 19);
+            Attr[(int)CONSTANT.LIFEATT_NEW_REWARD_STEP] = 1;
+        }
 
         /// <summary>What the role sold, newest last; the index is the slot CMD_TRADE_REPURCHASECS names.</summary>
         public readonly List<PackItem> BuyBack = new List<PackItem>();

@@ -91,6 +91,11 @@ namespace Player
             ((UIInput)invite.Find("CodeInput").gameObject.AddComponent(typeof(UIInput))).label = invite.Find("CodeLabel").GetComponent<UILabel>();
             Tap(root, "InviteCode/GetGift", "InviteCode", "GetGift");
             Tap(root, "InviteCode/Cancel", "InviteCode", "CancelGift");
+            // the new-player reward: its main button (counting down) opens the reward box
+            AddComponents(root.transform.Find("ButtonController/GiftFunction").gameObject, new[] { "ActivityButton IsActivity=False", "NewRewardBtn" });
+            Block(root, "NewRewardUI", false, "NewRewardUI", "UIBlock");
+            ItemRow(root, "NewRewardUI/Table", 6);
+            Tap(root, "NewRewardUI/Button", "NewRewardUI", "OnGetClick");
             Tap(root, "SevenDaysGiftUI/GetGiftButton", "SevenDaysGiftUI", "OnGetGift");
         }
     }

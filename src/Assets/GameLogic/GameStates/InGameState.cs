@@ -58,6 +58,7 @@ namespace Assets.GameLogic.GameStates
                 Module<TattooModule>.Create();
                 Module<ActivityManager>.Create();
                 Module<NewRewardManager>.Create();
+                Module<NewRewardManager>.Instance.Initialize();   // the new-player reward is asked for (nothing else calls Initialize)
                 Module<BenefitModule>.Create();
                 Module<BulletinModule>.Create();
                 Module<DailyGoalManager>.Create();
