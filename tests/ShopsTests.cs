@@ -253,5 +253,80 @@ namespace Tests
                 game.WaitFor("GUI/MainUI/NewRewardUI/Table", "item3004");
             }
         }
+
+        static void OpenSettings(GameSession game)
+        {
+            game.Run("click GUI/MainUI/btn_setting");
+            game.WaitFor("GUI/MainUI/Setting", "BtnLogout");
+        }
+
+        // Job 8: the music switch is kept in PlayerPrefs (setting_on_music), where the game reads it at its next start.
+        [Fact]
+        public void SettingsMusicSwitchKeptInPlayerPrefs()
+        {
+            using (var game = new GameSession())
+            {
+                EnterCity(game);
+                OpenSettings(game);
+                game.Run("click GUI/MainUI/Setting/Music");
+                string dir = (string)typeof(GameSession).GetField("_dataDir", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(game);
+                Assert.Contains("i\tsetting_on_music\t0", File.ReadAllText(Path.Combine(dir, "PlayerPrefs.txt")));
+            }
+        }
+
+        // Job 8: a gift code typed in the settings gives its crystals once; an empty one is caught by the game first.
+        [Fact]
+        public void SettingsGiftCodeGivesCrystalsOnce()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, gold: 0);
+                OpenSettings(game);
+                game.Run("click GUI/MainUI/Setting/BtnCode");
+                game.WaitFor("GUI/MainUI/GiftCode", "inputCode");
+                game.Run("click GUI/MainUI/GiftCode/Submit");
+                game.WaitFor("UIMsgCenter", "Enter some text first.");
+                game.Run("type GUI/MainUI/GiftCode/inputCode welcome");
+                game.Run("click GUI/MainUI/GiftCode/Submit");
+                game.WaitFor("UIMsgCenter", "Gift code accepted.");
+                game.WaitFor("GUI/MainUI/MasterInfo/Money", "100");
+                Assert.Contains("WELCOME", role.GiftCodesUsed);
+            }
+        }
+
+        // Job 8: deleting the role (after the game's confirmation) takes it from the account and returns to login.
+        [Fact]
+        public void SettingsDeleteRoleReturnsToLogin()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game);
+                OpenSettings(game);
+                game.Run("click GUI/MainUI/Setting/BtnRemoveRole");
+                game.WaitFor("UIMsgCenter/MessageBox", "Delete this role for good?");
+                game.Run("click " + YES);
+                game.WaitFor(Main, "Welcome, bob@mail.test");
+                Assert.Empty(game.Server.WithWorld(w => role.Account.Roles.Values.ToList()));
+            }
+        }
+
+        // Job 2: the MelveRo SDK signs in at start (its native stand-in answers through MelveRoMessageReceiver), and
+        // logging out from the settings leaves the server and returns to the login screen. (Its pay: RechargeGivesCrystalsOnlyWhenPaid.)
+        [Fact]
+        public void MelveRoSignInAndLogout()
+        {
+            using (var game = new GameSession())
+            {
+                EnterCity(game);
+                Assert.Contains("MelveRo native: signed in", game.Log);
+                Assert.Contains("kDJPlatformLoginResultNotification", game.Log);
+                OpenSettings(game);
+                game.Run("click GUI/MainUI/Setting/BtnLogout");
+                game.WaitFor("UIMsgCenter/MessageBox", "Log out?");
+                game.Run("click " + YES);
+                game.WaitFor(Main, "Welcome, bob@mail.test");
+                Assert.Contains((ushort)12008, game.Server.ReceivedCommands);
+            }
+        }
     }
 }

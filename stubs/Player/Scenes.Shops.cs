@@ -96,6 +96,22 @@ namespace Player
             Block(root, "NewRewardUI", false, "NewRewardUI", "UIBlock");
             ItemRow(root, "NewRewardUI/Table", 6);
             Tap(root, "NewRewardUI/Button", "NewRewardUI", "OnGetClick");
+            // settings (its main button): sound and music switches, logout, delete role, gift code, bind phone, feedback
+            Toggle(root, "btn_setting", "Setting");
+            Block(root, "Setting", false, "GameSettingView", "UIBlock");
+            foreach (var box in new[] { "SoundEffect", "Music", "ConsumeHint" })
+            {
+                var checkbox = root.transform.Find("Setting/" + box).GetComponent<UICheckbox>();
+                checkbox.eventReceiver = root.transform.Find("Setting").gameObject;
+                checkbox.functionName = "On" + box;
+            }
+            Tap(root, "Setting/BtnLogout", "Setting", "OnLogOut");
+            Tap(root, "Setting/BtnRemoveRole", "Setting", "OnRemoveRole");
+            Tap(root, "Setting/BtnCode", "Setting", "OnGiftCode");
+            Tap(root, "Setting/BtnPhone", "Setting", "OnBindPhone");
+            Tap(root, "Setting/BtnFeedBack", "Setting", "FeedBack");
+            Block(root, "GiftCode", false, "GiftCode", "UIBlock");
+            Tap(root, "GiftCode/Submit", "GiftCode", "OnSubmitCode");
             Tap(root, "SevenDaysGiftUI/GetGiftButton", "SevenDaysGiftUI", "OnGetGift");
         }
     }
