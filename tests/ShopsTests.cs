@@ -328,5 +328,21 @@ namespace Tests
                 Assert.Contains((ushort)12008, game.Server.ReceivedCommands);
             }
         }
+
+        // Jobs 31 and 50: entering the city, the seven-day gift pops up; closed, it gives way to the server's newest
+        // bulletin (19003). The bulletin list itself is fetched from the web server's bulletin.php.
+        [Fact]
+        public void CityEntryShowsSevenDayGiftThenBulletin()
+        {
+            using (var game = new GameSession())
+            {
+                game.Server.WithWorld(w => { w.Bulletins.Add(new Bulletin { Title = "Double coins", Text = "Coins are doubled this weekend." }); return 0; });
+                EnterCity(game);
+                game.WaitFor("GUI/MainUI/SevenDaysGiftUI", "GetGiftButton");
+                game.Run("click GUI/MainUI/SevenDaysGiftUI/Close");
+                game.WaitFor("GUI/MainUI/ActivityBoardTextUI", "Coins are doubled this weekend.");
+                Assert.Contains(game.Server.HttpRequests, p => p.Contains("bulletin.php"));
+            }
+        }
     }
 }

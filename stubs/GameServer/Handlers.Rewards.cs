@@ -23,6 +23,7 @@ namespace StandInServer
             s.MainHandlers[(ushort)COMMANDS.INVITEUI] = OnInviteCode;
             s.MainHandlers[CProto.Protocol.CMD_NEW_REWARD_INFOCS] = (s2, msg, len) => { if (s2.Role != null) SendNewReward(s2); };
             s.MainHandlers[CProto.Protocol.CMD_NEW_REWARD_GETCS] = OnNewRewardGet;
+            s.MainHandlers[19003] = OnBulletinText;
             s.MainHandlers[(ushort)CNET_CSCmd.CMD_ENLIVEN_QUEST_QUERYCS] = OnDailyGoals;
             s.MainHandlers[14606] = OnDelayedRewards;
             s.MainHandlers[(ushort)SERVER_CMD.PLAYER_REMOVEROLE] = OnRemoveRole;
@@ -333,6 +334,24 @@ namespace StandInServer
             s.Send(CProto.Protocol.CMD_NEW_REWARD_GETSC, sc);
         }
 
+        /// <summary>bulletin.php (BulletinModule): the world's bulletins, [title, page] each, newest first.</summary>
+        public static string BulletinList(World world, string baseUrl)
+        {
+            var rows = new List<string>();
+            for (int i = world.Bulletins.Count - 1; i >= 0; i--)
+                rows.Add("[" + System.Text.Json.JsonSerializer.Serialize(world.Bulletins[i].Title) + ","
+                    + System.Text.Json.JsonSerializer.Serialize(baseUrl + "bulletin/" + (i + 1)) + "]");
+            return "{\"actlist\":[" + string.Join(",", rows) + "]}";
+        }
+
+        /// <summary>19003 (the notice shown on entering the city): the newest bulletin's title and text.</summary>
+        static void OnBulletinText(Session s, byte[] msg, int len)
+        {
+            Bulletin b = s.World.Bulletins.Count == 0 ? new Bulletin { Title = "", Text = "" } : s.World.Bulletins[s.World.Bulletins.Count - 1];
+            byte[] title = Utf8(b.Title), text = Utf8(b.Text);
+            s.Send(19003, new CMD_ACTIVITYBOARD_TEXTSC { m_Title = title, m_Title_arraylen = (short)title.Length, m_szDesc = text, m_szDesc_arraylen = (short)text.Length });
+        }
+
         /// <summary>19010: no daily goals are kept here; the reply says so with an empty list.</summary>
         static void OnDailyGoals(Session s, byte[] msg, int len)
         {
@@ -425,6 +444,12 @@ namespace StandInServer
 
     public partial class World
     {
+        /// <summary>The server's bulletins, oldest first.</summary>
+        public readonly List<Bulletin> Bulletins = new List<Bulletin>
+        {
+            new Bulletin { Title = "Welcome", Text = "The stand-in server is open. Have a good game!" },
+        };
+
         /// <summary>While on, new roles are offered to enter an invite code; the invited role's gift (a stamina tonic).</summary>
         public bool InviteCampaign;
         public const int InviteGift = 3004;
@@ -457,6 +482,12 @@ namespace StandInServer
                     if (role != self && role.Phone == phone) return true;
             return false;
         }
+    }
+
+    /// <summary>A bulletin of the server: title and text.</summary>
+    public class Bulletin
+    {
+        public string Title, Text;
     }
 
     /// <summary>A gift bag waiting for its role (an offline reward): its text and items.</summary>

@@ -126,7 +126,7 @@ namespace StandInServer
                 case "curver.php": return CurVer();
                 case "serverver.json": return ServerVer();
                 case "dir.json": return Dir();
-                case "bulletin.php": return "{\"actlist\":[]}";
+                case "bulletin.php": return Handlers.BulletinList(_server.World, Base);
                 case "rest.php": return Handlers.AccountService(_server, target);   // the account service
             }
             contentType = "text/plain";
@@ -146,6 +146,7 @@ namespace StandInServer
                    "\"commonres\":\"0\"," +
                    "\"cdnurl\":\"" + Base + "\"," +
                    "\"bulletin\":{\"show\":0}," +
+                   "\"actBulletin\":\"" + (_server.World.Bulletins.Count > 0 ? 1 : 0) + "\"," +
                    "\"dir\":\"" + Base + "dir.json\"," +
                    "\"bulletinUrl\":\"" + Base + "bulletin.php\"," +
                    "\"bulletinroot\":\"" + Base + "\"," +

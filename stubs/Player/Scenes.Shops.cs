@@ -113,6 +113,13 @@ namespace Player
             Block(root, "GiftCode", false, "GiftCode", "UIBlock");
             Tap(root, "GiftCode/Submit", "GiftCode", "OnSubmitCode");
             Tap(root, "SevenDaysGiftUI/GetGiftButton", "SevenDaysGiftUI", "OnGetGift");
+            Tap(root, "SevenDaysGiftUI/Close", "SevenDaysGiftUI", "CloseUI");
+            // on the seven-day gift's first close the compass icon flies in and its button (WarpCity) opens
+            foreach (var part in new[] { "IconFlyin", "WarpCity" })
+                if (Object.FindObjectOfType(FindType(part)) == null) Child(root, part, part);
+            if (GameObject.Find("IconFlyinRoot") == null) Child(root, "IconFlyinRoot");
+            // the notice shown on entering the city (after the seven-day gift)
+            Block(root, "ActivityBoardTextUI", true, "ActivityBoardTextUIView", "UIBlock Opened=False");
         }
     }
 }
