@@ -12,7 +12,7 @@ namespace Tests
         const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin", YES = "UIMsgCenter/MessageBox/BtnYes";
 
         /// <summary>Logs in with an account that has a role and enters the main city; the role as the server keeps it.</summary>
-        static Role EnterCity(GameSession game, uint gold = 0, uint copper = 1000, bool inviteCampaign = false)
+        static Role EnterCity(GameSession game, uint gold = 0, uint copper = 1000, bool inviteCampaign = false, Notice notice = null)
         {
             Role role = game.Server.WithWorld(w =>
             {
@@ -22,6 +22,7 @@ namespace Tests
                 Role r = w.CreateRole(a, 2, "Bobby");
                 r.Gold = gold;
                 r.Copper = copper;
+                if (notice != null) r.Messages.Add(notice);
                 return r;
             });
             game.WaitFor(Main, "Tap here to sign in");
@@ -342,6 +343,24 @@ namespace Tests
                 game.Run("click GUI/MainUI/SevenDaysGiftUI/Close");
                 game.WaitFor("GUI/MainUI/ActivityBoardTextUI", "Coins are doubled this weekend.");
                 Assert.Contains(game.Server.HttpRequests, p => p.Contains("bulletin.php"));
+            }
+        }
+
+        // Job 49: a notice waiting for the role (CMD_MESSAGE_SYNSC at enter) shows as the corner button of the right
+        // notice box; opened and read, the server deletes it (CMD_MESSAGE_DEL) and its text is shown.
+        [Fact]
+        public void NoticeReadAndDeleted()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, notice: new Notice { Id = 7, Type = 2, Text = "Your reward arrived." });
+                game.WaitFor("GUI/MainUI/DisplayerRightMsgBox", "RightBtn");
+                game.Run("click GUI/MainUI/DisplayerRightMsgBox/RightBtn");
+                game.WaitFor("GUI/MainUI/DisplayerRightMsgBox/Root", "Button");
+                Assert.Contains("Your reward arrived.", game.Run("show GUI/MainUI/DisplayerRightMsgBox/Describe"));
+                game.Run("click GUI/MainUI/DisplayerRightMsgBox/Root/Button");
+                game.WaitFor("UIMsgCenter", "Your reward arrived.");
+                Assert.Empty(game.Server.WithWorld(w => role.Messages.ToList()));
             }
         }
     }

@@ -24,6 +24,7 @@ namespace StandInServer
             s.MainHandlers[CProto.Protocol.CMD_NEW_REWARD_INFOCS] = (s2, msg, len) => { if (s2.Role != null) SendNewReward(s2); };
             s.MainHandlers[CProto.Protocol.CMD_NEW_REWARD_GETCS] = OnNewRewardGet;
             s.MainHandlers[19003] = OnBulletinText;
+            s.MainHandlers[CProto.Protocol.CMD_MESSAGE_DELCS] = OnMessageDel;
             s.MainHandlers[(ushort)CNET_CSCmd.CMD_ENLIVEN_QUEST_QUERYCS] = OnDailyGoals;
             s.MainHandlers[14606] = OnDelayedRewards;
             s.MainHandlers[(ushort)SERVER_CMD.PLAYER_REMOVEROLE] = OnRemoveRole;
@@ -352,6 +353,27 @@ namespace StandInServer
             s.Send(19003, new CMD_ACTIVITYBOARD_TEXTSC { m_Title = title, m_Title_arraylen = (short)title.Length, m_szDesc = text, m_szDesc_arraylen = (short)text.Length });
         }
 
+        /// <summary>CMD_MESSAGE_SYNSC (at enter): the notices waiting for the role (type = a DisplayerMessageData row).</summary>
+        static void SendMessages(Session s)
+        {
+            var list = s.Role.Messages.ConvertAll(m =>
+            {
+                byte[] text = Utf8(m.Text);
+                return new MessageInfo { m_dwID = m.Id, m_sType = m.Type, m_szContent = text, m_szContent_arraylen = (short)text.Length };
+            });
+            s.Send(CProto.Protocol.CMD_MESSAGE_SYNSC, new CMD_MESSAGE_SYNSC { m_MessageList = list.ToArray(), m_MessageList_arraylen = (short)list.Count });
+        }
+
+        /// <summary>CMD_MESSAGE_DELCS: the notice is read and gone (0); 1 when the role has no such notice.</summary>
+        static void OnMessageDel(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_MESSAGE_DELCS();
+            cs.Decode(ref msg, 0, len);
+            if (s.Role == null) return;
+            int removed = s.Role.Messages.RemoveAll(m => m.Id == cs.m_dwMessageID);
+            s.Send(CProto.Protocol.CMD_MESSAGE_DELSC, new CMD_MESSAGE_DELSC { m_dwMessageID = cs.m_dwMessageID, m_dwResult = removed > 0 ? 0 : 1 });
+        }
+
         /// <summary>19010: no daily goals are kept here; the reply says so with an empty list.</summary>
         static void OnDailyGoals(Session s, byte[] msg, int len)
         {
@@ -484,6 +506,14 @@ namespace StandInServer
         }
     }
 
+    /// <summary>A notice waiting for its role: its id, its kind (a DisplayerMessageData row) and its text.</summary>
+    public class Notice
+    {
+        public int Id;
+        public short Type;
+        public string Text;
+    }
+
     /// <summary>A bulletin of the server: title and text.</summary>
     public class Bulletin
     {
@@ -508,6 +538,7 @@ namespace StandInServer
         public string Phone;
         public bool PhoneBound;
         public bool InviteOffered;
+        public readonly List<Notice> Messages = new List<Notice>();
         /// <summary>The next new-player reward (its index) and when it is ready.</summary>
         public int NewRewardStep;
         public DateTime NewRewardDue;

@@ -215,13 +215,14 @@ namespace StandInServer
             s.Send(14126, sc);
         }
 
-        /// <summary>At enter-game: the recharge products, the seven-day gift, the waiting gift bags, the invite-code offer.</summary>
+        /// <summary>At enter-game: the recharge products, the seven-day gift, the waiting gift bags, the invite-code offer, the notices.</summary>
         public static void EnterShops(Session s)
         {
             PushRechargeProducts(s);
             SendSevenDays(s);
             SendGiftBags(s);
             OfferInviteCode(s);
+            SendMessages(s);
         }
 
         /// <summary>The recharge products, one per RechargeInfoData row in row order (VIPManager pairs them by position):

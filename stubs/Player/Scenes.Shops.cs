@@ -118,6 +118,13 @@ namespace Player
             foreach (var part in new[] { "IconFlyin", "WarpCity" })
                 if (Object.FindObjectOfType(FindType(part)) == null) Child(root, part, part);
             if (GameObject.Find("IconFlyinRoot") == null) Child(root, "IconFlyinRoot");
+            // notices: the corner button of the right-hand notice box opens it; its button reads the notice
+            if (root.transform.Find("WorldMap").GetComponents(FindType("WorldMapView")).Length == 0)
+                Block(root, "WorldMap", true, "WorldMapView", "UIBlock Opened=False");
+            AddComponents(root.transform.Find("SystemMessage").gameObject, new[] { "SystemMessageView" });
+            Block(root, "DisplayerRightMsgBox", true, "DisplayerRightMsgBoxView", "UIBlock");
+            Tap(root, "DisplayerRightMsgBox/RightBtn", "DisplayerRightMsgBox", "OnBtn");
+            Tap(root, "DisplayerRightMsgBox/Root/Button", "DisplayerRightMsgBox", "OnButtonClick");
             // the notice shown on entering the city (after the seven-day gift)
             Block(root, "ActivityBoardTextUI", true, "ActivityBoardTextUIView", "UIBlock Opened=False");
         }
