@@ -12,11 +12,12 @@ namespace Tests
         const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin", YES = "UIMsgCenter/MessageBox/BtnYes";
 
         /// <summary>Logs in with an account that has a role and enters the main city; the role as the server keeps it.</summary>
-        static Role EnterCity(GameSession game, uint gold = 0, uint copper = 1000, bool inviteCampaign = false, Notice notice = null)
+        static Role EnterCity(GameSession game, uint gold = 0, uint copper = 1000, bool inviteCampaign = false, Notice notice = null, bool sevenDays = false)
         {
             Role role = game.Server.WithWorld(w =>
             {
                 w.InviteCampaign = inviteCampaign;
+                w.InitData[World.FeatureSevenDays] = sevenDays ? 1 : 0;
                 Account a = w.GetOrCreateAccount("bob@mail.test");
                 a.Password = "secret1";
                 Role r = w.CreateRole(a, 2, "Bobby");
@@ -137,11 +138,12 @@ namespace Tests
                 Assert.Equal(0u, game.Server.WithWorld(w => role.Gold));
                 Assert.True(game.Server.WithWorld(w => w.PayOrder(order)));
                 game.WaitFor("GUI/MainUI/MasterInfo/Money", "60");
+                Assert.Equal(1u, game.Server.WithWorld(w => role.Attr[(int)CProto.CONSTANT.LIFEATT_VIP]));   // 60 charged: VIP 1
             }
         }
 
-        /// <summary>The welfare list from its main button; its rows: salary, login reward, welfare chest, seven-day
-        /// gift, gift bags, gang salary.</summary>
+        /// <summary>The welfare list from its main button; its rows: salary, login reward, welfare chest, the seven-day
+        /// gift (while that feature is on), gift bags, gang salary.</summary>
         static void OpenWelfare(GameSession game)
         {
             game.Run("click GUI/MainUI/ButtonController/SignInFunction");
@@ -187,7 +189,7 @@ namespace Tests
         {
             using (var game = new GameSession())
             {
-                Role role = EnterCity(game);
+                Role role = EnterCity(game, sevenDays: true);
                 OpenWelfare(game);
                 game.Run("click GUI/MainUI/SignIn/List/SignInItem(Clone)#2");
                 game.WaitFor("GUI/MainUI/SevenDaysGiftUI/Table", "item3001");
@@ -206,13 +208,14 @@ namespace Tests
             {
                 Role role = EnterCity(game);
                 OpenWelfare(game);
-                game.Run("click GUI/MainUI/SignIn/List/SignInItem(Clone)#3");
+                game.Run("click GUI/MainUI/SignIn/List/SignInItem(Clone)#2");
                 game.WaitFor("GUI/MainUI/GiftBagUI/List", "Welcome gift");
                 game.Run("click GUI/MainUI/GiftBagUI/List/GiftBagItem(Clone)");
                 game.WaitFor("GUI/MainUI/TextTip", "2 × Healing Draught");
                 game.Run("click GUI/MainUI/TextTip/Button");
                 for (int i = 0; i < 25 && game.Server.WithWorld(w => role.GiftBags.Count) > 0; i++) game.Run("wait 0.2");
                 Assert.Equal(2, game.Server.WithWorld(w => World.CountOf(role, 3001)));
+                for (int i = 0; i < 25 && game.Run("show GUI/MainUI/GiftBagUI").Contains("Welcome gift"); i++) game.Run("wait 0.2");
                 Assert.DoesNotContain("Welcome gift", game.Run("show GUI/MainUI/GiftBagUI"));
             }
         }
@@ -249,6 +252,7 @@ namespace Tests
                 game.Run("click GUI/MainUI/NewRewardUI/Button");
                 for (int i = 0; i < 25 && game.Server.WithWorld(w => World.CountOf(role, 3001)) == 0; i++) game.Run("wait 0.2");
                 Assert.Equal(2, game.Server.WithWorld(w => World.CountOf(role, 3001)));
+                game.WaitFor("GUI/MainUI/NewRewardUI", "no active object");   // the box closes on the answer
                 game.Run("click GUI/MainUI/ButtonController/GiftFunction");
                 game.WaitFor("GUI/MainUI/NewRewardUI/Button", "00:04:");
                 game.WaitFor("GUI/MainUI/NewRewardUI/Table", "item3004");
@@ -338,7 +342,7 @@ namespace Tests
             using (var game = new GameSession())
             {
                 game.Server.WithWorld(w => { w.Bulletins.Add(new Bulletin { Title = "Double coins", Text = "Coins are doubled this weekend." }); return 0; });
-                EnterCity(game);
+                EnterCity(game, sevenDays: true);
                 game.WaitFor("GUI/MainUI/SevenDaysGiftUI", "GetGiftButton");
                 game.Run("click GUI/MainUI/SevenDaysGiftUI/Close");
                 game.WaitFor("GUI/MainUI/ActivityBoardTextUI", "Coins are doubled this weekend.");

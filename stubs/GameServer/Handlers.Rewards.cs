@@ -466,11 +466,8 @@ namespace StandInServer
 
     public partial class World
     {
-        /// <summary>The server's bulletins, oldest first.</summary>
-        public readonly List<Bulletin> Bulletins = new List<Bulletin>
-        {
-            new Bulletin { Title = "Welcome", Text = "The stand-in server is open. Have a good game!" },
-        };
+        /// <summary>The server's bulletins, oldest first; while there are any, the newest pops up on entering the city.</summary>
+        public readonly List<Bulletin> Bulletins = new List<Bulletin>();
 
         /// <summary>While on, new roles are offered to enter an invite code; the invited role's gift (a stamina tonic).</summary>
         public bool InviteCampaign;

@@ -25,6 +25,9 @@ namespace StandInServer
             s.MainHandlers[14125] = OnMallLimit;
             s.MainHandlers[14126] = OnMallBuy;
             s.MainHandlers[(ushort)MSG.TRADE_MELVERO_ORDERCS] = OnMelveRoOrder;
+            s.MainHandlers[(ushort)MSG.BENEFIT_SALARY_INFOCS] = OnVipSalaryInfo;
+            s.MainHandlers[(ushort)MSG.BENEFIT_VIP_DAILYCS] = OnVipSalary;
+            s.MainHandlers[(ushort)MSG.BENEFIT_GIFTCS] = OnVipGift;
         }
 
         /// <summary>Sends the role's attributes that changed.</summary>
@@ -263,6 +266,61 @@ namespace StandInServer
         }
     }
 
+    public static partial class Handlers
+    {
+        /// <summary>BENEFIT_SALARY_INFOCS: the VIP salary is 1 to take, 2 taken today, 0 below VIP 1.</summary>
+        static void OnVipSalaryInfo(Session s, byte[] msg, int len)
+        {
+            if (s.Role == null) return;
+            byte status = s.Role.Attr[(int)CONSTANT.LIFEATT_VIP] == 0 ? (byte)0 : s.Role.VipSalaryDay == Today() ? (byte)2 : (byte)1;
+            s.Send((ushort)MSG.BENEFIT_SALARY_INFOCS, new CMD_BENEFIT_SALARY_INFOSC { m_bVIPSalaryStatus = status });
+        }
+
+        /// <summary>BENEFIT_VIP_DAILYCS: the day's VIP salary (VipSalaryData of the level: coins, stamina) once a day (0);
+        /// 1 taken today, 2 below VIP 1.</summary>
+        static void OnVipSalary(Session s, byte[] msg, int len)
+        {
+            Role r = s.Role;
+            if (r == null) return;
+            int level = (int)r.Attr[(int)CONSTANT.LIFEATT_VIP];
+            var sc = new CMD_BENEFIT_VIP_DAILYSC { m_bResult = level == 0 ? (byte)2 : r.VipSalaryDay == Today() ? (byte)1 : (byte)0 };
+            VipSalaryData row = s.World.Table<VipSalaryData>("VipSalaryData").Find(v => v.ID == level);
+            if (sc.m_bResult == 0 && row != null)
+            {
+                r.VipSalaryDay = Today();
+                r.Copper += (uint)row.coinReward;
+                r.Attr[World.AttrSp] += (uint)row.spReward;
+                PushAttrs(s, World.AttrCopper, World.AttrSp);
+            }
+            s.Send((ushort)MSG.BENEFIT_VIP_DAILYCS, sc);
+        }
+
+        /// <summary>BENEFIT_GIFTCS: the gift of a VIP level reached (VipData.giftID into the bag) once (0); 1 level not
+        /// reached, 2 taken already.</summary>
+        static void OnVipGift(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_BENEFIT_GIFTCS();
+            cs.Decode(ref msg, 0, len);
+            Role r = s.Role;
+            if (r == null) return;
+            var sc = new CMD_BENEFIT_GIFTSC { m_bResult = 1 };
+            if (cs.m_dwVipLvl >= 1 && cs.m_dwVipLvl <= r.Attr[(int)CONSTANT.LIFEATT_VIP])
+            {
+                sc.m_bResult = 2;
+                if (r.VipGiftsTaken.Add(cs.m_dwVipLvl))
+                {
+                    VipData row = s.World.Table<VipData>("VipData").Find(v => v.ID == cs.m_dwVipLvl);
+                    List<int> slots = row == null || row.giftID == 0 ? null : s.World.Place(r.Bag, r.BagSize, row.giftID, 1);
+                    if (slots != null) PushBag(s, slots);
+                    s.World.SetVip(r);
+                    PushAttrs(s, (int)CONSTANT.LIFEATT_VIP_GIFT);
+                    sc.m_bResult = 0;
+                }
+            }
+            s.Send((ushort)MSG.BENEFIT_GIFTCS, sc);
+        }
+    }
+
     public partial class Role
     {
         public int CurrentShop;
@@ -270,5 +328,8 @@ namespace StandInServer
         public Session Online;
         /// <summary>Manual refreshes per shop id.</summary>
         public readonly Dictionary<int, int> ShopTurns = new Dictionary<int, int>();
+        /// <summary>The day the VIP salary was last taken, and the VIP levels whose gift was taken.</summary>
+        public int VipSalaryDay = -1;
+        public readonly HashSet<int> VipGiftsTaken = new HashSet<int>();
     }
 }

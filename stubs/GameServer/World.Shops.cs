@@ -37,9 +37,11 @@ namespace StandInServer
 
         private readonly Dictionary<string, object> _tables = new Dictionary<string, object>();
 
-        /// <summary>The features this server opens (CMD_GAME_INITSC → GameSettingModule.OpenFunction): gift codes,
-        /// the first-charge gift, invite codes and the seven-day gift on; WeChat and the QQ group off.</summary>
-        public World() { InitData.AddRange(new[] { 1, 0, 1, 1, 1, 0 }); }
+        /// <summary>The features this server opens (CMD_GAME_INITSC → GameSettingModule.OpenFunction, by index): gift codes,
+        /// the first-charge gift and invite codes on; WeChat, the QQ group and the seven-day gift (FeatureSevenDays, which
+        /// pops up on entering the city) off.</summary>
+        public World() { InitData.AddRange(new[] { 1, 0, 1, 1, 0, 0 }); }
+        public const int FeatureSevenDays = 4;
 
         /// <summary>A table of the client's (Resources/Data/&lt;name&gt;.bytes beside this program) read with its own Decode,
         /// rows in id order; empty when the file is not there.</summary>
@@ -136,9 +138,10 @@ namespace StandInServer
                     role.Orders.Remove(orderId);
                     role.Gold += crystals;
                     role.Attr[(int)CONSTANT.LIFEATT_CHARGE_GOLD] += crystals;
+                    SetVip(role);
                     if (role.Online != null)
                     {
-                        Handlers.PushAttrs(role.Online, AttrGold, (int)CONSTANT.LIFEATT_CHARGE_GOLD);
+                        Handlers.PushAttrs(role.Online, AttrGold, (int)CONSTANT.LIFEATT_CHARGE_GOLD, (int)CONSTANT.LIFEATT_VIP, (int)CONSTANT.LIFEATT_VIP_GIFT);
                         byte[] order = System.Text.Encoding.UTF8.GetBytes(orderId);
                         role.Online.Send((ushort)MSG.CONSUMESTAT_CHARGEOKCS, new CMD_CONSUMESTAT_CHARGEOKSC
                         {
@@ -149,6 +152,19 @@ namespace StandInServer
                     return true;
                 }
             return false;
+        }
+
+        /// <summary>The VIP level of the crystals charged (the highest VipData row whose levelRequest is reached), and the
+        /// gift mask: bit i while the gift of level i + 1 is reached and not taken.</summary>
+        public void SetVip(Role role)
+        {
+            uint charged = role.Attr[(int)CONSTANT.LIFEATT_CHARGE_GOLD], level = 0, mask = 0;
+            foreach (VipData row in Table<VipData>("VipData"))
+                if (row.ID > level && row.levelRequest <= charged) level = (uint)row.ID;
+            for (int i = 1; i <= level; i++)
+                if (!role.VipGiftsTaken.Contains(i)) mask |= 1u << (i - 1);
+            role.Attr[(int)CONSTANT.LIFEATT_VIP] = level;
+            role.Attr[(int)CONSTANT.LIFEATT_VIP_GIFT] = mask;
         }
 
         public string NewOrder(Role role, uint crystals)

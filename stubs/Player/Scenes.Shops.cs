@@ -122,7 +122,7 @@ namespace Player
             if (root.transform.Find("WorldMap").GetComponents(FindType("WorldMapView")).Length == 0)
                 Block(root, "WorldMap", true, "WorldMapView", "UIBlock Opened=False");
             AddComponents(root.transform.Find("SystemMessage").gameObject, new[] { "SystemMessageView" });
-            Block(root, "DisplayerRightMsgBox", true, "DisplayerRightMsgBoxView", "UIBlock");
+            Block(root, "DisplayerRightMsgBox", true, "DisplayerRightMsgBoxView", "UIBlock IsPopUpUI=False");   // a corner of the main screen, not a pop-up
             Tap(root, "DisplayerRightMsgBox/RightBtn", "DisplayerRightMsgBox", "OnBtn");
             Tap(root, "DisplayerRightMsgBox/Root/Button", "DisplayerRightMsgBox", "OnButtonClick");
             // the notice shown on entering the city (after the seven-day gift)
