@@ -150,7 +150,7 @@ namespace StandInServer
             s.Send((ushort)CMDDef.BuddyRefreshInfoSC, new CMD_BUDDY_REFRESH_INFOSC { m_dwCount = role.TavernFreeCount, m_dwCoolDownTime = TavernCd(role) });
             if (role.Formations.Count == 0) OpenFormation(role, 1);
             SendFormations(s, (ushort)CONSTANT.RESPONSE_SUCCESS);
-            s.Send(ArmyRankInfo, new CMD_ARMYRANK_INFOSC { step = role.ArmyRankStep, rankGift = new byte[0] });
+            s.Send(ArmyRankInfo, RankInfo(role, 0, 0));
         }
 
         /// <summary>A free draw (rate 1, free draws left, cooldown over) or one costing GlobalConfig.TavernCost1/2
@@ -187,7 +187,7 @@ namespace StandInServer
 
         // ---- formation ----
 
-        static FormationState OpenFormation(Role role, ushort id)
+        public static FormationState OpenFormation(Role role, ushort id)
         {
             System.Text.Json.JsonElement row;
             if (!World.TableRows("FormationData").TryGetValue(id, out row)) return null;
@@ -269,17 +269,32 @@ namespace StandInServer
 
         // ---- practice ----
 
-        /// <summary>Rolls strength, intelligence and skill changes (-2..+5, better in the paid modes); kept until
-        /// the choose request.</summary>
+        /// <summary>Rolls strength, intelligence and skill gains (0..5, better in the paid modes) and adds them to
+        /// the hero's trained attributes; the gold modes (8, 9) cost GlobalConfig practiceGold1/3 crystal.</summary>
         static void OnPracticeRefresh(Session s, byte[] msg, int len)
         {
             var cs = Read<CMD_ROLE_PRACTICE_REFRESHCS>(msg, len);
+            Role role = s.Role;
+            System.Text.Json.JsonElement config;
+            World.TableRows("GlobalConf").TryGetValue(0, out config);
+            uint cost = cs.m_bOpMode == 8 ? (uint)World.Field(config, "practiceGold1") : cs.m_bOpMode == 9 ? (uint)World.Field(config, "practiceGold3") : 0;
+            if (role.Gold < cost)
+            {
+                s.Send(PracticeRefresh, new CMD_ROLE_PRACTICE_REFRESHSC { m_bResult = 1 });
+                return;
+            }
+            role.Gold -= cost;
             int bonus = cs.m_bOpMode == 9 ? 3 : 0;
-            s.Role.PracticeRoll = new uint[3];
-            for (int i = 0; i < 3; i++) s.Role.PracticeRoll[i] = (uint)Math.Max(0, s.World.RandomInt(-2, 6) + bonus);
+            role.PracticeRoll = new uint[3];
+            for (int i = 0; i < 3; i++) role.PracticeRoll[i] = (uint)Math.Max(0, s.World.RandomInt(-2, 6) + bonus);
+            Buddy b = FindBuddy(role, cs.m_dwObjectID);
+            uint[] attr = b != null ? b.Attr : role.Attr;
+            for (int i = 0; i < 3; i++) attr[World.AttrStrengthAddV + i] += role.PracticeRoll[i];
+            SendAttr(s, role.RoleId, role.Attr, World.AttrGold);
+            SendAttr(s, cs.m_dwObjectID, attr, World.AttrStrengthAddV, World.AttrStrengthAddV + 1, World.AttrStrengthAddV + 2);
             s.Send(PracticeRefresh, new CMD_ROLE_PRACTICE_REFRESHSC
             {
-                m_dwStrength_AddV = s.Role.PracticeRoll[0], m_dwIntelligence_AddV = s.Role.PracticeRoll[1], m_dwSkill_AddV = s.Role.PracticeRoll[2],
+                m_dwStrength_AddV = role.PracticeRoll[0], m_dwIntelligence_AddV = role.PracticeRoll[1], m_dwSkill_AddV = role.PracticeRoll[2],
             });
         }
 
@@ -306,11 +321,18 @@ namespace StandInServer
 
         // ---- tactics ----
 
-        static TacticsBase ToTactics(uint id, uint level) { return new TacticsBase { m_dwTacticsID = id, m_dwTacticsLevel = level }; }
+        /// <summary>A tactics at a level; the next level asks (level + 1) × 100 feats and role level 1.</summary>
+        static TacticsBase ToTactics(uint id, uint level)
+        {
+            return new TacticsBase { m_dwTacticsID = id, m_dwTacticsLevel = level, m_dwNextFeat = (level + 1) * 100, m_dwNextRoleLevel = 1 };
+        }
 
+        /// <summary>The role's tactics: those it trained and every one of TacticsData open at its level.</summary>
         static void OnTacticsInfo(Session s, byte[] msg, int len)
         {
             var list = new List<TacticsBase>();
+            foreach (var row in World.TableRows("TacticsData"))
+                if (!s.Role.Tactics.ContainsKey((uint)row.Key) && World.Field(row.Value, "OpenLevel") <= s.Role.Level) s.Role.Tactics[(uint)row.Key] = 0;
             foreach (var t in s.Role.Tactics) list.Add(ToTactics(t.Key, t.Value));
             s.Send((ushort)COMMAND.CMD_TACTICS_INFO, new CMD_TACTICS_INFOSC { m_astTactics = list.ToArray(), m_astTactics_arraylen = (short)list.Count });
         }
@@ -318,9 +340,18 @@ namespace StandInServer
         static void OnTacticsUpgrade(Session s, byte[] msg, int len)
         {
             var cs = Read<CMD_TACTICS_UPGRADECS>(msg, len);
+            Role role = s.Role;
             uint level;
-            s.Role.Tactics.TryGetValue(cs.m_dwTacticsID, out level);
-            s.Role.Tactics[cs.m_dwTacticsID] = level + 1;
+            role.Tactics.TryGetValue(cs.m_dwTacticsID, out level);
+            uint feats = (level + 1) * 100;
+            if (role.Attr[World.AttrContribution] < feats)
+            {
+                s.Send((ushort)COMMAND.CMD_TACTICS_UPGRADE, new CMD_TACTICS_UPGRADESC { m_bResutl = 1, m_stNextTactics = ToTactics(cs.m_dwTacticsID, level) });
+                return;
+            }
+            role.Attr[World.AttrContribution] -= feats;
+            role.Tactics[cs.m_dwTacticsID] = level + 1;
+            SendAttr(s, role.RoleId, role.Attr, World.AttrContribution);
             s.Send((ushort)COMMAND.CMD_TACTICS_UPGRADE, new CMD_TACTICS_UPGRADESC { m_stNextTactics = ToTactics(cs.m_dwTacticsID, level + 1), m_dwCoolDownTime = 120 });
         }
 
@@ -339,10 +370,30 @@ namespace StandInServer
 
         // ---- army rank ----
 
-        /// <summary>17052: the rank's pay, answered as a 17050 info with reason 1.</summary>
+        /// <summary>The rank state: per rank of ArmyRankData, 1 when its gift is taken.</summary>
+        static CMD_ARMYRANK_INFOSC RankInfo(Role role, byte reason, byte result)
+        {
+            var gifts = new byte[World.TableRows("ArmyRankData").Count];
+            foreach (int r in role.RankGiftsTaken) if (r < gifts.Length) gifts[r] = 1;
+            return new CMD_ARMYRANK_INFOSC { step = role.ArmyRankStep, rankGift = gifts, rankGift_arraylen = (short)gifts.Length, reason = reason, result = result };
+        }
+
+        /// <summary>17052: the pay of a rank the role has reached, once: the rank's coin in copper; answered as a
+        /// 17050 info with reason 1.</summary>
         static void OnArmyRankGift(Session s, byte[] msg, int len)
         {
-            s.Send(ArmyRankInfo, new CMD_ARMYRANK_INFOSC { step = s.Role.ArmyRankStep, rankGift = new byte[0], reason = 1, result = 1 });
+            var cs = Read<CMD_ARMYRANK_GETGIFTCS>(msg, len);
+            Role role = s.Role;
+            System.Text.Json.JsonElement row;
+            byte result = 0;
+            if (World.TableRows("ArmyRankData").TryGetValue(cs.rankID, out row) && cs.rankID <= role.Attr[World.AttrArmyRank]
+                && role.RankGiftsTaken.Add(cs.rankID))
+            {
+                role.Copper += (uint)World.Field(row, "coin");
+                SendAttr(s, role.RoleId, role.Attr, World.AttrCopper);
+                result = 1;
+            }
+            s.Send(ArmyRankInfo, RankInfo(role, 1, result));
         }
     }
 }

@@ -36,11 +36,13 @@ namespace StandInServer
         /// <summary>The last practice roll, kept until the player keeps or drops it.</summary>
         public uint[] PracticeRoll;
         public byte ArmyRankStep;
+        /// <summary>The ranks whose gift the role has taken.</summary>
+        public readonly HashSet<int> RankGiftsTaken = new HashSet<int>();
     }
 
     public partial class World
     {
-        public const int AttrBuddyToken = 36, AttrStrengthAddV = 9;
+        public const int AttrBuddyToken = 36, AttrStrengthAddV = 9, AttrArmyRank = 46;
         private uint _nextBuddyId = 50001;
 
         public uint NextBuddyId() { return _nextBuddyId++; }

@@ -26,20 +26,25 @@ namespace Player
             { "CreateRoleUI", new[] { "CreateRoleUI", "UILoadTriggle" } },
             { "MainUI", new[] { "MainUI", "FunctionView", "UILoadTriggle" } },
             { "MainCity", new[] { "ScenePlayerRoot" } },
-            // heroes: the hero screens' blocks and the main buttons that open them
+            // heroes: the hero screens' blocks (the view before UIBlock: its Start runs before the block opens) and the
+            // main buttons that open them
             { "MainUI/btn_character", new[] { "UIToggleButton ToggleUIName=CharactorInfo" } },
             { "MainUI/btn_team", new[] { "UIToggleButton ToggleUIName=BarrackUI" } },
             { "MainUI/btn_skill", new[] { "UIToggleButton ToggleUIName=Tactics" } },
-            { "MainUI/CharactorInfo", new[] { "UIBlock", "CharactorView" } },
-            { "MainUI/CharactorDetail", new[] { "UIBlock", "CharactorDetail" } },
-            { "MainUI/BarrackUI", new[] { "UIBlock", "BarrackView" } },
-            { "MainUI/BuddyTeamUI", new[] { "UIBlock", "BuddyTeamView" } },
-            { "MainUI/TavernUI", new[] { "UIBlock", "TavernView" } },
-            { "MainUI/FormationUI", new[] { "UIBlock", "FormationView" } },
-            { "MainUI/PracticeUI", new[] { "UIBlock", "Practice" } },
-            { "MainUI/Tactics", new[] { "UIBlock", "TacticsView" } },
-            { "MainUI/UpgradeRankUI", new[] { "UIBlock", "UpgradeRankView" } },
-            { "MainUI/RankTestUI", new[] { "UIBlock", "RankTestView" } },
+            { "MainUI/CharactorInfo", new[] { "CharactorView", "UIBlock" } },
+            { "MainUI/btn_formation", new[] { "UIToggleButton ToggleUIName=FormationUI" } },
+            { "MainUI/btn_armyrank", new[] { "UIToggleButton ToggleUIName=ArmyRankUI" } },
+            { "MainUI/CharactorDetail", new[] { "CharactorDetail", "UIBlock Opened=False" } },
+            { "MainUI/BarrackUI", new[] { "BarrackView", "UIBlock" } },
+            { "MainUI/BuddyTeamUI", new[] { "BuddyTeamView", "UIBlock" } },
+            { "MainUI/TavernUI", new[] { "TavernView", "UIBlock" } },
+            { "MainUI/FormationUI", new[] { "FormationView", "UIBlock" } },
+            { "MainUI/PracticeUI", new[] { "Practice", "UIBlock Opened=False" } },
+            { "MainUI/Tactics/StarManager", new[] { "StarManager" } },   // before its screen: the star map's nodes get their parts
+            { "MainUI/Tactics", new[] { "TacticsView", "UIBlock" } },
+            { "MainUI/UpgradeRankUI", new[] { "UpgradeRankView", "UIBlock" } },
+            { "MainUI/RankTestUI", new[] { "RankTestView", "UIBlock" } },
+            { "MainUI/ArmyRankUI", new[] { "ArmyRankView", "UIBlock" } },
             // the item screens (issue 11)
             { "MainUI/ItemBagUI", new[] { "UIBlock", "ItemBagView" } },
             { "MainUI/ItemUseUI", new[] { "UIBlock", "ItemUseView" } },
@@ -58,6 +63,7 @@ namespace Player
 
         public static readonly HashSet<string> ActiveAtLoad = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
+            "MainUI/CharactorDetail", "MainUI/PracticeUI",   // asked whether they are open before they are first opened
         };
 
         // What the editor authored inside a scene beyond its root's components: wired buttons, the values set on
@@ -127,6 +133,7 @@ namespace Player
                     Toggle(root, "ButtonController/TattooFunction", "SoulCatch");
                     Toggle(root, "ButtonController/MiracleFunction", "MiracleUI");
                     SocialContent(root);
+                    HeroesContent(root);
                 } },
         };
 

@@ -1,0 +1,131 @@
+// Stand-in for the scenes authored in the Unity editor: what the hero screens of MainUI hold inside (character
+// pages, barrack, tavern, formation, practice, tactics, army rank), the prefabs their lists copy, and the buttons
+// wired in them.
+using UnityEngine;
+
+namespace Player
+{
+    public static partial class Scenes
+    {
+        /// <summary>A prefab (blank art) holding the given scripts; a script's field pointing outside the prefab is
+        /// set by the caller, so the child made for it is dropped.</summary>
+        static GameObject Prefab(string path, params string[] components)
+        {
+            var go = (GameObject)Resources.Load(path);
+            AddComponents(go, components);
+            return go;
+        }
+
+        /// <summary>Points a script's field at value, dropping the placeholder child made for it.</summary>
+        static void Point(Component c, string field, Object value)
+        {
+            var f = c.GetType().GetField(field);
+            var old = f.GetValue(c) as Object;
+            if (old != null) Object.DestroyImmediate(old is Component oc ? oc.gameObject : (GameObject)old);
+            f.SetValue(c, value);
+        }
+
+        /// <summary>A paged list: the pages are the children of the container (a UIGrid centred on one child) inside
+        /// the dragged panel; first holds the first page (the template the code copies).</summary>
+        static GameObject Pages(ScrollPageController pages, GameObject first)
+        {
+            GameObject container = pages.PageContainer.gameObject;
+            container.transform.parent = pages.DragablePanel.transform;
+            container.AddComponent<UIGrid>();
+            if (first != null) first.transform.parent = container.transform;
+            return container;
+        }
+
+        /// <summary>A cell table of columns × rows copying the cell prefab.</summary>
+        static CellTable Cells(GameObject go, GameObject cell, int columns, int rows)
+        {
+            var table = go.GetComponent<CellTable>() ?? go.AddComponent<CellTable>();
+            Point(table, "CellObject", cell);
+            table.MaxColumns = columns;
+            table.MaxRows = rows;
+            return table;
+        }
+
+        static void HeroesContent(GameObject root)
+        {
+            // presses on icon cells go to the drag controller of the UI camera
+            var uiCamera = GameObject.Find("GUI/UICamera");
+            if (uiCamera.GetComponent<DragController>() == null) uiCamera.AddComponent<DragController>();
+            // the advice lines of the growth screens
+            if (root.GetComponent<RecommendManager>() == null) root.AddComponent<RecommendManager>();
+
+            // character info: one page per hero, the hero's panel first; the panel's detail button, training
+            var charactor = root.transform.Find("CharactorInfo").GetComponent<CharactorView>();
+            Object.DestroyImmediate(charactor.PanelGrid);
+            charactor.PanelGrid = Pages(charactor.PageController, charactor.MainInfoPanel);
+            charactor.MainInfoPanel.AddComponent<CharactorPanel>();
+            const string panel = "CharactorInfo/PageController/DragablePanel/PageContainer/MainInfoPanel";
+            Tap(root, panel + "/DetailBtn", panel, "OnPropertyDetail");
+            Tap(root, "CharactorInfo/TrainBtn", panel, "OpenPracticeUI");
+            Tap(root, "CharactorInfo/BtnLeaveTeam", "CharactorInfo", "OpenAttributeboard");
+            Tap(root, "CharactorInfo/CloseBtn", "CharactorInfo", "CloseView");
+
+            // barrack: pages of hero cells, the tabs, the hero's detail with recruit/join/leave and dismiss
+            var barrack = root.transform.Find("BarrackUI").GetComponent<BarrackView>();
+            var barrackCell = Prefab("Prefabs/UI/BarrackCell", "BarrackCell");
+            Point(barrackCell.GetComponent<BarrackCell>(), "Barrack", barrack);
+            var barrackPage = Prefab("Prefabs/UI/BarrackPage");
+            Cells(barrackPage.transform.Find("Table").gameObject, barrackCell, 4, 2);
+            Point(barrack.BarrackPages, "PageObject", barrackPage);
+            Pages(barrack.PageController, null);
+            Point(barrack, "BtnFunction", barrack.TavernBtn.AddComponent(FindType("UIToggleButton")));   // opens the tavern
+            Tap(root, "BarrackUI/CanRecruitBtn", "BarrackUI", "OnCanRecruitClick");
+            Tap(root, "BarrackUI/RecruitedBtn", "BarrackUI", "OnRecruitedClick");
+            foreach (var button in new[] { "_btnOperator", "_btnDel" }) barrack.BuddyInfo.transform.Find(button).gameObject.AddComponent<BoxCollider>();
+            Tap(root, "BarrackUI/BuddyInfo/_btnOperator", "BarrackUI/BuddyInfo", "OnOperate");
+            Tap(root, "BarrackUI/BuddyInfo/_btnDel", "BarrackUI/BuddyInfo", "OnDel");
+
+            // practice: the four modes (cells under the block that tell it which was picked) and the train button
+            var practice = root.transform.Find("PracticeUI").GetComponent<Practice>();
+            var modes = new[] { Practice.PracticeMode.Dan1, Practice.PracticeMode.Normal, Practice.PracticeMode.Dan2, Practice.PracticeMode.Dream };
+            for (int i = 0; i < modes.Length; i++)
+            {
+                var mode = practice.transform.Find("Mode" + (i + 1)).gameObject.AddComponent<ModeCell>();
+                mode.practiceMode = modes[i];
+                Point(mode, "managerTarget", practice.gameObject);
+                practice.AllMode[i] = mode;
+            }
+            Tap(root, "PracticeUI/btnTrain", "PracticeUI", "PracticeRole");
+
+            // formation: the list's item prefab (a radio checkbox), the apply button
+            var formation = root.transform.Find("FormationUI").GetComponent<FormationView>();
+            Point(formation.formationList, "FormationItemPrefab", Prefab("Prefabs/UI/FormationItem", "UICheckbox startsChecked=False"));
+            Tap(root, "FormationUI/applyCollider", "FormationUI/formationList", "ApplyFormation");
+            Toggle(root, "FormationUI/btn_Close", "FormationUI");
+
+            // tactics: the list's item prefab, one star map prefab per tactics (ten nodes, node1 first)
+            var tactics = root.transform.Find("Tactics").GetComponent<TacticsView>();
+            Point(tactics.TacticsList, "TacticsItem", Prefab("Prefabs/UI/TacticsItem", "TacticsItem"));
+            StarManager stars = tactics.StarManager;
+            Object.DestroyImmediate(stars.CurrentStarNode.gameObject);
+            stars.CurrentStarNode = null;
+            for (int i = 0; i < stars.Prefabs.Length; i++)
+            {
+                var map = Prefab("Prefabs/UI/StarMap" + (i + 1), "StarMap").GetComponent<StarMap>();
+                for (int n = 0; n < map.Nodes.Length; n++)
+                    map.Nodes[n] = (StarNode)map.transform.Find("node" + (n + 1)).gameObject.AddComponent(typeof(StarNode));
+                stars.Prefabs[i] = map.gameObject;
+            }
+
+            // army rank: a page per rank from the detail prefab, a bar icon per rank beside the first
+            var rank = root.transform.Find("ArmyRankUI").GetComponent<ArmyRankView>();
+            var rankDetail = Prefab("Prefabs/UI/RankDetail", "RankDetail");
+            var detail = rankDetail.GetComponent<RankDetail>();
+            for (int i = 0; i < detail.descItems.Length; i++) detail.descItems[i] = rankDetail.transform.Find("desc" + (i + 1)).gameObject;
+            Point(detail.buddyCell, "Barrack", barrack);
+            var gift = detail.GiftBtn.gameObject.AddComponent<UIButtonMessage>();
+            gift.target = rankDetail;
+            gift.functionName = "GetGift";
+            Point(rank, "rankDetailPrefab", rankDetail);
+            Object.DestroyImmediate(rank.PanelGrid);
+            rank.PanelGrid = Pages(rank.PageController, null);
+            rank.rankBarItem.AddComponent<RankBarItem>();
+            rank.rankBarItem.transform.parent = rank.transform.Find("RankBar");
+        }
+    }
+}
