@@ -52,6 +52,10 @@ namespace Player
             { "MainUI/TattooBag", new[] { "UIBlock", "TattooBagView" } },
             { "MainUI/MiracleUI", new[] { "UIBlock", "MiracleView" } },
             { "MainUI/WingUpgradeUI", new[] { "UIBlock", "WingUpgradeView" } },
+            // battle: the fight screen, and the tutorial arrow the battle state hides and shows
+            { "MainUI/FightUI", new[] { "UIBlock", "FightView" } },
+            { "MainUI/TyroUI", new[] { "TyroUI" } },
+            { "CG", new[] { "UILoadTriggle" } },
             { "BattleScene", new[] { "BattleSceneRoot" } },
             { "BattleScene_posuichengzhan", new[] { "BattleSceneRoot" } },
         };
@@ -109,6 +113,9 @@ namespace Player
                     Tap(root, "SelectRoleUI/Create", "", "OnCreate");
                     Tap(root, "SelectRoleUI/Return", "", "OnReturn");
                 } },
+            { "CG", CGContent },
+            { "BattleScene", BattleSceneContent },
+            { "BattleScene_posuichengzhan", BattleSceneContent },
             { "MainUI", root =>
                 {
                     // FunctionView drives the main buttons of MainUI's own controller.
@@ -127,6 +134,7 @@ namespace Player
                     Toggle(root, "ButtonController/TattooFunction", "SoulCatch");
                     Toggle(root, "ButtonController/MiracleFunction", "MiracleUI");
                     SocialContent(root);
+                    BattleContent(root);
                 } },
         };
 
@@ -208,7 +216,10 @@ namespace Player
             Root("AudioManager", "AudioManager");
             Root("ResourceMgr", "ResourceMgr");
             Root("NetworkManager", "NetworkManager");
-            Root("SceneLoading", "SceneLoading");
+            // The loading screen turns one of its spinning signs ("0", "1" …) on while a scene loads.
+            var loading = Root("SceneLoading");
+            Child(Child(Child(loading, "RootObject"), "Sign"), "0");
+            AddComponents(loading, new[] { "SceneLoading" });
             var msgCenter = Root("UIMsgCenter", "UIMsgCenter");
             Tap(msgCenter, "MessageBox/BtnYes", "MessageBox", "OnButton1Click");
             Tap(msgCenter, "MessageBox/BtnNo", "MessageBox", "OnButton2Click");

@@ -143,7 +143,8 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
 
         // Component shortcuts (Unity 4)
-        public Animation animation { get { return Lookup(typeof(Animation)) as Animation; } }
+        // a model made in the editor has its Animation (as GetComponent gives it)
+        public Animation animation { get { return (placeholder ? GetComponent(typeof(Animation)) : Lookup(typeof(Animation))) as Animation; } }
         public Collider collider { get { return Lookup(typeof(Collider)) as Collider; } }
         public Camera camera { get { return Lookup(typeof(Camera)) as Camera; } }
         public Renderer renderer { get { return Lookup(typeof(Renderer)) as Renderer; } }

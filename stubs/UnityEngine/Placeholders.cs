@@ -25,7 +25,15 @@ namespace UnityEngine
         internal static bool CanAdd(Type t)
         {
             return t != null && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface && !t.ContainsGenericParameters
-                && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(Transform);
+                && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(Transform)
+                && !IsGraph(t);
+        }
+
+        // a uScript graph's component is added by the code that plays the graph, which asks whether one is running
+        static bool IsGraph(Type t)
+        {
+            for (; t != null; t = t.BaseType) if (t.Name == "uScriptCode") return true;
+            return false;
         }
 
         internal static bool IsGameType(Type t)

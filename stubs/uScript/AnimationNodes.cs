@@ -39,7 +39,8 @@ public class uScriptAct_PlayAnimation : uScriptLogic
          {
             state.speed = SpeedFactor;
             state.wrapMode = AnimWrapMode;
-            WrapMode wrap = AnimWrapMode != WrapMode.Default ? AnimWrapMode : anim.wrapMode;
+            // Default leaves the clip's own wrap setting in charge (not the component's)
+            WrapMode wrap = AnimWrapMode != WrapMode.Default ? AnimWrapMode : state.clip.wrapMode;
             m_EndsByTime = wrap == WrapMode.Once || wrap == WrapMode.Default;
             float speed = Math.Abs(SpeedFactor);
             m_Remaining = speed > 0f ? state.length / speed : float.PositiveInfinity;
