@@ -3,6 +3,7 @@
 // the roots are placeholders (see UnityEngine.Host.CreatePlaceholder).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 
@@ -26,6 +27,9 @@ namespace Player
             { "CreateRoleUI", new[] { "CreateRoleUI", "UILoadTriggle" } },
             { "MainUI", new[] { "MainUI", "FunctionView", "UILoadTriggle" } },
             { "MainCity", new[] { "ScenePlayerRoot" } },
+            // city: the player's panel (top left) and the newcomer's guide arrow
+            { "MainUI/MasterInfo", new[] { "MasterInfoView" } },
+            { "MainUI/TyroUI", new[] { "TyroUI" } },
             // heroes: the hero screens' blocks and the main buttons that open them
             { "MainUI/btn_character", new[] { "UIToggleButton ToggleUIName=CharactorInfo" } },
             { "MainUI/btn_team", new[] { "UIToggleButton ToggleUIName=BarrackUI" } },
@@ -52,9 +56,8 @@ namespace Player
             { "MainUI/TattooBag", new[] { "UIBlock", "TattooBagView" } },
             { "MainUI/MiracleUI", new[] { "UIBlock", "MiracleView" } },
             { "MainUI/WingUpgradeUI", new[] { "UIBlock", "WingUpgradeView" } },
-            // battle: the fight screen, and the tutorial arrow the battle state hides and shows
+            // battle: the fight screen and the temporary role's cut-scene
             { "MainUI/FightUI", new[] { "UIBlock", "FightView" } },
-            { "MainUI/TyroUI", new[] { "TyroUI" } },
             { "CG", new[] { "UILoadTriggle" } },
             { "BattleScene", new[] { "BattleSceneRoot" } },
             { "BattleScene_posuichengzhan", new[] { "BattleSceneRoot" } },
@@ -68,6 +71,17 @@ namespace Player
         // scripts. Run after the root is made, before anything wakes.
         static readonly Dictionary<string, Action<GameObject>> Content = new Dictionary<string, Action<GameObject>>(StringComparer.OrdinalIgnoreCase)
         {
+            { "MainCity", QuestsCity },
+            // The GUI parts PreloadState removes from the boot GUI come back with this scene; the HUD root holds the
+            // characters' name and life bars.
+            { "GUIPreloadScene", root =>
+                {
+                    var gui = GameObject.Find("/GUI");
+                    Child(gui, "HUDCamera", "UnityEngine.Camera").tag = "HUDCamera";
+                    Child(gui, "FrontUI");
+                    Child(gui, "FrontUICamera", "UnityEngine.Camera");
+                    Child(gui, "CharacterHUDRoot", "HUDRoot");
+                } },
             { "LoginUI", root =>
                 {
                     Tap(root, "MainLogin/StartButton", "MainLogin", "OnStartClick");
@@ -84,7 +98,11 @@ namespace Player
                     Set(grid, "MaxRows", 20);
                 } },
             // The create-role stage: its camera plays the class clips; the class models are found by name.
-            { "Login", root => Root("Main Camera", "UnityEngine.Camera", "UnityEngine.Animation", "MotionBlur").tag = "MainCamera" },
+            { "Login", root =>
+                {
+                    Root("Main Camera", "UnityEngine.Camera", "UnityEngine.Animation", "MotionBlur").tag = "MainCamera";
+                    for (int i = 1; i <= 6; i++) Set(Child(root, "role" + i, "UnityEngine.Animation", "LoginRole").GetComponent(FindType("LoginRole")), "RoleID", i);
+                } },
             { "CreateRoleUI", root =>
                 {
                     var items = new List<Component>();
@@ -125,7 +143,6 @@ namespace Player
                     if (extra != null) UnityEngine.Object.DestroyImmediate(extra.gameObject);
                     Set(view, "btnCtl", controller);
                     // The player's panel (top left): the stamina button buys stamina, the crystal icon opens Recharge.
-                    Child(root, "MasterInfo", "MasterInfoView");
                     Tap(root, "MasterInfo/AddSP", "MasterInfo", "AddSP");
                     Toggle(root, "MasterInfo/Crystal", "Recharge");
                     // The main buttons of the item screens.
@@ -134,6 +151,8 @@ namespace Player
                     Toggle(root, "ButtonController/TattooFunction", "SoulCatch");
                     Toggle(root, "ButtonController/MiracleFunction", "MiracleUI");
                     SocialContent(root);
+                    ShopsContent(root);
+                    QuestsContent(root);
                     BattleContent(root);
                 } },
         };
@@ -142,6 +161,7 @@ namespace Player
         static void Tap(GameObject root, string path, string target, string method)
         {
             var button = (UIButtonMessage)root.transform.Find(path).gameObject.AddComponent(typeof(UIButtonMessage));
+            if (button.target != null) UnityEngine.Object.DestroyImmediate(button.target);   // a blank filled in for the field
             button.target = target.Length == 0 ? root : root.transform.Find(target).gameObject;
             button.functionName = method;
         }
@@ -209,17 +229,14 @@ namespace Player
             Child(gui, "HUDCamera", "UnityEngine.Camera").tag = "HUDCamera";
             Child(gui, "FrontUI");
             Child(gui, "FrontUICamera", "UnityEngine.Camera");
-            Child(gui, "CharacterHUDRoot");
+            Child(gui, "CharacterHUDRoot", "HUDRoot");
             Root("Interchange");
             Root("Main Camera", "UnityEngine.Camera").tag = "MainCamera";
             // The managers wake before BootScript, which finds them in its Awake.
             Root("AudioManager", "AudioManager");
             Root("ResourceMgr", "ResourceMgr");
             Root("NetworkManager", "NetworkManager");
-            // The loading screen turns one of its spinning signs ("0", "1" …) on while a scene loads.
-            var loading = Root("SceneLoading");
-            Child(Child(Child(loading, "RootObject"), "Sign"), "0");
-            AddComponents(loading, new[] { "SceneLoading" });
+            Root("SceneLoading", "SceneLoading").transform.Find("RootObject/Sign/Sign1");   // the loading screen's turning sign
             var msgCenter = Root("UIMsgCenter", "UIMsgCenter");
             Tap(msgCenter, "MessageBox/BtnYes", "MessageBox", "OnButton1Click");
             Tap(msgCenter, "MessageBox/BtnNo", "MessageBox", "OnButton2Click");
@@ -230,6 +247,13 @@ namespace Player
             // loads and DestroyLevelScene spares their tag.
             foreach (var root in Host.Roots)
                 if (root.tag != "MainCamera") { root.tag = "NotDestroy"; AddComponents(root, new[] { "NotDestroyObject" }); }
+        }
+
+        /// <summary>Host.PrefabBuilder: a character or monster model (RoleBaseParam.appearance, MonsterData.resPath) has its head-up anchor, where
+        /// the name and life bars hang.</summary>
+        public static void BuildPrefab(string path, GameObject prefab)
+        {
+            if (path.StartsWith("Prefabs/Character/") || path.StartsWith("Prefabs/Monster/")) prefab.transform.Find("v_hud");
         }
 
         /// <summary>Host.SceneBuilder: creates the root of a scene the code loads.</summary>

@@ -21,6 +21,9 @@ namespace Assets.GameLogic.GameModules.DungeonModule
             Disposed,
 		};
 		
+		/// <summary>Event types that carry the party to another map; type 4 is the way back to the city.</summary>
+		public enum TransType { GoCity = 4 }
+
 		public enum Trait
 		{
 			Passive = 0,
@@ -32,12 +35,6 @@ namespace Assets.GameLogic.GameModules.DungeonModule
 
 		/// <summary>Event type of the world and lord boss of an activity map.</summary>
 		public const int LINKEVENT_MAJORBOSS = 11;
-
-		/// <summary>Event types of the transfer points.</summary>
-		public enum TransType
-		{
-			GoCity = 12,
-		};
 		
 		private int _eventId;	
 		private int _eventType;
