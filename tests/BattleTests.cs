@@ -1,12 +1,88 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using StandInServer;
 using UnityEngine;
 using Xunit;
 
 namespace Tests
 {
+    /// <summary>Battle (issue 15) and the uScript graphs that play its moves (issue 4).</summary>
     public class BattleTests
     {
+        const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin", Fight = "GUI/MainUI/FightUI";
+
+        /// <summary>
+        /// A temporary role (LIFEATT_IS_TEMP_ROLE = 1, the new player's first role) signs in and enters the game: the
+        /// world map's answer sends it into its first battle (group 1002) behind the cut-scene, which the player skips.
+        /// </summary>
+        static void EnterFirstBattle(GameSession game, uint hpMax)
+        {
+            game.Server.WithWorld(w =>
+            {
+                Account a = w.GetOrCreateAccount("tyro@mail.test");
+                a.Password = "secret1";
+                Role r = w.CreateRole(a, 2, "Tyro");
+                r.Attr[World.AttrIsTempRole] = 1;
+                r.Attr[World.AttrHp] = r.Attr[World.AttrHpMax] = hpMax;
+                return r;
+            });
+            game.WaitFor(Main, "Tap here to sign in");
+            game.Run("click " + Main + "/StartButton");
+            game.WaitFor(Form, "E-mail");
+            game.Run("type " + Form + "/NameInput tyro@mail.test");
+            game.Run("type " + Form + "/PasswordInput secret1");
+            game.Run("click " + Form + "/ButtonLabel");
+            game.WaitFor(Main, "Welcome, tyro@mail.test");
+            game.Run("click " + Main + "/StartButton");
+            game.WaitFor("GUI/CG", "Skip");
+            game.Run("click GUI/CG/CGScene/skipBtn");
+            game.WaitFor(Fight, "Rebel Vanguard (Lv. 1)");
+        }
+
+        // Job 41: the first battle plays its rounds through the attack graphs to the win page; OK leaves the battle.
+        [Fact]
+        public void TempRoleWinsFirstBattle()
+        {
+            using (var game = new GameSession())
+            {
+                EnterFirstBattle(game, 100);
+                Assert.True(game.Server.WaitForCommand(13600, TimeSpan.FromSeconds(5)));
+                string won = game.WaitFor(Fight + "/WinContent", "icn_money");
+                Assert.Contains("[icn_money]", won);
+                Assert.Contains("\"20\"", won);
+                Assert.Equal(3, CountOf(game.Log, "Attack is over"));   // the role, the monster, the role again
+                game.Run("click " + Fight + "/WinContent/btn_OK");
+                game.Run("wait 1");
+                Assert.DoesNotContain("WinContent", game.Run("show " + Fight));
+                game.WaitFor("GUI/MainUI/MasterInfo/Coin", "1020");
+            }
+        }
+
+        // A defeat shows the loss advice of the result's FailPromptData row; an advice opens its growth screen.
+        [Fact]
+        public void DefeatShowsAdvice()
+        {
+            using (var game = new GameSession())
+            {
+                EnterFirstBattle(game, 5);
+                string advice = game.WaitFor(Fight + "/_promptList", "Better equipment");
+                Assert.Contains("Forge your equipment", advice);
+                Assert.DoesNotContain("Training", advice);
+                game.Run("click " + Fight + "/_promptList/FailPrompt(Clone)");
+                game.Run("wait 1");
+                Assert.DoesNotContain("LoseContent", game.Run("show " + Fight));
+                game.WaitFor("GUI/MainUI/ItemBagUI", "BagPages");
+            }
+        }
+
+        static int CountOf(string text, string what)
+        {
+            int n = 0;
+            for (int i = text.IndexOf(what); i >= 0; i = text.IndexOf(what, i + 1)) n++;
+            return n;
+        }
+
         /// <summary>Hears the custom events a graph sends to its owner, as FightEventHandler does.</summary>
         class EventLog : MonoBehaviour
         {

@@ -128,6 +128,7 @@ namespace StandInServer
                 fin.m_dwAwardMoney = (uint)(20 * groupLevel);
                 fin.m_dwAwardExp = (uint)(10 * groupLevel);
                 role.Copper += fin.m_dwAwardMoney;
+                SendAttributes(s, World.AttrCopper);
             }
             s.Send(FightResult, fin);
         }

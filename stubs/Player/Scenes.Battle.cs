@@ -32,6 +32,14 @@ namespace Player
             }
             Set(view, "awardIcons", icons);
             Set(view, "awardLabels", amounts);
+            // the loss advice list makes its rows from a prefab (a row is a radio checkbox, unchecked until tapped)
+            var list = fight.Find("_promptList").GetComponent(FindType("PromptList"));
+            foreach (string field in new[] { "failPromptPrefab", "rankEffectPrefab" })
+                UnityEngine.Object.DestroyImmediate(list.transform.Find(field).gameObject);
+            var row = (GameObject)Resources.Load("Prefabs/UI/FailPrompt");
+            AddComponents(row, new[] { "UICheckbox startsChecked=False" });
+            Set(list, "failPromptPrefab", row);
+            Set(list, "rankEffectPrefab", Resources.Load("Prefabs/Effect/RankEffect"));
             Tween(fight, "ResultBG", "TweenPosition", "ResultBGShown");
             Tween(fight, "WinTitle", "TweenScale", "ResultIconShown");
         }
