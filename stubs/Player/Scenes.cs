@@ -61,6 +61,9 @@ namespace Player
             { "MainUI/TattooBag", new[] { "UIBlock", "TattooBagView" } },
             { "MainUI/MiracleUI", new[] { "UIBlock", "MiracleView" } },
             { "MainUI/WingUpgradeUI", new[] { "UIBlock", "WingUpgradeView" } },
+            // battle: the fight screen and the temporary role's cut-scene
+            { "MainUI/FightUI", new[] { "UIBlock", "FightView" } },
+            { "CG", new[] { "UILoadTriggle" } },
             { "BattleScene", new[] { "BattleSceneRoot" } },
             { "BattleScene_posuichengzhan", new[] { "BattleSceneRoot" } },
         };
@@ -134,6 +137,9 @@ namespace Player
                     Tap(root, "SelectRoleUI/Create", "", "OnCreate");
                     Tap(root, "SelectRoleUI/Return", "", "OnReturn");
                 } },
+            { "CG", CGContent },
+            { "BattleScene", BattleSceneContent },
+            { "BattleScene_posuichengzhan", BattleSceneContent },
             { "MainUI", root =>
                 {
                     // FunctionView drives the main buttons of MainUI's own controller.
@@ -154,6 +160,7 @@ namespace Player
                     ShopsContent(root);
                     QuestsContent(root);
                     HeroesContent(root);
+                    BattleContent(root);
                 } },
         };
 
@@ -249,11 +256,11 @@ namespace Player
                 if (root.tag != "MainCamera") { root.tag = "NotDestroy"; AddComponents(root, new[] { "NotDestroyObject" }); }
         }
 
-        /// <summary>Host.PrefabBuilder: a character model (RoleBaseParam.appearance) has its head-up anchor, where
+        /// <summary>Host.PrefabBuilder: a character or monster model (RoleBaseParam.appearance, MonsterData.resPath) has its head-up anchor, where
         /// the name and life bars hang.</summary>
         public static void BuildPrefab(string path, GameObject prefab)
         {
-            if (path.StartsWith("Prefabs/Character/")) prefab.transform.Find("v_hud");
+            if (path.StartsWith("Prefabs/Character/") || path.StartsWith("Prefabs/Monster/")) prefab.transform.Find("v_hud");
         }
 
         /// <summary>Host.SceneBuilder: creates the root of a scene the code loads.</summary>
