@@ -1,5 +1,5 @@
-// Stand-in for the game's servers: shop, mall, recharge and VIP state — each role's buy-back list (the bag is World.Items'),
-// the stock each shop sells (drawn from the client's own ItemData table), orders waiting for the pay platform.
+// Stand-in for the game's servers: shop, mall, recharge and VIP state — each role's buy-back list (the goods go to
+// the items' bag, Role.Bag), the stock each shop sells (drawn from the client's own ItemData table), orders waiting for the pay platform.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,18 +8,10 @@ using CProto;
 
 namespace StandInServer
 {
-    /// <summary>One bag slot or buy-back entry.</summary>
-    public class BagItem
-    {
-        public ushort ItemId;
-        public uint Count;
-        public uint ObjectId;
-    }
-
     public partial class Role
     {
         /// <summary>What the role sold, newest last; the index is the slot CMD_TRADE_REPURCHASECS names.</summary>
-        public readonly List<BagItem> BuyBack = new List<BagItem>();
+        public readonly List<PackItem> BuyBack = new List<PackItem>();
         /// <summary>Mall purchases per mall id (the per-person limit counts them).</summary>
         public readonly Dictionary<uint, uint> MallBought = new Dictionary<uint, uint>();
         /// <summary>Orders made and not yet paid: order id → crystals it gives.</summary>
@@ -117,15 +109,6 @@ namespace StandInServer
             }
             return -1;
         }
-
-        /// <summary>Puts count of an item in the role's bag (World.Items); the slots changed, or null when it does not fit.</summary>
-        public List<byte> AddToBag(Role role, int itemId, uint count)
-        {
-            List<int> at = Place(role.Bag, role.BagSize, itemId, (int)count);
-            return at == null ? null : at.ConvertAll(i => (byte)i);
-        }
-
-        public int FreeSlots(Role role) { int n = 0; for (int i = 0; i < role.BagSize; i++) if (role.Bag[i] == null) n++; return n; }
 
         public List<RechargeInfoData> RechargeRows() { return Table<RechargeInfoData>("RechargeInfoData"); }
 
