@@ -81,19 +81,18 @@ public class MainUI : MonoBehaviour
         UIBlock block;
         if (_blocks.TryGetValue(name, out block) && block)
             return block;
-        // a block that has not woken yet (inactive in the scene)
+        return null;
+    }
+
+    // A block not met yet is one that has not woken (inactive in the scene), else the scene's child of that name
+    // (editor content under a placeholder root); a new UIBlock opens itself in Start.
+    private UIBlock CreateUIBlock(string name)
+    {
         foreach (UIBlock b in GetComponentsInChildren<UIBlock>(true))
         {
             if (b.name == name)
                 return b;
         }
-        return null;
-    }
-
-    // A block not met yet is the scene's child of that name (editor content under a placeholder root);
-    // a new UIBlock opens itself in Start.
-    private UIBlock CreateUIBlock(string name)
-    {
         Transform child = transform.Find(name);
         if (child == null)
         {

@@ -34,7 +34,7 @@ namespace Player
             { "MainUI/btn_character", new[] { "UIToggleButton ToggleUIName=CharactorInfo" } },
             { "MainUI/btn_team", new[] { "UIToggleButton ToggleUIName=BarrackUI" } },
             { "MainUI/btn_skill", new[] { "UIToggleButton ToggleUIName=Tactics" } },
-            { "MainUI/CharactorInfo", new[] { "UIBlock", "CharactorView" } },
+            { "MainUI/CharactorInfo", new[] { "UIBlock Opened=False", "CharactorView" } },
             { "MainUI/CharactorDetail", new[] { "UIBlock", "CharactorDetail" } },
             { "MainUI/BarrackUI", new[] { "UIBlock", "BarrackView" } },
             { "MainUI/BuddyTeamUI", new[] { "UIBlock", "BuddyTeamView" } },
@@ -63,6 +63,7 @@ namespace Player
         public static readonly HashSet<string> ActiveAtLoad = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
             "MainUI/ItemBagUI",     // authored active and closed (Opened off): its view's Start fetches the bag before the first open
+            "MainUI/CharactorInfo", // awake and closed: the bag opens it first and reads its current role
         };
 
         // What the editor authored inside a scene beyond its root's components: wired buttons, the values set on
@@ -140,25 +141,7 @@ namespace Player
                     // The player's panel (top left): the stamina button buys stamina, the crystal icon opens Recharge.
                     Tap(root, "MasterInfo/AddSP", "MasterInfo", "AddSP");
                     Toggle(root, "MasterInfo/Crystal", "Recharge");
-                    // The bag's page template (a prefab): a table of 4 x 5 bag cells; the bag opens with the character view.
-                    var bagBlock = root.transform.Find("ItemBagUI").gameObject;
-                    Set(bagBlock.GetComponent(FindType("UIBlock")), "BindOpenUI", new[] { "CharactorInfo" });
-                    var bagPages = bagBlock.transform.Find("BagPages").GetComponent(FindType("CellPages"));
-                    UnityEngine.Object.DestroyImmediate(bagPages.transform.Find("PageObject").gameObject);
-                    var bagPage = (GameObject)Resources.Load("Prefabs/UI/ItemBagPage");
-                    var bagTable = bagPage.transform.Find("Table").GetComponent(FindType("CellTable"));
-                    var bagCell = (GameObject)Resources.Load("Prefabs/UI/ItemBagCell");
-                    bagCell.GetComponent(FindType("ItemBagCell"));
-                    Set(bagTable, "CellObject", bagCell);
-                    UnityEngine.Object.DestroyImmediate(bagTable.transform.Find("CellObject").gameObject);
-                    Set(bagTable, "MaxColumns", 4);
-                    Set(bagTable, "MaxRows", 5);
-                    Set(bagPages, "PageObject", bagPage);
-                    // The main buttons of the item screens.
-                    Toggle(root, "ButtonController/BagFunction", "ItemBagUI");
-                    Toggle(root, "ButtonController/ForgeFunction", "EquipForge");
-                    Toggle(root, "ButtonController/TattooFunction", "SoulCatch");
-                    Toggle(root, "ButtonController/MiracleFunction", "MiracleUI");
+                    ItemsContent(root);
                     SocialContent(root);
                     ShopsContent(root);
                     QuestsContent(root);

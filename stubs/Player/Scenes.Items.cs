@@ -1,0 +1,59 @@
+// Stand-in for the scenes authored in the Unity editor: the item screens of MainUI (bag, character view's
+// equipment panel, item use, forge, crafting, inlay, soul catching, tattoos, wings) and the buttons that open them.
+using UnityEngine;
+
+namespace Player
+{
+    public static partial class Scenes
+    {
+        /// <summary>A cell table's cell template: a prefab holding the cell's script, laid out columns x rows.</summary>
+        static Component CellTemplate(Transform table, string prefab, string cell, int columns, int rows)
+        {
+            var t = table.GetComponent(FindType("CellTable"));
+            var filled = t.GetType().GetField("CellObject").GetValue(t) as GameObject;
+            if (filled != null) Object.DestroyImmediate(filled);
+            var go = (GameObject)Resources.Load("Prefabs/UI/" + prefab);
+            go.GetComponent(FindType(cell));
+            Set(t, "CellObject", go);
+            Set(t, "MaxColumns", columns);
+            Set(t, "MaxRows", rows);
+            return t;
+        }
+
+        static void ItemsContent(GameObject root)
+        {
+            // The bag's page template (a prefab): a table of 4 x 5 bag cells; the bag opens with the character view.
+            var bagBlock = root.transform.Find("ItemBagUI").gameObject;
+            Set(bagBlock.GetComponent(FindType("UIBlock")), "BindOpenUI", new[] { "CharactorInfo" });
+            var bagPages = bagBlock.transform.Find("BagPages").GetComponent(FindType("CellPages"));
+            Object.DestroyImmediate(bagPages.transform.Find("PageObject").gameObject);
+            var bagPage = (GameObject)Resources.Load("Prefabs/UI/ItemBagPage");
+            CellTemplate(bagPage.transform.Find("Table"), "ItemBagCell", "ItemBagCell", 4, 5);
+            Set(bagPages, "PageObject", bagPage);
+
+            // The character view pages through one panel per character: the first panel is the grid's child and the
+            // template of the others; each panel's equipment table holds the six wear cells.
+            var charactor = root.transform.Find("CharactorInfo");
+            var view = charactor.GetComponent(FindType("CharactorView"));
+            var pageView = Child(charactor.gameObject, "PageView", "UIPanel", "UIDraggablePanel");
+            var grid = charactor.Find("PanelGrid");
+            grid.parent = pageView.transform;
+            AddComponents(grid.gameObject, new[] { "UIGrid", "UICenterOnChild" });
+            var panel = charactor.Find("MainInfoPanel");
+            panel.parent = grid;
+            var equipTable = CellTemplate(panel.GetComponent(FindType("CharactorPanel")).transform.Find("EquipTable"), "WearEquipCell", "WearEquipCell", 2, 3);
+            equipTable.GetType().GetMethod("SetCellCount").Invoke(equipTable, new object[] { 6 });
+            var pages = charactor.Find("PageController").GetComponent(FindType("ScrollPageController"));
+            Object.DestroyImmediate(pages.transform.Find("PageContainer").gameObject);
+            Object.DestroyImmediate(pages.transform.Find("DragablePanel").gameObject);
+            Set(pages, "PageContainer", grid.GetComponent(FindType("UICenterOnChild")));
+            Set(pages, "DragablePanel", pageView.GetComponent(FindType("UIDraggablePanel")));
+
+            // The main buttons of the item screens.
+            Toggle(root, "ButtonController/BagFunction", "ItemBagUI");
+            Toggle(root, "ButtonController/ForgeFunction", "EquipForge");
+            Toggle(root, "ButtonController/TattooFunction", "SoulCatch");
+            Toggle(root, "ButtonController/MiracleFunction", "MiracleUI");
+        }
+    }
+}
