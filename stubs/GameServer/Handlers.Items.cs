@@ -306,7 +306,7 @@ namespace StandInServer
             SendChange(s, World.ContainerBag, 0, role.Bag, changed);
         }
 
-        /// <summary>14009: the bag slot is emptied when it holds that item id and ItemData.isDestroy allows it (0 done, 1 refused).</summary>
+        /// <summary>14009: the bag slot is emptied when it holds that item id and ItemData.isDestroy marks it destroyable (0 done, 1 refused).</summary>
         static void OnPackDestroy(Session s, byte[] msg, int len)
         {
             var cs = Read<CMD_PACKOBJ_DESTROYCS>(msg, len);
@@ -314,7 +314,7 @@ namespace StandInServer
             PackItem it = cs.m_iConType == World.ContainerBag && cs.m_iItemPos < role.BagSize ? role.Bag[cs.m_iItemPos] : null;
             JsonElement row;
             bool ok = it != null && it.BaseId == cs.m_iItemId && World.TableRows("ItemData").TryGetValue(it.BaseId, out row)
-                && World.Field(row, "isDestroy") == 0;
+                && World.Field(row, "isDestroy") == 1;
             if (ok) role.Bag[cs.m_iItemPos] = null;
             s.Send(PackDestroy, new CMD_PACKOBJ_DESTROYSC { m_bResult = ok ? 0u : 1u });
             if (ok) SendChange(s, World.ContainerBag, 0, role.Bag, new[] { (int)cs.m_iItemPos });
@@ -323,7 +323,7 @@ namespace StandInServer
         // ---- forge and crafting ----
 
         /// <summary>
-        /// 14011: the equipment (bag slot, or a wearer's slot) goes up one level for EquipForgeData[level+1].rank{rank+1}
+        /// 14011: the equipment (bag slot, or a wearer's slot) goes up one level for EquipForgeData[level].rank{rank+1}
         /// copper, up to EquipData.maxForgeLevel; result 0 done, 1 refused (too little copper or at the top).
         /// </summary>
         static void OnEquipForge(Session s, byte[] msg, int len)
@@ -335,7 +335,7 @@ namespace StandInServer
             if (it == null || it.ObjectType != 7) return;
             JsonElement equip, forge;
             World.TableRows("EquipData").TryGetValue(it.BaseId, out equip);
-            World.TableRows("EquipForgeData").TryGetValue(it.Level + 1, out forge);
+            World.TableRows("EquipForgeData").TryGetValue(it.Level, out forge);
             int cost = forge.ValueKind == JsonValueKind.Object ? World.Field(forge, "rank" + (World.Field(equip, "rank") + 1)) : -1;
             var sc = new CMD_EQUIP_FORGESC { m_dwObjectID = cs.m_dwObjectID, m_bConType = cs.m_bConType, m_bConPos = cs.m_bConPos, m_bResult = 1 };
             if (cost >= 0 && it.Level < World.Field(equip, "maxForgeLevel") && role.Copper >= cost)

@@ -49,6 +49,30 @@ namespace Player
             Set(pages, "PageContainer", grid.GetComponent(FindType("UICenterOnChild")));
             Set(pages, "DragablePanel", pageView.GetComponent(FindType("UIDraggablePanel")));
 
+            // Item use: the role list's cells (role cells with an arrow) and the item cell template (prefabs); use, use
+            // all and close buttons.
+            var itemUse = root.transform.Find("ItemUseUI");
+            var itemUseView = itemUse.GetComponent(FindType("ItemUseView"));
+            var roleList = itemUse.Find("roleList").GetComponent(FindType("ItemUseRoleList"));
+            Object.DestroyImmediate(roleList.transform.Find("host").gameObject);
+            Set(roleList, "host", itemUseView);
+            CellTemplate(roleList.transform.Find("CellTable"), "ItemUseRoleCell", "RoleCellItemUse", 1, 6);
+            Object.DestroyImmediate(itemUse.Find("cellPrefab").gameObject);
+            Set(itemUseView, "cellPrefab", ((GameObject)Resources.Load("Prefabs/UI/ItemUseCell")).GetComponent(FindType("ItemUseCell")));
+            Tap(root, "ItemUseUI/btn_use", "ItemUseUI", "OnClickUse");
+            Tap(root, "ItemUseUI/btn_useOnekey", "ItemUseUI", "OnClickOnekey");
+            Tap(root, "ItemUseUI/btn_Close", "ItemUseUI", "CloseUI");
+
+            // The advice texts of the forge and tattoo screens.
+            AddComponents(root.transform.Find("RecommendManager").gameObject, new[] { "RecommendManager" });
+            // Forge: the role list's cells and the equipment row template (prefabs); forge, forge-all and close buttons.
+            CellTemplate(root.transform.Find("EquipForge/RoleList/CellTable"), "ForgeRoleCell", "IconCell", 1, 6);
+            RowPrefab(root, "EquipForge/EquipList", "EquipList", "equipItem");
+            Resources.Load<GameObject>("Prefabs/UI/equipItem").GetComponent(FindType("EquipItem"));
+            Tap(root, "EquipForge/ForgePanel/ForgeBtn", "EquipForge/ForgePanel", "OnForgeClick");
+            Tap(root, "EquipForge/ForgePanel/OneForgeBtn", "EquipForge/ForgePanel", "OneKeyForge");
+            Tap(root, "EquipForge/btn_Close", "EquipForge", "CloseUI");
+
             // The main buttons of the item screens.
             Toggle(root, "ButtonController/BagFunction", "ItemBagUI");
             Toggle(root, "ButtonController/ForgeFunction", "EquipForge");
