@@ -49,8 +49,18 @@ namespace Player
             { "MainUI/UpgradeRankUI", new[] { "UpgradeRankView", "UIBlock" } },
             { "MainUI/RankTestUI", new[] { "RankTestView", "UIBlock" } },
             { "MainUI/ArmyRankUI", new[] { "ArmyRankView", "UIBlock" } },
+            { "MainUI/CharactorInfo", new[] { "UIBlock Opened=False", "CharactorView" } },
+            { "MainUI/CharactorDetail", new[] { "UIBlock", "CharactorDetail" } },
+            { "MainUI/BarrackUI", new[] { "UIBlock", "BarrackView" } },
+            { "MainUI/BuddyTeamUI", new[] { "UIBlock", "BuddyTeamView" } },
+            { "MainUI/TavernUI", new[] { "UIBlock", "TavernView" } },
+            { "MainUI/FormationUI", new[] { "UIBlock", "FormationView" } },
+            { "MainUI/PracticeUI", new[] { "UIBlock", "Practice" } },
+            { "MainUI/Tactics", new[] { "UIBlock", "TacticsView" } },
+            { "MainUI/UpgradeRankUI", new[] { "UIBlock", "UpgradeRankView" } },
+            { "MainUI/RankTestUI", new[] { "UIBlock", "RankTestView" } },
             // the item screens (issue 11)
-            { "MainUI/ItemBagUI", new[] { "UIBlock", "ItemBagView" } },
+            { "MainUI/ItemBagUI", new[] { "ItemBagView", "UIBlock Opened=False" } },
             { "MainUI/ItemUseUI", new[] { "UIBlock", "ItemUseView" } },
             { "MainUI/EquipForge", new[] { "UIBlock", "EquipForge" } },
             { "MainUI/EquipAssemble", new[] { "UIBlock", "EquipAssemble", "EquipAssembleView" } },
@@ -71,6 +81,8 @@ namespace Player
         public static readonly HashSet<string> ActiveAtLoad = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
             "MainUI/CharactorDetail", "MainUI/PracticeUI",   // asked whether they are open before they are first opened
+            "MainUI/ItemBagUI",     // authored active and closed (Opened off): its view's Start fetches the bag before the first open
+            "MainUI/CharactorInfo", // awake and closed: the bag opens it first and reads its current role
         };
 
         // What the editor authored inside a scene beyond its root's components: wired buttons, the values set on
@@ -151,11 +163,7 @@ namespace Player
                     // The player's panel (top left): the stamina button buys stamina, the crystal icon opens Recharge.
                     Tap(root, "MasterInfo/AddSP", "MasterInfo", "AddSP");
                     Toggle(root, "MasterInfo/Crystal", "Recharge");
-                    // The main buttons of the item screens.
-                    Toggle(root, "ButtonController/BagFunction", "ItemBagUI");
-                    Toggle(root, "ButtonController/ForgeFunction", "EquipForge");
-                    Toggle(root, "ButtonController/TattooFunction", "SoulCatch");
-                    Toggle(root, "ButtonController/MiracleFunction", "MiracleUI");
+                    ItemsContent(root);
                     SocialContent(root);
                     ShopsContent(root);
                     QuestsContent(root);
