@@ -35,7 +35,7 @@ namespace Player
             { "MainUI/btn_character", new[] { "UIToggleButton ToggleUIName=CharactorInfo" } },
             { "MainUI/btn_team", new[] { "UIToggleButton ToggleUIName=BarrackUI" } },
             { "MainUI/btn_skill", new[] { "UIToggleButton ToggleUIName=Tactics" } },
-            { "MainUI/CharactorInfo", new[] { "CharactorView", "UIBlock Opened=False" } },   // awake (closed): the bag opens with it
+            { "MainUI/CharactorInfo", new[] { "CharactorView", "UIBlock" } },
             { "MainUI/btn_formation", new[] { "UIToggleButton ToggleUIName=FormationUI" } },
             { "MainUI/btn_armyrank", new[] { "UIToggleButton ToggleUIName=ArmyRankUI" } },
             { "MainUI/CharactorDetail", new[] { "CharactorDetail", "UIBlock Opened=False" } },
@@ -72,7 +72,6 @@ namespace Player
         {
             "MainUI/CharactorDetail", "MainUI/PracticeUI",   // asked whether they are open before they are first opened
             "MainUI/ItemBagUI",     // authored active and closed (Opened off): its view's Start fetches the bag before the first open
-            "MainUI/CharactorInfo", // awake and closed: the bag opens it first and reads its current role
         };
 
         // What the editor authored inside a scene beyond its root's components: wired buttons, the values set on
