@@ -30,22 +30,27 @@ namespace Player
             // city: the player's panel (top left) and the newcomer's guide arrow
             { "MainUI/MasterInfo", new[] { "MasterInfoView" } },
             { "MainUI/TyroUI", new[] { "TyroUI" } },
-            // heroes: the hero screens' blocks and the main buttons that open them
+            // heroes: the hero screens' blocks (the view before UIBlock: its Start runs before the block opens) and the
+            // main buttons that open them
             { "MainUI/btn_character", new[] { "UIToggleButton ToggleUIName=CharactorInfo" } },
             { "MainUI/btn_team", new[] { "UIToggleButton ToggleUIName=BarrackUI" } },
             { "MainUI/btn_skill", new[] { "UIToggleButton ToggleUIName=Tactics" } },
-            { "MainUI/CharactorInfo", new[] { "UIBlock", "CharactorView" } },
-            { "MainUI/CharactorDetail", new[] { "UIBlock", "CharactorDetail" } },
-            { "MainUI/BarrackUI", new[] { "UIBlock", "BarrackView" } },
-            { "MainUI/BuddyTeamUI", new[] { "UIBlock", "BuddyTeamView" } },
-            { "MainUI/TavernUI", new[] { "UIBlock", "TavernView" } },
-            { "MainUI/FormationUI", new[] { "UIBlock", "FormationView" } },
-            { "MainUI/PracticeUI", new[] { "UIBlock", "Practice" } },
-            { "MainUI/Tactics", new[] { "UIBlock", "TacticsView" } },
-            { "MainUI/UpgradeRankUI", new[] { "UIBlock", "UpgradeRankView" } },
-            { "MainUI/RankTestUI", new[] { "UIBlock", "RankTestView" } },
+            { "MainUI/CharactorInfo", new[] { "CharactorView", "UIBlock" } },
+            { "MainUI/btn_formation", new[] { "UIToggleButton ToggleUIName=FormationUI" } },
+            { "MainUI/btn_armyrank", new[] { "UIToggleButton ToggleUIName=ArmyRankUI" } },
+            { "MainUI/CharactorDetail", new[] { "CharactorDetail", "UIBlock Opened=False" } },
+            { "MainUI/BarrackUI", new[] { "BarrackView", "UIBlock" } },
+            { "MainUI/BuddyTeamUI", new[] { "BuddyTeamView", "UIBlock" } },
+            { "MainUI/TavernUI", new[] { "TavernView", "UIBlock" } },
+            { "MainUI/FormationUI", new[] { "FormationView", "UIBlock" } },
+            { "MainUI/PracticeUI", new[] { "Practice", "UIBlock Opened=False" } },
+            { "MainUI/Tactics/StarManager", new[] { "StarManager" } },   // before its screen: the star map's nodes get their parts
+            { "MainUI/Tactics", new[] { "TacticsView", "UIBlock" } },
+            { "MainUI/UpgradeRankUI", new[] { "UpgradeRankView", "UIBlock" } },
+            { "MainUI/RankTestUI", new[] { "RankTestView", "UIBlock" } },
+            { "MainUI/ArmyRankUI", new[] { "ArmyRankView", "UIBlock" } },
             // the item screens (issue 11)
-            { "MainUI/ItemBagUI", new[] { "UIBlock", "ItemBagView" } },
+            { "MainUI/ItemBagUI", new[] { "ItemBagView", "UIBlock Opened=False" } },
             { "MainUI/ItemUseUI", new[] { "UIBlock", "ItemUseView" } },
             { "MainUI/EquipForge", new[] { "UIBlock", "EquipForge" } },
             { "MainUI/EquipAssemble", new[] { "UIBlock", "EquipAssemble", "EquipAssembleView" } },
@@ -56,12 +61,17 @@ namespace Player
             { "MainUI/TattooBag", new[] { "UIBlock", "TattooBagView" } },
             { "MainUI/MiracleUI", new[] { "UIBlock", "MiracleView" } },
             { "MainUI/WingUpgradeUI", new[] { "UIBlock", "WingUpgradeView" } },
+            // battle: the fight screen and the temporary role's cut-scene
+            { "MainUI/FightUI", new[] { "UIBlock", "FightView" } },
+            { "CG", new[] { "UILoadTriggle" } },
             { "BattleScene", new[] { "BattleSceneRoot" } },
             { "BattleScene_posuichengzhan", new[] { "BattleSceneRoot" } },
         };
 
         public static readonly HashSet<string> ActiveAtLoad = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
+            "MainUI/CharactorDetail", "MainUI/PracticeUI",   // asked whether they are open before they are first opened
+            "MainUI/ItemBagUI",     // authored active and closed (Opened off): its view's Start fetches the bag before the first open
         };
 
         // What the editor authored inside a scene beyond its root's components: wired buttons, the values set on
@@ -128,6 +138,9 @@ namespace Player
                     Tap(root, "SelectRoleUI/Create", "", "OnCreate");
                     Tap(root, "SelectRoleUI/Return", "", "OnReturn");
                 } },
+            { "CG", CGContent },
+            { "BattleScene", BattleSceneContent },
+            { "BattleScene_posuichengzhan", BattleSceneContent },
             { "MainUI", root =>
                 {
                     // FunctionView drives the main buttons of MainUI's own controller.
@@ -139,14 +152,12 @@ namespace Player
                     // The player's panel (top left): the stamina button buys stamina, the crystal icon opens Recharge.
                     Tap(root, "MasterInfo/AddSP", "MasterInfo", "AddSP");
                     Toggle(root, "MasterInfo/Crystal", "Recharge");
-                    // The main buttons of the item screens.
-                    Toggle(root, "ButtonController/BagFunction", "ItemBagUI");
-                    Toggle(root, "ButtonController/ForgeFunction", "EquipForge");
-                    Toggle(root, "ButtonController/TattooFunction", "SoulCatch");
-                    Toggle(root, "ButtonController/MiracleFunction", "MiracleUI");
+                    ItemsContent(root);
                     SocialContent(root);
                     ShopsContent(root);
                     QuestsContent(root);
+                    HeroesContent(root);
+                    BattleContent(root);
                 } },
         };
 
@@ -242,11 +253,11 @@ namespace Player
                 if (root.tag != "MainCamera") { root.tag = "NotDestroy"; AddComponents(root, new[] { "NotDestroyObject" }); }
         }
 
-        /// <summary>Host.PrefabBuilder: a character model (RoleBaseParam.appearance) has its head-up anchor, where
+        /// <summary>Host.PrefabBuilder: a character or monster model (RoleBaseParam.appearance, MonsterData.resPath) has its head-up anchor, where
         /// the name and life bars hang.</summary>
         public static void BuildPrefab(string path, GameObject prefab)
         {
-            if (path.StartsWith("Prefabs/Character/")) prefab.transform.Find("v_hud");
+            if (path.StartsWith("Prefabs/Character/") || path.StartsWith("Prefabs/Monster/")) prefab.transform.Find("v_hud");
         }
 
         /// <summary>Host.SceneBuilder: creates the root of a scene the code loads.</summary>
