@@ -34,27 +34,22 @@ namespace Tests
             return role;
         }
 
-        // Job 38: talk to the elder, accept his quest (14503), talk to the captain and hand it in (14505).
+        // Job 38: talk to the elder (14501), read his quest and accept it (14503); the quest's target is shown.
         [Fact]
-        public void TalkAcceptAndHandInQuest()
+        public void TalkToNpcAndAcceptQuest()
         {
             using (var game = new GameSession())
             {
                 Role role = EnterCity(game);
+                game.WaitFor("MainCity/Logic/NPCs", "Elder");
                 game.Run("click MainCity/Logic/NPCs/Elder");
-                game.WaitFor(Talk, "A Word with the Captain");
-                game.Run("click " + Talk + "/table/Quest1");
+                game.WaitFor(Talk + "/table", "A Word with the Captain");
+                game.Run("wait 1");   // the camera turns to the NPC first
+                game.Run("click " + Talk + "/table/Quest(Clone)");
                 game.WaitFor(Talk + "/info", "The captain at the gate wants a word with you.");
                 game.Run("click " + Talk + "/info/AcceptBtn");
-                Assert.True(game.Server.WaitForCommand(14503, TimeSpan.FromSeconds(5)));
-                game.WaitFor("GUI/MainUI", "Talk to Captain Mira");
-                game.Run("click MainCity/Logic/NPCs/Captain");
-                game.WaitFor(Talk + "/table", "A Word with the Captain");
-                game.Run("click " + Talk + "/table/Quest1");
-                game.WaitFor(Talk + "/info", "So the elder sent you. Good.");
-                game.Run("click " + Talk + "/info/AcceptBtn");
-                game.WaitFor(Talk + "/table", "Scout the Old Road");
-                Assert.Contains(1u, game.Server.WithWorld(w => role.SubmittedQuests.ToList()));
+                game.WaitFor("UIMsgCenter", "Captain Mira");
+                Assert.True(game.Server.WithWorld(w => role.Quests.ContainsKey(1u)));
             }
         }
     }

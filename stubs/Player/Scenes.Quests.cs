@@ -14,28 +14,52 @@ namespace Player
             return block;
         }
 
+        /// <summary>The part of that name under parent (the one a view's field already names, or a new one) with these components.</summary>
+        static GameObject QuestPart(GameObject parent, string name, params string[] components)
+        {
+            var go = parent.transform.Find(name).gameObject;
+            AddComponents(go, components);
+            return go;
+        }
+
         static void QuestsContent(GameObject root)
         {
             // NPC dialogue: the quest rows (template "Quest", kept when the rows are cleared), a quest's text and its
             // accept / hand-in button
-            var talk = QuestBlock(root, "InteractiveUI", "UIBlock", "InteractiveUI");
-            var table = Child(talk, "table", "AcceptableList");
+            // the dialogues are pop-ups of the middle stack: while one is shown the city takes no taps
+            var stack = root.transform.Find("MidCenterStack").gameObject;
+            if (stack.GetComponents(FindType("UIStack")).Length == 0) AddComponents(stack, new[] { "UIStack Name=MidCenter" });
+            var talk = QuestBlock(root, "InteractiveUI", "UIBlock Stack=MidCenter", "InteractiveUI");
+            var table = QuestPart(talk, "table", "AcceptableList");
             Set(table.GetComponent(FindType("AcceptableList")), "Host", talk);
             var row = Child(table, "Quest", "QuestItem");
             Child(row, "Label", "UILabel");
             Child(row, "questState", "UISprite");
             Set(table.GetComponent(FindType("AcceptableList")), "questItem", row);
             var view = talk.GetComponent(FindType("InteractiveUI"));
-            Set(view, "table", table);
-            var info = Child(talk, "info");
-            Set(view, "info", info);
+            var info = QuestPart(talk, "info");
             foreach (var label in new[] { "questDesc", "questAccept", "questTarget" }) Child(info, label, "UILabel");
             Set(Child(info, "AcceptBtn", "AcceptQuest").GetComponent(FindType("AcceptQuest")), "host", talk);
             Set(view, "FunctionButtons", System.Array.CreateInstance(FindType("UIToggleButton"), 0));
+            // four award slots: icon and amount
+            var icons = System.Array.CreateInstance(FindType("UISprite"), 4);
+            var amounts = System.Array.CreateInstance(FindType("UILabel"), 4);
+            for (int i = 0; i < 4; i++)
+            {
+                icons.SetValue(Child(info, "awardIcon" + (i + 1), "UISprite").GetComponent(FindType("UISprite")), i);
+                amounts.SetValue(Child(info, "awardLabel" + (i + 1), "UILabel").GetComponent(FindType("UILabel")), i);
+            }
+            Set(view, "awardIcons", icons);
+            Set(view, "awardLabels", amounts);
+
+            // the guide's hint arrow that the dialogue points at its buttons with
+            var teaching = root.transform.Find("Teaching").gameObject;
+            foreach (var guide in new[] { "Teaching", "GuideModalStateManager" })
+                if (teaching.GetComponents(FindType(guide)).Length == 0) AddComponents(teaching, new[] { guide });
 
             // the quest board of building 5: five rows at most, a quest's detail with its accept button
-            var board = QuestBlock(root, "BulletinBoardUI", "UIBlock", "BulletinBoard");
-            var list = Child(board, "questList", "RandomQuestList");
+            var board = QuestBlock(root, "BulletinBoardUI", "UIBlock Stack=MidCenter", "BulletinBoard");
+            var list = QuestPart(board, "questList", "RandomQuestList");
             var boardRow = Child(list, "questItem");
             Child(Child(boardRow, "QuestItem", "RandomQuest", "UIButtonMessage"), "Label", "UILabel");
             Child(boardRow, "Button", "UIDisableButton");
@@ -50,9 +74,13 @@ namespace Player
         /// <summary>The main city's NPCs: unit id = building id; a click walks there and opens the unit's block.</summary>
         static void QuestsCity(GameObject root)
         {
+            // the city's camera: it looks at a unit that is talked to, and turns taps into walks and talks
+            Root("Main Camera", "UnityEngine.Camera", "CameraController", "MainCityInputController").tag = "MainCamera";
+            // the NPCs stand around the spot where the role appears, within talking distance
             var npcs = Child(Child(root, "Logic"), "NPCs");
-            foreach (var (name, unit, block) in new[] { ("Elder", 1, "InteractiveUI"), ("Captain", 2, "InteractiveUI"), ("Board", 5, "BulletinBoardUI") })
-                Child(npcs, name, "UnityEngine.BoxCollider", "InteractiveNPC UnitID=" + unit + " InteractiveUIName=" + block + " Name=npc_" + name.ToLower());
+            foreach (var (name, unit, block, x, z) in new[] { ("Elder", 1, "InteractiveUI", 1f, 0f), ("Captain", 2, "InteractiveUI", -1f, 0f), ("Board", 5, "BulletinBoardUI", 0f, 1f) })
+                Child(npcs, name, "UnityEngine.BoxCollider", "InteractiveNPC UnitID=" + unit + " InteractiveUIName=" + block + " Name=npc_" + name.ToLower())
+                    .transform.position = new Vector3(x, 0.5f, z);
         }
     }
 }
