@@ -228,6 +228,7 @@ namespace Player
         public static void BuildBoot()
         {
             var gui = Root("GUI", "UIRoot");
+            gui.transform.position = new Vector3(0f, 10000f, 0f);   // the UI's world lies apart from the maps' (rays into a map miss it)
             Child(gui, "UICamera", "UnityEngine.Camera", "UICamera");
             AddComponents(gui, new[] { "GUIRoot" });   // its UICamera field is the child above
             Child(gui, "HUDCamera", "UnityEngine.Camera").tag = "HUDCamera";
