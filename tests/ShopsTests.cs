@@ -12,15 +12,18 @@ namespace Tests
         const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin", YES = "UIMsgCenter/MessageBox/BtnYes";
 
         /// <summary>Logs in with an account that has a role and enters the main city; the role as the server keeps it.</summary>
-        static Role EnterCity(GameSession game, uint gold = 0, uint copper = 1000)
+        static Role EnterCity(GameSession game, uint gold = 0, uint copper = 1000, bool inviteCampaign = false, Notice notice = null, bool sevenDays = false)
         {
             Role role = game.Server.WithWorld(w =>
             {
+                w.InviteCampaign = inviteCampaign;
+                w.InitData[World.FeatureSevenDays] = sevenDays ? 1 : 0;
                 Account a = w.GetOrCreateAccount("bob@mail.test");
                 a.Password = "secret1";
                 Role r = w.CreateRole(a, 2, "Bobby");
                 r.Gold = gold;
                 r.Copper = copper;
+                if (notice != null) r.Messages.Add(notice);
                 return r;
             });
             game.WaitFor(Main, "Tap here to sign in");
@@ -32,6 +35,7 @@ namespace Tests
             game.WaitFor(Main, "Welcome, bob@mail.test");
             game.Run("click " + Main + "/StartButton");
             game.WaitFor("GUI/MainUI/MasterInfo", "Lv. 1");
+            for (int i = 0; i < 100 && !game.Log.Contains("In main city state entered."); i++) game.Run("wait 0.2");
             return role;
         }
 
@@ -134,11 +138,12 @@ namespace Tests
                 Assert.Equal(0u, game.Server.WithWorld(w => role.Gold));
                 Assert.True(game.Server.WithWorld(w => w.PayOrder(order)));
                 game.WaitFor("GUI/MainUI/MasterInfo/Money", "60");
+                Assert.Equal(1u, game.Server.WithWorld(w => role.Attr[(int)CProto.CONSTANT.LIFEATT_VIP]));   // 60 charged: VIP 1
             }
         }
 
-        /// <summary>The welfare list from its main button; its rows: salary, login reward, welfare chest, seven-day
-        /// gift, gift bags, gang salary.</summary>
+        /// <summary>The welfare list from its main button; its rows: salary, login reward, welfare chest, the seven-day
+        /// gift (while that feature is on), gift bags, gang salary.</summary>
         static void OpenWelfare(GameSession game)
         {
             game.Run("click GUI/MainUI/ButtonController/SignInFunction");
@@ -184,7 +189,7 @@ namespace Tests
         {
             using (var game = new GameSession())
             {
-                Role role = EnterCity(game);
+                Role role = EnterCity(game, sevenDays: true);
                 OpenWelfare(game);
                 game.Run("click GUI/MainUI/SignIn/List/SignInItem(Clone)#2");
                 game.WaitFor("GUI/MainUI/SevenDaysGiftUI/Table", "item3001");
@@ -192,6 +197,174 @@ namespace Tests
                 game.WaitFor("UIMsgCenter", "Today's gift is in your bag.");
                 Assert.Equal(1, game.Server.WithWorld(w => World.CountOf(role, 3001)));
                 game.WaitFor("GUI/MainUI/SignIn/List/SignInItem(Clone)#2", "Taken");
+            }
+        }
+
+        // Job 34: the welcome gift bag waiting for a new role, opened from the welfare list, goes into the bag.
+        [Fact]
+        public void GiftBagGoesIntoBag()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game);
+                OpenWelfare(game);
+                game.Run("click GUI/MainUI/SignIn/List/SignInItem(Clone)#2");
+                game.WaitFor("GUI/MainUI/GiftBagUI/List", "Welcome gift");
+                game.Run("click GUI/MainUI/GiftBagUI/List/GiftBagItem(Clone)");
+                game.WaitFor("GUI/MainUI/TextTip", "2 × Healing Draught");
+                game.Run("click GUI/MainUI/TextTip/Button");
+                for (int i = 0; i < 25 && game.Server.WithWorld(w => role.GiftBags.Count) > 0; i++) game.Run("wait 0.2");
+                Assert.Equal(2, game.Server.WithWorld(w => World.CountOf(role, 3001)));
+                for (int i = 0; i < 25 && game.Run("show GUI/MainUI/GiftBagUI").Contains("Welcome gift"); i++) game.Run("wait 0.2");
+                Assert.DoesNotContain("Welcome gift", game.Run("show GUI/MainUI/GiftBagUI"));
+            }
+        }
+
+        // Job 35: while the invite campaign runs, a new role entering the city is offered the invite-code box; a
+        // friend's code gives the gift and counts for the friend. An empty code gets the game's own hint first.
+        [Fact]
+        public void InviteCodeFromFriendGivesGift()
+        {
+            using (var game = new GameSession())
+            {
+                Role friend = game.Server.WithWorld(w => w.CreateRole(w.GetOrCreateAccount("cid@mail.test"), 1, "Cidney"));
+                Role role = EnterCity(game, inviteCampaign: true);
+                game.WaitFor("GUI/MainUI", "InviteCode");
+                game.Run("click GUI/MainUI/InviteCode/GetGift");
+                game.WaitFor("UIMsgCenter", "Type a friend's invite code first.");
+                game.Run("type GUI/MainUI/InviteCode/CodeInput " + World.InviteCodeOf(friend));
+                game.Run("click GUI/MainUI/InviteCode/GetGift");
+                game.WaitFor("UIMsgCenter", "Invite code accepted: the gift is in your bag.");
+                Assert.Equal(1, game.Server.WithWorld(w => World.CountOf(role, World.InviteGift)));
+                Assert.Equal(1, game.Server.WithWorld(w => friend.Invitees));
+            }
+        }
+
+        // Job 32: the first new-player reward is ready at once and goes into the bag; the next one counts down.
+        [Fact]
+        public void NewPlayerRewardThenCountdown()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game);
+                game.Run("click GUI/MainUI/ButtonController/GiftFunction");
+                game.WaitFor("GUI/MainUI/NewRewardUI", "Take the reward");
+                game.Run("click GUI/MainUI/NewRewardUI/Button");
+                for (int i = 0; i < 25 && game.Server.WithWorld(w => World.CountOf(role, 3001)) == 0; i++) game.Run("wait 0.2");
+                Assert.Equal(2, game.Server.WithWorld(w => World.CountOf(role, 3001)));
+                game.WaitFor("GUI/MainUI/NewRewardUI", "no active object");   // the box closes on the answer
+                game.Run("click GUI/MainUI/ButtonController/GiftFunction");
+                game.WaitFor("GUI/MainUI/NewRewardUI/Button", "00:04:");
+                game.WaitFor("GUI/MainUI/NewRewardUI/Table", "item3004");
+            }
+        }
+
+        static void OpenSettings(GameSession game)
+        {
+            game.Run("click GUI/MainUI/btn_setting");
+            game.WaitFor("GUI/MainUI/Setting", "BtnLogout");
+        }
+
+        // Job 8: the music switch is kept in PlayerPrefs (setting_on_music), where the game reads it at its next start.
+        [Fact]
+        public void SettingsMusicSwitchKeptInPlayerPrefs()
+        {
+            using (var game = new GameSession())
+            {
+                EnterCity(game);
+                OpenSettings(game);
+                game.Run("click GUI/MainUI/Setting/Music");
+                string dir = (string)typeof(GameSession).GetField("_dataDir", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(game);
+                Assert.Contains("i\tsetting_on_music\t0", File.ReadAllText(Path.Combine(dir, "PlayerPrefs.txt")));
+            }
+        }
+
+        // Job 8: a gift code typed in the settings gives its crystals once; an empty one is caught by the game first.
+        [Fact]
+        public void SettingsGiftCodeGivesCrystalsOnce()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, gold: 0);
+                OpenSettings(game);
+                game.Run("click GUI/MainUI/Setting/BtnCode");
+                game.WaitFor("GUI/MainUI/GiftCode", "inputCode");
+                game.Run("click GUI/MainUI/GiftCode/Submit");
+                game.WaitFor("UIMsgCenter", "Enter some text first.");
+                game.Run("type GUI/MainUI/GiftCode/inputCode welcome");
+                game.Run("click GUI/MainUI/GiftCode/Submit");
+                game.WaitFor("UIMsgCenter", "Gift code accepted.");
+                game.WaitFor("GUI/MainUI/MasterInfo/Money", "100");
+                Assert.Contains("WELCOME", role.GiftCodesUsed);
+            }
+        }
+
+        // Job 8: deleting the role (after the game's confirmation) takes it from the account and returns to login.
+        [Fact]
+        public void SettingsDeleteRoleReturnsToLogin()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game);
+                OpenSettings(game);
+                game.Run("click GUI/MainUI/Setting/BtnRemoveRole");
+                game.WaitFor("UIMsgCenter/MessageBox", "Delete this role for good?");
+                game.Run("click " + YES);
+                game.WaitFor(Main, "Welcome, bob@mail.test");
+                Assert.Empty(game.Server.WithWorld(w => role.Account.Roles.Values.ToList()));
+            }
+        }
+
+        // Job 2: the MelveRo SDK signs in at start (its native stand-in answers through MelveRoMessageReceiver), and
+        // logging out from the settings leaves the server and returns to the login screen. (Its pay: RechargeGivesCrystalsOnlyWhenPaid.)
+        [Fact]
+        public void MelveRoSignInAndLogout()
+        {
+            using (var game = new GameSession())
+            {
+                EnterCity(game);
+                Assert.Contains("MelveRo native: signed in", game.Log);
+                Assert.Contains("kDJPlatformLoginResultNotification", game.Log);
+                OpenSettings(game);
+                game.Run("click GUI/MainUI/Setting/BtnLogout");
+                game.WaitFor("UIMsgCenter/MessageBox", "Log out?");
+                game.Run("click " + YES);
+                game.WaitFor(Main, "Welcome, bob@mail.test");
+                Assert.Contains((ushort)12008, game.Server.ReceivedCommands);
+            }
+        }
+
+        // Jobs 31 and 50: entering the city, the seven-day gift pops up; closed, it gives way to the server's newest
+        // bulletin (19003). The bulletin list itself is fetched from the web server's bulletin.php.
+        [Fact]
+        public void CityEntryShowsSevenDayGiftThenBulletin()
+        {
+            using (var game = new GameSession())
+            {
+                game.Server.WithWorld(w => { w.Bulletins.Add(new Bulletin { Title = "Double coins", Text = "Coins are doubled this weekend." }); return 0; });
+                EnterCity(game, sevenDays: true);
+                game.WaitFor("GUI/MainUI/SevenDaysGiftUI", "GetGiftButton");
+                game.Run("click GUI/MainUI/SevenDaysGiftUI/Close");
+                game.WaitFor("GUI/MainUI/ActivityBoardTextUI", "Coins are doubled this weekend.");
+                Assert.Contains(game.Server.HttpRequests, p => p.Contains("bulletin.php"));
+            }
+        }
+
+        // Job 49: a notice waiting for the role (CMD_MESSAGE_SYNSC at enter) shows as the corner button of the right
+        // notice box; opened and read, the server deletes it (CMD_MESSAGE_DEL) and its text is shown.
+        [Fact]
+        public void NoticeReadAndDeleted()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, notice: new Notice { Id = 7, Type = 2, Text = "Your reward arrived." });
+                game.WaitFor("GUI/MainUI/DisplayerRightMsgBox", "RightBtn");
+                game.Run("click GUI/MainUI/DisplayerRightMsgBox/RightBtn");
+                game.WaitFor("GUI/MainUI/DisplayerRightMsgBox/Root", "Button");
+                Assert.Contains("Your reward arrived.", game.Run("show GUI/MainUI/DisplayerRightMsgBox/Describe"));
+                game.Run("click GUI/MainUI/DisplayerRightMsgBox/Root/Button");
+                game.WaitFor("UIMsgCenter", "Your reward arrived.");
+                Assert.Empty(game.Server.WithWorld(w => role.Messages.ToList()));
             }
         }
     }

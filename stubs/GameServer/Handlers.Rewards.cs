@@ -19,6 +19,12 @@ namespace StandInServer
             s.MainHandlers[(ushort)MsgCode.MSG_BENEFIT_DETAILCS] = OnBenefitDetail;
             s.MainHandlers[(ushort)MsgCode.MSG_BENEFIT_GETCS] = OnBenefitGet;
             s.MainHandlers[12311] = OnSevenDaysGet;
+            s.MainHandlers[(ushort)SERVER_CMD.OFFLINE_BAG_GET] = OnGiftBagGet;
+            s.MainHandlers[(ushort)COMMANDS.INVITEUI] = OnInviteCode;
+            s.MainHandlers[CProto.Protocol.CMD_NEW_REWARD_INFOCS] = (s2, msg, len) => { if (s2.Role != null) SendNewReward(s2); };
+            s.MainHandlers[CProto.Protocol.CMD_NEW_REWARD_GETCS] = OnNewRewardGet;
+            s.MainHandlers[19003] = OnBulletinText;
+            s.MainHandlers[CProto.Protocol.CMD_MESSAGE_DELCS] = OnMessageDel;
             s.MainHandlers[(ushort)CNET_CSCmd.CMD_ENLIVEN_QUEST_QUERYCS] = OnDailyGoals;
             s.MainHandlers[14606] = OnDelayedRewards;
             s.MainHandlers[(ushort)SERVER_CMD.PLAYER_REMOVEROLE] = OnRemoveRole;
@@ -163,11 +169,11 @@ namespace StandInServer
             else if (r.Attr[count] < 7)
             {
                 var slots = new List<int>();
-                var placed = new List<PackItem>((PackItem[])r.Bag.Clone());
+                var before = (PackItem[])r.Bag.Clone();
                 foreach (SevenDaysGift g in SevenDayItems((int)r.Attr[count] + 1))
                 {
                     List<int> at = s.World.Place(r.Bag, r.BagSize, g.m_dwItemID, g.m_dwNum);
-                    if (at == null) { placed.CopyTo(r.Bag); slots = null; break; }
+                    if (at == null) { before.CopyTo(r.Bag, 0); slots = null; break; }
                     slots.AddRange(at);
                 }
                 sc.m_bResult = 1;
@@ -181,6 +187,191 @@ namespace StandInServer
                 }
             }
             s.Send(12311, sc);
+        }
+
+        /// <summary>OFFLINE_BAG_SYN (at enter): the gift bags waiting for the role.</summary>
+        static void SendGiftBags(Session s)
+        {
+            var list = s.Role.GiftBags.ConvertAll(g =>
+            {
+                byte[] desc = Utf8(g.Text);
+                return new OfflineBagPkg
+                {
+                    m_dwMessageID = g.Id, m_dwDesc = desc, m_dwDesc_arraylen = (short)desc.Length,
+                    m_OfflineBag = g.Items, m_OfflineBag_arraylen = (short)g.Items.Length,
+                };
+            });
+            s.Send((ushort)SERVER_CMD.OFFLINE_BAG_SYN, new CMD_OFFLINE_BAG_SYNSC { m_OfflineBagList = list.ToArray(), m_OfflineBagList_arraylen = (short)list.Count });
+        }
+
+        /// <summary>OFFLINE_BAG_GET: a gift bag's items into the bag and the gift gone (0); 1 no such gift, 2 no room.</summary>
+        static void OnGiftBagGet(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_OFFLINE_BAG_GETCS();
+            cs.Decode(ref msg, 0, len);
+            if (s.Role == null) return;
+            Role r = s.Role;
+            var sc = new CMD_OFFLINE_BAG_GETSC { m_dwMessageID = cs.m_dwMessageID, m_dwResult = 1 };
+            GiftBag gift = r.GiftBags.Find(g => g.Id == cs.m_dwMessageID);
+            if (gift != null)
+            {
+                var before = (PackItem[])r.Bag.Clone();
+                var slots = new List<int>();
+                foreach (OfflineBag it in gift.Items)
+                {
+                    List<int> at = s.World.Place(r.Bag, r.BagSize, it.m_dwItemID, it.m_dwNum);
+                    if (at == null) { before.CopyTo(r.Bag, 0); slots = null; break; }
+                    slots.AddRange(at);
+                }
+                sc.m_dwResult = 2;
+                if (slots != null)
+                {
+                    r.GiftBags.Remove(gift);
+                    PushBag(s, slots);
+                    sc.m_dwResult = 0;
+                }
+            }
+            s.Send((ushort)SERVER_CMD.OFFLINE_BAG_GET, sc);
+        }
+
+        /// <summary>INVITEUI at enter, while the world runs its invite campaign: a new role (level 20 at most) is offered,
+        /// once, to enter a friend's invite code for a gift (result 0 opens the box).</summary>
+        static void OfferInviteCode(Session s)
+        {
+            Role r = s.Role;
+            if (!s.World.InviteCampaign || r.InviteOffered || r.Level > 20) return;
+            r.InviteOffered = true;
+            s.Send((ushort)COMMANDS.INVITEUI, new CMD_BENEFIT_INVITE_LOGINSC { m_dwResult = 0, m_dwGiftId = World.InviteGift });
+        }
+
+        /// <summary>INVITEUI: another role's invite code gives the gift into the bag and counts for its owner (2, as the
+        /// client reads it); a code of nobody, or the role's own, is refused (1); an empty code declines the offer (4).</summary>
+        static void OnInviteCode(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_BENEFIT_INVITE_LOGINCS();
+            cs.Decode(ref msg, 0, len);
+            if (s.Role == null) return;
+            string code = Text(cs.m_szCode).Trim();
+            var sc = new CMD_BENEFIT_INVITE_LOGINSC { m_dwResult = code.Length == 0 ? 4u : 1u };
+            Role inviter = s.World.RoleByInviteCode(code);
+            if (inviter != null && inviter != s.Role && s.Role.InvitedBy == 0)
+            {
+                List<int> slots = s.World.Place(s.Role.Bag, s.Role.BagSize, World.InviteGift, 1);
+                if (slots != null)
+                {
+                    s.Role.InvitedBy = inviter.RoleId;
+                    inviter.Invitees++;
+                    PushBag(s, slots);
+                    sc.m_dwResult = 2;
+                }
+            }
+            s.Send((ushort)COMMANDS.INVITEUI, sc);
+        }
+
+        /// <summary>The timed new-player rewards, step by step: items (type 1, id, count); the first is ready at once,
+        /// each next one NewRewardWait seconds after the last was taken.</summary>
+        static readonly NewReward[][] NewRewardSteps =
+        {
+            new[] { new NewReward { m_bType = 1, m_nID = 3001, m_nVal = 2 } },
+            new[] { new NewReward { m_bType = 1, m_nID = 3004, m_nVal = 1 } },
+            new[] { new NewReward { m_bType = 1, m_nID = 3003, m_nVal = 1 } },
+        };
+        const int NewRewardWait = 300;
+
+        static ushort NewRewardLeft(Role r) { return (ushort)Math.Max(0, (r.NewRewardDue - DateTime.Now).TotalSeconds); }
+
+        /// <summary>CMD_NEW_REWARD_INFOCS (asked while LIFEATT_NEW_REWARD_STEP is not 0): result 1 while a reward is left,
+        /// with the seconds until it is ready and its items.</summary>
+        static void SendNewReward(Session s)
+        {
+            Role r = s.Role;
+            bool left = r.NewRewardStep < NewRewardSteps.Length;
+            NewReward[] items = left ? NewRewardSteps[r.NewRewardStep] : new NewReward[0];
+            s.Send(CProto.Protocol.CMD_NEW_REWARD_INFOSC, new CMD_NEW_REWARD_INFOSC
+            {
+                m_bResult = (byte)(left ? 1 : 0), m_wLeftTime = NewRewardLeft(r), m_astReward = items, m_astReward_arraylen = (short)items.Length,
+            });
+        }
+
+        /// <summary>CMD_NEW_REWARD_GETCS: a ready reward goes into the bag; 1 with the next one, 0 when it was the last,
+        /// 2 no room. Asked before it is ready, the answer is 1 with the same reward and its time left.</summary>
+        static void OnNewRewardGet(Session s, byte[] msg, int len)
+        {
+            Role r = s.Role;
+            if (r == null) return;
+            var sc = new CMD_NEW_REWARD_GETSC { m_bResult = 0, m_astReward = new NewReward[0] };
+            if (r.NewRewardStep < NewRewardSteps.Length)
+            {
+                sc.m_bResult = 1;
+                if (NewRewardLeft(r) == 0)
+                {
+                    var before = (PackItem[])r.Bag.Clone();
+                    var slots = new List<int>();
+                    foreach (NewReward it in NewRewardSteps[r.NewRewardStep])
+                    {
+                        List<int> at = s.World.Place(r.Bag, r.BagSize, (int)it.m_nID, (int)it.m_nVal);
+                        if (at == null) { before.CopyTo(r.Bag, 0); slots = null; break; }
+                        slots.AddRange(at);
+                    }
+                    if (slots == null) sc.m_bResult = 2;
+                    else
+                    {
+                        PushBag(s, slots);
+                        r.NewRewardStep++;
+                        r.NewRewardDue = DateTime.Now.AddSeconds(NewRewardWait);
+                        int step = (int)CONSTANT.LIFEATT_NEW_REWARD_STEP;
+                        r.Attr[step] = r.NewRewardStep < NewRewardSteps.Length ? (uint)r.NewRewardStep + 1 : 0;
+                        PushAttrs(s, step);
+                        if (r.NewRewardStep == NewRewardSteps.Length) sc.m_bResult = 0;
+                    }
+                }
+                if (sc.m_bResult == 1)
+                {
+                    sc.m_wLeftTime = NewRewardLeft(r);
+                    sc.m_astReward = NewRewardSteps[r.NewRewardStep];
+                }
+            }
+            sc.m_astReward_arraylen = (short)sc.m_astReward.Length;
+            s.Send(CProto.Protocol.CMD_NEW_REWARD_GETSC, sc);
+        }
+
+        /// <summary>bulletin.php (BulletinModule): the world's bulletins, [title, page] each, newest first.</summary>
+        public static string BulletinList(World world, string baseUrl)
+        {
+            var rows = new List<string>();
+            for (int i = world.Bulletins.Count - 1; i >= 0; i--)
+                rows.Add("[" + System.Text.Json.JsonSerializer.Serialize(world.Bulletins[i].Title) + ","
+                    + System.Text.Json.JsonSerializer.Serialize(baseUrl + "bulletin/" + (i + 1)) + "]");
+            return "{\"actlist\":[" + string.Join(",", rows) + "]}";
+        }
+
+        /// <summary>19003 (the notice shown on entering the city): the newest bulletin's title and text.</summary>
+        static void OnBulletinText(Session s, byte[] msg, int len)
+        {
+            Bulletin b = s.World.Bulletins.Count == 0 ? new Bulletin { Title = "", Text = "" } : s.World.Bulletins[s.World.Bulletins.Count - 1];
+            byte[] title = Utf8(b.Title), text = Utf8(b.Text);
+            s.Send(19003, new CMD_ACTIVITYBOARD_TEXTSC { m_Title = title, m_Title_arraylen = (short)title.Length, m_szDesc = text, m_szDesc_arraylen = (short)text.Length });
+        }
+
+        /// <summary>CMD_MESSAGE_SYNSC (at enter): the notices waiting for the role (type = a DisplayerMessageData row).</summary>
+        static void SendMessages(Session s)
+        {
+            var list = s.Role.Messages.ConvertAll(m =>
+            {
+                byte[] text = Utf8(m.Text);
+                return new MessageInfo { m_dwID = m.Id, m_sType = m.Type, m_szContent = text, m_szContent_arraylen = (short)text.Length };
+            });
+            s.Send(CProto.Protocol.CMD_MESSAGE_SYNSC, new CMD_MESSAGE_SYNSC { m_MessageList = list.ToArray(), m_MessageList_arraylen = (short)list.Count });
+        }
+
+        /// <summary>CMD_MESSAGE_DELCS: the notice is read and gone (0); 1 when the role has no such notice.</summary>
+        static void OnMessageDel(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_MESSAGE_DELCS();
+            cs.Decode(ref msg, 0, len);
+            if (s.Role == null) return;
+            int removed = s.Role.Messages.RemoveAll(m => m.Id == cs.m_dwMessageID);
+            s.Send(CProto.Protocol.CMD_MESSAGE_DELSC, new CMD_MESSAGE_DELSC { m_dwMessageID = cs.m_dwMessageID, m_dwResult = removed > 0 ? 0 : 1 });
         }
 
         /// <summary>19010: no daily goals are kept here; the reply says so with an empty list.</summary>
@@ -275,6 +466,24 @@ namespace StandInServer
 
     public partial class World
     {
+        /// <summary>The server's bulletins, oldest first; while there are any, the newest pops up on entering the city.</summary>
+        public readonly List<Bulletin> Bulletins = new List<Bulletin>();
+
+        /// <summary>While on, new roles are offered to enter an invite code; the invited role's gift (a stamina tonic).</summary>
+        public bool InviteCampaign;
+        public const int InviteGift = 3004;
+
+        /// <summary>A role's invite code: its id in 12 digits.</summary>
+        public static string InviteCodeOf(Role role) { return role.RoleId.ToString("D12"); }
+
+        public Role RoleByInviteCode(string code)
+        {
+            foreach (Account account in Accounts.Values)
+                foreach (Role role in account.Roles.Values)
+                    if (InviteCodeOf(role) == code) return role;
+            return null;
+        }
+
         /// <summary>Gift codes this server hands out, and the gold each gives.</summary>
         public readonly Dictionary<string, uint> GiftCodes = new Dictionary<string, uint> { { "WELCOME", 100 } };
 
@@ -294,10 +503,44 @@ namespace StandInServer
         }
     }
 
+    /// <summary>A notice waiting for its role: its id, its kind (a DisplayerMessageData row) and its text.</summary>
+    public class Notice
+    {
+        public int Id;
+        public short Type;
+        public string Text;
+    }
+
+    /// <summary>A bulletin of the server: title and text.</summary>
+    public class Bulletin
+    {
+        public string Title, Text;
+    }
+
+    /// <summary>A gift bag waiting for its role (an offline reward): its text and items.</summary>
+    public class GiftBag
+    {
+        public int Id;
+        public string Text;
+        public OfflineBag[] Items;
+    }
+
     public partial class Role
     {
+        /// <summary>A new role finds a welcome gift bag waiting.</summary>
+        public readonly List<GiftBag> GiftBags = new List<GiftBag>
+        {
+            new GiftBag { Id = 1, Text = "Welcome gift", Items = new[] { new OfflineBag { m_dwItemID = 3001, m_dwNum = 2 }, new OfflineBag { m_dwItemID = 3004, m_dwNum = 1 } } },
+        };
         public string Phone;
         public bool PhoneBound;
+        public bool InviteOffered;
+        public readonly List<Notice> Messages = new List<Notice>();
+        /// <summary>The next new-player reward (its index) and when it is ready.</summary>
+        public int NewRewardStep;
+        public DateTime NewRewardDue;
+        public uint InvitedBy;
+        public int Invitees;
         public readonly HashSet<string> GiftCodesUsed = new HashSet<string>();
         /// <summary>Day (days since 2000-01-01) the benefit state was last rolled over, and the login streak.</summary>
         public int BenefitDay = -10, LoginDays;

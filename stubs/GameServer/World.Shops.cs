@@ -10,8 +10,13 @@ namespace StandInServer
 {
     public partial class Role
     {
-        /// <summary>Every role has the welfare features open (LIFEATT_TURNON_FEATURE bits 18 salary, 19 welfare).</summary>
-        public Role() { Attr[(int)CONSTANT.LIFEATT_TURNON_FEATURE] = (1u << 18) | (1u << 19); }
+        /// <summary>Every role has the welfare features open (LIFEATT_TURNON_FEATURE bits 18 salary, 19 welfare) and its
+        /// first new-player reward to come (LIFEATT_NEW_REWARD_STEP, 0 once all are taken).</summary>
+        public Role()
+        {
+            Attr[(int)CONSTANT.LIFEATT_TURNON_FEATURE] = (1u << 18) | (1u << 19);
+            Attr[(int)CONSTANT.LIFEATT_NEW_REWARD_STEP] = 1;
+        }
 
         /// <summary>What the role sold, newest last; the index is the slot CMD_TRADE_REPURCHASECS names.</summary>
         public readonly List<PackItem> BuyBack = new List<PackItem>();
@@ -32,9 +37,11 @@ namespace StandInServer
 
         private readonly Dictionary<string, object> _tables = new Dictionary<string, object>();
 
-        /// <summary>The features this server opens (CMD_GAME_INITSC → GameSettingModule.OpenFunction): gift codes,
-        /// the first-charge gift, invite codes and the seven-day gift on; WeChat and the QQ group off.</summary>
-        public World() { InitData.AddRange(new[] { 1, 0, 1, 1, 1, 0 }); }
+        /// <summary>The features this server opens (CMD_GAME_INITSC → GameSettingModule.OpenFunction, by index): gift codes,
+        /// the first-charge gift and invite codes on; WeChat, the QQ group and the seven-day gift (FeatureSevenDays, which
+        /// pops up on entering the city) off.</summary>
+        public World() { InitData.AddRange(new[] { 1, 0, 1, 1, 0, 0 }); }
+        public const int FeatureSevenDays = 4;
 
         /// <summary>A table of the client's (Resources/Data/&lt;name&gt;.bytes beside this program) read with its own Decode,
         /// rows in id order; empty when the file is not there.</summary>
@@ -131,9 +138,10 @@ namespace StandInServer
                     role.Orders.Remove(orderId);
                     role.Gold += crystals;
                     role.Attr[(int)CONSTANT.LIFEATT_CHARGE_GOLD] += crystals;
+                    SetVip(role);
                     if (role.Online != null)
                     {
-                        Handlers.PushAttrs(role.Online, AttrGold, (int)CONSTANT.LIFEATT_CHARGE_GOLD);
+                        Handlers.PushAttrs(role.Online, AttrGold, (int)CONSTANT.LIFEATT_CHARGE_GOLD, (int)CONSTANT.LIFEATT_VIP, (int)CONSTANT.LIFEATT_VIP_GIFT);
                         byte[] order = System.Text.Encoding.UTF8.GetBytes(orderId);
                         role.Online.Send((ushort)MSG.CONSUMESTAT_CHARGEOKCS, new CMD_CONSUMESTAT_CHARGEOKSC
                         {
@@ -144,6 +152,19 @@ namespace StandInServer
                     return true;
                 }
             return false;
+        }
+
+        /// <summary>The VIP level of the crystals charged (the highest VipData row whose levelRequest is reached), and the
+        /// gift mask: bit i while the gift of level i + 1 is reached and not taken.</summary>
+        public void SetVip(Role role)
+        {
+            uint charged = role.Attr[(int)CONSTANT.LIFEATT_CHARGE_GOLD], level = 0, mask = 0;
+            foreach (VipData row in Table<VipData>("VipData"))
+                if (row.ID > level && row.levelRequest <= charged) level = (uint)row.ID;
+            for (int i = 1; i <= level; i++)
+                if (!role.VipGiftsTaken.Contains(i)) mask |= 1u << (i - 1);
+            role.Attr[(int)CONSTANT.LIFEATT_VIP] = level;
+            role.Attr[(int)CONSTANT.LIFEATT_VIP_GIFT] = mask;
         }
 
         public string NewOrder(Role role, uint crystals)

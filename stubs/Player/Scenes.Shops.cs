@@ -19,6 +19,23 @@ namespace Player
             if (blank != null) Object.DestroyImmediate(blank);
         }
 
+        /// <summary>A list's row template, a prefab (Prefabs/UI/&lt;name&gt;) with its script; a tap on a row calls method on it.</summary>
+        static void RowPrefab(GameObject root, string list, string listType, string field, string rowType, string method)
+        {
+            var row = (GameObject)Resources.Load("Prefabs/UI/" + rowType);
+            if (row.GetComponents(FindType(rowType)).Length == 0)
+            {
+                AddComponents(row, new[] { rowType });
+                var button = (UIButtonMessage)row.AddComponent(typeof(UIButtonMessage));
+                button.target = row;
+                button.functionName = method;
+            }
+            var c = root.transform.Find(list).GetComponent(FindType(listType));
+            var blank = (GameObject)c.GetType().GetField(field).GetValue(c);
+            Set(c, field, row);
+            if (blank != null) Object.DestroyImmediate(blank);
+        }
+
         /// <summary>A script's GameObject field set to the object at path (not the blank child made for it, which goes).</summary>
         static void Field(GameObject root, string owner, string type, string field, string path)
         {
@@ -65,7 +82,51 @@ namespace Player
             Block(root, "SevenDaysGiftUI", false, "SevenDaysGiftUI", "UIBlock");
             root.transform.Find("SevenDaysGiftUI/BuddiesTrans/Buddy");
             ItemRow(root, "SevenDaysGiftUI/Table", 4);
+            // gift bags (from the welfare list): a tap on a bag shows its items in the text tip, whose button takes it
+            Block(root, "GiftBagUI", false, "GiftBagView", "UIBlock");
+            RowPrefab(root, "GiftBagUI/List", "GiftBagList", "GiftBagItem", "GiftBagItem", "ShowTips");
+            // invite code (offered when the main city is entered): the code is typed into the field over its label
+            Block(root, "InviteCode", false, "InviteCodeView", "UIBlock");
+            Transform invite = root.transform.Find("InviteCode");
+            ((UIInput)invite.Find("CodeInput").gameObject.AddComponent(typeof(UIInput))).label = invite.Find("CodeLabel").GetComponent<UILabel>();
+            Tap(root, "InviteCode/GetGift", "InviteCode", "GetGift");
+            Tap(root, "InviteCode/Cancel", "InviteCode", "CancelGift");
+            // the new-player reward: its main button (counting down) opens the reward box
+            AddComponents(root.transform.Find("ButtonController/GiftFunction").gameObject, new[] { "ActivityButton IsActivity=False", "NewRewardBtn" });
+            Block(root, "NewRewardUI", false, "NewRewardUI", "UIBlock");
+            ItemRow(root, "NewRewardUI/Table", 6);
+            Tap(root, "NewRewardUI/Button", "NewRewardUI", "OnGetClick");
+            // settings (its main button): sound and music switches, logout, delete role, gift code, bind phone, feedback
+            Toggle(root, "btn_setting", "Setting");
+            Block(root, "Setting", false, "GameSettingView", "UIBlock");
+            foreach (var box in new[] { "SoundEffect", "Music", "ConsumeHint" })
+            {
+                var checkbox = root.transform.Find("Setting/" + box).GetComponent<UICheckbox>();
+                checkbox.eventReceiver = root.transform.Find("Setting").gameObject;
+                checkbox.functionName = "On" + box;
+            }
+            Tap(root, "Setting/BtnLogout", "Setting", "OnLogOut");
+            Tap(root, "Setting/BtnRemoveRole", "Setting", "OnRemoveRole");
+            Tap(root, "Setting/BtnCode", "Setting", "OnGiftCode");
+            Tap(root, "Setting/BtnPhone", "Setting", "OnBindPhone");
+            Tap(root, "Setting/BtnFeedBack", "Setting", "FeedBack");
+            Block(root, "GiftCode", false, "GiftCode", "UIBlock");
+            Tap(root, "GiftCode/Submit", "GiftCode", "OnSubmitCode");
             Tap(root, "SevenDaysGiftUI/GetGiftButton", "SevenDaysGiftUI", "OnGetGift");
+            Tap(root, "SevenDaysGiftUI/Close", "SevenDaysGiftUI", "CloseUI");
+            // on the seven-day gift's first close the compass icon flies in and its button (WarpCity) opens
+            foreach (var part in new[] { "IconFlyin", "WarpCity" })
+                if (Object.FindObjectOfType(FindType(part)) == null) Child(root, part, part);
+            if (GameObject.Find("IconFlyinRoot") == null) Child(root, "IconFlyinRoot");
+            // notices: the corner button of the right-hand notice box opens it; its button reads the notice
+            if (root.transform.Find("WorldMap").GetComponents(FindType("WorldMapView")).Length == 0)
+                Block(root, "WorldMap", true, "WorldMapView", "UIBlock Opened=False");
+            AddComponents(root.transform.Find("SystemMessage").gameObject, new[] { "SystemMessageView" });
+            Block(root, "DisplayerRightMsgBox", true, "DisplayerRightMsgBoxView", "UIBlock IsPopUpUI=False");   // a corner of the main screen, not a pop-up
+            Tap(root, "DisplayerRightMsgBox/RightBtn", "DisplayerRightMsgBox", "OnBtn");
+            Tap(root, "DisplayerRightMsgBox/Root/Button", "DisplayerRightMsgBox", "OnButtonClick");
+            // the notice shown on entering the city (after the seven-day gift)
+            Block(root, "ActivityBoardTextUI", true, "ActivityBoardTextUIView", "UIBlock Opened=False");
         }
     }
 }
