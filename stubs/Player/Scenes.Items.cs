@@ -20,6 +20,17 @@ namespace Player
             return t;
         }
 
+        /// <summary>A list's row template: a prefab (named after the row's script) holding that script.</summary>
+        static void RowTemplate(GameObject root, string path, string list, string field, string row)
+        {
+            var l = root.transform.Find(path).GetComponent(FindType(list));
+            var filled = l.GetType().GetField(field).GetValue(l) as Object;
+            if (filled != null) Object.DestroyImmediate(filled is Component ? ((Component)filled).gameObject : filled);
+            var prefab = (GameObject)Resources.Load("Prefabs/UI/" + row);
+            var c = prefab.GetComponent(FindType(row));
+            Set(l, field, l.GetType().GetField(field).FieldType == typeof(GameObject) ? (object)prefab : c);
+        }
+
         static void ItemsContent(GameObject root)
         {
             // The bag's page template (a prefab): a table of 4 x 5 bag cells; the bag opens with the character view.
@@ -57,8 +68,7 @@ namespace Player
             Object.DestroyImmediate(roleList.transform.Find("host").gameObject);
             Set(roleList, "host", itemUseView);
             CellTemplate(roleList.transform.Find("CellTable"), "ItemUseRoleCell", "RoleCellItemUse", 1, 6);
-            Object.DestroyImmediate(itemUse.Find("cellPrefab").gameObject);
-            Set(itemUseView, "cellPrefab", ((GameObject)Resources.Load("Prefabs/UI/ItemUseCell")).GetComponent(FindType("ItemUseCell")));
+            RowTemplate(root, "ItemUseUI", "ItemUseView", "cellPrefab", "ItemUseCell");
             Tap(root, "ItemUseUI/btn_use", "ItemUseUI", "OnClickUse");
             Tap(root, "ItemUseUI/btn_useOnekey", "ItemUseUI", "OnClickOnekey");
             Tap(root, "ItemUseUI/btn_Close", "ItemUseUI", "CloseUI");
@@ -67,11 +77,21 @@ namespace Player
             AddComponents(root.transform.Find("RecommendManager").gameObject, new[] { "RecommendManager" });
             // Forge: the role list's cells and the equipment row template (prefabs); forge, forge-all and close buttons.
             CellTemplate(root.transform.Find("EquipForge/RoleList/CellTable"), "ForgeRoleCell", "IconCell", 1, 6);
-            RowPrefab(root, "EquipForge/EquipList", "EquipList", "equipItem");
-            Resources.Load<GameObject>("Prefabs/UI/equipItem").GetComponent(FindType("EquipItem"));
+            RowTemplate(root, "EquipForge/EquipList", "EquipList", "equipItem", "EquipItem");
             Tap(root, "EquipForge/ForgePanel/ForgeBtn", "EquipForge/ForgePanel", "OnForgeClick");
             Tap(root, "EquipForge/ForgePanel/OneForgeBtn", "EquipForge/ForgePanel", "OneKeyForge");
             Tap(root, "EquipForge/btn_Close", "EquipForge", "CloseUI");
+
+            // Crafting: the role list's cells and the equipment row template (prefabs); the crafting panel's six material
+            // cells and its button; the forge screen's crafting button.
+            CellTemplate(root.transform.Find("EquipAssemble/RoleList/CellTable"), "AssembleRoleCell", "IconCell", 1, 6);
+            RowTemplate(root, "EquipAssemble/EquipList", "AssembleEquipList", "equipItem", "AssembleEquipItem");
+            var assembleTable = root.transform.Find("EquipAssemble/AssembleView/table").GetComponent(FindType("EquipAssembleTable"));
+            var materials = System.Array.CreateInstance(FindType("EquipAssembleCell"), 6);
+            for (int i = 0; i < 6; i++) materials.SetValue(assembleTable.transform.Find("IconCell" + (i + 1)).GetComponent(FindType("EquipAssembleCell")), i);
+            Set(assembleTable, "Cells", materials);
+            Tap(root, "EquipAssemble/AssembleView/table/AssembleBtn", "EquipAssemble/AssembleView", "OnAssembleEquip");
+            Tap(root, "EquipForge/AssembleButton", "EquipForge", "OpenAssembleUI");
 
             // The main buttons of the item screens.
             Toggle(root, "ButtonController/BagFunction", "ItemBagUI");

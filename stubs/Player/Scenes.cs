@@ -48,7 +48,7 @@ namespace Player
             { "MainUI/ItemBagUI", new[] { "ItemBagView", "UIBlock Opened=False" } },
             { "MainUI/ItemUseUI", new[] { "UIBlock", "ItemUseView" } },
             { "MainUI/EquipForge", new[] { "UIBlock", "EquipForge" } },
-            { "MainUI/EquipAssemble", new[] { "UIBlock", "EquipAssemble", "EquipAssembleView" } },
+            { "MainUI/EquipAssemble", new[] { "UIBlock", "EquipAssemble" } },
             { "MainUI/InlayUI", new[] { "UIBlock", "InlayUI" } },
             { "MainUI/DiamondUpgradeUI", new[] { "UIBlock", "DiamondUpgradeUI" } },
             { "MainUI/SnatchingUI", new[] { "UIBlock", "SnatchingUI" } },
