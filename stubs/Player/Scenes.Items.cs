@@ -93,6 +93,30 @@ namespace Player
             Tap(root, "EquipAssemble/AssembleView/table/AssembleBtn", "EquipAssemble/AssembleView", "OnAssembleEquip");
             Tap(root, "EquipForge/AssembleButton", "EquipForge", "OpenAssembleUI");
 
+            // Inlay: the role list's cells and the equipment row template (prefabs); the panel's four gem sockets (their
+            // events go to the panel), the refine button, the gem box's four gem cells (a pick goes to the box); the
+            // forge screen's inlay button.
+            CellTemplate(root.transform.Find("InlayUI/RoleList/CellTable"), "InlayRoleCell", "InlayRoleItem", 1, 6);
+            RowTemplate(root, "InlayUI/EquipList", "InlayEquipList", "EquipItem", "InlayEquipItem");
+            var inlayPanel = root.transform.Find("InlayUI/InlayPanel");
+            var sockets = inlayPanel.Find("InlayItemsTran");
+            for (int i = 1; i <= 4; i++)
+            {
+                var socket = sockets.Find("Socket" + i).gameObject;
+                AddComponents(socket, new[] { "InlayItem" });
+                Set(socket.GetComponent(FindType("InlayItem")), "EventReceiver", inlayPanel.gameObject);
+                Tap(root, "InlayUI/InlayPanel/InlayItemsTran/Socket" + i, "InlayUI/InlayPanel/InlayItemsTran/Socket" + i, "OnDiamondClick");
+            }
+            Tap(root, "InlayUI/InlayPanel/CastBtnSprite", "InlayUI/InlayPanel", "OnCastDiamond");
+            var gemBox = root.transform.Find("InlayUI/ShowDiamondsBox");
+            for (int i = 1; i <= 4; i++)
+            {
+                var cell = gemBox.Find("Items/Gem" + i).gameObject;
+                AddComponents(cell, new[] { "DiamondItemCell FunctionName=OnItemClick" });
+                Set(cell.GetComponent(FindType("DiamondItemCell")), "EventRec", gemBox.gameObject);
+            }
+            Tap(root, "EquipForge/InlayButton", "EquipForge", "OpenInlayUI");
+
             // The main buttons of the item screens.
             Toggle(root, "ButtonController/BagFunction", "ItemBagUI");
             Toggle(root, "ButtonController/ForgeFunction", "EquipForge");
