@@ -13,7 +13,7 @@ namespace StandInServer
     {
         public const ushort ChangeContainers = 14000, RoleBag = 14001, TattooBag = 14002, BagExtend = 14005,
             TattooBagExtend = 14006, PackMove = 14007, PackUse = 14008, PackDestroy = 14009, EquipForge = 14011,
-            EquipAssemble = 14012, TattooUpgrade = 14013, TattooSoulInfo = 14301, TattooInfo = 14307;
+            EquipAssemble = 14012, TattooUpgrade = 14013, TattooSoulInfo = 14301, TattooCatch = 14302, TattooInfo = 14307;
 
         static partial void RegisterItems(Server s)
         {
@@ -29,6 +29,7 @@ namespace StandInServer
             s.MainHandlers[(ushort)COMMANDS.MOSAIC_PLACECS] = OnMosaicPlace;
             s.MainHandlers[TattooUpgrade] = OnTattooUpgrade;
             s.MainHandlers[TattooSoulInfo] = OnTattooSoulInfo;
+            s.MainHandlers[TattooCatch] = OnTattooCatch;
             s.MainHandlers[CProto.Protocol.CMD_MIRACLE_WING_STRENGTHENCS] = OnWingStrengthen;
             s.MainHandlers[CProto.Protocol.CMD_MIRACLE_WING_UPGRADECS] = OnWingUpgrade;
         }
@@ -476,14 +477,40 @@ namespace StandInServer
 
         const int CONSTANTMaxTattooLevel = (int)CONSTANT.MAX_TATTOO_LEVEL;
 
-        /// <summary>14301: the soul works' state (reason 0, no souls caught yet, catcher 1, the role's soul force).</summary>
+        /// <summary>14301: the soul works' state (reason 0, the caught souls, catcher 1, the role's soul force).</summary>
         static void OnTattooSoulInfo(Session s, byte[] msg, int len)
         {
+            var souls = new List<SoulInfo>();
+            for (int i = 0; i < World.SoulSlots; i++)
+                if (s.Role.Souls[i] != 0) souls.Add(new SoulInfo { m_bPos = (byte)i, m_dwSoulID = s.Role.Souls[i] });
             s.Send(TattooInfo, new CMD_TATTOO_INFOSC
             {
-                m_wInfoReason = 0, m_bCurCatcherID = 1, m_curSouls = new SoulInfo[0],
-                m_dwSoulForce = s.Role != null ? s.Role.Attr[(int)CONSTANT.LIFEATT_SOULFORCE] : 0,
+                m_wInfoReason = 0, m_bCurCatcherID = 1, m_curSouls = souls.ToArray(), m_curSouls_arraylen = (short)souls.Count,
+                m_dwSoulForce = s.Role.Attr[(int)CONSTANT.LIFEATT_SOULFORCE],
             });
+        }
+
+        /// <summary>14302: the catcher (SoulCatcherData) catches a soul, the first tattoo of TattooData, into the first
+        /// free place of the soul works for its cost in copper; answered with 14307 reason 1 (m_bCatchSuccess 0 when
+        /// the works are full or the copper too little).</summary>
+        static void OnTattooCatch(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_TATTOO_CATCHCS>(msg, len);
+            Role role = s.Role;
+            JsonElement catcher;
+            int cost = World.TableRows("SoulCatcherData").TryGetValue(cs.m_bCatcherID, out catcher) ? World.Field(catcher, "cost") : -1;
+            int pos = Array.IndexOf(role.Souls, (ushort)0);
+            var sc = new CMD_TATTOO_INFOSC { m_wInfoReason = 1, m_bCurCatcherID = cs.m_bCatcherID };
+            if (cost >= 0 && pos >= 0 && role.Copper >= cost)
+            {
+                role.Copper -= (uint)cost;
+                role.Souls[pos] = (ushort)new List<int>(World.TableRows("TattooData").Keys)[0];
+                sc.m_bCatchSuccess = 1;
+                sc.m_bCatchedSoulPos = (byte)pos;
+                sc.m_wCatchedSoulID = role.Souls[pos];
+                SendAttributes(s, World.AttrCopper);
+            }
+            s.Send(TattooInfo, sc);
         }
 
         // ---- the wing ----

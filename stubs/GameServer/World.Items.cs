@@ -27,6 +27,8 @@ namespace StandInServer
         public readonly Dictionary<uint, PackItem[]> Worn = new Dictionary<uint, PackItem[]>();
         public readonly Dictionary<uint, PackItem[]> WornTattoos = new Dictionary<uint, PackItem[]>();
         public bool StarterItemsGiven;
+        /// <summary>The soul works' caught souls (tattoo ids), by position; 0 when empty.</summary>
+        public readonly ushort[] Souls = new ushort[World.SoulSlots];
         public byte WingId, WingStar;
         public ushort WingMerit;
 
@@ -47,7 +49,7 @@ namespace StandInServer
 
     public partial class World
     {
-        public const int MaxBag = 60, MaxTattooBag = 20, WearSlots = 6, TattooSlots = 8, MaxStack = 99;
+        public const int MaxBag = 60, MaxTattooBag = 20, WearSlots = 6, TattooSlots = 8, MaxStack = 99, SoulSlots = 36;
         public const byte ContainerBag = 1, ContainerWear = 2, ContainerTattoo = 3, ContainerTattooBag = 4;
         private uint _nextObjectId = 700001;
 

@@ -117,6 +117,32 @@ namespace Player
             }
             Tap(root, "EquipForge/InlayButton", "EquipForge", "OpenInlayUI");
 
+            // Soul catching: the catchers' cells (icon and cost) in the catcher table, the works' 6 x 6 soul cells; catch
+            // buttons.
+            var catcher = root.transform.Find("SoulCatch/catcherView");
+            catcher.Find("sprite").parent = catcher.parent;
+            Set(catcher.GetComponent(FindType("CatcherView")), "_catcherIds", new[] { 1 });
+            AddComponents(catcher.gameObject, new[] { "CellTable" });
+            Object.DestroyImmediate(catcher.Find("CellObject").gameObject);
+            var catcher1 = Child(catcher.gameObject, "Catcher1").transform;
+            catcher1.Find("Icon").GetComponent<UISprite>();
+            catcher1.Find("Label").GetComponent<UILabel>();
+            var souls = CellTemplate(root.transform.Find("SoulCatch/soulContainerView"), "SoulCell", "SoulCell", 6, 6);
+            souls.GetType().GetMethod("SetCellCount").Invoke(souls, new object[] { 36 });
+            Tap(root, "SoulCatch/catchFunc", "SoulCatch", "OnCatchSoul");
+            Tap(root, "SoulCatch/catchAllFunc", "SoulCatch", "OnCatchSoulAll");
+            Tap(root, "SoulCatch/convertFunc", "SoulCatch", "OnConvertSoul");
+            Tap(root, "SoulCatch/ToTattoo", "SoulCatch", "OnOpenTattooBag");
+
+            // Wings: five stars; copper and crystal strengthening, upgrade.
+            var miracle = root.transform.Find("MiracleUI");
+            var stars = new Transform[5];
+            for (int i = 0; i < 5; i++) stars[i] = miracle.Find("stars/star" + (i + 1));
+            Set(miracle.GetComponent(FindType("MiracleView")), "stars", stars);
+            Tap(root, "MiracleUI/normalStrengthen", "MiracleUI", "OnNormalStrengthen");
+            Tap(root, "MiracleUI/AdvStrengthen", "MiracleUI", "OnAdvStrengthen");
+            Tap(root, "MiracleUI/upgradeButton", "MiracleUI", "OnUpgrade");
+
             // The main buttons of the item screens.
             Toggle(root, "ButtonController/BagFunction", "ItemBagUI");
             Toggle(root, "ButtonController/ForgeFunction", "EquipForge");

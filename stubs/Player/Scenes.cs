@@ -52,9 +52,9 @@ namespace Player
             { "MainUI/InlayUI", new[] { "UIBlock", "InlayUI" } },
             { "MainUI/DiamondUpgradeUI", new[] { "UIBlock", "DiamondUpgradeUI" } },
             { "MainUI/SnatchingUI", new[] { "UIBlock", "SnatchingUI" } },
-            { "MainUI/SoulCatch", new[] { "UIBlock", "SoulCatchView" } },
+            { "MainUI/SoulCatch", new[] { "SoulCatchView", "UIBlock Opened=False" } },
             { "MainUI/TattooBag", new[] { "UIBlock", "TattooBagView" } },
-            { "MainUI/MiracleUI", new[] { "UIBlock", "MiracleView" } },
+            { "MainUI/MiracleUI", new[] { "MiracleView", "UIBlock Opened=False" } },
             { "MainUI/WingUpgradeUI", new[] { "UIBlock", "WingUpgradeView" } },
             { "BattleScene", new[] { "BattleSceneRoot" } },
             { "BattleScene_posuichengzhan", new[] { "BattleSceneRoot" } },
@@ -64,6 +64,8 @@ namespace Player
         {
             "MainUI/ItemBagUI",     // authored active and closed (Opened off): its view's Start fetches the bag before the first open
             "MainUI/CharactorInfo", // awake and closed: the bag opens it first and reads its current role
+            "MainUI/SoulCatch",     // awake and closed: its views find their cell tables in Start
+            "MainUI/MiracleUI",     // awake and closed: its change handler is made in Start
         };
 
         // What the editor authored inside a scene beyond its root's components: wired buttons, the values set on
@@ -241,10 +243,13 @@ namespace Player
         }
 
         /// <summary>Host.PrefabBuilder: a character model (RoleBaseParam.appearance) has its head-up anchor, where
-        /// the name and life bars hang.</summary>
+        /// the name and life bars hang, and its body (CharacterAppearance.CharacterBase, "&lt;model&gt;_base"), which is animated.</summary>
         public static void BuildPrefab(string path, GameObject prefab)
         {
-            if (path.StartsWith("Prefabs/Character/")) prefab.transform.Find("v_hud");
+            if (!path.StartsWith("Prefabs/Character/")) return;
+            prefab.transform.Find("v_hud");
+            if (path.EndsWith("_base")) prefab.GetComponent(typeof(Animation));
+            else Set(prefab.GetComponent(FindType("CharacterAppearance")), "CharacterBase", path + "_base");
         }
 
         /// <summary>Host.SceneBuilder: creates the root of a scene the code loads.</summary>
