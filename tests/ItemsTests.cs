@@ -9,17 +9,19 @@ namespace Tests
     /// <summary>Items and equipment (issue 11).</summary>
     public class ItemsTests
     {
-        const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin";
+        const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin", UI = "GUI/MainUI/",
+            Cell = UI + "ItemBagUI/BagPages/ItemBagPage(Clone)#0/Table/ItemBagCell(Clone)#", YES = "UIMsgCenter/MessageBox/BtnYes";
 
-        /// <summary>Signs in as an account with a role (set up by prepare) and enters the main city.</summary>
-        static void EnterWithRole(GameSession game, Action<Role> prepare)
+        /// <summary>Signs in as an account with a role (its starter items given, then set up by prepare) and enters the main city.</summary>
+        static Role EnterWithRole(GameSession game, Action<World, Role> prepare = null)
         {
-            game.Server.WithWorld(w =>
+            Role role = game.Server.WithWorld(w =>
             {
                 Account a = w.GetOrCreateAccount("bob@mail.test");
                 a.Password = "secret1";
                 Role r = w.CreateRole(a, 2, "Bobby");
-                prepare(r);
+                w.GiveStarterItems(r);
+                if (prepare != null) prepare(w, r);
                 return r;
             });
             game.WaitFor(Main, "Tap here to sign in");
@@ -30,7 +32,26 @@ namespace Tests
             game.Run("click " + Form + "/ButtonLabel");
             game.WaitFor(Main, "Welcome, bob@mail.test");
             game.Run("click " + Main + "/StartButton");
-            game.WaitFor("GUI/MainUI/MasterInfo", "Lv. 1");
+            game.WaitFor(UI + "MasterInfo", "Lv. 1");
+            return role;
+        }
+
+        /// <summary>Opens the bag and taps the cell, then the button of its tip.</summary>
+        static void UseCell(GameSession game, int cell, string button)
+        {
+            game.Run("click " + UI + "ButtonController/BagFunction");
+            game.WaitFor(Cell + cell, "[item");
+            game.Run("click " + Cell + cell);
+            game.WaitFor(UI + "TextTip", button);
+            game.Run("click " + UI + "TextTip/Button");
+        }
+
+        /// <summary>Wears the starter sword (bag slot 0) from the bag, with the character view open beside it.</summary>
+        static void WearSword(GameSession game)
+        {
+            UseCell(game, 0, "Equip");
+            game.WaitFor(UI + "CharactorInfo/PageView/PanelGrid/MainInfoPanel/EquipTable/WearEquipCell(Clone)#0", "[item0001]");
+            game.Run("click " + UI + "ButtonController/BagFunction");
         }
 
         // Job 16: the bag the server pushes at enter-game opens from the main bag button; the slots past the
@@ -40,10 +61,181 @@ namespace Tests
         {
             using (var game = new GameSession())
             {
-                EnterWithRole(game, r => r.BagSize = 24);
-                game.Run("click GUI/MainUI/ButtonController/BagFunction");
-                string shown = game.WaitFor("GUI/MainUI/ItemBagUI/BagPages", "[icon_lock]");
+                EnterWithRole(game, (w, r) => r.BagSize = 24);
+                game.Run("click " + UI + "ButtonController/BagFunction");
+                string shown = game.WaitFor(UI + "ItemBagUI/BagPages", "[icon_lock]");
                 Assert.Equal(60 - 24, Regex.Matches(shown, @"\[icon_lock\]").Count);
+                Assert.Contains("[item0001]", game.Run("show " + Cell + "0"));
+            }
+        }
+
+        // Job 16, wear: the sword tapped in the bag goes onto the master's weapon slot and leaves the bag.
+        [Fact]
+        public void SwordFromBagIsWorn()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game);
+                WearSword(game);
+                Assert.Equal(1, game.Server.WithWorld(w => (int)role.WornBy(role.RoleId)[0].BaseId));
+                Assert.DoesNotContain("[item0001]", game.Run("show " + Cell + "0"));
+            }
+        }
+
+        // Job 16, extend: a locked slot bought with crystals, after the game's question, opens.
+        [Fact]
+        public void LockedSlotIsBought()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game, (w, r) => r.Gold = 10);
+                game.Run("click " + UI + "ButtonController/BagFunction");
+                const string locked = UI + "ItemBagUI/BagPages/ItemBagPage(Clone)#1/Table/ItemBagCell(Clone)#0";   // slot 20
+                game.WaitFor(locked, "[icon_lock]");
+                game.Run("click " + locked);
+                game.WaitFor("UIMsgCenter/MessageBox", "Unlock 1 slots for 2 crystals?");
+                game.Run("click " + YES);
+                game.Run("wait 1");
+                Assert.DoesNotContain("[icon_lock]", game.Run("show " + locked));
+                Assert.Equal(21, game.Server.WithWorld(w => (int)role.BagSize));
+            }
+        }
+
+        // Job 16, destroy: an item marked destroyable is destroyed after the game's question.
+        [Fact]
+        public void DestroyableItemIsDestroyed()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game, (w, r) => w.Place(r.Bag, r.BagSize, 11, 1));
+                UseCell(game, 8, "Destroy");
+                game.WaitFor("UIMsgCenter/MessageBox", "Destroy this item?");
+                game.Run("click " + YES);
+                game.Run("wait 1");
+                Assert.DoesNotContain("[item0011]", game.Run("show " + Cell + "8"));
+                Assert.Equal(0, game.Server.WithWorld(w => World.CountOf(role, 11)));
+            }
+        }
+
+        // Job 17: a tonic used from the bag opens the item use screen; using it on the master raises its three
+        // attributes.
+        [Fact]
+        public void TonicRaisesMastersAttributes()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game);
+                UseCell(game, 7, "Use");
+                game.WaitFor(UI + "ItemUseUI", "Target: ");
+                game.Run("click " + UI + "ItemUseUI/btn_use");
+                game.WaitFor(UI + "ItemUseUI/lbl_targetInfo", "Strength 5  Intelligence 3  Skill 2");
+                Assert.Equal(1, game.Server.WithWorld(w => World.CountOf(role, 10)));
+            }
+        }
+
+        // Job 18: the forge raises the bag's sword a level for copper.
+        [Fact]
+        public void ForgeRaisesLevel()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game);
+                game.Run("click " + UI + "ButtonController/ForgeFunction");
+                game.WaitFor(UI + "EquipForge/ForgePanel", "Iron Sword    [D7CA00]Lv. 0");
+                game.Run("click " + UI + "EquipForge/ForgePanel/ForgeBtn");
+                game.WaitFor(UI + "EquipForge/ForgePanel", "Iron Sword    [D7CA00]Lv. 1");
+                Assert.Equal(1000u - 50, game.Server.WithWorld(w => role.Copper));
+            }
+        }
+
+        // The forge's own check: too little copper shows the game's warning and sends nothing.
+        [Fact]
+        public void ForgeWithTooLittleCopperWarns()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game, (w, r) => r.Copper = 10);
+                game.Run("click " + UI + "ButtonController/ForgeFunction");
+                game.WaitFor(UI + "EquipForge/ForgePanel", "Iron Sword    [D7CA00]Lv. 0");
+                game.Run("click " + UI + "EquipForge/ForgePanel/ForgeBtn");
+                game.WaitFor("UIMsgCenter", "Not enough copper to forge.");
+                Assert.DoesNotContain(Handlers.EquipForge, game.Server.ReceivedCommands);
+            }
+        }
+
+        // Job 19: the worn sword and its drawing open crafting from the forge; crafting turns it into the steel sword.
+        [Fact]
+        public void DrawingCraftsWornSword()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game);
+                WearSword(game);
+                game.Run("click " + UI + "ButtonController/ForgeFunction");
+                game.Run("click " + UI + "EquipForge/AssembleButton");
+                game.WaitFor(UI + "EquipAssemble/AssembleView/table/IconCell1", "2/2");
+                game.Run("click " + UI + "EquipAssemble/AssembleView/table/AssembleBtn");
+                game.WaitFor("UIMsgCenter", "Crafted!");
+                Assert.Equal(7, game.Server.WithWorld(w => (int)role.WornBy(role.RoleId)[0].BaseId));
+            }
+        }
+
+        // Job 20: the inlay screen (forge's inlay button) opens a socket of the worn sword and sets the ruby in it.
+        [Fact]
+        public void RubyIsSetInOpenedSocket()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game, (w, r) => r.Gold = 100);
+                WearSword(game);
+                game.Run("click " + UI + "ButtonController/ForgeFunction");
+                game.WaitFor(UI + "EquipForge", "InlayButton");
+                game.Run("click " + UI + "EquipForge/InlayButton");
+                const string socket = UI + "InlayUI/InlayPanel/InlayItemsTran/Socket1";
+                game.WaitFor(socket, "[lock]");
+                game.Run("click " + socket);
+                game.WaitFor("UIMsgCenter/MessageBox", "Open a new gem socket for 20 crystals?");
+                game.Run("click " + YES);
+                game.WaitFor(UI + "InlayUI/InlayPanel/InlayItemsTran/Socket2", "[lock]");
+                game.Run("wait 0.5");
+                game.Run("click " + socket);
+                game.WaitFor(UI + "InlayUI/ShowDiamondsBox/Items/Gem1", "[item0004]");
+                game.Run("click " + UI + "InlayUI/ShowDiamondsBox/Items/Gem1");
+                game.WaitFor("UIMsgCenter/MessageBox", "Set this gem?");
+                game.Run("click " + YES);
+                game.WaitFor(socket, "[diam_green]");
+                Assert.Equal(4u, game.Server.WithWorld(w => role.WornBy(role.RoleId)[0].Sockets[0]));
+            }
+        }
+
+        // Job 22: the soul works catch a soul for copper; it shows in the works' first cell.
+        [Fact]
+        public void CatcherCatchesSoul()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game);
+                game.Run("click " + UI + "ButtonController/TattooFunction");
+                game.WaitFor(UI + "SoulCatch/catcherView", "\"100\"");
+                game.Run("click " + UI + "SoulCatch/catchFunc");
+                game.WaitFor(UI + "SoulCatch/soulContainerView/SoulCell(Clone)#0", "[item0008]");
+                game.WaitFor("UIMsgCenter", "Caught [");
+                Assert.Equal(1000u - 100, game.Server.WithWorld(w => role.Copper));
+            }
+        }
+
+        // Job 23: the wing screen strengthens the wing with copper; it gains its first star.
+        [Fact]
+        public void WingGainsStar()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game);
+                game.Run("click " + UI + "ButtonController/MiracleFunction");
+                game.WaitFor(UI + "MiracleUI", "Wing of Dawn");
+                game.Run("click " + UI + "MiracleUI/normalStrengthen");
+                game.WaitFor(UI + "MiracleUI/stars", "star1");
+                Assert.Equal(1, game.Server.WithWorld(w => (int)role.WingStar));
             }
         }
     }

@@ -408,7 +408,7 @@ namespace StandInServer
         public const int MaxSockets = 3;
 
         /// <summary>COMMANDS.MOSAIC_AVAILCS: one more socket on the equipment (bag or a wearer's), at most 3, for
-        /// 10 gold each; result 1 with the new count, 0 refused.</summary>
+        /// 20 gold times the new count; result 1 with the new count, 0 refused.</summary>
         static void OnMosaicAvail(Session s, byte[] msg, int len)
         {
             var cs = Read<CMD_MOSAIC_AVAILCS>(msg, len);
@@ -416,9 +416,10 @@ namespace StandInServer
             PackItem[] slots = cs.m_bConType == World.ContainerBag ? role.Bag : cs.m_bConType == World.ContainerWear && OwnWearer(role, cs.m_dwObjectID) ? role.WornBy(cs.m_dwObjectID) : null;
             PackItem it = slots != null && cs.m_bConPos < slots.Length ? slots[cs.m_bConPos] : null;
             var sc = new CMD_MOSAIC_AVAILSC { m_dwObjectID = cs.m_dwObjectID, m_bConType = cs.m_bConType, m_bConPos = cs.m_bConPos };
-            if (it != null && it.ObjectType == 7 && it.Sockets.Count < MaxSockets && role.Gold >= 10)
+            uint cost = (uint)(it != null ? it.Sockets.Count + 1 : 0) * 20;     // InlayPanel.UnlockMosaic's price
+            if (it != null && it.ObjectType == 7 && it.Sockets.Count < MaxSockets && role.Gold >= cost)
             {
-                role.Gold -= 10;
+                role.Gold -= cost;
                 it.Sockets.Add(0);
                 sc.m_cResult = 1;
                 sc.m_availCount = (byte)it.Sockets.Count;
