@@ -30,10 +30,25 @@ namespace Player
             // city: the player's panel (top left) and the newcomer's guide arrow
             { "MainUI/MasterInfo", new[] { "MasterInfoView" } },
             { "MainUI/TyroUI", new[] { "TyroUI" } },
-            // heroes: the hero screens' blocks and the main buttons that open them
+            // heroes: the hero screens' blocks (the view before UIBlock: its Start runs before the block opens) and the
+            // main buttons that open them
             { "MainUI/btn_character", new[] { "UIToggleButton ToggleUIName=CharactorInfo" } },
             { "MainUI/btn_team", new[] { "UIToggleButton ToggleUIName=BarrackUI" } },
             { "MainUI/btn_skill", new[] { "UIToggleButton ToggleUIName=Tactics" } },
+            { "MainUI/CharactorInfo", new[] { "CharactorView", "UIBlock" } },
+            { "MainUI/btn_formation", new[] { "UIToggleButton ToggleUIName=FormationUI" } },
+            { "MainUI/btn_armyrank", new[] { "UIToggleButton ToggleUIName=ArmyRankUI" } },
+            { "MainUI/CharactorDetail", new[] { "CharactorDetail", "UIBlock Opened=False" } },
+            { "MainUI/BarrackUI", new[] { "BarrackView", "UIBlock" } },
+            { "MainUI/BuddyTeamUI", new[] { "BuddyTeamView", "UIBlock" } },
+            { "MainUI/TavernUI", new[] { "TavernView", "UIBlock" } },
+            { "MainUI/FormationUI", new[] { "FormationView", "UIBlock" } },
+            { "MainUI/PracticeUI", new[] { "Practice", "UIBlock Opened=False" } },
+            { "MainUI/Tactics/StarManager", new[] { "StarManager" } },   // before its screen: the star map's nodes get their parts
+            { "MainUI/Tactics", new[] { "TacticsView", "UIBlock" } },
+            { "MainUI/UpgradeRankUI", new[] { "UpgradeRankView", "UIBlock" } },
+            { "MainUI/RankTestUI", new[] { "RankTestView", "UIBlock" } },
+            { "MainUI/ArmyRankUI", new[] { "ArmyRankView", "UIBlock" } },
             { "MainUI/CharactorInfo", new[] { "UIBlock Opened=False", "CharactorView" } },
             { "MainUI/CharactorDetail", new[] { "UIBlock", "CharactorDetail" } },
             { "MainUI/BarrackUI", new[] { "UIBlock", "BarrackView" } },
@@ -56,12 +71,16 @@ namespace Player
             { "MainUI/TattooBag", new[] { "UIBlock", "TattooBagView" } },
             { "MainUI/MiracleUI", new[] { "MiracleView", "UIBlock Opened=False" } },
             { "MainUI/WingUpgradeUI", new[] { "UIBlock", "WingUpgradeView" } },
+            // battle: the fight screen and the temporary role's cut-scene
+            { "MainUI/FightUI", new[] { "UIBlock", "FightView" } },
+            { "CG", new[] { "UILoadTriggle" } },
             { "BattleScene", new[] { "BattleSceneRoot" } },
             { "BattleScene_posuichengzhan", new[] { "BattleSceneRoot" } },
         };
 
         public static readonly HashSet<string> ActiveAtLoad = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
+            "MainUI/CharactorDetail", "MainUI/PracticeUI",   // asked whether they are open before they are first opened
             "MainUI/ItemBagUI",     // authored active and closed (Opened off): its view's Start fetches the bag before the first open
             "MainUI/CharactorInfo", // awake and closed: the bag opens it first and reads its current role
             "MainUI/SoulCatch",     // awake and closed: its views find their cell tables in Start
@@ -132,6 +151,9 @@ namespace Player
                     Tap(root, "SelectRoleUI/Create", "", "OnCreate");
                     Tap(root, "SelectRoleUI/Return", "", "OnReturn");
                 } },
+            { "CG", CGContent },
+            { "BattleScene", BattleSceneContent },
+            { "BattleScene_posuichengzhan", BattleSceneContent },
             { "MainUI", root =>
                 {
                     // FunctionView drives the main buttons of MainUI's own controller.
@@ -147,6 +169,8 @@ namespace Player
                     SocialContent(root);
                     ShopsContent(root);
                     QuestsContent(root);
+                    HeroesContent(root);
+                    BattleContent(root);
                 } },
         };
 
@@ -242,12 +266,14 @@ namespace Player
                 if (root.tag != "MainCamera") { root.tag = "NotDestroy"; AddComponents(root, new[] { "NotDestroyObject" }); }
         }
 
-        /// <summary>Host.PrefabBuilder: a character model (RoleBaseParam.appearance) has its head-up anchor, where
-        /// the name and life bars hang, and its body (CharacterAppearance.CharacterBase, "&lt;model&gt;_base"), which is animated.</summary>
+        /// <summary>Host.PrefabBuilder: a character or monster model (RoleBaseParam.appearance, MonsterData.resPath) has its head-up anchor,
+        /// where the name and life bars hang; a character model has its body (CharacterAppearance.CharacterBase,
+        /// "&lt;model&gt;_base"), which is animated.</summary>
         public static void BuildPrefab(string path, GameObject prefab)
         {
-            if (!path.StartsWith("Prefabs/Character/")) return;
+            if (!path.StartsWith("Prefabs/Character/") && !path.StartsWith("Prefabs/Monster/")) return;
             prefab.transform.Find("v_hud");
+            if (!path.StartsWith("Prefabs/Character/")) return;
             if (path.EndsWith("_base")) prefab.GetComponent(typeof(Animation));
             else Set(prefab.GetComponent(FindType("CharacterAppearance")), "CharacterBase", path + "_base");
         }
