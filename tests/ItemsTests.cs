@@ -50,7 +50,7 @@ namespace Tests
         static void WearSword(GameSession game)
         {
             UseCell(game, 0, "Equip");
-            game.WaitFor(UI + "CharactorInfo/PageView/PanelGrid/MainInfoPanel/EquipTable/WearEquipCell(Clone)#0", "[item0001]");
+            game.WaitFor(UI + "CharactorInfo/PageController/DragablePanel/PageContainer/MainInfoPanel/EquipTable/WearEquipCell(Clone)#0", "[item0001]");
             game.Run("click " + UI + "ButtonController/BagFunction");
         }
 
