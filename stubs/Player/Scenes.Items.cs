@@ -20,6 +20,17 @@ namespace Player
             return t;
         }
 
+        /// <summary>A list's row template: a prefab (named after the row's script) holding that script.</summary>
+        static void RowTemplate(GameObject root, string path, string list, string field, string row)
+        {
+            var l = root.transform.Find(path).GetComponent(FindType(list));
+            var filled = l.GetType().GetField(field).GetValue(l) as Object;
+            if (filled != null) Object.DestroyImmediate(filled is Component ? ((Component)filled).gameObject : filled);
+            var prefab = (GameObject)Resources.Load("Prefabs/UI/" + row);
+            var c = prefab.GetComponent(FindType(row));
+            Set(l, field, l.GetType().GetField(field).FieldType == typeof(GameObject) ? (object)prefab : c);
+        }
+
         static void ItemsContent(GameObject root)
         {
             // The bag's page template (a prefab): a table of 4 x 5 bag cells; the bag opens with the character view.
@@ -31,23 +42,9 @@ namespace Player
             CellTemplate(bagPage.transform.Find("Table"), "ItemBagCell", "ItemBagCell", 4, 5);
             Set(bagPages, "PageObject", bagPage);
 
-            // The character view pages through one panel per character: the first panel is the grid's child and the
-            // template of the others; each panel's equipment table holds the six wear cells.
-            var charactor = root.transform.Find("CharactorInfo");
-            var view = charactor.GetComponent(FindType("CharactorView"));
-            var pageView = Child(charactor.gameObject, "PageView", "UIPanel", "UIDraggablePanel");
-            var grid = charactor.Find("PanelGrid");
-            grid.parent = pageView.transform;
-            AddComponents(grid.gameObject, new[] { "UIGrid", "UICenterOnChild" });
-            var panel = charactor.Find("MainInfoPanel");
-            panel.parent = grid;
-            var equipTable = CellTemplate(panel.GetComponent(FindType("CharactorPanel")).transform.Find("EquipTable"), "WearEquipCell", "WearEquipCell", 2, 3);
+            // The character view's panel: its equipment table holds the six wear cells.
+            var equipTable = CellTemplate(root.transform.Find("CharactorInfo/MainInfoPanel/EquipTable"), "WearEquipCell", "WearEquipCell", 2, 3);
             equipTable.GetType().GetMethod("SetCellCount").Invoke(equipTable, new object[] { 6 });
-            var pages = charactor.Find("PageController").GetComponent(FindType("ScrollPageController"));
-            Object.DestroyImmediate(pages.transform.Find("PageContainer").gameObject);
-            Object.DestroyImmediate(pages.transform.Find("DragablePanel").gameObject);
-            Set(pages, "PageContainer", grid.GetComponent(FindType("UICenterOnChild")));
-            Set(pages, "DragablePanel", pageView.GetComponent(FindType("UIDraggablePanel")));
 
             // Item use: the role list's cells (role cells with an arrow) and the item cell template (prefabs); use, use
             // all and close buttons.
@@ -57,21 +54,78 @@ namespace Player
             Object.DestroyImmediate(roleList.transform.Find("host").gameObject);
             Set(roleList, "host", itemUseView);
             CellTemplate(roleList.transform.Find("CellTable"), "ItemUseRoleCell", "RoleCellItemUse", 1, 6);
-            Object.DestroyImmediate(itemUse.Find("cellPrefab").gameObject);
-            Set(itemUseView, "cellPrefab", ((GameObject)Resources.Load("Prefabs/UI/ItemUseCell")).GetComponent(FindType("ItemUseCell")));
+            RowTemplate(root, "ItemUseUI", "ItemUseView", "cellPrefab", "ItemUseCell");
             Tap(root, "ItemUseUI/btn_use", "ItemUseUI", "OnClickUse");
             Tap(root, "ItemUseUI/btn_useOnekey", "ItemUseUI", "OnClickOnekey");
             Tap(root, "ItemUseUI/btn_Close", "ItemUseUI", "CloseUI");
 
-            // The advice texts of the forge and tattoo screens.
-            AddComponents(root.transform.Find("RecommendManager").gameObject, new[] { "RecommendManager" });
             // Forge: the role list's cells and the equipment row template (prefabs); forge, forge-all and close buttons.
             CellTemplate(root.transform.Find("EquipForge/RoleList/CellTable"), "ForgeRoleCell", "IconCell", 1, 6);
-            RowPrefab(root, "EquipForge/EquipList", "EquipList", "equipItem");
-            Resources.Load<GameObject>("Prefabs/UI/equipItem").GetComponent(FindType("EquipItem"));
+            RowTemplate(root, "EquipForge/EquipList", "EquipList", "equipItem", "EquipItem");
             Tap(root, "EquipForge/ForgePanel/ForgeBtn", "EquipForge/ForgePanel", "OnForgeClick");
             Tap(root, "EquipForge/ForgePanel/OneForgeBtn", "EquipForge/ForgePanel", "OneKeyForge");
             Tap(root, "EquipForge/btn_Close", "EquipForge", "CloseUI");
+
+            // Crafting: the role list's cells and the equipment row template (prefabs); the crafting panel's six material
+            // cells and its button; the forge screen's crafting button.
+            CellTemplate(root.transform.Find("EquipAssemble/RoleList/CellTable"), "AssembleRoleCell", "IconCell", 1, 6);
+            RowTemplate(root, "EquipAssemble/EquipList", "AssembleEquipList", "equipItem", "AssembleEquipItem");
+            var assembleTable = root.transform.Find("EquipAssemble/AssembleView/table").GetComponent(FindType("EquipAssembleTable"));
+            var materials = System.Array.CreateInstance(FindType("EquipAssembleCell"), 6);
+            for (int i = 0; i < 6; i++) materials.SetValue(assembleTable.transform.Find("IconCell" + (i + 1)).GetComponent(FindType("EquipAssembleCell")), i);
+            Set(assembleTable, "Cells", materials);
+            Tap(root, "EquipAssemble/AssembleView/table/AssembleBtn", "EquipAssemble/AssembleView", "OnAssembleEquip");
+            Tap(root, "EquipForge/AssembleButton", "EquipForge", "OpenAssembleUI");
+
+            // Inlay: the role list's cells and the equipment row template (prefabs); the panel's four gem sockets (their
+            // events go to the panel), the refine button, the gem box's four gem cells (a pick goes to the box); the
+            // forge screen's inlay button.
+            CellTemplate(root.transform.Find("InlayUI/RoleList/CellTable"), "InlayRoleCell", "InlayRoleItem", 1, 6);
+            RowTemplate(root, "InlayUI/EquipList", "InlayEquipList", "EquipItem", "InlayEquipItem");
+            var inlayPanel = root.transform.Find("InlayUI/InlayPanel");
+            var sockets = inlayPanel.Find("InlayItemsTran");
+            for (int i = 1; i <= 4; i++)
+            {
+                var socket = sockets.Find("Socket" + i).gameObject;
+                AddComponents(socket, new[] { "InlayItem" });
+                Set(socket.GetComponent(FindType("InlayItem")), "EventReceiver", inlayPanel.gameObject);
+                Tap(root, "InlayUI/InlayPanel/InlayItemsTran/Socket" + i, "InlayUI/InlayPanel/InlayItemsTran/Socket" + i, "OnDiamondClick");
+            }
+            Tap(root, "InlayUI/InlayPanel/CastBtnSprite", "InlayUI/InlayPanel", "OnCastDiamond");
+            var gemBox = root.transform.Find("InlayUI/ShowDiamondsBox");
+            for (int i = 1; i <= 4; i++)
+            {
+                var cell = gemBox.Find("Items/Gem" + i).gameObject;
+                AddComponents(cell, new[] { "DiamondItemCell FunctionName=OnItemClick" });
+                Set(cell.GetComponent(FindType("DiamondItemCell")), "EventRec", gemBox.gameObject);
+            }
+            Tap(root, "EquipForge/InlayButton", "EquipForge", "OpenInlayUI");
+
+            // Soul catching: the catchers' cells (icon and cost) in the catcher table, the works' 6 x 6 soul cells; catch
+            // buttons.
+            var catcher = root.transform.Find("SoulCatch/catcherView");
+            catcher.Find("sprite").parent = catcher.parent;
+            Set(catcher.GetComponent(FindType("CatcherView")), "_catcherIds", new[] { 1 });
+            AddComponents(catcher.gameObject, new[] { "CellTable" });
+            Object.DestroyImmediate(catcher.Find("CellObject").gameObject);
+            var catcher1 = Child(catcher.gameObject, "Catcher1").transform;
+            catcher1.Find("Icon").GetComponent<UISprite>();
+            catcher1.Find("Label").GetComponent<UILabel>();
+            var souls = CellTemplate(root.transform.Find("SoulCatch/soulContainerView"), "SoulCell", "SoulCell", 6, 6);
+            souls.GetType().GetMethod("SetCellCount").Invoke(souls, new object[] { 36 });
+            Tap(root, "SoulCatch/catchFunc", "SoulCatch", "OnCatchSoul");
+            Tap(root, "SoulCatch/catchAllFunc", "SoulCatch", "OnCatchSoulAll");
+            Tap(root, "SoulCatch/convertFunc", "SoulCatch", "OnConvertSoul");
+            Tap(root, "SoulCatch/ToTattoo", "SoulCatch", "OnOpenTattooBag");
+
+            // Wings: five stars; copper and crystal strengthening, upgrade.
+            var miracle = root.transform.Find("MiracleUI");
+            var stars = new Transform[5];
+            for (int i = 0; i < 5; i++) stars[i] = miracle.Find("stars/star" + (i + 1));
+            Set(miracle.GetComponent(FindType("MiracleView")), "stars", stars);
+            Tap(root, "MiracleUI/normalStrengthen", "MiracleUI", "OnNormalStrengthen");
+            Tap(root, "MiracleUI/AdvStrengthen", "MiracleUI", "OnAdvStrengthen");
+            Tap(root, "MiracleUI/upgradeButton", "MiracleUI", "OnUpgrade");
 
             // The main buttons of the item screens.
             Toggle(root, "ButtonController/BagFunction", "ItemBagUI");

@@ -35,7 +35,7 @@ namespace Player
             { "MainUI/btn_character", new[] { "UIToggleButton ToggleUIName=CharactorInfo" } },
             { "MainUI/btn_team", new[] { "UIToggleButton ToggleUIName=BarrackUI" } },
             { "MainUI/btn_skill", new[] { "UIToggleButton ToggleUIName=Tactics" } },
-            { "MainUI/CharactorInfo", new[] { "CharactorView", "UIBlock" } },
+            { "MainUI/CharactorInfo", new[] { "CharactorView", "UIBlock Opened=False" } },
             { "MainUI/btn_formation", new[] { "UIToggleButton ToggleUIName=FormationUI" } },
             { "MainUI/btn_armyrank", new[] { "UIToggleButton ToggleUIName=ArmyRankUI" } },
             { "MainUI/CharactorDetail", new[] { "CharactorDetail", "UIBlock Opened=False" } },
@@ -53,13 +53,13 @@ namespace Player
             { "MainUI/ItemBagUI", new[] { "ItemBagView", "UIBlock Opened=False" } },
             { "MainUI/ItemUseUI", new[] { "UIBlock", "ItemUseView" } },
             { "MainUI/EquipForge", new[] { "UIBlock", "EquipForge" } },
-            { "MainUI/EquipAssemble", new[] { "UIBlock", "EquipAssemble", "EquipAssembleView" } },
+            { "MainUI/EquipAssemble", new[] { "UIBlock", "EquipAssemble" } },
             { "MainUI/InlayUI", new[] { "UIBlock", "InlayUI" } },
             { "MainUI/DiamondUpgradeUI", new[] { "UIBlock", "DiamondUpgradeUI" } },
             { "MainUI/SnatchingUI", new[] { "UIBlock", "SnatchingUI" } },
-            { "MainUI/SoulCatch", new[] { "UIBlock", "SoulCatchView" } },
+            { "MainUI/SoulCatch", new[] { "SoulCatchView", "UIBlock Opened=False" } },
             { "MainUI/TattooBag", new[] { "UIBlock", "TattooBagView" } },
-            { "MainUI/MiracleUI", new[] { "UIBlock", "MiracleView" } },
+            { "MainUI/MiracleUI", new[] { "MiracleView", "UIBlock Opened=False" } },
             { "MainUI/WingUpgradeUI", new[] { "UIBlock", "WingUpgradeView" } },
             // battle: the fight screen and the temporary role's cut-scene
             { "MainUI/FightUI", new[] { "UIBlock", "FightView" } },
@@ -72,6 +72,9 @@ namespace Player
         {
             "MainUI/CharactorDetail", "MainUI/PracticeUI",   // asked whether they are open before they are first opened
             "MainUI/ItemBagUI",     // authored active and closed (Opened off): its view's Start fetches the bag before the first open
+            "MainUI/CharactorInfo", // awake and closed: the bag opens it first and reads its current role
+            "MainUI/SoulCatch",     // awake and closed: its views find their cell tables in Start
+            "MainUI/MiracleUI",     // awake and closed: its change handler is made in Start
         };
 
         // What the editor authored inside a scene beyond its root's components: wired buttons, the values set on
@@ -254,11 +257,16 @@ namespace Player
                 if (root.tag != "MainCamera") { root.tag = "NotDestroy"; AddComponents(root, new[] { "NotDestroyObject" }); }
         }
 
-        /// <summary>Host.PrefabBuilder: a character or monster model (RoleBaseParam.appearance, MonsterData.resPath) has its head-up anchor, where
-        /// the name and life bars hang.</summary>
+        /// <summary>Host.PrefabBuilder: a character or monster model (RoleBaseParam.appearance, MonsterData.resPath) has its head-up anchor,
+        /// where the name and life bars hang; a character model has its body (CharacterAppearance.CharacterBase,
+        /// "&lt;model&gt;_base"), which is animated.</summary>
         public static void BuildPrefab(string path, GameObject prefab)
         {
-            if (path.StartsWith("Prefabs/Character/") || path.StartsWith("Prefabs/Monster/")) prefab.transform.Find("v_hud");
+            if (!path.StartsWith("Prefabs/Character/") && !path.StartsWith("Prefabs/Monster/")) return;
+            prefab.transform.Find("v_hud");
+            if (!path.StartsWith("Prefabs/Character/")) return;
+            if (path.EndsWith("_base")) prefab.GetComponent(typeof(Animation));
+            else Set(prefab.GetComponent(FindType("CharacterAppearance")), "CharacterBase", path + "_base");
         }
 
         /// <summary>Host.SceneBuilder: creates the root of a scene the code loads.</summary>
