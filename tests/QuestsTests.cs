@@ -34,9 +34,10 @@ namespace Tests
             return role;
         }
 
-        // Job 38: talk to the elder (14501), read his quest and accept it (14503); the quest's target is shown.
+        // Job 38: talk to the elder (14501), read his quest and accept it (14503); its target is the captain: talking to
+        // him offers it to hand in (14505), and the award reaches the role's money.
         [Fact]
-        public void TalkToNpcAndAcceptQuest()
+        public void AcceptQuestAndHandItIn()
         {
             using (var game = new GameSession())
             {
@@ -49,7 +50,14 @@ namespace Tests
                 game.WaitFor(Talk + "/info", "The captain at the gate wants a word with you.");
                 game.Run("click " + Talk + "/info/AcceptBtn");
                 game.WaitFor("UIMsgCenter", "Captain Mira");
-                Assert.True(game.Server.WithWorld(w => role.Quests.ContainsKey(1u)));
+                game.Run("click MainCity/Logic/NPCs/Captain");
+                game.WaitFor(Talk + "/table", "[question]");   // the hand-in mark
+                game.Run("wait 1");
+                game.Run("click " + Talk + "/table/Quest(Clone)");
+                game.Run("click " + Talk + "/info/AcceptBtn");
+                game.WaitFor("UIMsgCenter", "[questaccomplish]");
+                game.WaitFor("GUI/MainUI/MasterInfo/Coin", "\"1200\"");
+                Assert.True(game.Server.WithWorld(w => role.SubmittedQuests.Contains(1u) && !role.Quests.ContainsKey(1u)));
             }
         }
     }

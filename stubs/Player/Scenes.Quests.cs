@@ -76,6 +76,12 @@ namespace Player
         {
             // the city's camera: it looks at a unit that is talked to, and turns taps into walks and talks
             Root("Main Camera", "UnityEngine.Camera", "CameraController", "MainCityInputController").tag = "MainCamera";
+            // the ground the role walks on and appears on (its top at height 0)
+            var ground = Child(root, "Ground", "UnityEngine.BoxCollider");
+            ground.tag = "CityGround";
+            var box = ground.GetComponent<BoxCollider>();
+            box.size = new Vector3(200f, 1f, 200f);
+            box.center = new Vector3(0f, -0.5f, 0f);
             // the NPCs stand around the spot where the role appears, within talking distance
             var npcs = Child(Child(root, "Logic"), "NPCs");
             foreach (var (name, unit, block, x, z) in new[] { ("Elder", 1, "InteractiveUI", 1f, 0f), ("Captain", 2, "InteractiveUI", -1f, 0f), ("Board", 5, "BulletinBoardUI", 0f, 1f) })
