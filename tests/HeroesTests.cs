@@ -107,6 +107,7 @@ namespace Tests
                 Role role = GiveRole(game);
                 EnterCity(game);
                 game.Run("click " + UI + "btn_team");
+                game.WaitFor(FirstHero, "Selene");   // the heroes are ready: the button now opens the tavern
                 game.Run("click " + Barrack + "TavernBtn");
                 game.WaitFor(UI + "TavernUI/FreeLabel", "Free draws left: 1");
                 game.Run("click " + UI + "TavernUI/BtnOpen");

@@ -92,8 +92,11 @@ namespace Player
             }
             Tap(root, "PracticeUI/btnTrain", "PracticeUI", "PracticeRole");
 
-            // formation: the list's item prefab (a radio checkbox), the apply button
+            // formation: it opens and closes with the team's list beside it; the list's item prefab (a radio checkbox),
+            // the apply button
             var formation = root.transform.Find("FormationUI").GetComponent<FormationView>();
+            var formationBlock = formation.GetComponent<UIBlock>();
+            formationBlock.BindOpenUI = formationBlock.BindCloseUI = new[] { "BuddyTeamUI" };
             Point(formation.formationList, "FormationItemPrefab", Prefab("Prefabs/UI/FormationItem", "UICheckbox startsChecked=False"));
             Tap(root, "FormationUI/applyCollider", "FormationUI/formationList", "ApplyFormation");
             Toggle(root, "FormationUI/btn_Close", "FormationUI");

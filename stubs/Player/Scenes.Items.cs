@@ -31,23 +31,9 @@ namespace Player
             CellTemplate(bagPage.transform.Find("Table"), "ItemBagCell", "ItemBagCell", 4, 5);
             Set(bagPages, "PageObject", bagPage);
 
-            // The character view pages through one panel per character: the first panel is the grid's child and the
-            // template of the others; each panel's equipment table holds the six wear cells.
-            var charactor = root.transform.Find("CharactorInfo");
-            var view = charactor.GetComponent(FindType("CharactorView"));
-            var pageView = Child(charactor.gameObject, "PageView", "UIPanel", "UIDraggablePanel");
-            var grid = charactor.Find("PanelGrid");
-            grid.parent = pageView.transform;
-            AddComponents(grid.gameObject, new[] { "UIGrid", "UICenterOnChild" });
-            var panel = charactor.Find("MainInfoPanel");
-            panel.parent = grid;
-            var equipTable = CellTemplate(panel.GetComponent(FindType("CharactorPanel")).transform.Find("EquipTable"), "WearEquipCell", "WearEquipCell", 2, 3);
+            // The character view's panel: its equipment table holds the six wear cells.
+            var equipTable = CellTemplate(root.transform.Find("CharactorInfo/MainInfoPanel/EquipTable"), "WearEquipCell", "WearEquipCell", 2, 3);
             equipTable.GetType().GetMethod("SetCellCount").Invoke(equipTable, new object[] { 6 });
-            var pages = charactor.Find("PageController").GetComponent(FindType("ScrollPageController"));
-            Object.DestroyImmediate(pages.transform.Find("PageContainer").gameObject);
-            Object.DestroyImmediate(pages.transform.Find("DragablePanel").gameObject);
-            Set(pages, "PageContainer", grid.GetComponent(FindType("UICenterOnChild")));
-            Set(pages, "DragablePanel", pageView.GetComponent(FindType("UIDraggablePanel")));
 
             // Item use: the role list's cells (role cells with an arrow) and the item cell template (prefabs); use, use
             // all and close buttons.
