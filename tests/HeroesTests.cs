@@ -78,6 +78,33 @@ namespace Tests
             }
         }
 
+        // Job 10: a recruited hero's button joins the team, then leaves it; dismissing asks first and refunds tokens.
+        [Fact]
+        public void BarrackJoinLeaveDismiss()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = GiveRole(game, r => r.Buddies.Add(new Buddy { RoleId = 50001, BaseId = 8 }));
+                EnterCity(game);
+                game.Run("click " + UI + "btn_team");
+                game.WaitFor(FirstHero, "Gareth");   // the heroes still to recruit
+                game.Run("click " + Barrack + "RecruitedBtn");
+                game.WaitFor(FirstHero, "Selene");
+                game.Run("click " + FirstHero);
+                game.WaitFor(Barrack + "BuddyInfo/BtnLabel", "Join team");
+                game.Run("click " + Barrack + "BuddyInfo/_btnOperator");
+                game.WaitFor(Barrack + "BuddyInfo/BtnLabel", "Leave team");
+                Assert.True(Read(game, w => role.Buddies[0].InTeam));
+                game.Run("click " + Barrack + "BuddyInfo/_btnOperator");
+                game.WaitFor(Notice, "Selene[-] left the team");
+                game.Run("click " + Barrack + "BuddyInfo/_btnDel");
+                game.WaitFor(Notice, "Dismiss Selene? You get back 100 hero tokens.");
+                game.Run("click " + YES);
+                game.WaitFor(Barrack + "BuddyInfo/MyToken", "100");
+                Assert.Empty(Read(game, w => role.Buddies.ToList()));
+            }
+        }
+
         // The recruit check: too few hero tokens asks to go to the tavern instead of recruiting.
         [Fact]
         public void BarrackRecruitWithoutTokensOffersTavern()
