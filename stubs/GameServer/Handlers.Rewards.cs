@@ -374,12 +374,17 @@ namespace StandInServer
             s.Send(CProto.Protocol.CMD_MESSAGE_DELSC, new CMD_MESSAGE_DELSC { m_dwMessageID = cs.m_dwMessageID, m_dwResult = removed > 0 ? 0 : 1 });
         }
 
-        /// <summary>19010: no daily goals are kept here; the reply says so with an empty list.</summary>
+        /// <summary>19010: the daily goals of DailyEnlivenQuestData, available from their level, none done yet (their
+        /// availability also opens functions, e.g. goal 24 the forge's inlay button).</summary>
         static void OnDailyGoals(Session s, byte[] msg, int len)
         {
+            var goals = new List<SDailyQuest>();
+            foreach (var row in World.TableRows("DailyEnlivenQuestData").Values)
+                goals.Add(new SDailyQuest { m_uiID = (uint)World.Field(row, "ID"), m_uiCompNums = (uint)World.Field(row, "upperLimit"),
+                    m_uiAvailable = s.Role.Level >= World.Field(row, "level") ? 1u : 0u });
             s.Send((ushort)CNET_CSCmd.CMD_ENLIVEN_QUEST_QUERYSC, new CMD_ENLIVEN_QUEST_QUERYSC
             {
-                m_aDailyQuestList = new SDailyQuest[0], m_aDailyAwardList = new SDailyAward[0],
+                m_aDailyQuestList = goals.ToArray(), m_aDailyQuestList_arraylen = (short)goals.Count, m_aDailyAwardList = new SDailyAward[0],
             });
         }
 
