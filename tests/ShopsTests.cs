@@ -12,7 +12,7 @@ namespace Tests
         const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin", YES = "UIMsgCenter/MessageBox/BtnYes";
 
         /// <summary>Logs in with an account that has a role and enters the main city; the role as the server keeps it.</summary>
-        static Role EnterCity(GameSession game, uint gold = 0, uint copper = 1000, bool inviteCampaign = false, Notice notice = null, bool sevenDays = false)
+        static Role EnterCity(GameSession game, uint gold = 0, uint copper = 1000, bool inviteCampaign = false, Notice notice = null, bool sevenDays = false, Action<Role> setup = null)
         {
             Role role = game.Server.WithWorld(w =>
             {
@@ -24,6 +24,7 @@ namespace Tests
                 r.Gold = gold;
                 r.Copper = copper;
                 if (notice != null) r.Messages.Add(notice);
+                if (setup != null) setup(r);
                 return r;
             });
             game.WaitFor(Main, "Tap here to sign in");
@@ -367,5 +368,24 @@ namespace Tests
                 Assert.Empty(game.Server.WithWorld(w => role.Messages.ToList()));
             }
         }
+
+        // Job 27: after the first charge the HUD's gift button opens the promotions with the gift's hero; taking it puts
+        // the items in the bag, the hero in the barrack, and turns the button into the recharge button.
+        [Fact]
+        public void FirstChargeGiftTakenOnce()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, setup: r => r.Attr[(int)CProto.CONSTANT.LIFEATT_FIRST_CHARGE] = 1);   // charged before
+                game.Run("click GUI/MainUI/RechargeGiftBtn");
+                game.WaitFor("GUI/MainUI/RechargeActivityUI/Cell/IconSprite", "head0008");   // Selene
+                game.Run("click GUI/MainUI/RechargeActivityUI/DisBtn");
+                game.WaitFor("UIMsgCenter", "First-charge gift taken: Selene joins you.");
+                Assert.Equal(5, game.Server.WithWorld(w => World.CountOf(role, 3001)));
+                Assert.True(game.Server.WithWorld(w => role.FirstChargeTaken && role.Buddies.Exists(b => b.BaseId == 8)));
+                game.WaitFor("GUI/MainUI/RechargeGiftBtn/Background", "[main_recharge]");
+            }
+        }
+
     }
 }

@@ -28,6 +28,8 @@ namespace StandInServer
             s.MainHandlers[(ushort)MSG.BENEFIT_SALARY_INFOCS] = OnVipSalaryInfo;
             s.MainHandlers[(ushort)MSG.BENEFIT_VIP_DAILYCS] = OnVipSalary;
             s.MainHandlers[(ushort)MSG.BENEFIT_GIFTCS] = OnVipGift;
+            s.MainHandlers[12307] = OnFirstChargeGift;
+            s.MainHandlers[19017] = OnChargePromotions;
         }
 
         /// <summary>Sends the role's attributes that changed.</summary>
@@ -226,6 +228,7 @@ namespace StandInServer
             SendGiftBags(s);
             OfferInviteCode(s);
             SendMessages(s);
+            SendFirstChargeInfo(s);
         }
 
         /// <summary>The recharge products, one per RechargeInfoData row in row order (VIPManager pairs them by position):
@@ -321,6 +324,69 @@ namespace StandInServer
         }
     }
 
+    public static partial class Handlers
+    {
+        /// <summary>12308: the first-charge gift (World.FirstChargeGift, World.FirstChargeBuddy); 0 still to take, 1 taken.</summary>
+        static void SendFirstChargeInfo(Session s)
+        {
+            var items = s.World.FirstChargeGift.ConvertAll(g => new FirstChargeGiftItem { m_dwItemID = g[0], m_dwNum = g[1] });
+            byte[] desc = Utf8(s.World.FirstChargeDesc);
+            s.Send(12308, new CMD_BENEFIT_FIRST_CHARGE_ITEMINFOSC
+            {
+                m_cResult = s.Role.FirstChargeTaken ? (byte)1 : (byte)0, m_aszBuddyDesc = desc, m_aszBuddyDesc_arraylen = (short)desc.Length,
+                m_astItem = items.ToArray(), m_astItem_arraylen = (short)items.Count, m_dwBuddyBaseID = s.World.FirstChargeBuddy,
+            });
+        }
+
+        /// <summary>12307: the first-charge gift, once the role has charged (LIFEATT_FIRST_CHARGE): its items into the bag
+        /// and its hero into the barrack (2); 1 taken already, 3 bag full, 0 nothing charged yet.</summary>
+        static void OnFirstChargeGift(Session s, byte[] msg, int len)
+        {
+            Role r = s.Role;
+            if (r == null) return;
+            int attr = (int)CONSTANT.LIFEATT_FIRST_CHARGE;
+            var sc = new CMD_BENEFIT_GETFIRST_CHARGE_ITEMSC();
+            if (r.FirstChargeTaken) sc.m_bResult = 1;
+            else if (r.Attr[attr] != 0)
+            {
+                var slots = new List<int>();
+                var before = (PackItem[])r.Bag.Clone();
+                sc.m_bResult = 2;
+                foreach (int[] g in s.World.FirstChargeGift)
+                {
+                    List<int> at = s.World.Place(r.Bag, r.BagSize, g[0], g[1]);
+                    if (at == null) { before.CopyTo(r.Bag, 0); sc.m_bResult = 3; break; }
+                    slots.AddRange(at);
+                }
+                if (sc.m_bResult == 2)
+                {
+                    r.FirstChargeTaken = true;
+                    r.Attr[attr] = 0;
+                    if (!r.Buddies.Exists(b => b.BaseId == s.World.FirstChargeBuddy))
+                        r.Buddies.Add(new Buddy { RoleId = s.World.NextBuddyId(), BaseId = s.World.FirstChargeBuddy });
+                    PushAttrs(s, attr);
+                    PushBag(s, slots);
+                }
+            }
+            s.Send(12307, sc);
+        }
+
+        /// <summary>19017: the recharge promotions running (World.ChargePromotions).</summary>
+        static void OnChargePromotions(Session s, byte[] msg, int len)
+        {
+            var list = s.World.ChargePromotions.ConvertAll(p =>
+            {
+                byte[] dec = Utf8(p[0]), icon = Utf8(p[1]), tips = Utf8(p[2]);
+                return new ChargeGiftItem
+                {
+                    m_szDec = dec, m_szDec_arraylen = (short)dec.Length, m_szIconName = icon, m_szIconName_arraylen = (short)icon.Length,
+                    m_szTips = tips, m_szTips_arraylen = (short)tips.Length, m_dwQuality = int.Parse(p[3]),
+                };
+            });
+            s.Send(19017, new CMD_CHARGEACTIVITYBOARD_LISTSC { m_activityInfo = list.ToArray(), m_activityInfo_arraylen = (short)list.Count });
+        }
+    }
+
     public partial class Role
     {
         public int CurrentShop;
@@ -331,5 +397,6 @@ namespace StandInServer
         /// <summary>The day the VIP salary was last taken, and the VIP levels whose gift was taken.</summary>
         public int VipSalaryDay = -1;
         public readonly HashSet<int> VipGiftsTaken = new HashSet<int>();
+        public bool FirstChargeTaken;
     }
 }

@@ -28,6 +28,13 @@ namespace StandInServer
 
     public partial class World
     {
+        /// <summary>The first-charge gift: items (item id, count) and a hero (RoleBaseParam id) with its line.</summary>
+        public readonly List<int[]> FirstChargeGift = new List<int[]> { new[] { 3001, 5 }, new[] { 3004, 2 } };
+        public uint FirstChargeBuddy = 8;
+        public string FirstChargeDesc = "Selene joins the first charge";
+        /// <summary>The recharge promotions shown: description, icon, tips, quality.</summary>
+        public readonly List<string[]> ChargePromotions = new List<string[]> { new[] { "Charge 300 crystals: a Mystic Gem", "item_3003", "A gem of the mystical shop.", "3" } };
+
         public const int BuyBackMax = 12;
         /// <summary>Shop ids the client names: 0 NPC shop, 1 mystical, 2 rune, 4 gang goods, 5 stall upgrades; 6 is buy-back.</summary>
         public const int ShopBuyBack = 6;
@@ -138,10 +145,11 @@ namespace StandInServer
                     role.Orders.Remove(orderId);
                     role.Gold += crystals;
                     role.Attr[(int)CONSTANT.LIFEATT_CHARGE_GOLD] += crystals;
+                    if (!role.FirstChargeTaken) role.Attr[(int)CONSTANT.LIFEATT_FIRST_CHARGE] = 1;
                     SetVip(role);
                     if (role.Online != null)
                     {
-                        Handlers.PushAttrs(role.Online, AttrGold, (int)CONSTANT.LIFEATT_CHARGE_GOLD, (int)CONSTANT.LIFEATT_VIP, (int)CONSTANT.LIFEATT_VIP_GIFT);
+                        Handlers.PushAttrs(role.Online, AttrGold, (int)CONSTANT.LIFEATT_CHARGE_GOLD, (int)CONSTANT.LIFEATT_VIP, (int)CONSTANT.LIFEATT_VIP_GIFT, (int)CONSTANT.LIFEATT_FIRST_CHARGE);
                         byte[] order = System.Text.Encoding.UTF8.GetBytes(orderId);
                         role.Online.Send((ushort)MSG.CONSUMESTAT_CHARGEOKCS, new CMD_CONSUMESTAT_CHARGEOKSC
                         {

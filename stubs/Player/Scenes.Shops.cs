@@ -125,6 +125,16 @@ namespace Player
             Block(root, "DisplayerRightMsgBox", true, "DisplayerRightMsgBoxView", "UIBlock IsPopUpUI=False");   // a corner of the main screen, not a pop-up
             Tap(root, "DisplayerRightMsgBox/RightBtn", "DisplayerRightMsgBox", "OnBtn");
             Tap(root, "DisplayerRightMsgBox/Root/Button", "DisplayerRightMsgBox", "OnButtonClick");
+            // the first-charge button of the HUD opens the recharge promotions (its gift) or Recharge; the promotions list
+            // their rows (a prefab), show the gift's hero and its take button
+            Toggle(root, "RechargeGiftBtn", "RechargeActivityUI");
+            AddComponents(root.transform.Find("RechargeGiftBtn").gameObject, new[] { "RechargeGiftBtn" });
+            var giftBtn = root.transform.Find("RechargeGiftBtn").GetComponent(FindType("RechargeGiftBtn"));
+            Object.DestroyImmediate(((Component)giftBtn.GetType().GetField("ToggleButton").GetValue(giftBtn)).gameObject);
+            Set(giftBtn, "ToggleButton", root.transform.Find("RechargeGiftBtn").GetComponent(FindType("UIToggleButton")));
+            Block(root, "RechargeActivityUI", true, "RechargeActivityUIView", "UIBlock Opened=False");
+            RowPrefab(root, "RechargeActivityUI/List", "RechargeActivityList", "RechargeActivityItem", "RechargeActivityItem", "OnCellClick");
+            Tap(root, "RechargeActivityUI/DisBtn", "RechargeActivityUI", "OnReward");
             // the notice shown on entering the city (after the seven-day gift)
             Block(root, "ActivityBoardTextUI", true, "ActivityBoardTextUIView", "UIBlock Opened=False");
         }
