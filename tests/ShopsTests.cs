@@ -387,5 +387,45 @@ namespace Tests
             }
         }
 
+        /// <summary>The treasure hunt from its main button, at the god's place (30 crystals a hunt).</summary>
+        static void OpenGodsPlace(GameSession game)
+        {
+            game.Run("click GUI/MainUI/ButtonController/LotteryFunction");
+            game.Run("click GUI/MainUI/LotteryUI_Main/BtnPlace_God");
+            game.WaitFor("GUI/MainUI/LotteryUI_Content/TipLabel", "30 crystals a hunt");
+            game.Run("click GUI/MainUI/LotteryUI_Content/BtnOne");
+        }
+
+        // Job 29: a hunt at the god's place takes its crystals; the wheel, stopped, shows the prize, which is in the bag.
+        [Fact]
+        public void TreasureHuntGivesPrize()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, gold: 100);
+                OpenGodsPlace(game);
+                game.WaitFor("UIMsgCenter/MessageBox", "Spend crystals on the hunt?");
+                game.Run("click " + YES);
+                game.WaitFor("GUI/MainUI/LotteryUI_Content/LabelOne", "Stop");
+                game.Run("click GUI/MainUI/LotteryUI_Content/BtnOne");
+                game.WaitFor("GUI/MainUI/LotteryUI_Content/DialogResult_Name", "Mystic Gem");
+                Assert.Equal(1, game.Server.WithWorld(w => World.CountOf(role, 3003)));
+                Assert.Equal(70u, role.Gold);
+            }
+        }
+
+        // Too few crystals: the game offers to recharge, and no hunt is asked of the server.
+        [Fact]
+        public void TreasureHuntWithTooFewCrystalsOffersRecharge()
+        {
+            using (var game = new GameSession())
+            {
+                EnterCity(game, gold: 10);
+                OpenGodsPlace(game);
+                game.WaitFor("UIMsgCenter/MessageBox", "Not enough crystals. Recharge now?");
+                Assert.DoesNotContain((ushort)14530, game.Server.ReceivedCommands);
+            }
+        }
+
     }
 }

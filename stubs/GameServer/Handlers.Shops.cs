@@ -30,6 +30,7 @@ namespace StandInServer
             s.MainHandlers[(ushort)MSG.BENEFIT_GIFTCS] = OnVipGift;
             s.MainHandlers[12307] = OnFirstChargeGift;
             s.MainHandlers[19017] = OnChargePromotions;
+            s.MainHandlers[(ushort)CMDID.CMD_TREASURE_HUNTCS] = OnTreasureHunt;
         }
 
         /// <summary>Sends the role's attributes that changed.</summary>
@@ -229,6 +230,7 @@ namespace StandInServer
             OfferInviteCode(s);
             SendMessages(s);
             SendFirstChargeInfo(s);
+            SendTreasureList(s);
         }
 
         /// <summary>The recharge products, one per RechargeInfoData row in row order (VIPManager pairs them by position):
@@ -387,6 +389,51 @@ namespace StandInServer
         }
     }
 
+    public static partial class Handlers
+    {
+        /// <summary>CMD_TREASURE_LISTSC: the treasure hunt's prizes (World.Treasures) and the crystals a hunt costs at each place.</summary>
+        static void SendTreasureList(Session s)
+        {
+            var list = s.World.Treasures.ConvertAll(id => new TreasureItem { m_dwItemId = (uint)id, m_dwShow = 1 });
+            int[] cost = s.World.TreasureCost;
+            s.Send((ushort)CMDID.CMD_TREASURE_LISTSC, new CMD_TREASURE_LISTSC
+            {
+                m_dwGoldPerTime1 = cost[0], m_dwGoldPerTime2 = cost[1], m_dwGoldPerTime3 = cost[2],
+                m_dwGoldPerTenTime1 = cost[0] * 10, m_dwGoldPerTenTime2 = cost[1] * 10, m_dwGoldPerTenTime3 = cost[2] * 10,
+                m_dwList = list.ToArray(), m_dwList_arraylen = (short)list.Count,
+            });
+        }
+
+        /// <summary>CMD_TREASURE_HUNTCS: a hunt at a place (1 hero, 2 dragon, 3 god) takes its crystals and gives the next
+        /// prize of the list into the bag (0); 1 too few crystals, 2 bag full.</summary>
+        static void OnTreasureHunt(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_TREASURE_HUNTCS();
+            cs.Decode(ref msg, 0, len);
+            Role r = s.Role;
+            if (r == null || cs.m_dwHuntType < 1 || cs.m_dwHuntType > 3) return;
+            var sc = new CMD_TREASURE_HUNTSC { m_dwResult = 1, m_arrItemList = new int[0] };
+            uint cost = (uint)s.World.TreasureCost[cs.m_dwHuntType - 1];
+            if (r.Gold >= cost)
+            {
+                int prize = s.World.Treasures[r.Hunts % s.World.Treasures.Count];
+                List<int> slots = s.World.Place(r.Bag, r.BagSize, prize, 1);
+                sc.m_dwResult = 2;
+                if (slots != null)
+                {
+                    r.Gold -= cost;
+                    r.Hunts++;
+                    PushAttrs(s, World.AttrGold);
+                    PushBag(s, slots);
+                    sc.m_dwResult = 0;
+                    sc.m_arrItemList = new[] { prize };
+                }
+            }
+            sc.m_arrItemList_arraylen = (short)sc.m_arrItemList.Length;
+            s.Send((ushort)CMDID.CMD_TREASURE_HUNTSC, sc);
+        }
+    }
+
     public partial class Role
     {
         public int CurrentShop;
@@ -398,5 +445,7 @@ namespace StandInServer
         public int VipSalaryDay = -1;
         public readonly HashSet<int> VipGiftsTaken = new HashSet<int>();
         public bool FirstChargeTaken;
+        /// <summary>Treasure hunts made (the next prize is the list's next row).</summary>
+        public int Hunts;
     }
 }

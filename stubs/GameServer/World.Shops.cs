@@ -32,6 +32,10 @@ namespace StandInServer
         public readonly List<int[]> FirstChargeGift = new List<int[]> { new[] { 3001, 5 }, new[] { 3004, 2 } };
         public uint FirstChargeBuddy = 8;
         public string FirstChargeDesc = "Selene joins the first charge";
+        /// <summary>The treasure hunt's prizes (item ids, at least five: the wheel shows five) and the crystals a hunt costs
+        /// at the hero, dragon and god places.</summary>
+        public readonly List<int> Treasures = new List<int> { 3003, 3001, 3004, 3002, 10 };
+        public readonly int[] TreasureCost = { 10, 20, 30 };
         /// <summary>The recharge promotions shown: description, icon, tips, quality.</summary>
         public readonly List<string[]> ChargePromotions = new List<string[]> { new[] { "Charge 300 crystals: a Mystic Gem", "item_3003", "A gem of the mystical shop.", "3" } };
 

@@ -135,6 +135,20 @@ namespace Player
             Block(root, "RechargeActivityUI", true, "RechargeActivityUIView", "UIBlock Opened=False");
             RowPrefab(root, "RechargeActivityUI/List", "RechargeActivityList", "RechargeActivityItem", "RechargeActivityItem", "OnCellClick");
             Tap(root, "RechargeActivityUI/DisBtn", "RechargeActivityUI", "OnReward");
+            // treasure hunt (its main button): the three places, and the place's wheel (a picker on its cycler, which tells
+            // the screen when it stops) whose one button draws and stops
+            Toggle(root, "ButtonController/LotteryFunction", "LotteryUI_Main");
+            Block(root, "LotteryUI_Main", false, "LotteryUI_Main", "UIBlock");
+            foreach (var place in new[] { "Hero", "Dragon", "God" }) Tap(root, "LotteryUI_Main/BtnPlace_" + place, "LotteryUI_Main", "goToPlace" + place);
+            Block(root, "LotteryUI_Content", false, "LotteryUI_Content", "UIBlock");
+            var lottery = root.transform.Find("LotteryUI_Content").GetComponent(FindType("LotteryUI_Content"));
+            var cycler = (IPCycler)lottery.GetType().GetField("targetCycler").GetValue(lottery);
+            ((IPTextPicker)lottery.GetType().GetField("picker").GetValue(lottery)).cycler = cycler;
+            cycler.notifyTarget = lottery.gameObject;
+            cycler.stoppedMessage = "LotteryStopedListener";
+            Tap(root, "LotteryUI_Content/BtnOne", "LotteryUI_Content", "OnOneTime");
+            Tap(root, "LotteryUI_Content/BtnClose", "LotteryUI_Content", "OnClose");
+            Tap(root, "LotteryUI_Content/DialogResult", "LotteryUI_Content", "OnContinue");
             // the notice shown on entering the city (after the seven-day gift)
             Block(root, "ActivityBoardTextUI", true, "ActivityBoardTextUIView", "UIBlock Opened=False");
         }
