@@ -427,5 +427,22 @@ namespace Tests
             }
         }
 
+        // Job 28: the HUD's gift button opens the recharge promotions the server runs (19017); a tap on one shows its
+        // tips. Before any charge the gift's take button is off.
+        [Fact]
+        public void RechargePromotionsListed()
+        {
+            using (var game = new GameSession())
+            {
+                EnterCity(game);
+                game.Run("click GUI/MainUI/RechargeGiftBtn");
+                game.WaitFor("GUI/MainUI/RechargeActivityUI/List", "Charge 300 crystals: a Mystic Gem");
+                game.Run("click GUI/MainUI/RechargeActivityUI/List/RechargeActivityItem(Clone)");
+                game.WaitFor("GUI/MainUI/TextTip", "A gem of the mystical shop.");
+                Assert.Contains((ushort)19017, game.Server.ReceivedCommands);
+                Assert.DoesNotContain("[main_recharge]", game.Run("show GUI/MainUI/RechargeGiftBtn"));
+            }
+        }
+
     }
 }
