@@ -12,7 +12,7 @@ namespace Tests
         const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin", YES = "UIMsgCenter/MessageBox/BtnYes";
 
         /// <summary>Logs in with an account that has a role and enters the main city; the role as the server keeps it.</summary>
-        static Role EnterCity(GameSession game, uint gold = 0, uint copper = 1000, bool inviteCampaign = false, Notice notice = null, bool sevenDays = false)
+        static Role EnterCity(GameSession game, uint gold = 0, uint copper = 1000, bool inviteCampaign = false, Notice notice = null, bool sevenDays = false, Action<Role> setup = null)
         {
             Role role = game.Server.WithWorld(w =>
             {
@@ -24,6 +24,7 @@ namespace Tests
                 r.Gold = gold;
                 r.Copper = copper;
                 if (notice != null) r.Messages.Add(notice);
+                if (setup != null) setup(r);
                 return r;
             });
             game.WaitFor(Main, "Tap here to sign in");
@@ -367,5 +368,81 @@ namespace Tests
                 Assert.Empty(game.Server.WithWorld(w => role.Messages.ToList()));
             }
         }
+
+        // Job 27: after the first charge the HUD's gift button opens the promotions with the gift's hero; taking it puts
+        // the items in the bag, the hero in the barrack, and turns the button into the recharge button.
+        [Fact]
+        public void FirstChargeGiftTakenOnce()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, setup: r => r.Attr[(int)CProto.CONSTANT.LIFEATT_FIRST_CHARGE] = 1);   // charged before
+                game.Run("click GUI/MainUI/RechargeGiftBtn");
+                game.WaitFor("GUI/MainUI/RechargeActivityUI/Cell/IconSprite", "head0008");   // Selene
+                game.Run("click GUI/MainUI/RechargeActivityUI/DisBtn");
+                game.WaitFor("UIMsgCenter", "First-charge gift taken: Selene joins you.");
+                Assert.Equal(5, game.Server.WithWorld(w => World.CountOf(role, 3001)));
+                Assert.True(game.Server.WithWorld(w => role.FirstChargeTaken && role.Buddies.Exists(b => b.BaseId == 8)));
+                game.WaitFor("GUI/MainUI/RechargeGiftBtn/Background", "[main_recharge]");
+            }
+        }
+
+        /// <summary>The treasure hunt from its main button, at the god's place (30 crystals a hunt).</summary>
+        static void OpenGodsPlace(GameSession game)
+        {
+            game.Run("click GUI/MainUI/ButtonController/LotteryFunction");
+            game.Run("click GUI/MainUI/LotteryUI_Main/BtnPlace_God");
+            game.WaitFor("GUI/MainUI/LotteryUI_Content/TipLabel", "30 crystals a hunt");
+            game.Run("click GUI/MainUI/LotteryUI_Content/BtnOne");
+        }
+
+        // Job 29: a hunt at the god's place takes its crystals; the wheel, stopped, shows the prize, which is in the bag.
+        [Fact]
+        public void TreasureHuntGivesPrize()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, gold: 100);
+                OpenGodsPlace(game);
+                game.WaitFor("UIMsgCenter/MessageBox", "Spend crystals on the hunt?");
+                game.Run("click " + YES);
+                game.WaitFor("GUI/MainUI/LotteryUI_Content/LabelOne", "Stop");
+                game.Run("click GUI/MainUI/LotteryUI_Content/BtnOne");
+                game.WaitFor("GUI/MainUI/LotteryUI_Content/DialogResult_Name", "Mystic Gem");
+                Assert.Equal(1, game.Server.WithWorld(w => World.CountOf(role, 3003)));
+                Assert.Equal(70u, role.Gold);
+            }
+        }
+
+        // Too few crystals: the game offers to recharge, and no hunt is asked of the server.
+        [Fact]
+        public void TreasureHuntWithTooFewCrystalsOffersRecharge()
+        {
+            using (var game = new GameSession())
+            {
+                EnterCity(game, gold: 10);
+                OpenGodsPlace(game);
+                game.WaitFor("UIMsgCenter/MessageBox", "Not enough crystals. Recharge now?");
+                Assert.DoesNotContain((ushort)14530, game.Server.ReceivedCommands);
+            }
+        }
+
+        // Job 28: the HUD's gift button opens the recharge promotions the server runs (19017); a tap on one shows its
+        // tips. Before any charge the gift's take button is off.
+        [Fact]
+        public void RechargePromotionsListed()
+        {
+            using (var game = new GameSession())
+            {
+                EnterCity(game);
+                game.Run("click GUI/MainUI/RechargeGiftBtn");
+                game.WaitFor("GUI/MainUI/RechargeActivityUI/List", "Charge 300 crystals: a Mystic Gem");
+                game.Run("click GUI/MainUI/RechargeActivityUI/List/RechargeActivityItem(Clone)");
+                game.WaitFor("GUI/MainUI/TextTip", "A gem of the mystical shop.");
+                Assert.Contains((ushort)19017, game.Server.ReceivedCommands);
+                Assert.DoesNotContain("[main_recharge]", game.Run("show GUI/MainUI/RechargeGiftBtn"));
+            }
+        }
+
     }
 }

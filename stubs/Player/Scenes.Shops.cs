@@ -125,6 +125,30 @@ namespace Player
             Block(root, "DisplayerRightMsgBox", true, "DisplayerRightMsgBoxView", "UIBlock IsPopUpUI=False");   // a corner of the main screen, not a pop-up
             Tap(root, "DisplayerRightMsgBox/RightBtn", "DisplayerRightMsgBox", "OnBtn");
             Tap(root, "DisplayerRightMsgBox/Root/Button", "DisplayerRightMsgBox", "OnButtonClick");
+            // the first-charge button of the HUD opens the recharge promotions (its gift) or Recharge; the promotions list
+            // their rows (a prefab), show the gift's hero and its take button
+            Toggle(root, "RechargeGiftBtn", "RechargeActivityUI");
+            AddComponents(root.transform.Find("RechargeGiftBtn").gameObject, new[] { "RechargeGiftBtn" });
+            var giftBtn = root.transform.Find("RechargeGiftBtn").GetComponent(FindType("RechargeGiftBtn"));
+            Object.DestroyImmediate(((Component)giftBtn.GetType().GetField("ToggleButton").GetValue(giftBtn)).gameObject);
+            Set(giftBtn, "ToggleButton", root.transform.Find("RechargeGiftBtn").GetComponent(FindType("UIToggleButton")));
+            Block(root, "RechargeActivityUI", true, "RechargeActivityUIView", "UIBlock Opened=False");
+            RowPrefab(root, "RechargeActivityUI/List", "RechargeActivityList", "RechargeActivityItem", "RechargeActivityItem", "OnCellClick");
+            Tap(root, "RechargeActivityUI/DisBtn", "RechargeActivityUI", "OnReward");
+            // treasure hunt (its main button): the three places, and the place's wheel (a picker on its cycler, which tells
+            // the screen when it stops) whose one button draws and stops
+            Toggle(root, "ButtonController/LotteryFunction", "LotteryUI_Main");
+            Block(root, "LotteryUI_Main", false, "LotteryUI_Main", "UIBlock");
+            foreach (var place in new[] { "Hero", "Dragon", "God" }) Tap(root, "LotteryUI_Main/BtnPlace_" + place, "LotteryUI_Main", "goToPlace" + place);
+            Block(root, "LotteryUI_Content", false, "LotteryUI_Content", "UIBlock");
+            var lottery = root.transform.Find("LotteryUI_Content").GetComponent(FindType("LotteryUI_Content"));
+            var cycler = (IPCycler)lottery.GetType().GetField("targetCycler").GetValue(lottery);
+            ((IPTextPicker)lottery.GetType().GetField("picker").GetValue(lottery)).cycler = cycler;
+            cycler.notifyTarget = lottery.gameObject;
+            cycler.stoppedMessage = "LotteryStopedListener";
+            Tap(root, "LotteryUI_Content/BtnOne", "LotteryUI_Content", "OnOneTime");
+            Tap(root, "LotteryUI_Content/BtnClose", "LotteryUI_Content", "OnClose");
+            Tap(root, "LotteryUI_Content/DialogResult", "LotteryUI_Content", "OnContinue");
             // the notice shown on entering the city (after the seven-day gift)
             Block(root, "ActivityBoardTextUI", true, "ActivityBoardTextUIView", "UIBlock Opened=False");
         }
