@@ -9,7 +9,7 @@ namespace Tests
     public class QuestsTests
     {
         const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin";
-        const string Talk = "GUI/MainUI/InteractiveUI";
+        const string Talk = "GUI/MainUI/InteractiveUI", Activities = "GUI/MainUI/Activity/ActList", Babel = "GUI/MainUI/BabelUI";
 
         /// <summary>Login → main city with a role of the given level.</summary>
         static Role EnterCity(GameSession game, uint level = 1)
@@ -58,6 +58,44 @@ namespace Tests
                 game.WaitFor("UIMsgCenter", "[questaccomplish]");
                 game.WaitFor("GUI/MainUI/MasterInfo/Coin", "\"1200\"");
                 Assert.True(game.Server.WithWorld(w => role.SubmittedQuests.Contains(1u) && !role.Quests.ContainsKey(1u)));
+            }
+        }
+
+        // Job 43: the activity list from its main button (14600) shows each activity's state and hours; entering one
+        // the role's level is below (12902 with the activity → 14601 result 5) shows the game's level message.
+        [Fact]
+        public void ActivityListAndTooLowLevel()
+        {
+            using (var game = new GameSession())
+            {
+                EnterCity(game);
+                game.Run("click GUI/MainUI/btn_activity");
+                string list = game.WaitFor(Activities, "World Boss");
+                Assert.Contains("All day", list);
+                Assert.Contains("19:30 - 20:00", list);
+                game.Run("click " + Activities + "/ActItem(Clone)#1");
+                game.WaitFor("UIMsgCenter", "Reach level 10 to join this activity.");
+            }
+        }
+
+        // Job 42: the Babel tower from the activity list (15101); its floor's fight (15103) is played as a battle
+        // (13600), and after it the tower comes back with the win dialog and the next floor.
+        [Fact]
+        public void BabelFloorFight()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game);
+                game.Run("click GUI/MainUI/btn_activity");
+                game.WaitFor(Activities, "Tower of Babel");
+                game.Run("click " + Activities + "/ActItem(Clone)");
+                game.WaitFor(Babel + "/NameLabel", "Floor 1");
+                game.Run("click " + Babel + "/FightBtn");
+                game.WaitFor("GUI/MainUI/FightUI/WinContent", "icn_money");
+                game.Run("click GUI/MainUI/FightUI/WinContent/btn_OK");
+                game.WaitFor(Babel + "/WinPanelObj", "Tower Guard of floor 1 is beaten!");
+                game.WaitFor(Babel + "/MyRecordLabel", "Best: floor 1");
+                Assert.Equal(2, game.Server.WithWorld(w => role.TowerFloor));
             }
         }
     }

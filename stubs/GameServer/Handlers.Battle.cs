@@ -112,6 +112,7 @@ namespace StandInServer
                 }
             }
             bool win = defenders.All(f => f.Hp <= 0);
+            role.LastFightWon = win;
 
             s.Send(FightMembers, new CMD_FIGHT_MEMBERSC
             {

@@ -30,8 +30,10 @@ namespace StandInServer
             s.MainHandlers[15103] = OnTowerFight;
             s.MainHandlers[15105] = OnTowerRevive;
             s.MainHandlers[15107] = OnTowerRank;
+            s.MainHandlers[14600] = OnActivityList;
+            // a warp that names an activity enters it (14601); any other moves the role
             Handler warp = s.MainHandlers[12902];
-            s.MainHandlers[12902] = (x, m, l) => { warp(x, m, l); OnArrived(x); };
+            s.MainHandlers[12902] = (x, m, l) => { if (!OnEnterActivity(x, m, l)) { warp(x, m, l); OnArrived(x); } };
         }
 
 
@@ -365,6 +367,47 @@ namespace StandInServer
             s.Send(12906, sc);
         }
 
+        /// <summary>Whether an ActivityData row runs now: all day, or between its start and end (hhmm, server's clock).</summary>
+        static bool ActivityOpen(JsonElement row)
+        {
+            int now = DateTime.Now.Hour * 100 + DateTime.Now.Minute;
+            return World.Field(row, "allDay") == 1 || (now >= World.Field(row, "startTime") && now < World.Field(row, "endTime"));
+        }
+
+        /// <summary>14600: the activities of ActivityData, open or not (times as day*10000 + hhmm, day = weekday).</summary>
+        public static void OnActivityList(Session s, byte[] msg, int len)
+        {
+            int day = (int)DateTime.Now.DayOfWeek * 10000;
+            var list = World.TableRows("ActivityData").Values.Select(r => new ActivityInfo
+            {
+                m_BaseID = (uint)World.Field(r, "ID"), m_cOpen = (byte)(ActivityOpen(r) ? 1 : 0), m_cAllDay = (byte)World.Field(r, "allDay"),
+                m_dwStartTime = (uint)(day + World.Field(r, "startTime")), m_dwEndTime = (uint)(day + World.Field(r, "endTime")),
+            }).ToArray();
+            s.Send(14600, new CMD_QUERY_ACTIVITYSC { m_activityInfo = list, m_activityInfo_arraylen = (short)list.Length });
+        }
+
+        /// <summary>12902 naming an activity → 14601: 5 when the role's level is outside the activity's, 1 when it is
+        /// not running, else 0 (entered; an activity with a map warps the role there).</summary>
+        static bool OnEnterActivity(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_WORLDMAP_WARPCS();
+            cs.Decode(ref msg, 0, len);
+            if (cs.m_dwActivityID == 0) return false;
+            JsonElement row;
+            ushort result = 0;
+            if (!World.TableRows("ActivityData").TryGetValue((int)cs.m_dwActivityID, out row)) result = 1;
+            else if (s.Role.Level < World.Field(row, "minLevel") || s.Role.Level > World.Field(row, "maxLevel")) result = 5;
+            else if (!ActivityOpen(row)) result = 1;
+            s.Send(14601, new CMD_ENTER_ACTIVITYSC { m_ActivityID = (ushort)cs.m_dwActivityID, m_Result = result });
+            int map = result == 0 ? World.Field(row, "MapId") : 0;
+            if (map != 0)
+            {
+                s.Role.MapId = (uint)map;
+                s.Send(12902, new CMD_WORLDMAP_WARPSC { m_dwMapID = (uint)map });
+            }
+            return true;
+        }
+
         /// <summary>The Babel floor's monster group: the MonsterGroupData rows of type 2, one a floor, in id order.</summary>
         static int TowerGroup(int floor)
         {
@@ -382,8 +425,8 @@ namespace StandInServer
             });
         }
 
-        /// <summary>15103: the floor's fight (played as a monster-group battle, 13600); won when the role's level is at
-        /// least the floor's, then the next floor opens. 0 won, 1 lost (the role is dead until revived).</summary>
+        /// <summary>15103: the floor's fight, played as a monster-group battle (13600); a win opens the next floor.
+        /// 0 won, 1 lost (the role is dead until revived).</summary>
         public static void OnTowerFight(Session s, byte[] msg, int len)
         {
             var cs = new CMD_TOWER_FIGHTCS();
@@ -391,13 +434,13 @@ namespace StandInServer
             Role role = s.Role;
             int group = TowerGroup(role.TowerFloor);
             if (role.TowerDead || group < 0 || cs.m_dwCurrentTower != role.TowerFloor) { SendTowerInfo(s); return; }
-            bool win = role.Level >= role.TowerFloor;
-            s.Send(15103, new CMD_TOWER_FIGHTSC { m_dwResult = win ? 0 : 1, m_dwEvaluate = win ? 3 : 0 });
             var fight = new CMD_CHALLENGE_MONSTERGROUPCS { Cmd = ChallengeMonsterGroup, m_monsterGrpID = (uint)group };
             byte[] buf = new byte[256];
             int size = buf.Length;
             fight.Encode(ref buf, ref size, 0);
             s.Server.Dispatch(s, ChallengeMonsterGroup, buf, size);
+            bool win = role.LastFightWon;
+            s.Send(15103, new CMD_TOWER_FIGHTSC { m_dwResult = win ? 0 : 1, m_dwEvaluate = win ? 3 : 0 });
             if (win)
             {
                 role.TowerBest = Math.Max(role.TowerBest, role.TowerFloor);

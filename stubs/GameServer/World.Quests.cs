@@ -18,6 +18,8 @@ namespace StandInServer
         /// <summary>Babel tower: floor reached (1 = first), best floor, revivals left, dead after a lost fight.</summary>
         public int TowerFloor = 1, TowerBest, TowerRevives = 3;
         public bool TowerDead;
+        /// <summary>Whether the role's last monster-group battle (13600) was won.</summary>
+        public bool LastFightWon;
     }
 
     public partial class World

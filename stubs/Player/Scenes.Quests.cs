@@ -69,6 +69,33 @@ namespace Player
             var bb = board.GetComponent(FindType("BulletinBoard"));
             Set(bb, "questList", list.GetComponent(FindType("RandomQuestList")));
             Tap(root, "BulletinBoardUI/detail/AcceptBtn", "BulletinBoardUI", "OnAccept");
+            ActivityContent(root);
+        }
+
+        /// <summary>The activity list (from its main button) and the Babel tower screen it opens.</summary>
+        static void ActivityContent(GameObject root)
+        {
+            Child(root, "btn_activity", "ActivityButton IsActivity=True");
+            var activity = QuestBlock(root, "Activity", "ActivityView", "UIBlock");
+            Point(activity.GetComponent<ActivityView>().ActList, "ActItemObj", Prefab("Prefabs/UI/ActItem", "ActItem"));
+
+            // the tower: four pages of five floors, the current floor's boss, the fight / reset / rank buttons, the
+            // revive and win dialogs
+            var babel = QuestBlock(root, "BabelUI", "BabelUIView", "UIBlock Stack=FullScreen");
+            var view = babel.GetComponent<BabelUIView>();
+            var floorPanel = Prefab("Prefabs/UI/BabelFloorPanel", "BabelFloorPanel").GetComponent<BabelFloorPanel>();
+            for (int i = 0; i < floorPanel.Cells.Length; i++)
+                floorPanel.Cells[i] = Child(floorPanel.gameObject, "Cell" + (i + 1), "BabelFloorCell").GetComponent<BabelFloorCell>();
+            Point(view.FloorList, "MainInfoPanel", floorPanel.gameObject);
+            Object.DestroyImmediate(view.FloorList.PanelGrid);
+            view.FloorList.PanelGrid = Pages(view.FloorList.PageController, null);
+            for (int i = 0; i < view.Hearts.Length; i++) view.Hearts[i] = Child(babel, "Heart" + (i + 1));
+            Point(view, "RevivePanel", view.RevivePanelObj.AddComponent<BabelRevivePanel>());
+            Point(view, "WinPanel", view.WinPanelObj.AddComponent<BabelWinPanel>());
+            Tap(root, "BabelUI/FightBtn", "BabelUI", "RequestFight");
+            Tap(root, "BabelUI/ResetBtn", "BabelUI", "ResetBabel");
+            Tap(root, "BabelUI/RevivePanelObj/ReviveBtn", "BabelUI/RevivePanelObj", "OnRevive");
+            Tap(root, "BabelUI/WinPanelObj/CloseBtn", "BabelUI/WinPanelObj", "OnClose");
         }
 
         /// <summary>The main city's NPCs: unit id = building id; a click walks there and opens the unit's block.</summary>

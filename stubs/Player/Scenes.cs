@@ -62,10 +62,11 @@ namespace Player
             { "MainUI/MiracleUI", new[] { "UIBlock", "MiracleView" } },
             { "MainUI/WingUpgradeUI", new[] { "UIBlock", "WingUpgradeView" } },
             // battle: the fight screen and the temporary role's cut-scene
-            { "MainUI/FightUI", new[] { "UIBlock", "FightView" } },
+            { "MainUI/FightUI", new[] { "UIBlock Stack=FullScreen", "FightView" } },   // full screen: the screen that started a fight comes back after it
             { "CG", new[] { "UILoadTriggle" } },
             { "BattleScene", new[] { "BattleSceneRoot" } },
             { "BattleScene_posuichengzhan", new[] { "BattleSceneRoot" } },
+            { "BattleScene-jingjichang", new[] { "BattleSceneRoot" } },   // the Babel tower's fights
         };
 
         public static readonly HashSet<string> ActiveAtLoad = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
@@ -141,6 +142,7 @@ namespace Player
             { "CG", CGContent },
             { "BattleScene", BattleSceneContent },
             { "BattleScene_posuichengzhan", BattleSceneContent },
+            { "BattleScene-jingjichang", BattleSceneContent },
             { "MainUI", root =>
                 {
                     // FunctionView drives the main buttons of MainUI's own controller.
@@ -255,10 +257,12 @@ namespace Player
         }
 
         /// <summary>Host.PrefabBuilder: a character or monster model (RoleBaseParam.appearance, MonsterData.resPath) has its head-up anchor, where
-        /// the name and life bars hang.</summary>
+        /// the name and life bars hang; the NPC bar prefab holds its bar script.</summary>
         public static void BuildPrefab(string path, GameObject prefab)
         {
             if (path.StartsWith("Prefabs/Character/") || path.StartsWith("Prefabs/Monster/")) prefab.transform.Find("v_hud");
+            // an NPC's name bar: the bar script sits under the root that follows the NPC (the root goes with the NPC)
+            if (path == "Prefabs/InteractiveBar") prefab.transform.Find("Bar").gameObject.AddComponent(FindType("InteractiveBar"));
         }
 
         /// <summary>Host.SceneBuilder: creates the root of a scene the code loads.</summary>
@@ -274,7 +278,7 @@ namespace Player
             foreach (var entry in Table.Where(e => e.Key.StartsWith(scene + "/", StringComparison.OrdinalIgnoreCase)))
             {
                 var child = root.transform.Find(entry.Key.Substring(scene.Length + 1)).gameObject;
-                if (entry.Value.Contains("UIBlock") && !ActiveAtLoad.Contains(entry.Key)) child.SetActive(false);
+                if (entry.Value.Any(c => c.Split(' ')[0] == "UIBlock") && !ActiveAtLoad.Contains(entry.Key)) child.SetActive(false);
                 AddComponents(child, entry.Value);
             }
             Action<GameObject> content;
