@@ -9,10 +9,11 @@ namespace Tests
     public class QuestsTests
     {
         const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin";
-        const string Talk = "GUI/MainUI/InteractiveUI", Activities = "GUI/MainUI/Activity/ActList", Babel = "GUI/MainUI/BabelUI";
+        const string Talk = "GUI/MainUI/InteractiveUI", Activities = "GUI/MainUI/Activity/ActList", Babel = "GUI/MainUI/BabelUI",
+            Map = "GUI/MainUI/WorldMap";
 
         /// <summary>Login → main city with a role of the given level.</summary>
-        static Role EnterCity(GameSession game, uint level = 1)
+        static Role EnterCity(GameSession game, uint level = 1, Action<Role> setup = null)
         {
             Role role = game.Server.WithWorld(w =>
             {
@@ -20,6 +21,7 @@ namespace Tests
                 a.Password = "secret1";
                 Role r = w.CreateRole(a, 2, "Questa");
                 r.Level = level;
+                setup?.Invoke(r);
                 return r;
             });
             game.WaitFor(Main, "Tap here to sign in");
@@ -96,6 +98,50 @@ namespace Tests
                 game.WaitFor(Babel + "/WinPanelObj", "Tower Guard of floor 1 is beaten!");
                 game.WaitFor(Babel + "/MyRecordLabel", "Best: floor 1");
                 Assert.Equal(2, game.Server.WithWorld(w => role.TowerFloor));
+            }
+        }
+
+        /// <summary>City → the airship opens the world map → the Old Road's tile → its sweep panel.</summary>
+        static void OpenSweep(GameSession game)
+        {
+            game.WaitFor("MainCity/Logic/NPCs", "Airship");
+            game.Run("click MainCity/Logic/NPCs/Airship");
+            game.WaitFor(Map, "MapTile2");
+            game.Run("wait 1");   // the map sets its tiles up
+            game.Run("click " + Map + "/MapTile2");
+            game.WaitFor(Map + "/tipsUp", "Old Road");
+            game.Run("click " + Map + "/AutoDoAllUpBtn");
+            game.WaitFor(Map + "/AutoDoAll", "btnStart");
+        }
+
+        // Job 39: the world map from the airship (12901 tiles), a cleared map's sweep (12906): start spends 5 stamina,
+        // the gains show, finishing pays them to the role.
+        [Fact]
+        public void SweepClearedMap()
+        {
+            using (var game = new GameSession())
+            {
+                EnterCity(game, 1, r => r.ClearedMaps.Add(2));   // the Old Road was cleared before
+                OpenSweep(game);
+                game.Run("click " + Map + "/AutoDoAll/btnStart");
+                game.WaitFor(Map + "/AutoDoAll/coin", "\"20\"");
+                game.WaitFor("GUI/MainUI/MasterInfo/Strenth", "\"95\"");
+                game.Run("click " + Map + "/AutoDoAll/btnFinish");
+                game.WaitFor("GUI/MainUI/MasterInfo/Coin", "\"1020\"");
+            }
+        }
+
+        // Too little stamina for a sweep: the game's own question to buy stamina, and nothing is sent.
+        [Fact]
+        public void SweepWithoutStamina()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, 1, r => { r.ClearedMaps.Add(2); r.Attr[World.AttrSp] = 3; });
+                OpenSweep(game);
+                game.Run("click " + Map + "/AutoDoAll/btnStart");
+                game.WaitFor("UIMsgCenter/MessageBox", "Not enough stamina for the sweep. Buy stamina?");
+                Assert.Equal(0u, game.Server.WithWorld(w => role.SweepMap));
             }
         }
     }

@@ -302,7 +302,7 @@ namespace StandInServer
                 new MapTile { m_bType = 1, m_bOpen = 1, m_bUnlock = 1, m_dwMapID = w.MainCityMapId, m_dwSceneTemplateID = w.MainCitySceneId, m_adjoinMaps = new uint[0] },
             };
             bool open = true;
-            foreach (JsonElement row in World.TableRows("WorldMapData").Values.OrderBy(r => World.Field(r, "ID")))
+            foreach (JsonElement row in World.TableRows("WorldMapData").Values.Where(r => World.Field(r, "ID") != w.MainCityMapId).OrderBy(r => World.Field(r, "ID")))
             {
                 uint id = (uint)World.Field(row, "ID");
                 bool cleared = role != null && role.ClearedMaps.Contains(id);
@@ -359,6 +359,10 @@ namespace StandInServer
                 case BATTLESTAGETYPE.QUERY_MONSTER:
                     sc.m_dwMapID = (int)role.SweepMap;
                     sc.m_bIsRuning = (byte)(role.SweepMap != 0 ? 1 : 0);
+                    // the monsters of the swept map's dungeon (its first monster group)
+                    var group = TableRow("MonsterGroupData", Int(TableRow("DungeonData", (int)(role.SweepMap != 0 ? role.SweepMap : map)), "mongrp1"));
+                    sc.m_monsters = Enumerable.Range(1, 9).Select(k => (uint)Int(group, "monster" + k)).Where(id => id != 0).ToArray();
+                    sc.m_monsters_arraylen = (short)sc.m_monsters.Length;
                     break;
                 default:
                     role.SweepMap = role.SweepRounds = 0;

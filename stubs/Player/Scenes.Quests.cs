@@ -70,6 +70,7 @@ namespace Player
             Set(bb, "questList", list.GetComponent(FindType("RandomQuestList")));
             Tap(root, "BulletinBoardUI/detail/AcceptBtn", "BulletinBoardUI", "OnAccept");
             ActivityContent(root);
+            WorldMapContent(root);
         }
 
         /// <summary>The activity list (from its main button) and the Babel tower screen it opens.</summary>
@@ -98,6 +99,39 @@ namespace Player
             Tap(root, "BabelUI/WinPanelObj/CloseBtn", "BabelUI/WinPanelObj", "OnClose");
         }
 
+        /// <summary>The world map the airship opens: the main city's tile and one tile per map of WorldMapData, the tips
+        /// of the chosen map, the enter and sweep buttons and the sweep panel.</summary>
+        static void WorldMapContent(GameObject root)
+        {
+            Child(root, "QuickQuest", "QuickQuestController");   // the HUD's quest tracker
+            var block = QuestBlock(root, "WorldMap", "WorldMapView", "UIBlock");
+            var view = block.GetComponent<WorldMapView>();
+            int[] maps = { 0, 2, 3, 11 };
+            for (int i = 0; i < maps.Length; i++)
+            {
+                var tile = Child(block, "MapTile" + maps[i], "UnityEngine.MeshRenderer", "WorldMapTile mapID=" + maps[i]).GetComponent<WorldMapTile>();
+                Point(tile, "managerTarget", block);
+                view.MapTiles[i] = tile;
+            }
+            for (int i = 0; i < view.MeshGroup.Length; i++) view.MeshGroup[i] = view.MapTiles[Mathf.Min(i, maps.Length - 1)].gameObject.AddComponent<MeshCollider>();
+            Point(view, "_currentSelectedMapTile", null);   // none chosen yet
+            // the elite dungeons' entry on the map (a black hole), locked while a sweep runs
+            Point(view, "blackHole", Child(block, "blackhole", "UnityEngine.MeshRenderer", "UnityEngine.MeshCollider", "EliteCopyTile"));
+            foreach (var tips in new[] { view.tipsUp, view.tipsDown }) Point(tips.AddComponent<WorldMapTips>(), "worldMapView", view);
+            var sweep = view.AutoDoAll.AddComponent<AutoBattle>();
+            Point(sweep, "worldMapView", view);
+            Point(sweep, "AutoDoAll", view.AutoDoAll);
+            foreach (var button in new[] { sweep.btnStart, sweep.btnAccelerate, sweep.btnStop, sweep.btnFinish }) button.AddComponent<BoxCollider>();
+            var monsters = sweep.monster.AddComponent<MonsterTable>();
+            for (int i = 0; i < monsters.monsters.Length; i++) monsters.monsters[i] = Child(sweep.monster, "Monster" + i, "UILabel").GetComponent<UILabel>();
+            for (int i = 0; i < sweep.ItemObjects.Length; i++) sweep.ItemObjects[i] = Child(view.AutoDoAll, "IconCell" + i, "GainCell").GetComponent<GainCell>();
+            Tap(root, "WorldMap/EnterBtn", "WorldMap", "OnEnterMap");
+            Tap(root, "WorldMap/AutoDoAllUpBtn", "WorldMap", "OnAutoDoAll");
+            Tap(root, "WorldMap/AutoDoAllDownBtn", "WorldMap", "OnAutoDoAll");
+            Tap(root, "WorldMap/AutoDoAll/btnStart", "WorldMap", "AutoBattleStart");
+            Tap(root, "WorldMap/AutoDoAll/btnFinish", "WorldMap", "AutoBattleFinish");
+        }
+
         /// <summary>The main city's NPCs: unit id = building id; a click walks there and opens the unit's block.</summary>
         static void QuestsCity(GameObject root)
         {
@@ -111,7 +145,7 @@ namespace Player
             box.center = new Vector3(0f, -0.5f, 0f);
             // the NPCs stand around the spot where the role appears, within talking distance
             var npcs = Child(Child(root, "Logic"), "NPCs");
-            foreach (var (name, unit, block, x, z) in new[] { ("Elder", 1, "InteractiveUI", 1f, 0f), ("Captain", 2, "InteractiveUI", -1f, 0f), ("Board", 5, "BulletinBoardUI", 0f, 1f) })
+            foreach (var (name, unit, block, x, z) in new[] { ("Elder", 1, "InteractiveUI", 1f, 0f), ("Captain", 2, "InteractiveUI", -1f, 0f), ("Board", 5, "BulletinBoardUI", 0f, 1f), ("Airship", 6, "WorldMap", 0f, -1f) })
                 Child(npcs, name, "UnityEngine.BoxCollider", "InteractiveNPC UnitID=" + unit + " InteractiveUIName=" + block + " Name=npc_" + name.ToLower())
                     .transform.position = new Vector3(x, 0.5f, z);
         }

@@ -76,7 +76,8 @@ namespace UnityEngine
                 var m = Find(b.GetType(), name, arg != null ? 1 : 0);
                 if (m == null) continue;
                 got = true;
-                Invoke(b, m, arg);
+                // a message to a coroutine method runs it as a coroutine, as Unity does
+                if (Invoke(b, m, arg) is System.Collections.IEnumerator routine) b.StartCoroutine(routine);
             }
             return got;
         }
