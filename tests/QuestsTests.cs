@@ -9,10 +9,11 @@ namespace Tests
     public class QuestsTests
     {
         const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin";
-        const string Talk = "GUI/MainUI/InteractiveUI";
+        const string Talk = "GUI/MainUI/InteractiveUI", Activities = "GUI/MainUI/Activity/ActList", Babel = "GUI/MainUI/BabelUI",
+            Map = "GUI/MainUI/WorldMap";
 
         /// <summary>Login → main city with a role of the given level.</summary>
-        static Role EnterCity(GameSession game, uint level = 1)
+        static Role EnterCity(GameSession game, uint level = 1, Action<Role> setup = null)
         {
             Role role = game.Server.WithWorld(w =>
             {
@@ -20,6 +21,7 @@ namespace Tests
                 a.Password = "secret1";
                 Role r = w.CreateRole(a, 2, "Questa");
                 r.Level = level;
+                setup?.Invoke(r);
                 return r;
             });
             game.WaitFor(Main, "Tap here to sign in");
@@ -58,6 +60,88 @@ namespace Tests
                 game.WaitFor("UIMsgCenter", "[questaccomplish]");
                 game.WaitFor("GUI/MainUI/MasterInfo/Coin", "\"1200\"");
                 Assert.True(game.Server.WithWorld(w => role.SubmittedQuests.Contains(1u) && !role.Quests.ContainsKey(1u)));
+            }
+        }
+
+        // Job 43: the activity list from its main button (14600) shows each activity's state and hours; entering one
+        // the role's level is below (12902 with the activity → 14601 result 5) shows the game's level message.
+        [Fact]
+        public void ActivityListAndTooLowLevel()
+        {
+            using (var game = new GameSession())
+            {
+                EnterCity(game);
+                game.Run("click GUI/MainUI/btn_activity");
+                string list = game.WaitFor(Activities, "World Boss");
+                Assert.Contains("All day", list);
+                Assert.Contains("19:30 - 20:00", list);
+                game.Run("click " + Activities + "/ActItem(Clone)#1");
+                game.WaitFor("UIMsgCenter", "Reach level 10 to join this activity.");
+            }
+        }
+
+        // Job 42: the Babel tower from the activity list (15101); its floor's fight (15103) is played as a battle
+        // (13600), and after it the tower comes back with the win dialog and the next floor.
+        [Fact]
+        public void BabelFloorFight()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game);
+                game.Run("click GUI/MainUI/btn_activity");
+                game.WaitFor(Activities, "Tower of Babel");
+                game.Run("click " + Activities + "/ActItem(Clone)");
+                game.WaitFor(Babel + "/NameLabel", "Floor 1");
+                game.Run("click " + Babel + "/FightBtn");
+                game.WaitFor("GUI/MainUI/FightUI/WinContent", "icn_money");
+                game.Run("click GUI/MainUI/FightUI/WinContent/btn_OK");
+                game.WaitFor(Babel + "/WinPanelObj", "Tower Guard of floor 1 is beaten!");
+                game.WaitFor(Babel + "/MyRecordLabel", "Best: floor 1");
+                Assert.Equal(2, game.Server.WithWorld(w => role.TowerFloor));
+            }
+        }
+
+        /// <summary>City → the airship opens the world map → the Old Road's tile → its sweep panel.</summary>
+        static void OpenSweep(GameSession game)
+        {
+            game.WaitFor("MainCity/Logic/NPCs", "Airship");
+            game.Run("click MainCity/Logic/NPCs/Airship");
+            game.WaitFor(Map, "MapTile2");
+            game.Run("wait 1");   // the map sets its tiles up
+            game.Run("click " + Map + "/MapTile2");
+            game.WaitFor(Map + "/tipsUp", "Old Road");
+            game.Run("click " + Map + "/AutoDoAllUpBtn");
+            game.WaitFor(Map + "/AutoDoAll", "btnStart");
+        }
+
+        // Job 39: the world map from the airship (12901 tiles), a cleared map's sweep (12906): start spends 5 stamina,
+        // the gains show, finishing pays them to the role.
+        [Fact]
+        public void SweepClearedMap()
+        {
+            using (var game = new GameSession())
+            {
+                EnterCity(game, 1, r => r.ClearedMaps.Add(2));   // the Old Road was cleared before
+                OpenSweep(game);
+                game.Run("click " + Map + "/AutoDoAll/btnStart");
+                game.WaitFor(Map + "/AutoDoAll/coin", "\"20\"");
+                game.WaitFor("GUI/MainUI/MasterInfo/Strenth", "\"95\"");
+                game.Run("click " + Map + "/AutoDoAll/btnFinish");
+                game.WaitFor("GUI/MainUI/MasterInfo/Coin", "\"1020\"");
+            }
+        }
+
+        // Too little stamina for a sweep: the game's own question to buy stamina, and nothing is sent.
+        [Fact]
+        public void SweepWithoutStamina()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, 1, r => { r.ClearedMaps.Add(2); r.Attr[World.AttrSp] = 3; });
+                OpenSweep(game);
+                game.Run("click " + Map + "/AutoDoAll/btnStart");
+                game.WaitFor("UIMsgCenter/MessageBox", "Not enough stamina for the sweep. Buy stamina?");
+                Assert.Equal(0u, game.Server.WithWorld(w => role.SweepMap));
             }
         }
     }
