@@ -49,6 +49,7 @@ namespace StandInServer
             RegisterQuests(s);
             RegisterBattle(s);
             RegisterSocial(s);
+            RegisterGoals(s);
         }
 
         /// <summary>Text as the client's byte arrays hold it (UTF-8), and back.</summary>
@@ -60,6 +61,7 @@ namespace StandInServer
         static partial void RegisterItems(Server s);
         static partial void RegisterShops(Server s);
         static partial void RegisterRewards(Server s);
+        static partial void RegisterGoals(Server s);
         static partial void RegisterQuests(Server s);
         static partial void RegisterBattle(Server s);
         static partial void RegisterSocial(Server s);

@@ -161,6 +161,7 @@ namespace Player
                     QuestsContent(root);
                     HeroesContent(root);
                     BattleContent(root);
+                    RewardsContent(root);
                 } },
         };
 

@@ -1,0 +1,32 @@
+// Stand-in for the scenes authored in the Unity editor: the daily-goal and handbook blocks of MainUI and the
+// buttons that open them.
+using UnityEngine;
+
+namespace Player
+{
+    public static partial class Scenes
+    {
+        static void RewardsContent(GameObject root)
+        {
+            // daily goals (its main button): pages (a prefab) of goal cells (a prefab), the reward cells, the bar's
+            // marks and labels
+            Toggle(root, "ButtonController/DailyGoalFunction", "DailyGoalUI");
+            Block(root, "DailyGoalUI", false, "DailyGoalUI", "UIBlock");
+            Transform goals = root.transform.Find("DailyGoalUI");
+            var cell = (GameObject)Resources.Load("Prefabs/UI/GoalItem");
+            if (cell.GetComponents(FindType("GoalItem")).Length == 0) AddComponents(cell, new[] { "UnityEngine.BoxCollider", "GoalItem" });
+            var page = (GameObject)Resources.Load("Prefabs/UI/GoalPage");
+            if (page.transform.Find("Table").GetComponents(FindType("GoalTable")).Length == 0)
+            {
+                AddComponents(page.transform.Find("Table").gameObject, new[] { "GoalTable MaxColumns=2 MaxRows=3" });
+                Set(page.transform.Find("Table").GetComponent(FindType("GoalTable")), "CellObject", cell);
+            }
+            Component pages = goals.Find("Pages").GetComponent(FindType("GoalPages"));
+            Object.DestroyImmediate(goals.Find("Pages/PageObject").gameObject);   // the blank filled in for the field
+            Set(pages, "PageObject", page);
+            Child(goals.Find("Rewards").gameObject, "Reward1", "GoalRewardCell");
+            Child(goals.Find("ActivityLabels").gameObject, "Label1", "UILabel");
+            Child(goals.Find("CheckSprites").gameObject, "Check1", "UISprite");
+        }
+    }
+}

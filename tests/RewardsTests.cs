@@ -1,0 +1,53 @@
+using System;
+using StandInServer;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Daily goals and the handbook (issue 13, jobs 36 and 37).</summary>
+    public class RewardsTests
+    {
+        const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin";
+
+        /// <summary>Logs in with an account that has a role and enters the main city; the role as the server keeps it.</summary>
+        static Role EnterCity(GameSession game, Action<Role> setUp = null)
+        {
+            Role role = game.Server.WithWorld(w =>
+            {
+                Account a = w.GetOrCreateAccount("bob@mail.test");
+                a.Password = "secret1";
+                Role r = w.CreateRole(a, 2, "Bobby");
+                if (setUp != null) setUp(r);
+                return r;
+            });
+            game.WaitFor(Main, "Tap here to sign in");
+            game.Run("click " + Main + "/StartButton");
+            game.WaitFor(Form, "E-mail");
+            game.Run("type " + Form + "/NameInput bob@mail.test");
+            game.Run("type " + Form + "/PasswordInput secret1");
+            game.Run("click " + Form + "/ButtonLabel");
+            game.WaitFor(Main, "Welcome, bob@mail.test");
+            game.Run("click " + Main + "/StartButton");
+            game.WaitFor("GUI/MainUI/MasterInfo", "Lv. 1");
+            for (int i = 0; i < 100 && !game.Log.Contains("In main city state entered."); i++) game.Run("wait 0.2");
+            return role;
+        }
+
+        // Job 36: the daily goals show today's goals and points; a reward whose points are reached goes to the bag.
+        [Fact]
+        public void DailyGoalRewardGoesToBag()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, r => r.GoalsDone[1] = 1);
+                int before = game.Server.WithWorld(w => World.CountOf(role, 3001));
+                game.Run("click GUI/MainUI/ButtonController/DailyGoalFunction");
+                game.WaitFor("GUI/MainUI/DailyGoalUI/EnlivenLabel", "10/100");
+                game.WaitFor("GUI/MainUI/DailyGoalUI/Pages", "Sign in today");
+                game.Run("click GUI/MainUI/DailyGoalUI/Rewards/Reward1");
+                game.WaitFor("UIMsgCenter", "Activity reward taken.");
+                Assert.Equal(before + 1, game.Server.WithWorld(w => World.CountOf(role, 3001)));
+            }
+        }
+    }
+}
