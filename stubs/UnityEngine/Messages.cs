@@ -76,7 +76,8 @@ namespace UnityEngine
                 var m = Find(b.GetType(), name, arg != null ? 1 : 0);
                 if (m == null) continue;
                 got = true;
-                Invoke(b, m, arg);
+                // as in Unity, a message to a method returning IEnumerator starts it as a coroutine
+                if (Invoke(b, m, arg) is System.Collections.IEnumerator routine) Coroutine.Start(b, routine, name);
             }
             return got;
         }
