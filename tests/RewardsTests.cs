@@ -10,14 +10,14 @@ namespace Tests
         const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin";
 
         /// <summary>Logs in with an account that has a role and enters the main city; the role as the server keeps it.</summary>
-        static Role EnterCity(GameSession game, Action<Role> setUp = null)
+        static Role EnterCity(GameSession game, Action<World, Role> setUp = null)
         {
             Role role = game.Server.WithWorld(w =>
             {
                 Account a = w.GetOrCreateAccount("bob@mail.test");
                 a.Password = "secret1";
                 Role r = w.CreateRole(a, 2, "Bobby");
-                if (setUp != null) setUp(r);
+                if (setUp != null) setUp(w, r);
                 return r;
             });
             game.WaitFor(Main, "Tap here to sign in");
@@ -39,7 +39,7 @@ namespace Tests
         {
             using (var game = new GameSession())
             {
-                Role role = EnterCity(game, r => r.GoalsDone[1] = 1);
+                Role role = EnterCity(game, (w, r) => r.GoalsDone[1] = 1);
                 int before = game.Server.WithWorld(w => World.CountOf(role, 3001));
                 game.Run("click GUI/MainUI/ButtonController/DailyGoalFunction");
                 game.WaitFor("GUI/MainUI/DailyGoalUI/EnlivenLabel", "10/100");
@@ -47,6 +47,23 @@ namespace Tests
                 game.Run("click GUI/MainUI/DailyGoalUI/Rewards/Reward1");
                 game.WaitFor("UIMsgCenter", "Activity reward taken.");
                 Assert.Equal(before + 1, game.Server.WithWorld(w => World.CountOf(role, 3001)));
+            }
+        }
+
+        // Job 37: the handbook (the city's WarpCity button) shows the features open at the role's level; an open one
+        // launches its screen (the forge shows the bag's sword), a locked one says so.
+        [Fact]
+        public void HandbookLaunchesOpenFeature()
+        {
+            using (var game = new GameSession())
+            {
+                EnterCity(game, (w, r) => w.GiveStarterItems(r));
+                game.Run("click GUI/MainUI/WarpCity");
+                game.WaitFor("GUI/MainUI/BibleUI/FunctionPanel/Cell0", "Forge");
+                game.Run("click GUI/MainUI/BibleUI/FunctionPanel/Cell15");
+                game.WaitFor("UIMsgCenter", "This feature is not open yet.");
+                game.Run("click GUI/MainUI/BibleUI/FunctionPanel/Cell0");
+                game.WaitFor("GUI/MainUI/EquipForge/ForgePanel", "Iron Sword");
             }
         }
     }

@@ -27,6 +27,12 @@ namespace Player
             Child(goals.Find("Rewards").gameObject, "Reward1", "GoalRewardCell");
             Child(goals.Find("ActivityLabels").gameObject, "Label1", "UILabel");
             Child(goals.Find("CheckSprites").gameObject, "Check1", "UISprite");
+            // the handbook (the city's WarpCity button): sixteen feature cells, one per BibleType
+            Block(root, "BibleUI", false, "BibleUIView", "UIBlock");
+            Component panel = root.transform.Find("BibleUI/FunctionPanel").GetComponent(FindType("BiblePanel"));
+            var cells = System.Array.CreateInstance(FindType("BibleCell"), 16);
+            for (int i = 0; i < 16; i++) cells.SetValue(Child(panel.gameObject, "Cell" + i, "BibleCell").GetComponent(FindType("BibleCell")), i);
+            Set(panel, "cells", cells);
         }
     }
 }
