@@ -163,6 +163,7 @@ namespace Player
                     QuestsContent(root);
                     HeroesContent(root);
                     BattleContent(root);
+                    RewardsContent(root);
                 } },
         };
 
