@@ -262,21 +262,16 @@ namespace Player
 
         /// <summary>Host.PrefabBuilder: a character or monster model (RoleBaseParam.appearance, MonsterData.resPath) has its head-up anchor,
         /// where the name and life bars hang; a character model has its body (CharacterAppearance.CharacterBase,
-        /// "&lt;model&gt;_base"), which is animated.</summary>
+        /// "&lt;model&gt;_base"), which is animated; the NPC bar prefab holds its bar script.</summary>
         public static void BuildPrefab(string path, GameObject prefab)
         {
+            // an NPC's name bar: the bar script sits under the root that follows the NPC (the root goes with the NPC)
+            if (path == "Prefabs/InteractiveBar") prefab.transform.Find("Bar").gameObject.AddComponent(FindType("InteractiveBar"));
             if (!path.StartsWith("Prefabs/Character/") && !path.StartsWith("Prefabs/Monster/")) return;
             prefab.transform.Find("v_hud");
             if (!path.StartsWith("Prefabs/Character/")) return;
             if (path.EndsWith("_base")) prefab.GetComponent(typeof(Animation));
             else Set(prefab.GetComponent(FindType("CharacterAppearance")), "CharacterBase", path + "_base");
-        /// <summary>Host.PrefabBuilder: a character or monster model (RoleBaseParam.appearance, MonsterData.resPath) has its head-up anchor, where
-        /// the name and life bars hang; the NPC bar prefab holds its bar script.</summary>
-        public static void BuildPrefab(string path, GameObject prefab)
-        {
-            if (path.StartsWith("Prefabs/Character/") || path.StartsWith("Prefabs/Monster/")) prefab.transform.Find("v_hud");
-            // an NPC's name bar: the bar script sits under the root that follows the NPC (the root goes with the NPC)
-            if (path == "Prefabs/InteractiveBar") prefab.transform.Find("Bar").gameObject.AddComponent(FindType("InteractiveBar"));
         }
 
         /// <summary>Host.SceneBuilder: creates the root of a scene the code loads.</summary>

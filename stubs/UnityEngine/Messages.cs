@@ -78,8 +78,6 @@ namespace UnityEngine
                 got = true;
                 // a message to a coroutine method runs it as a coroutine, as Unity does
                 if (Invoke(b, m, arg) is System.Collections.IEnumerator routine) b.StartCoroutine(routine);
-                // as in Unity, a message to a method returning IEnumerator starts it as a coroutine
-                if (Invoke(b, m, arg) is System.Collections.IEnumerator routine) Coroutine.Start(b, routine, name);
             }
             return got;
         }
