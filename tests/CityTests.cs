@@ -111,8 +111,8 @@ namespace Tests
                 GiveAccount(game, "bob@mail.test", "secret1", "Bobby");
                 LogIn(game, "bob@mail.test", "secret1");
                 EnterGame(game);
+                Assert.True(game.Server.WaitForCommand(12901, TimeSpan.FromSeconds(20)));   // the world map is asked for
                 Assert.DoesNotContain((ushort)12004, game.Server.ReceivedCommands);
-                Assert.Contains((ushort)12901, game.Server.ReceivedCommands);
             }
         }
 
