@@ -388,9 +388,10 @@ namespace Tests
         }
 
         /// <summary>The treasure hunt from its main button, at the god's place (30 crystals a hunt).</summary>
-        static void OpenGodsPlace(GameSession game)
+        static void OpenGodsPlace(GameSession game, uint crystals)
         {
             game.Run("click GUI/MainUI/ButtonController/LotteryFunction");
+            game.WaitFor("GUI/MainUI/LotteryUI_Main/CystalLabel", crystals.ToString());
             game.Run("click GUI/MainUI/LotteryUI_Main/BtnPlace_God");
             game.WaitFor("GUI/MainUI/LotteryUI_Content/TipLabel", "30 crystals a hunt");
             game.Run("click GUI/MainUI/LotteryUI_Content/BtnOne");
@@ -403,7 +404,7 @@ namespace Tests
             using (var game = new GameSession())
             {
                 Role role = EnterCity(game, gold: 100);
-                OpenGodsPlace(game);
+                OpenGodsPlace(game, 100);
                 game.WaitFor("UIMsgCenter/MessageBox", "Spend crystals on the hunt?");
                 game.Run("click " + YES);
                 game.WaitFor("GUI/MainUI/LotteryUI_Content/LabelOne", "Stop");
@@ -421,7 +422,7 @@ namespace Tests
             using (var game = new GameSession())
             {
                 EnterCity(game, gold: 10);
-                OpenGodsPlace(game);
+                OpenGodsPlace(game, 10);
                 game.WaitFor("UIMsgCenter/MessageBox", "Not enough crystals. Recharge now?");
                 Assert.DoesNotContain((ushort)14530, game.Server.ReceivedCommands);
             }
