@@ -76,6 +76,50 @@ namespace Tests
             }
         }
 
+        // Issue 15: a normal role's arena challenge is fought out (13025-13027) and FightView shows the skip button,
+        // which a temporary role never gets; skip, paid in crystals as the game asks, ends it at once at the result.
+        [Fact]
+        public void ArenaFightSkipEndsAtOnce()
+        {
+            using (var game = new GameSession())
+            {
+                const string UI = "GUI/MainUI/";
+                Role bob = game.Server.WithWorld(w =>
+                {
+                    w.CreateRole(w.GetOrCreateAccount("cid@mail.test"), 2, "Cidney").Attr[World.AttrHpMax] = 2000;
+                    Account a = w.GetOrCreateAccount("bob@mail.test");
+                    a.Password = "secret1";
+                    Role r = w.CreateRole(a, 2, "Bobby");
+                    r.Level = 5;
+                    r.Gold = 10;
+                    r.Attr[World.AttrHp] = r.Attr[World.AttrHpMax] = 2000;
+                    return r;
+                });
+                game.WaitFor(Main, "Tap here to sign in");
+                game.Run("click " + Main + "/StartButton");
+                game.WaitFor(Form, "E-mail");
+                game.Run("type " + Form + "/NameInput bob@mail.test");
+                game.Run("type " + Form + "/PasswordInput secret1");
+                game.Run("click " + Form + "/ButtonLabel");
+                game.WaitFor(Main, "Welcome, bob@mail.test");
+                game.Run("click " + Main + "/StartButton");
+                game.WaitFor(UI + "MasterInfo", "Lv. 5");
+                game.Run("click " + UI + "btn_arena");
+                game.WaitFor(UI + "ArenaUI/topListObj", "Cidney");
+                game.Run("click " + UI + "ArenaUI/topListObj/HeroInfoPrefab(Clone)");
+                game.WaitFor(Fight, "Cidney (Lv. 1)");
+                game.WaitFor(Fight, "resultBtn");
+                Assert.DoesNotContain("WinContent", game.Run("show " + Fight));
+                game.Run("click " + Fight + "/resultBtn");
+                game.WaitFor("UIMsgCenter", "Spend 1 crystal to end the battle now?");
+                game.Run("click UIMsgCenter/MessageBox/BtnYes");
+                game.WaitFor(Fight + "/WinContent", "btn_OK");
+                Assert.Contains("Battle result shown.", game.Log);
+                Assert.True(CountOf(game.Log, "Attack is over") < 10, "the rounds were not played to their end");
+                Assert.Equal(9u, game.Server.WithWorld(w => bob.Gold));
+            }
+        }
+
         static int CountOf(string text, string what)
         {
             int n = 0;

@@ -1,6 +1,7 @@
 // Stand-in for the game server's fights: a monster-group challenge (13600) is fought at once from both
 // sides' stats, and the client gets the members (13025), the actions round by round (13026) and the
-// result (13027); skip (13028). A plain stand-in: not the real server's rules.
+// result (13027); skip (13028). The arena's challenge fights two roles the same way.
+// A plain stand-in: not the real server's rules.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -50,23 +51,7 @@ namespace StandInServer
             for (int i = 0; i < members.Length; i++) members[i] = new FightObject();
             var attackers = new List<Fighter>();
             var defenders = new List<Fighter>();
-            int roleHp = (int)Math.Max(1, role.Attr[World.AttrHpMax]);
-            var me = new Fighter { Pos = 4, Hp = roleHp, MaxHp = roleHp, Attack = 20 + 10 * (int)role.Level, Skill = RoleSkill };
-            attackers.Add(me);
-            members[4] = new FightObject
-            {
-                bType = 2,
-                player = new FightPlayer
-                {
-                    simpleRoleBase = new SimpleRoleBase
-                    {
-                        m_dwGameUID = role.Account.Guid, m_dwRoleID = role.RoleId, m_dwRoleZoneID = (uint)role.ServerId,
-                        m_dwBaseID = role.BaseId, m_szName = Encoding.UTF8.GetBytes(role.Name),
-                        m_szName_arraylen = (short)Encoding.UTF8.GetByteCount(role.Name), m_szGangName = new byte[0],
-                    },
-                    wLevel = (ushort)role.Level, dwHP = (uint)roleHp, dwMaxHP = (uint)roleHp, wMaxAnger = 100,
-                },
-            };
+            members[4] = RoleMember(role, 4, attackers);
             for (int k = 1; k <= 9; k++)
             {
                 int monsterId = Int(group, "monster" + k);
@@ -82,6 +67,44 @@ namespace StandInServer
                 };
             }
 
+            bool win = SendFight(s, role.Name, (int)role.Level, Str(group, "name"), groupLevel, members, attackers, defenders);
+
+            var fin = new CMD_FIGHT_FINSC { m_bResult = (byte)(win ? 1 : 0), m_dwAwardItem = new Item[0], m_failPrompt = (ushort)(win ? 0 : 1) };
+            if (win)
+            {
+                fin.m_dwAwardMoney = (uint)(20 * groupLevel);
+                fin.m_dwAwardExp = (uint)(10 * groupLevel);
+                role.Copper += fin.m_dwAwardMoney;
+                SendAttributes(s, World.AttrCopper);
+            }
+            s.Send(FightResult, fin);
+        }
+
+        /// <summary>A role's member at a position and its fighter on its side: attack grows with level, hp is its max hp.</summary>
+        static FightObject RoleMember(Role role, byte pos, List<Fighter> side)
+        {
+            int roleHp = (int)Math.Max(1, role.Attr[World.AttrHpMax]);
+            side.Add(new Fighter { Pos = pos, Hp = roleHp, MaxHp = roleHp, Attack = 20 + 10 * (int)role.Level, Skill = RoleSkill });
+            return new FightObject
+            {
+                bType = 2,
+                player = new FightPlayer
+                {
+                    simpleRoleBase = new SimpleRoleBase
+                    {
+                        m_dwGameUID = role.Account.Guid, m_dwRoleID = role.RoleId, m_dwRoleZoneID = (uint)role.ServerId,
+                        m_dwBaseID = role.BaseId, m_szName = Encoding.UTF8.GetBytes(role.Name),
+                        m_szName_arraylen = (short)Encoding.UTF8.GetByteCount(role.Name), m_szGangName = new byte[0],
+                    },
+                    wLevel = (ushort)role.Level, dwHP = (uint)roleHp, dwMaxHP = (uint)roleHp, wMaxAnger = 100,
+                },
+            };
+        }
+
+        /// <summary>Fights it out turn by turn and sends the members (13025) and the actions (13026); true when the attackers win.</summary>
+        static bool SendFight(Session s, string attackName, int attackLevel, string defenceName, int defenceLevel,
+            FightObject[] members, List<Fighter> attackers, List<Fighter> defenders)
+        {
             // turns alternate: each living fighter of a side hits the first living enemy
             var actions = new List<FightAction>();
             for (int round = 0; round < MaxRounds && attackers.Any(f => f.Hp > 0) && defenders.Any(f => f.Hp > 0); round++)
@@ -111,26 +134,29 @@ namespace StandInServer
                     }
                 }
             }
-            bool win = defenders.All(f => f.Hp <= 0);
 
             s.Send(FightMembers, new CMD_FIGHT_MEMBERSC
             {
-                m_szAttackName = Encoding.UTF8.GetBytes(role.Name), m_szAttackName_arraylen = (short)Encoding.UTF8.GetByteCount(role.Name),
-                m_szDefenceName = Encoding.UTF8.GetBytes(Str(group, "name")), m_szDefenceName_arraylen = (short)Encoding.UTF8.GetByteCount(Str(group, "name")),
-                m_cAttackLevel = (byte)role.Level, m_cDefendLevel = (byte)groupLevel,
+                m_szAttackName = Encoding.UTF8.GetBytes(attackName), m_szAttackName_arraylen = (short)Encoding.UTF8.GetByteCount(attackName),
+                m_szDefenceName = Encoding.UTF8.GetBytes(defenceName), m_szDefenceName_arraylen = (short)Encoding.UTF8.GetByteCount(defenceName),
+                m_cAttackLevel = (byte)attackLevel, m_cDefendLevel = (byte)defenceLevel,
                 astMemberList = members, astMemberList_arraylen = (short)members.Length,
             });
             s.Send(FightActions, new CMD_FIGHT_ACTIONSC { astActionList = actions.ToArray(), astActionList_arraylen = (short)actions.Count });
+            return defenders.All(f => f.Hp <= 0);
+        }
 
-            var fin = new CMD_FIGHT_FINSC { m_bResult = (byte)(win ? 1 : 0), m_dwAwardItem = new Item[0], m_failPrompt = (ushort)(win ? 0 : 1) };
-            if (win)
-            {
-                fin.m_dwAwardMoney = (uint)(20 * groupLevel);
-                fin.m_dwAwardExp = (uint)(10 * groupLevel);
-                role.Copper += fin.m_dwAwardMoney;
-                SendAttributes(s, World.AttrCopper);
-            }
-            s.Send(FightResult, fin);
+        /// <summary>The arena's fight: the challenger's role against the rival's role (no awards).</summary>
+        static void SendRoleFight(Session s, Role me, Role rival)
+        {
+            var members = new FightObject[18];
+            for (int i = 0; i < members.Length; i++) members[i] = new FightObject();
+            var attackers = new List<Fighter>();
+            var defenders = new List<Fighter>();
+            members[4] = RoleMember(me, 4, attackers);
+            members[13] = RoleMember(rival, 13, defenders);
+            bool win = SendFight(s, me.Name, (int)me.Level, rival.Name, (int)rival.Level, members, attackers, defenders);
+            s.Send(FightResult, new CMD_FIGHT_FINSC { m_bResult = (byte)(win ? 1 : 0), m_dwAwardItem = new Item[0], m_failPrompt = (ushort)(win ? 0 : 1) });
         }
 
         /// <summary>Use type 1 spends a skip item (the client checked the bag), 2 spends gold: 2 answers "not enough gold".</summary>

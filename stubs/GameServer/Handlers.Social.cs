@@ -529,6 +529,7 @@ namespace StandInServer
             rival.ArenaRecords.Insert(0, new ArenaRecord { Time = now, Rival = me.Name, Win = !win, Attacker = false, ReplayId = replay });
             s.Send(13506, new CMD_ARENA_COOLDOWN_TIMESC { m_dwCoolTime = World.ArenaCoolSeconds });
             s.Send((ushort)ARENA_MSG.MSG_DO_ARENA_PK_SC, new CMD_DO_ARENA_PKSC { m_wCoolSeconds = World.ArenaCoolSeconds, m_bIsNeedCool = 1, m_bLeftCount = me.ArenaLeft });
+            SendRoleFight(s, me, rival);   // after the answer that puts the client into its battle state
         }
     }
 }

@@ -12,6 +12,14 @@ namespace Player
             Root("Main Camera", "UnityEngine.Camera", "UnityEngine.Animation").tag = "MainCamera";
         }
 
+        /// <summary>A main-city unit's name bar: its InteractiveBar sits on a child of the spawned bar, whose
+        /// parent InteractiveUnit destroys with the unit (were it on the spawned bar, the HUD root would go, and
+        /// the characters of a later battle would get no life bars).</summary>
+        static void HudBarPrefab(string path, GameObject prefab)
+        {
+            if (path == "Prefabs/InteractiveBar") AddComponents(prefab.transform.Find("BarRoot").gameObject, new[] { "InteractiveBar" });
+        }
+
         static void BattleContent(GameObject root)
         {
             // FightUI: speed and skip buttons, the result's OK buttons; the result background's slide ends in
@@ -21,6 +29,7 @@ namespace Player
             Tap(root, "FightUI/WinContent/btn_OK", "FightUI", "onWinClose");
             Tap(root, "FightUI/LoseContent/btn_OK", "FightUI", "OnFightOver");
             Transform fight = root.transform.Find("FightUI");
+            fight.Find("WinContent").gameObject.SetActive(false);   // the win page is hidden until a result shows
             // the win page's three reward slots: an icon with its amount
             var view = fight.GetComponent(FindType("FightView"));
             var icons = new UISprite[3];

@@ -262,6 +262,7 @@ namespace Player
         /// "&lt;model&gt;_base"), which is animated.</summary>
         public static void BuildPrefab(string path, GameObject prefab)
         {
+            HudBarPrefab(path, prefab);
             if (!path.StartsWith("Prefabs/Character/") && !path.StartsWith("Prefabs/Monster/")) return;
             prefab.transform.Find("v_hud");
             if (!path.StartsWith("Prefabs/Character/")) return;
