@@ -267,6 +267,7 @@ namespace Player
         {
             // an NPC's name bar: the bar script sits under the root that follows the NPC (the root goes with the NPC)
             if (path == "Prefabs/InteractiveBar") prefab.transform.Find("Bar").gameObject.AddComponent(FindType("InteractiveBar"));
+            HudBarPrefab(path, prefab);
             if (!path.StartsWith("Prefabs/Character/") && !path.StartsWith("Prefabs/Monster/")) return;
             prefab.transform.Find("v_hud");
             if (!path.StartsWith("Prefabs/Character/")) return;
