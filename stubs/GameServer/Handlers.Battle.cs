@@ -68,6 +68,7 @@ namespace StandInServer
             }
 
             bool win = SendFight(s, role.Name, (int)role.Level, Str(group, "name"), groupLevel, members, attackers, defenders);
+            role.LastFightWon = win;
 
             var fin = new CMD_FIGHT_FINSC { m_bResult = (byte)(win ? 1 : 0), m_dwAwardItem = new Item[0], m_failPrompt = (ushort)(win ? 0 : 1) };
             if (win)
@@ -134,9 +135,6 @@ namespace StandInServer
                     }
                 }
             }
-            bool win = defenders.All(f => f.Hp <= 0);
-            role.LastFightWon = win;
-
             s.Send(FightMembers, new CMD_FIGHT_MEMBERSC
             {
                 m_szAttackName = Encoding.UTF8.GetBytes(attackName), m_szAttackName_arraylen = (short)Encoding.UTF8.GetByteCount(attackName),
