@@ -19,6 +19,7 @@ namespace Player
             if (page.transform.Find("Table").GetComponents(FindType("GoalTable")).Length == 0)
             {
                 AddComponents(page.transform.Find("Table").gameObject, new[] { "GoalTable MaxColumns=2 MaxRows=3" });
+                Object.DestroyImmediate(page.transform.Find("Table/CellObject").gameObject);   // the blank filled in for the field
                 Set(page.transform.Find("Table").GetComponent(FindType("GoalTable")), "CellObject", cell);
             }
             Component pages = goals.Find("Pages").GetComponent(FindType("GoalPages"));
