@@ -104,7 +104,7 @@ namespace Player
         static void WorldMapContent(GameObject root)
         {
             Child(root, "QuickQuest", "QuickQuestController");   // the HUD's quest tracker
-            var block = QuestBlock(root, "WorldMap", "WorldMapView", "UIBlock");
+            var block = Child(root, "WorldMap", "WorldMapView", "UIBlock Opened=False");   // awake and closed: the notices ask for its view
             var view = block.GetComponent<WorldMapView>();
             int[] maps = { 0, 2, 3, 11 };
             for (int i = 0; i < maps.Length; i++)

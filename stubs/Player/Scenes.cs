@@ -159,8 +159,8 @@ namespace Player
                     Toggle(root, "MasterInfo/Crystal", "Recharge");
                     ItemsContent(root);
                     SocialContent(root);
+                    QuestsContent(root);   // before the shops', which add the world map only where it is missing
                     ShopsContent(root);
-                    QuestsContent(root);
                     HeroesContent(root);
                     BattleContent(root);
                     RewardsContent(root);
