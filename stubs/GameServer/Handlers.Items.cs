@@ -482,12 +482,12 @@ namespace StandInServer
         static void OnTattooSoulInfo(Session s, byte[] msg, int len)
         {
             var souls = new List<SoulInfo>();
-            for (int i = 0; i < World.SoulSlots; i++)
+            for (int i = 0; i < World.SoulSlots && s.Role != null; i++)
                 if (s.Role.Souls[i] != 0) souls.Add(new SoulInfo { m_bPos = (byte)i, m_dwSoulID = s.Role.Souls[i] });
             s.Send(TattooInfo, new CMD_TATTOO_INFOSC
             {
                 m_wInfoReason = 0, m_bCurCatcherID = 1, m_curSouls = souls.ToArray(), m_curSouls_arraylen = (short)souls.Count,
-                m_dwSoulForce = s.Role.Attr[(int)CONSTANT.LIFEATT_SOULFORCE],
+                m_dwSoulForce = s.Role != null ? s.Role.Attr[(int)CONSTANT.LIFEATT_SOULFORCE] : 0,
             });
         }
 
