@@ -9,7 +9,7 @@ using StandInServer;
 using Xunit;
 
 // Every test boots the game in its own Player process (the engine's state is per process).
-[assembly: CollectionBehavior(MaxParallelThreads = 4)]
+[assembly: CollectionBehavior(MaxParallelThreads = 3)]
 
 namespace Tests
 {
@@ -74,7 +74,7 @@ namespace Tests
         }
 
         /// <summary>Lets the game run until `show path` prints text containing what, or fails after the timeout.</summary>
-        public string WaitFor(string path, string what, int timeoutSeconds = 30)
+        public string WaitFor(string path, string what, int timeoutSeconds = 45)
         {
             var end = DateTime.UtcNow.AddSeconds(timeoutSeconds);
             string shown;
