@@ -126,6 +126,7 @@ namespace Tests
                 game.Run("click " + Map + "/AutoDoAll/btnStart");
                 game.WaitFor(Map + "/AutoDoAll/coin", "\"20\"");
                 game.WaitFor("GUI/MainUI/MasterInfo/Strenth", "\"95\"");
+                game.WaitFor(Map + "/AutoDoAll", "btnFinish");   // shown once the sweep's countdown has run out
                 game.Run("click " + Map + "/AutoDoAll/btnFinish");
                 game.WaitFor("GUI/MainUI/MasterInfo/Coin", "\"1020\"");
             }
