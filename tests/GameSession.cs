@@ -87,6 +87,12 @@ namespace Tests
             return shown;
         }
 
+        /// <summary>Lets the game run until its log holds the text (e.g. "In main city state entered."), at most the timeout.</summary>
+        public void WaitForLog(string text, int timeoutSeconds = 30)
+        {
+            for (var end = DateTime.UtcNow.AddSeconds(timeoutSeconds); !Log.Contains(text) && DateTime.UtcNow < end; ) Run("wait 0.2");
+        }
+
         public void Dispose()
         {
             try { _player.StandardInput.WriteLine("quit"); _player.StandardInput.Close(); } catch { }

@@ -40,7 +40,7 @@ namespace Tests
             game.Run("click " + Main + "/StartButton");
             game.WaitFor(UI + "MasterInfo", "Lv. 16");
             // the city map is entered after the master shows (the master is made again then); act after that
-            for (var end = DateTime.UtcNow.AddSeconds(30); !game.Log.Contains("In main city state entered.") && DateTime.UtcNow < end; ) game.Run("wait 0.2");
+            game.WaitForLog("In main city state entered.");
         }
 
         static T Read<T>(GameSession game, Func<World, T> f) { return game.Server.WithWorld(f); }

@@ -34,7 +34,7 @@ namespace Tests
             game.Run("click " + Main + "/StartButton");
             game.WaitFor(UI + "MasterInfo", "Lv. 1");
             // the master is made again when the city map is entered (12902); its attributes are read after that
-            for (var end = DateTime.UtcNow.AddSeconds(30); !game.Log.Contains("In main city state entered.") && DateTime.UtcNow < end; ) game.Run("wait 0.2");
+            game.WaitForLog("In main city state entered.");
             return role;
         }
 

@@ -33,6 +33,7 @@ namespace Tests
             game.WaitFor(Main, "Welcome, qa@mail.test");
             game.Run("click " + Main + "/StartButton");
             game.WaitFor("GUI/MainUI/MasterInfo", "Lv. " + level);
+            game.WaitForLog("In main city state entered.");
             return role;
         }
 

@@ -36,7 +36,7 @@ namespace Tests
             game.WaitFor(Main, "Welcome, bob@mail.test");
             game.Run("click " + Main + "/StartButton");
             game.WaitFor("GUI/MainUI/MasterInfo", "Lv. 1");
-            for (int i = 0; i < 100 && !game.Log.Contains("In main city state entered."); i++) game.Run("wait 0.2");
+            game.WaitForLog("In main city state entered.");
             return role;
         }
 

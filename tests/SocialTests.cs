@@ -37,6 +37,7 @@ namespace Tests
             game.WaitFor(Main, "Welcome, " + account);
             game.Run("click " + Main + "/StartButton");
             game.WaitFor(UI + "MasterInfo", "Lv. " + level);
+            game.WaitForLog("In main city state entered.");
         }
 
         // Job 47: a line said on the world channel comes back from the chat port to everyone on it; an empty
