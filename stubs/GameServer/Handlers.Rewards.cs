@@ -1,5 +1,5 @@
 // Stand-in for the game's servers: daily sign-in and welfare (MsgCode.MSG_BENEFIT_*), the seven-day gift (12310/12311),
-// daily goals (19010) and past-activity rewards (14606): per-role dates and counters, rewards from the client's own
+// and past-activity rewards (14606): per-role dates and counters, rewards from the client's own
 // BenefitData rows, paid into the role's attributes and pushed as the real server does.
 using System;
 using System.Collections.Generic;
@@ -25,7 +25,6 @@ namespace StandInServer
             s.MainHandlers[CProto.Protocol.CMD_NEW_REWARD_GETCS] = OnNewRewardGet;
             s.MainHandlers[19003] = OnBulletinText;
             s.MainHandlers[CProto.Protocol.CMD_MESSAGE_DELCS] = OnMessageDel;
-            s.MainHandlers[(ushort)CNET_CSCmd.CMD_ENLIVEN_QUEST_QUERYCS] = OnDailyGoals;
             s.MainHandlers[14606] = OnDelayedRewards;
             s.MainHandlers[(ushort)SERVER_CMD.PLAYER_REMOVEROLE] = OnRemoveRole;
             s.MainHandlers[(ushort)SERVER_CMD.REG_PHONE] = OnRegPhone;
@@ -372,20 +371,6 @@ namespace StandInServer
             if (s.Role == null) return;
             int removed = s.Role.Messages.RemoveAll(m => m.Id == cs.m_dwMessageID);
             s.Send(CProto.Protocol.CMD_MESSAGE_DELSC, new CMD_MESSAGE_DELSC { m_dwMessageID = cs.m_dwMessageID, m_dwResult = removed > 0 ? 0 : 1 });
-        }
-
-        /// <summary>19010: the daily goals of DailyEnlivenQuestData, available from their level, none done yet (their
-        /// availability also opens functions, e.g. goal 24 the forge's inlay button).</summary>
-        static void OnDailyGoals(Session s, byte[] msg, int len)
-        {
-            var goals = new List<SDailyQuest>();
-            foreach (var row in World.TableRows("DailyEnlivenQuestData").Values)
-                goals.Add(new SDailyQuest { m_uiID = (uint)World.Field(row, "ID"), m_uiCompNums = (uint)World.Field(row, "upperLimit"),
-                    m_uiAvailable = s.Role.Level >= World.Field(row, "level") ? 1u : 0u });
-            s.Send((ushort)CNET_CSCmd.CMD_ENLIVEN_QUEST_QUERYSC, new CMD_ENLIVEN_QUEST_QUERYSC
-            {
-                m_aDailyQuestList = goals.ToArray(), m_aDailyQuestList_arraylen = (short)goals.Count, m_aDailyAwardList = new SDailyAward[0],
-            });
         }
 
         /// <summary>14606: no past activities to take rewards from.</summary>
