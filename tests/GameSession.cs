@@ -9,7 +9,7 @@ using StandInServer;
 using Xunit;
 
 // Every test boots the game in its own Player process (the engine's state is per process).
-[assembly: CollectionBehavior(MaxParallelThreads = 3)]
+[assembly: CollectionBehavior(MaxParallelThreads = 2)]
 
 namespace Tests
 {

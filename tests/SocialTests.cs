@@ -69,12 +69,15 @@ namespace Tests
                 GiveRole(game, "cid@mail.test", "Cidney");
                 EnterCity(game, "bob@mail.test");
                 game.Run("click " + UI + "btn_friend");
+                game.WaitFor(UI + "RelationshipUI", "AddBtn");
                 game.Run("click " + UI + "RelationshipUI/AddBtn");
+                game.WaitFor(UI + "RelationshipUI/relationshipBox", "NameInput");
                 game.Run("type " + UI + "RelationshipUI/relationshipBox/NameInput Nobody");
                 game.Run("click " + UI + "RelationshipUI/relationshipBox/OK");
                 game.WaitFor(Notice, "There is no such player.");
                 game.Run("click " + Notice + "/MessageBox/BtnYes");
                 game.Run("click " + UI + "RelationshipUI/AddBtn");
+                game.WaitFor(UI + "RelationshipUI/relationshipBox", "NameInput");
                 game.Run("type " + UI + "RelationshipUI/relationshipBox/NameInput Cidney");
                 game.Run("click " + UI + "RelationshipUI/relationshipBox/OK");
                 game.WaitFor(UI + "RelationshipUI/playerList", "Cidney");
