@@ -98,6 +98,7 @@ namespace Player
                 case "type":
                     var go = path == null ? null : FindPath(path);
                     if (go == null || !go.activeInHierarchy) { Console.WriteLine("no active object " + path); break; }
+                    Host.StartPending();   // input comes in a frame's Update, after its Starts
                     if (verb == "click") UICamera.Tap(go);
                     else
                     {

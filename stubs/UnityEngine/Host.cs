@@ -72,10 +72,8 @@ namespace UnityEngine
         public static void Frame(float deltaSeconds)
         {
             Time.Advance(deltaSeconds);
-            FlushPending();
+            StartPending();
             var list = behaviours.ToList();
-            foreach (var b in list)
-                if (!b.started && Runs(b)) StartScript(b);
             foreach (var b in list)
                 if (b.started && Runs(b)) Messages.Call(b, "Update");
             RunInvokes();
@@ -84,6 +82,14 @@ namespace UnityEngine
             foreach (var b in list)
                 if (b.started && Runs(b)) Messages.Call(b, "LateUpdate");
             EndOfFrame();
+        }
+
+        /// <summary>Starts the scripts not yet started, as the engine does before any Update (and so before input) of a frame.</summary>
+        public static void StartPending()
+        {
+            FlushPending();
+            foreach (var b in behaviours.ToList())
+                if (!b.started && Runs(b)) StartScript(b);
         }
 
         static bool Runs(MonoBehaviour b) { return !b.destroyed && b.enabled && b.awoken && b.gameObject.activeInHierarchy; }
