@@ -125,5 +125,44 @@ namespace Tests
                 Assert.Equal("Bobby", game.Server.WithWorld(w => cid.ArenaRecords[0].Rival));
             }
         }
+
+        // Job 46: a guild leader opens the guild battle from the handbook; the world map in its PvP mode offers a map
+        // another guild holds; a bid its julong can't pay gets the game's notice, a bid it can is paid and listed.
+        [Fact]
+        public void TerritoryBid()
+        {
+            const string Hud = "GUI/CharacterHUDRoot";
+            using (var game = new GameSession())
+            {
+                Role cid = GiveRole(game, "cid@mail.test", "Cidney", level: 30);
+                Role bob = GiveRole(game, "bob@mail.test", "Bobby", level: 30);
+                Gang dragons = game.Server.WithWorld(w =>
+                {
+                    w.Territories[10103].Owner = w.CreateGang(cid, "Wolves").Id;
+                    Gang g = w.CreateGang(bob, "Dragons");
+                    g.Julong = 500;
+                    return g;
+                });
+                EnterCity(game, "bob@mail.test", "30");
+                game.Run("click " + UI + "WarpCity");
+                game.WaitFor(UI + "BibleUI/FunctionPanel/Cell8", "Guild Battle");
+                game.Run("click " + UI + "BibleUI/FunctionPanel/Cell8");
+                game.WaitFor(Hud, "Misty Vale");   // the bars over the maps the guild may bid for
+                game.Run("click " + UI + "WorldMap/MapTile3");
+                game.WaitFor(UI + "WorldMap/CompeteBox/BidLabel", "200");
+                game.Run("type " + UI + "WorldMap/CompeteBox/CountInput 900");
+                game.Run("click " + UI + "WorldMap/CompeteBox/OK");
+                game.WaitFor(Notice, "the guild must hold that many julong");
+                game.Run("type " + UI + "WorldMap/CompeteBox/CountInput 250");
+                game.Run("click " + UI + "WorldMap/CompeteBox/OK");
+                game.WaitFor(Notice, "Your bid is placed.");
+                game.WaitFor(Hud, "JulongLabel  \"250\"");
+                game.Run("click " + UI + "WorldMap/BiddingBtn");
+                game.Run("click " + UI + "BiddingUI/Tab1");
+                string row = game.WaitFor(UI + "BiddingUI/List", "Defend  \"Wolves\"");
+                Assert.Contains("Attack  \"Dragons\"", row);
+                Assert.Equal(250, game.Server.WithWorld(w => dragons.Julong));
+            }
+        }
     }
 }

@@ -2,6 +2,7 @@
 // from the in-memory world with the client's own CProto classes.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using CProto;
 
@@ -29,6 +30,9 @@ namespace StandInServer
             s.MainHandlers[(ushort)CON_SSIDDEF.CMD_SSID_GANG_LEAVECS] = OnGangLeave;
             s.MainHandlers[(ushort)CON_SSIDDEF.CMD_SSID_GANG_DONATECS] = OnGangDonate;
             s.MainHandlers[(ushort)CON_SSIDDEF.CMD_SSID_GANG_INFOCS] = OnGangInfo;
+            // territory war (in place of the login's empty answer)
+            s.MainHandlers[Ids.GangBidMap] = OnTerritories;
+            s.MainHandlers[18013] = OnTerritoryBid;
             // arena
             s.MainHandlers[(ushort)theDungeonMannager.DUNGEON_MSG.MSG_GETTOPRANK_INFO_CS] = OnArenaTop;
             s.MainHandlers[(ushort)ARENA_MSG.MSG_GETMYARENA_INFO_CS] = OnArenaMine;
@@ -452,6 +456,51 @@ namespace StandInServer
             Gang g;
             if (s.World.Gangs.TryGetValue(cs.m_dwGangId, out g))
                 s.Send((ushort)CON_SSIDDEF.CMD_SSID_GANG_INFOSC, new CMD_SSID_GANG_INFOSC { m_stGang = ToBrief(s.World, g) });
+        }
+
+        // ---- territory war ----
+
+        /// <summary>18014: the stage and every map with its holder, challenger and bid.</summary>
+        static void OnTerritories(Session s, byte[] msg, int len)
+        {
+            var maps = new List<MapData>();
+            foreach (Territory t in s.World.Territories.Values)
+                maps.Add(new MapData { m_dwMapID = t.MapId, m_dwOwnerGangID = t.Owner, m_dwChallengeGangID = t.Challenger, m_dwBid = (uint)t.Bid });
+            s.Send(Ids.GangBidMap, new CMD_SSID_GANG_BID_MAPSC { m_stBidMap = new GangMaps
+            {
+                m_dwMapStat = s.World.TerritoryState, m_stMaps = maps.ToArray(), m_stMaps_arraylen = (short)maps.Count,
+            } });
+        }
+
+        /// <summary>
+        /// 18013: a guild's bid for a map, paid from its julong; the guild it outbids gets its bid back. Results (the
+        /// client's notices): 4 no bidding now (fighting, not the leader in the bidding stage, its own map), 1 the guild
+        /// bids for another map already, 2 too few julong or not above the standing bid.
+        /// </summary>
+        static void OnTerritoryBid(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_SSID_GANG_BIDCS();
+            cs.Decode(ref msg, 0, len);
+            World w = s.World;
+            Gang g = w.GangOf(s.Role);
+            Territory t;
+            w.Territories.TryGetValue(cs.m_dwMapID, out t);
+            var sc = new CMD_SSID_GANG_BIDSC();
+            if (t == null || g == null || w.TerritoryState == 1 || (w.TerritoryState == 0 && g.LeaderId != s.Role.RoleId) || t.Owner == g.Id)
+                sc.m_dwResult = 4;
+            else if (w.Territories.Values.Any(x => x != t && x.Challenger == g.Id))
+                sc.m_dwResult = 1;
+            else if (cs.m_dwBids <= Math.Max(t.Bid, t.BaseBid) || g.Julong < cs.m_dwBids)
+                sc.m_dwResult = 2;
+            else
+            {
+                Gang outbid;
+                if (w.Gangs.TryGetValue(t.Challenger, out outbid)) outbid.Julong += t.Bid;
+                g.Julong -= cs.m_dwBids;
+                t.Challenger = g.Id;
+                t.Bid = cs.m_dwBids;
+            }
+            s.Send(18013, sc);
         }
 
         // ---- arena ----

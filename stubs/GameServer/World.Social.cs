@@ -36,8 +36,24 @@ namespace StandInServer
         public readonly Dictionary<uint, int> Contribution = new Dictionary<uint, int>();
     }
 
+    /// <summary>A map of the guild territory war (GangbidData id): its holder, the guild bidding for it and the bid.</summary>
+    public class Territory
+    {
+        public uint MapId, Owner, Challenger;
+        public int BaseBid, Bid;
+    }
+
     public partial class World
     {
+        /// <summary>The war's stage (0 bidding, ARMYGROUP_STATE 1 fighting, 2 rest) and its maps (GangbidData ids, base bids).</summary>
+        public int TerritoryState;
+        public readonly Dictionary<uint, Territory> Territories = new Dictionary<uint, Territory>
+        {
+            { 10102, new Territory { MapId = 10102, BaseBid = 100 } },
+            { 10103, new Territory { MapId = 10103, BaseBid = 200 } },
+            { 10111, new Territory { MapId = 10111, BaseBid = 300 } },
+        };
+
         public const int AttrContribution = 38, AttrJulong = 51;
         /// <summary>Copper a guild costs to found (AGInfoView.CreateCondition asks for as much).</summary>
         public const uint GangPrice = 1000000;

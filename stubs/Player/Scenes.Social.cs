@@ -65,5 +65,18 @@ namespace Player
             RowPrefab(root, "ArenaUI/topListObj", "TopList", "HeroInfoPrefab");
             RowPrefab(root, "ArenaUI/recordList", "RecordList", "recordPrefab");
         }
+
+        /// <summary>The guild territory war on the world map: the bid box over a map, the bidding screen's list and rules.</summary>
+        static void TerritoryContent(GameObject root)
+        {
+            AddComponents(root.transform.Find("WorldMap/CompeteBox").gameObject, new[] { "CompeteBiddingBox" });
+            Tap(root, "WorldMap/CompeteBox/OK", "WorldMap/CompeteBox", "OnOK");
+            Toggle(root, "WorldMap/BiddingBtn", "BiddingUI");
+            Block(root, "BiddingUI", false, "UIBlock", "BiddingView");
+            Tap(root, "BiddingUI/Tab1", "BiddingUI", "SwitchState1");
+            RowPrefab(root, "BiddingUI/List", "BiddingList", "BiddingItem");
+            // a map's bar stays over its tile: the stand-in's tiles lie in no camera's view
+            ((GameObject)Resources.Load("Prefabs/WorldMapBar")).GetComponent<UIFollowTarget>().disableIfInvisible = false;
+        }
     }
 }
