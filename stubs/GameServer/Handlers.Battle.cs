@@ -146,8 +146,8 @@ namespace StandInServer
             return defenders.All(f => f.Hp <= 0);
         }
 
-        /// <summary>The arena's fight: the challenger's role against the rival's role (no awards).</summary>
-        static void SendRoleFight(Session s, Role me, Role rival)
+        /// <summary>The arena's fight: the challenger's role against the rival's role (no awards); true when the challenger wins.</summary>
+        static bool SendRoleFight(Session s, Role me, Role rival)
         {
             var members = new FightObject[18];
             for (int i = 0; i < members.Length; i++) members[i] = new FightObject();
@@ -157,6 +157,7 @@ namespace StandInServer
             members[13] = RoleMember(rival, 13, defenders);
             bool win = SendFight(s, me.Name, (int)me.Level, rival.Name, (int)rival.Level, members, attackers, defenders);
             s.Send(FightResult, new CMD_FIGHT_FINSC { m_bResult = (byte)(win ? 1 : 0), m_dwAwardItem = new Item[0], m_failPrompt = (ushort)(win ? 0 : 1) });
+            return win;
         }
 
         /// <summary>Use type 1 spends a skip item (the client checked the bag), 2 spends gold: 2 answers "not enough gold".</summary>

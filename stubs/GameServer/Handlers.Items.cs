@@ -1,7 +1,7 @@
 // Stand-in for the game's servers: items and equipment — the bag and the tattoo bag (14001/14002 pushed at enter,
 // sort, extend 14005/14006, move/wear 14007, use 14008, destroy 14009, container changes 14000), forge 14011,
-// crafting 14012, gem sockets (COMMANDS.MOSAIC_AVAIL/PLACE), tattoo upgrade 14013, the soul works 14301→14307, and the
-// wing (19050–19052).
+// crafting 14012, gem sockets (COMMANDS.MOSAIC_AVAIL/PLACE), tattoo upgrade 14013, the soul works 14301→14307, the
+// wing (19050–19052), and the gem fragments: counts and combining (15205/15206), the raid list and raids (15201–15204).
 using System;
 using System.Collections.Generic;
 using System.Text.Json;
@@ -32,6 +32,10 @@ namespace StandInServer
             s.MainHandlers[TattooCatch] = OnTattooCatch;
             s.MainHandlers[CProto.Protocol.CMD_MIRACLE_WING_STRENGTHENCS] = OnWingStrengthen;
             s.MainHandlers[CProto.Protocol.CMD_MIRACLE_WING_UPGRADECS] = OnWingUpgrade;
+            s.MainHandlers[(ushort)COMMANDS.RB_GEM_CNTCS] = (x, m, l) => SendPieces(x);
+            s.MainHandlers[(ushort)COMMANDS.RB_GEM_COMBINECS] = OnPieceCombine;
+            s.MainHandlers[(ushort)COMMAND.CMD_ROB_REFRESH_LIST] = OnRobList;
+            s.MainHandlers[(ushort)COMMAND.CMD_ROB_FIGHT] = OnRobFight;
         }
 
         /// <summary>At enter-game: the bag, the worn equipment and tattoos, the tattoo bag and the wing.</summary>
@@ -49,6 +53,7 @@ namespace StandInServer
             var bag = new CMD_ROLE_TATTOOBAGSC { m_stData = BagData(role.TattooBag, role.TattooBagSize) };
             s.Send(TattooBag, bag);
             SendWing(s);
+            SendRobInfo(s);
         }
 
         static readonly int[] WearSlotsAll = { 0, 1, 2, 3, 4, 5 }, TattooSlotsAll = { 0, 1, 2, 3, 4, 5, 6, 7 };
@@ -585,6 +590,72 @@ namespace StandInServer
             }
             else return 1;
             return 0;
+        }
+
+        // ---- gem fragments and raids ----
+
+        static void SendPieces(Session s)
+        {
+            int[] p = s.Role.Pieces;
+            s.Send((ushort)COMMANDS.ROB_GEM_CNTSC, new CMD_ROB_GEM_CNTSC { m_dwGreenGemCnt = p[0], m_dwBlueGemCnt = p[1], m_dwPurpleGemCnt = p[2], m_dwGoldGemCnt = p[3], m_dwOrangeGemCnt = p[4], m_dwRedGemCnt = p[5] });
+        }
+
+        /// <summary>15204: raids made and allowed; PiecesPerGem fragments of each colour make one gem.</summary>
+        static void SendRobInfo(Session s)
+        {
+            const uint n = World.PiecesPerGem;
+            s.Send((ushort)COMMAND.CMD_ROB_INFO, new CMD_ROB_INFOSC { m_dwRobCnt = s.Role.Robs, m_dwRobMaxCnt = World.MaxRobs, m_dwGemGreenCombine = n, m_dwGemBlueCombine = n, m_dwGemPurpleCombine = n, m_dwGemGoldCombine = n, m_dwGemOrangeCombine = n, m_dwGemRedCombine = n });
+        }
+
+        /// <summary>15206: PiecesPerGem fragments of the colour become its gem (RefineData key colour+2's item) in the bag;
+        /// result 0 done, 1 too few fragments or no room. Then the counts (15205).</summary>
+        static void OnPieceCombine(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_ROB_GEM_COMBINECS>(msg, len);
+            Role role = s.Role;
+            JsonElement gem;
+            List<int> placed = null;
+            if (cs.m_dwGemType < 6 && role.Pieces[cs.m_dwGemType] >= World.PiecesPerGem && World.TableRows("RefineData").TryGetValue((int)cs.m_dwGemType + 2, out gem))
+                placed = s.World.Place(role.Bag, role.BagSize, World.Field(gem, "ItemID"), 1);
+            if (placed != null) role.Pieces[cs.m_dwGemType] -= World.PiecesPerGem;
+            s.Send((ushort)COMMANDS.ROB_GEM_COMBINESC, new CMD_ROB_GEM_COMBINESC { m_dwResult = placed != null ? 0 : 1 });
+            if (placed != null) SendChange(s, World.ContainerBag, 0, role.Bag, placed);
+            SendPieces(s);
+        }
+
+        /// <summary>15201: up to five other roles holding fragments of that colour, with the raider's chance (higher level, better).</summary>
+        static void OnRobList(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_ROB_REFRESH_LISTCS>(msg, len);
+            Role me = s.Role;
+            me.RobGemType = Math.Min(cs.m_dwGemType, 5u);
+            var list = new List<RobRole>();
+            foreach (Role r in s.World.AllRoles())
+                if (r != me && r.Pieces[me.RobGemType] > 0 && list.Count < 5)
+                {
+                    byte[] name = System.Text.Encoding.UTF8.GetBytes(r.Name);
+                    list.Add(new RobRole { m_szName = name, m_szName_arraylen = (short)name.Length, m_baseID = (ushort)r.BaseId, m_bLevel = (byte)r.Level, m_RoleID = r.RoleId,
+                        m_nSuRate = (uint)Math.Max(5, Math.Min(95, 50 + 10 * ((int)me.Level - (int)r.Level))) });
+                }
+            s.Send((ushort)COMMAND.CMD_ROB_REFRESH_LIST, new CMD_ROB_REFRESH_LISTSC { m_arrList = list.ToArray(), m_arrList_arraylen = (short)list.Count });
+        }
+
+        /// <summary>15202: a raid on a listed role while raids are left: the answer (the client goes to battle), the two
+        /// roles' fight, then the result (15203): a win takes one fragment of the listed colour; then the raid counts.</summary>
+        static void OnRobFight(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_ROB_FIGHTCS>(msg, len);
+            Role me = s.Role, rival = s.World.FindRole((uint)cs.m_dwRoleID);
+            if (rival == null || rival == me || me.Robs >= World.MaxRobs) return;
+            me.Robs++;
+            uint type = me.RobGemType;
+            s.Send((ushort)COMMAND.CMD_ROB_FIGHT, new CMD_ROB_FIGHTSC { m_dwGemType = type });
+            bool win = SendRoleFight(s, me, rival);
+            int got = win ? Math.Min(1, rival.Pieces[type]) : 0;
+            rival.Pieces[type] -= got;
+            me.Pieces[type] += got;
+            s.Send((ushort)COMMAND.CMD_ROB_FIGHT_RESULT, new CMD_ROB_FIGHT_RESULTSC { m_dwWin = win ? 1 : 0, m_dwGemType = type, m_dwRobCnt = got });
+            SendRobInfo(s);
         }
     }
 }

@@ -31,6 +31,9 @@ namespace StandInServer
         public readonly ushort[] Souls = new ushort[World.SoulSlots];
         public byte WingId, WingStar;
         public ushort WingMerit;
+        /// <summary>Gem fragments by colour (green … red, the wire's gem type), raids made, the colour last listed.</summary>
+        public readonly int[] Pieces = new int[6];
+        public uint Robs, RobGemType;
 
         public PackItem[] WornBy(uint roleId)
         {
@@ -49,7 +52,7 @@ namespace StandInServer
 
     public partial class World
     {
-        public const int MaxBag = 60, MaxTattooBag = 20, WearSlots = 6, TattooSlots = 8, MaxStack = 99, SoulSlots = 36;
+        public const int MaxBag = 60, MaxTattooBag = 20, WearSlots = 6, TattooSlots = 8, MaxStack = 99, SoulSlots = 36, MaxRobs = 10, PiecesPerGem = 5;
         public const byte ContainerBag = 1, ContainerWear = 2, ContainerTattoo = 3, ContainerTattooBag = 4;
         private uint _nextObjectId = 700001;
 

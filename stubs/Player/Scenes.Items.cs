@@ -101,6 +101,37 @@ namespace Player
             }
             Tap(root, "EquipForge/InlayButton", "EquipForge", "OpenInlayUI");
 
+            // Gem upgrade (the inlay screen's upgrade button): the fragment rows (a prefab: a tap on the fragment opens the
+            // raid, its button combines), the bag gems' cells (a pick goes to the panel) and the upgrade button.
+            Tap(root, "InlayUI/DiamondUpgradeBtn", "InlayUI", "OnAssembleDiamond");
+            RowTemplate(root, "DiamondUpgradeUI/PiecePanel", "PieceComPanel", "AssembleItemPrefab", "PieceComItem");
+            var piece = (GameObject)Resources.Load("Prefabs/UI/PieceComItem");
+            Tap(piece, "LowIcon", "", "OnPieceClick");
+            Tap(piece, "ComBtn", "", "OnAssembleClick");
+            Child(piece.transform.Find("ComBtn").gameObject, "Label", "UILabel");
+            var diamPanel = root.transform.Find("DiamondUpgradeUI/DiamPanel");
+            var gemTable = CellTemplate(diamPanel.Find("Table"), "DiamondCell", "IconCell", 4, 2);
+            var gemCell = ((GameObject)gemTable.GetType().GetField("CellObject").GetValue(gemTable)).GetComponent(FindType("IconCell"));
+            Object.DestroyImmediate(gemCell.transform.Find("EventReceiver").gameObject);
+            Set(gemCell, "EventReceiver", diamPanel.gameObject);
+            Tap(root, "DiamondUpgradeUI/DiamPanel/ComBtn", "DiamondUpgradeUI/DiamPanel", "OnAssembleClick");
+            Child(diamPanel.Find("ComBtn").gameObject, "Label", "UILabel");
+
+            // The raid (a full screen: it comes back after its fight): six colour tabs, the rivals' and the records' row templates (prefabs), the refresh button.
+            var snatching = root.transform.Find("SnatchingUI");
+            Set(snatching.GetComponent(FindType("UIBlock")), "Stack", System.Enum.Parse(FindType("UIStack+StackName"), "FullScreen"));
+            var tabs = System.Array.CreateInstance(FindType("SnatchingTab"), 6);
+            for (int i = 0; i < 6; i++)
+            {
+                var tab = Child(snatching.Find("Tabs").gameObject, "Tab" + (i + 1), "SnatchingTab").GetComponent(FindType("SnatchingTab"));
+                Set(tab, "Diamond", System.Enum.ToObject(FindType("Assets.GameLogic.GameModules.InlayModule.DiamondType"), i + 1));
+                tabs.SetValue(tab, i);
+            }
+            Set(snatching.GetComponent(FindType("SnatchingUI")), "Tabs", tabs);
+            RowTemplate(root, "SnatchingUI/CompetitorList", "SnatchingCompetitorList", "CompetitorPrefab", "SnatchingCompetitor");
+            RowTemplate(root, "SnatchingUI/RecordList", "SnatchingRecordList", "RecordPrefab", "SnatchingRecord");
+            Tap(root, "SnatchingUI/RefreshBtn", "SnatchingUI", "OnRefreshClick");
+
             // Soul catching: the catchers' cells (icon and cost) in the catcher table, the works' 6 x 6 soul cells; catch
             // buttons.
             var catcher = root.transform.Find("SoulCatch/catcherView");
