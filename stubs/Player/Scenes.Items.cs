@@ -31,6 +31,18 @@ namespace Player
             Set(l, field, l.GetType().GetField(field).FieldType == typeof(GameObject) ? (object)prefab : c);
         }
 
+        /// <summary>A button's caption label, its first label (before the reason label, which goes after it).</summary>
+        static void Caption(Transform button)
+        {
+            Child(button.gameObject, "Label", "UILabel");
+            foreach (string reason in new[] { "ReasonBG", "ReasonLabel" })
+            {
+                var t = button.Find(reason);
+                t.parent = null;
+                t.parent = button;
+            }
+        }
+
         static void ItemsContent(GameObject root)
         {
             // The bag's page template (a prefab): a table of 4 x 5 bag cells; the bag opens with the character view.
@@ -108,14 +120,14 @@ namespace Player
             var piece = (GameObject)Resources.Load("Prefabs/UI/PieceComItem");
             Tap(piece, "LowIcon", "", "OnPieceClick");
             Tap(piece, "ComBtn", "", "OnAssembleClick");
-            Child(piece.transform.Find("ComBtn").gameObject, "Label", "UILabel");
+            Caption(piece.transform.Find("ComBtn"));
             var diamPanel = root.transform.Find("DiamondUpgradeUI/DiamPanel");
             var gemTable = CellTemplate(diamPanel.Find("Table"), "DiamondCell", "IconCell", 4, 2);
             var gemCell = ((GameObject)gemTable.GetType().GetField("CellObject").GetValue(gemTable)).GetComponent(FindType("IconCell"));
             Object.DestroyImmediate(gemCell.transform.Find("EventReceiver").gameObject);
             Set(gemCell, "EventReceiver", diamPanel.gameObject);
             Tap(root, "DiamondUpgradeUI/DiamPanel/ComBtn", "DiamondUpgradeUI/DiamPanel", "OnAssembleClick");
-            Child(diamPanel.Find("ComBtn").gameObject, "Label", "UILabel");
+            Caption(diamPanel.Find("ComBtn"));
 
             // The raid (a full screen: it comes back after its fight): six colour tabs, the rivals' and the records' row templates (prefabs), the refresh button.
             var snatching = root.transform.Find("SnatchingUI");
