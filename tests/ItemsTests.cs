@@ -210,6 +210,43 @@ namespace Tests
             }
         }
 
+        // Job 21: the inlay screen's gem upgrade combines five green fragments into a ruby; a tap on the fragment opens
+        // the raid, which lists the rival holding green ones; the raid's fight is won and takes one of hers.
+        [Fact]
+        public void RaidTakesFragment()
+        {
+            using (var game = new GameSession())
+            {
+                Role eve = null;
+                Role role = EnterWithRole(game, (w, r) =>
+                {
+                    r.Pieces[0] = 7;
+                    eve = w.CreateRole(w.GetOrCreateAccount("eve@mail.test"), 1, "Eve");
+                    eve.Pieces[0] = 3;
+                });
+                WearSword(game);
+                game.Run("click " + UI + "ButtonController/ForgeFunction");
+                game.WaitFor(UI + "EquipForge", "InlayButton");
+                game.Run("click " + UI + "EquipForge/InlayButton");
+                game.WaitFor(UI + "InlayUI", "DiamondUpgradeBtn");
+                game.Run("click " + UI + "InlayUI/DiamondUpgradeBtn");
+                const string green = UI + "DiamondUpgradeUI/PiecePanel/AssembleItemsTran/PieceComItem(Clone)#0";
+                game.WaitFor(green, "\"7\"");
+                game.Run("click " + green + "/ComBtn");
+                game.WaitFor("UIMsgCenter", "Fragments combined into a gem!");
+                game.WaitFor(green, "\"2\"");
+                Assert.Equal(3, game.Server.WithWorld(w => World.CountOf(role, 4)));
+                game.Run("click " + green + "/LowIcon");
+                game.WaitFor(UI + "SnatchingUI/CompetitorList", "Eve");
+                game.Run("click " + UI + "SnatchingUI/CompetitorList/SnatchingCompetitor(Clone)");
+                game.WaitFor(UI + "FightUI/WinContent", "btn_OK");
+                game.Run("click " + UI + "FightUI/WinContent/btn_OK");
+                game.WaitFor("UIMsgCenter", "You won and took 1 fragment(s) of Green gem!");
+                game.WaitFor(UI + "SnatchingUI/RecordList", "You beat Eve and took 1 fragment(s) of Green gem");
+                Assert.Equal(new[] { 3, 2 }, game.Server.WithWorld(w => new[] { role.Pieces[0], eve.Pieces[0] }));
+            }
+        }
+
         // Job 22: the soul works catch a soul for copper; it shows in the works' first cell.
         [Fact]
         public void CatcherCatchesSoul()
