@@ -263,6 +263,32 @@ namespace Tests
             }
         }
 
+        // Job 22: the soul works open the tattoo bag; its rune is put on the master; a second rune of the same kind is
+        // refused with the game's warning and stays in the bag.
+        [Fact]
+        public void RuneIsPutOnOnce()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game, (w, r) => w.Place(r.TattooBag, r.TattooBagSize, 8, 1));
+                game.Run("click " + UI + "ButtonController/TattooFunction");
+                game.WaitFor(UI + "SoulCatch/catcherView", "\"100\"");
+                game.Run("click " + UI + "SoulCatch/ToTattoo");
+                const string bag = UI + "TattooBag/BagPages/TattooBagPage(Clone)#0/Table/TattooBagCell(Clone)#";
+                const string worn = UI + "TattooBag/PageController/DragablePanel/PageContainer/MainInfoPanel/WearTable/WearTattooCell1";
+                game.WaitFor(bag + "1", "[item0008]");
+                game.Run("click " + bag + "0");
+                game.WaitFor(UI + "TextTip", "Put on");
+                game.Run("click " + UI + "TextTip/Button");
+                game.WaitFor(worn, "[item0008]");
+                game.Run("click " + bag + "1");
+                game.WaitFor(UI + "TextTip", "Put on");
+                game.Run("click " + UI + "TextTip/Button");
+                game.WaitFor("UIMsgCenter", "A tattoo of this kind is worn already.");
+                Assert.Equal(new[] { 8, 8 }, game.Server.WithWorld(w => new[] { (int)role.TattoosOf(role.RoleId)[0].BaseId, (int)role.TattooBag[1].BaseId }));
+            }
+        }
+
         // Job 23: the wing screen strengthens the wing with copper; it gains its first star.
         [Fact]
         public void WingGainsStar()

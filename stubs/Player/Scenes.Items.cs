@@ -161,6 +161,19 @@ namespace Player
             Tap(root, "SoulCatch/convertFunc", "SoulCatch", "OnConvertSoul");
             Tap(root, "SoulCatch/ToTattoo", "SoulCatch", "OnOpenTattooBag");
 
+            // Tattoo bag: a page of 4 x 5 tattoo cells (prefabs); one page per hero, the hero's tattoo panel first, with
+            // its eight worn-tattoo cells; the upgrade button.
+            var tattoo = root.transform.Find("TattooBag").GetComponent<TattooBagView>();
+            var tattooPage = (GameObject)Resources.Load("Prefabs/UI/TattooBagPage");
+            CellTemplate(tattooPage.transform.Find("Table"), "TattooBagCell", "TattooBagCell", 4, 5);
+            Point(tattoo.BagPages, "PageObject", tattooPage);
+            Object.DestroyImmediate(tattoo.PanelGrid);
+            tattoo.PanelGrid = Pages(tattoo.PageController, tattoo.MainInfoPanel);
+            var wornTattoos = tattoo.MainInfoPanel.AddComponent<CharactorTattooPanel>().WearTable;
+            wornTattoos.cells = new WearTattooCell[8];
+            for (int i = 0; i < 8; i++) wornTattoos.cells[i] = Child(wornTattoos.gameObject, "WearTattooCell" + (i + 1), "WearTattooCell").GetComponent<WearTattooCell>();
+            Tap(root, "TattooBag/UpgradeBtn", "TattooBag", "OnUpgradeTattoo");
+
             // Wings: five stars; copper and crystal strengthening, upgrade.
             var miracle = root.transform.Find("MiracleUI");
             var stars = new Transform[5];
