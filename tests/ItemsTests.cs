@@ -56,6 +56,17 @@ namespace Tests
             game.Run("click " + UI + "ButtonController/BagFunction");
         }
 
+        /// <summary>Wears the sword (the inlay screen wants a worn equipment) and opens gem upgrade from the inlay screen.</summary>
+        static void OpenGemUpgrade(GameSession game)
+        {
+            WearSword(game);
+            game.Run("click " + UI + "ButtonController/ForgeFunction");
+            game.WaitFor(UI + "EquipForge", "InlayButton");
+            game.Run("click " + UI + "EquipForge/InlayButton");
+            game.WaitFor(UI + "InlayUI", "DiamondUpgradeBtn");
+            game.Run("click " + UI + "InlayUI/DiamondUpgradeBtn");
+        }
+
         // Job 16: the bag the server pushes at enter-game opens from the main bag button; the slots past the
         // role's bag size are drawn locked.
         [Fact]
@@ -210,6 +221,23 @@ namespace Tests
             }
         }
 
+        // Job 20, gem upgrade: three rubies of the bag become a sapphire.
+        [Fact]
+        public void RubiesUpgradeToSapphire()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game, (w, r) => w.Place(r.Bag, r.BagSize, 4, 1));
+                OpenGemUpgrade(game);
+                const string panel = UI + "DiamondUpgradeUI/DiamPanel";
+                game.WaitFor(panel + "/ComBtn", "Combine");
+                game.Run("click " + panel + "/ComBtn");
+                game.WaitFor("UIMsgCenter", "Gems upgraded!");
+                game.WaitFor(panel + "/Table/DiamondCell(Clone)#1", "\"1\"");
+                Assert.Equal(new[] { 0, 1 }, game.Server.WithWorld(w => new[] { World.CountOf(role, 4), World.CountOf(role, 12) }));
+            }
+        }
+
         // Job 21: the inlay screen's gem upgrade combines five green fragments into a ruby; a tap on the fragment opens
         // the raid, which lists the rival holding green ones; the raid's fight is won and takes one of hers.
         [Fact]
@@ -224,12 +252,7 @@ namespace Tests
                     eve = w.CreateRole(w.GetOrCreateAccount("eve@mail.test"), 1, "Eve");
                     eve.Pieces[0] = 3;
                 });
-                WearSword(game);
-                game.Run("click " + UI + "ButtonController/ForgeFunction");
-                game.WaitFor(UI + "EquipForge", "InlayButton");
-                game.Run("click " + UI + "EquipForge/InlayButton");
-                game.WaitFor(UI + "InlayUI", "DiamondUpgradeBtn");
-                game.Run("click " + UI + "InlayUI/DiamondUpgradeBtn");
+                OpenGemUpgrade(game);
                 const string green = UI + "DiamondUpgradeUI/PiecePanel/AssembleItemsTran/PieceComItem(Clone)#0";
                 game.WaitFor(green, "\"7\"");
                 game.Run("click " + green + "/ComBtn");

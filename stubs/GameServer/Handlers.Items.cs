@@ -1,7 +1,7 @@
 // Stand-in for the game's servers: items and equipment — the bag and the tattoo bag (14001/14002 pushed at enter,
 // sort, extend 14005/14006, move/wear 14007, use 14008, destroy 14009, container changes 14000), forge 14011,
 // crafting 14012, gem sockets (COMMANDS.MOSAIC_AVAIL/PLACE), tattoo upgrade 14013, the soul works 14301→14307, the
-// wing (19050–19052), and the gem fragments: counts and combining (15205/15206), the raid list and raids (15201–15204).
+// wing (19050–19052), gem upgrade (14025), and the gem fragments: counts and combining (15205/15206), the raid list and raids (15201–15204).
 using System;
 using System.Collections.Generic;
 using System.Text.Json;
@@ -32,6 +32,7 @@ namespace StandInServer
             s.MainHandlers[TattooCatch] = OnTattooCatch;
             s.MainHandlers[CProto.Protocol.CMD_MIRACLE_WING_STRENGTHENCS] = OnWingStrengthen;
             s.MainHandlers[CProto.Protocol.CMD_MIRACLE_WING_UPGRADECS] = OnWingUpgrade;
+            s.MainHandlers[(ushort)COMMANDS.MOSAIC_UPGRADESTONECS] = OnGemUpgrade;
             s.MainHandlers[(ushort)COMMANDS.RB_GEM_CNTCS] = (x, m, l) => SendPieces(x);
             s.MainHandlers[(ushort)COMMANDS.RB_GEM_COMBINECS] = OnPieceCombine;
             s.MainHandlers[(ushort)COMMAND.CMD_ROB_REFRESH_LIST] = OnRobList;
@@ -454,6 +455,29 @@ namespace StandInServer
                 SendChange(s, World.ContainerBag, 0, role.Bag, bagChanged);
             }
             s.Send((ushort)COMMANDS.MOSAIC_PLACESC, sc);
+        }
+
+        /// <summary>COMMANDS.MOSAIC_UPGRADESTONECS: nextDiamExchangeRatio gems of the RefineData row holding that item become
+        /// one gem of the next row; result 0 done, 1 too few gems (or no next gem), 2 no room for the new gem.</summary>
+        static void OnGemUpgrade(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_MOSAIC_UPGRADESTONECS>(msg, len);
+            Role role = s.Role;
+            var rows = World.TableRows("RefineData");
+            byte result = 1;
+            foreach (var kv in rows)
+            {
+                int ratio = World.Field(kv.Value, "nextDiamExchangeRatio");
+                if (World.Field(kv.Value, "ItemID") != cs.m_dwBaseID || ratio <= 0 || !rows.ContainsKey(kv.Key + 1) || World.CountOf(role, (int)cs.m_dwBaseID) < ratio) continue;
+                List<int> placed = s.World.Place(role.Bag, role.BagSize, World.Field(rows[kv.Key + 1], "ItemID"), 1);
+                result = 2;
+                if (placed == null) break;
+                placed.AddRange(World.Take(role, (int)cs.m_dwBaseID, ratio));
+                SendChange(s, World.ContainerBag, 0, role.Bag, placed);
+                result = 0;
+                break;
+            }
+            s.Send((ushort)COMMANDS.MOSAIC_UPGRADESTONESC, new CMD_MOSAIC_UPGRADESTONESC { m_cResult = result });
         }
 
         // ---- tattoos and the soul works ----
