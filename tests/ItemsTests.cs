@@ -326,5 +326,25 @@ namespace Tests
                 Assert.Equal(1, game.Server.WithWorld(w => (int)role.WingStar));
             }
         }
+        // Job 23, upgrade: at five stars the wing screen opens its upgrade, where feathers add merit; the merit that fills
+        // the luck bar makes the next wing.
+        [Fact]
+        public void WingUpgradesToNextWing()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game, (w, r) => { r.WingStar = 5; r.WingMerit = 80; });
+                game.Run("click " + UI + "ButtonController/MiracleFunction");
+                game.WaitFor(UI + "MiracleUI", "upgradeButton");
+                game.Run("click " + UI + "MiracleUI/upgradeButton");
+                game.WaitFor(UI + "WingUpgradeUI", "Wing of Dusk");
+                game.Run("click " + UI + "WingUpgradeUI/upgradeButton");
+                game.WaitFor("UIMsgCenter", "The wing gained 10 merit!");
+                game.WaitFor(UI + "WingUpgradeUI/rationText", "90.00%");
+                game.Run("click " + UI + "WingUpgradeUI/upgradeButton");
+                game.WaitFor(UI + "WingUpgradeUI", "succBox");
+                Assert.Equal(new[] { 2, 1 }, game.Server.WithWorld(w => new[] { (int)role.WingId, World.CountOf(role, 9) }));
+            }
+        }
     }
 }

@@ -572,7 +572,8 @@ namespace StandInServer
             s.Send(CProto.Protocol.CMD_MIRACLE_WING_STRENGTHENSC, sc);
         }
 
-        /// <summary>19052: ten merit more for upgradeGoldNum gold (1) or upgradeItemNum of upgradeItemId (2); 6 when done.</summary>
+        /// <summary>19052: ten merit more for upgradeGoldNum gold (1) or upgradeItemNum of upgradeItemId (2); 6 when done, 7 when
+        /// the merit fills maxLucky: then the next wing (MiracleWingData ID + 1) follows, without stars or merit.</summary>
         static void OnWingUpgrade(Session s, byte[] msg, int len)
         {
             var cs = Read<CMD_MIRACLE_WING_UPGRADECS>(msg, len);
@@ -583,9 +584,14 @@ namespace StandInServer
             if (result == 0)
             {
                 role.WingMerit += 10;
-                result = 6;
+                result = (byte)(role.WingMerit >= World.Field(wing, "maxLucky") && World.TableRows("MiracleWingData").ContainsKey(role.WingId + 1) ? 7 : 6);
             }
             s.Send(CProto.Protocol.CMD_MIRACLE_WING_UPGRADESC, new CMD_MIRACLE_WING_UPGRADESC { m_bWingID = role.WingId, m_wWingMerit = role.WingMerit, m_bResult = result });
+            if (result != 7) return;
+            role.WingId++;
+            role.WingStar = 0;
+            role.WingMerit = 0;
+            SendWing(s);
         }
 
         /// <summary>Takes the price in that currency (CONSTANT.MIRACLE_OP_CURR_*): 0 paid, else the MIRACLE_OP_RESULT_LACK* code.</summary>

@@ -182,6 +182,14 @@ namespace Player
             Tap(root, "MiracleUI/normalStrengthen", "MiracleUI", "OnNormalStrengthen");
             Tap(root, "MiracleUI/AdvStrengthen", "MiracleUI", "OnAdvStrengthen");
             Tap(root, "MiracleUI/upgradeButton", "MiracleUI", "OnUpgrade");
+            // The wing upgrade is authored awake and closed, its view before its block: the view's change handler, made
+            // in its Start, is there when the block first opens.
+            var wingUpgrade = root.transform.Find("WingUpgradeUI").gameObject;
+            Object.DestroyImmediate(wingUpgrade.GetComponent(FindType("UIBlock")));
+            AddComponents(wingUpgrade, new[] { "UIBlock Opened=False" });
+            wingUpgrade.SetActive(true);
+            Tap(root, "WingUpgradeUI/upgradeButton", "WingUpgradeUI", "OnUpgrade");
+            Tap(root, "WingUpgradeUI/conUpgradeButton", "WingUpgradeUI", "OnConUpgrade");
 
             // The main buttons of the item screens.
             Toggle(root, "ButtonController/BagFunction", "ItemBagUI");
