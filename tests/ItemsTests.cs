@@ -146,6 +146,21 @@ namespace Tests
             }
         }
 
+        // Job 17, gift box: the traveller's gift used from the bag opens into its potions and ore, each shown as got.
+        [Fact]
+        public void GiftBoxOpensIntoItems()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game);
+                UseCell(game, 2, "Use");
+                game.WaitFor("UIMsgCenter", "Got Healing Potion x2.");
+                game.WaitFor("UIMsgCenter", "Got Iron Ore x1.");
+                Assert.DoesNotContain("[item0003]", game.Run("show " + Cell + "2"));
+                Assert.Equal(new[] { 0, 5, 3 }, game.Server.WithWorld(w => new[] { World.CountOf(role, 3), World.CountOf(role, 2), World.CountOf(role, 5) }));
+            }
+        }
+
         // Job 18: the forge raises the bag's sword a level for copper.
         [Fact]
         public void ForgeRaisesLevel()
