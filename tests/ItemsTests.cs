@@ -301,8 +301,8 @@ namespace Tests
             }
         }
 
-        // Job 22: the soul works open the tattoo bag; its rune is put on the master; a second rune of the same kind is
-        // refused with the game's warning and stays in the bag.
+        // Job 22: the soul works open the tattoo bag; its rune is put on the master from its tip; a second rune of the
+        // same kind is refused with the game's warning and stays in the bag.
         [Fact]
         public void RuneIsPutOnOnce()
         {
@@ -319,9 +319,8 @@ namespace Tests
                 game.WaitFor(UI + "TextTip", "Put on");
                 game.Run("click " + UI + "TextTip/Button");
                 game.WaitFor(worn, "[item0008]");
+                game.Run("click " + bag + "1");     // a double tap puts on at once (the first rune's tip is still fading)
                 game.Run("click " + bag + "1");
-                game.WaitFor(UI + "TextTip", "Put on");
-                game.Run("click " + UI + "TextTip/Button");
                 game.WaitFor("UIMsgCenter", "A tattoo of this kind is worn already.");
                 Assert.Equal(new[] { 8, 8 }, game.Server.WithWorld(w => new[] { (int)role.TattoosOf(role.RoleId)[0].BaseId, (int)role.TattooBag[1].BaseId }));
             }
