@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
+using CProto;
 using StandInServer;
 using Xunit;
 
@@ -298,6 +299,27 @@ namespace Tests
                 game.WaitFor(UI + "SoulCatch/soulContainerView/SoulCell(Clone)#0", "[item0008]");
                 game.WaitFor("UIMsgCenter", "Caught [");
                 Assert.Equal(1000u - 100, game.Server.WithWorld(w => role.Copper));
+            }
+        }
+
+        // The raid's own check: with no raids left, a tap on a rival shows the game's warning and starts no fight.
+        [Fact]
+        public void RaidWithNoneLeftWarns()
+        {
+            using (var game = new GameSession())
+            {
+                EnterWithRole(game, (w, r) =>
+                {
+                    r.Robs = World.MaxRobs;
+                    w.CreateRole(w.GetOrCreateAccount("eve@mail.test"), 1, "Eve").Pieces[0] = 3;
+                });
+                OpenGemUpgrade(game);
+                game.WaitFor(UI + "DiamondUpgradeUI/PiecePanel/AssembleItemsTran", "greenpiece");
+                game.Run("click " + UI + "DiamondUpgradeUI/PiecePanel/AssembleItemsTran/PieceComItem(Clone)#0/LowIcon");
+                game.WaitFor(UI + "SnatchingUI/CompetitorList", "Eve");
+                game.Run("click " + UI + "SnatchingUI/CompetitorList/SnatchingCompetitor(Clone)");
+                game.WaitFor("UIMsgCenter", "No raids left today.");
+                Assert.DoesNotContain((ushort)COMMAND.CMD_ROB_FIGHT, game.Server.ReceivedCommands);
             }
         }
 
