@@ -254,8 +254,8 @@ namespace Tests
             }
         }
 
-        // Job 21: the inlay screen's gem upgrade combines five green fragments into a ruby; a tap on the fragment opens
-        // the raid, which lists the rival holding green ones; the raid's fight is won and takes one of hers.
+        // Job 21: the inlay screen's gem upgrade combines five of the seven starter green fragments into a ruby; a tap on
+        // the fragment opens the raid, which lists the rival holding green ones; the raid's fight is won and takes one.
         [Fact]
         public void RaidTakesFragment()
         {
@@ -264,7 +264,6 @@ namespace Tests
                 Role eve = null;
                 Role role = EnterWithRole(game, (w, r) =>
                 {
-                    r.Pieces[0] = 7;
                     eve = w.CreateRole(w.GetOrCreateAccount("eve@mail.test"), 1, "Eve");
                     eve.Pieces[0] = 3;
                 });

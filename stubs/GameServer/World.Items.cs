@@ -137,7 +137,7 @@ namespace StandInServer
         }
 
         /// <summary>What a new role starts with: an equipment, potions, a gift box, a gem, a drawing with its
-        /// materials, wing feathers and tonics in the bag, a tattoo in the tattoo bag, and the first wing.</summary>
+        /// materials, wing feathers and tonics in the bag, a tattoo in the tattoo bag, green gem fragments and the first wing.</summary>
         public void GiveStarterItems(Role role)
         {
             if (role.StarterItemsGiven) return;
@@ -145,6 +145,7 @@ namespace StandInServer
             foreach (int[] e in new[] { new[] { 1, 1 }, new[] { 2, 3 }, new[] { 3, 1 }, new[] { 4, 2 }, new[] { 6, 1 }, new[] { 5, 2 }, new[] { 9, 5 }, new[] { 10, 2 } })
                 Place(role.Bag, role.BagSize, e[0], e[1]);
             Place(role.TattooBag, role.TattooBagSize, 8, 1);
+            role.Pieces[0] = 7;
             role.WingId = 1;
         }
     }
