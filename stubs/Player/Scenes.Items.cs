@@ -31,6 +31,18 @@ namespace Player
             Set(l, field, l.GetType().GetField(field).FieldType == typeof(GameObject) ? (object)prefab : c);
         }
 
+        /// <summary>A button's caption label, its first label (before the reason label, which goes after it).</summary>
+        static void Caption(Transform button)
+        {
+            Child(button.gameObject, "Label", "UILabel");
+            foreach (string reason in new[] { "ReasonBG", "ReasonLabel" })
+            {
+                var t = button.Find(reason);
+                t.parent = null;
+                t.parent = button;
+            }
+        }
+
         static void ItemsContent(GameObject root)
         {
             // The bag's page template (a prefab): a table of 4 x 5 bag cells; the bag opens with the character view.
@@ -101,6 +113,37 @@ namespace Player
             }
             Tap(root, "EquipForge/InlayButton", "EquipForge", "OpenInlayUI");
 
+            // Gem upgrade (the inlay screen's upgrade button): the fragment rows (a prefab: a tap on the fragment opens the
+            // raid, its button combines), the bag gems' cells (a pick goes to the panel) and the upgrade button.
+            Tap(root, "InlayUI/DiamondUpgradeBtn", "InlayUI", "OnAssembleDiamond");
+            RowTemplate(root, "DiamondUpgradeUI/PiecePanel", "PieceComPanel", "AssembleItemPrefab", "PieceComItem");
+            var piece = (GameObject)Resources.Load("Prefabs/UI/PieceComItem");
+            Tap(piece, "LowIcon", "", "OnPieceClick");
+            Tap(piece, "ComBtn", "", "OnAssembleClick");
+            Caption(piece.transform.Find("ComBtn"));
+            var diamPanel = root.transform.Find("DiamondUpgradeUI/DiamPanel");
+            var gemTable = CellTemplate(diamPanel.Find("Table"), "DiamondCell", "IconCell", 4, 2);
+            var gemCell = ((GameObject)gemTable.GetType().GetField("CellObject").GetValue(gemTable)).GetComponent(FindType("IconCell"));
+            Object.DestroyImmediate(gemCell.transform.Find("EventReceiver").gameObject);
+            Set(gemCell, "EventReceiver", diamPanel.gameObject);
+            Tap(root, "DiamondUpgradeUI/DiamPanel/ComBtn", "DiamondUpgradeUI/DiamPanel", "OnAssembleClick");
+            Caption(diamPanel.Find("ComBtn"));
+
+            // The raid (a full screen: it comes back after its fight): six colour tabs, the rivals' and the records' row templates (prefabs), the refresh button.
+            var snatching = root.transform.Find("SnatchingUI");
+            Set(snatching.GetComponent(FindType("UIBlock")), "Stack", System.Enum.Parse(FindType("UIStack+StackName"), "FullScreen"));
+            var tabs = System.Array.CreateInstance(FindType("SnatchingTab"), 6);
+            for (int i = 0; i < 6; i++)
+            {
+                var tab = Child(snatching.Find("Tabs").gameObject, "Tab" + (i + 1), "SnatchingTab").GetComponent(FindType("SnatchingTab"));
+                Set(tab, "Diamond", System.Enum.ToObject(FindType("Assets.GameLogic.GameModules.InlayModule.DiamondType"), i + 1));
+                tabs.SetValue(tab, i);
+            }
+            Set(snatching.GetComponent(FindType("SnatchingUI")), "Tabs", tabs);
+            RowTemplate(root, "SnatchingUI/CompetitorList", "SnatchingCompetitorList", "CompetitorPrefab", "SnatchingCompetitor");
+            RowTemplate(root, "SnatchingUI/RecordList", "SnatchingRecordList", "RecordPrefab", "SnatchingRecord");
+            Tap(root, "SnatchingUI/RefreshBtn", "SnatchingUI", "OnRefreshClick");
+
             // Soul catching: the catchers' cells (icon and cost) in the catcher table, the works' 6 x 6 soul cells; catch
             // buttons.
             var catcher = root.transform.Find("SoulCatch/catcherView");
@@ -118,6 +161,19 @@ namespace Player
             Tap(root, "SoulCatch/convertFunc", "SoulCatch", "OnConvertSoul");
             Tap(root, "SoulCatch/ToTattoo", "SoulCatch", "OnOpenTattooBag");
 
+            // Tattoo bag: a page of 4 x 5 tattoo cells (prefabs); one page per hero, the hero's tattoo panel first, with
+            // its eight worn-tattoo cells; the upgrade button.
+            var tattoo = root.transform.Find("TattooBag").GetComponent<TattooBagView>();
+            var tattooPage = (GameObject)Resources.Load("Prefabs/UI/TattooBagPage");
+            CellTemplate(tattooPage.transform.Find("Table"), "TattooBagCell", "TattooBagCell", 4, 5);
+            Point(tattoo.BagPages, "PageObject", tattooPage);
+            Object.DestroyImmediate(tattoo.PanelGrid);
+            tattoo.PanelGrid = Pages(tattoo.PageController, tattoo.MainInfoPanel);
+            var wornTattoos = tattoo.MainInfoPanel.AddComponent<CharactorTattooPanel>().WearTable;
+            wornTattoos.cells = new WearTattooCell[8];
+            for (int i = 0; i < 8; i++) wornTattoos.cells[i] = Child(wornTattoos.gameObject, "WearTattooCell" + (i + 1), "WearTattooCell").GetComponent<WearTattooCell>();
+            Tap(root, "TattooBag/UpgradeBtn", "TattooBag", "OnUpgradeTattoo");
+
             // Wings: five stars; copper and crystal strengthening, upgrade.
             var miracle = root.transform.Find("MiracleUI");
             var stars = new Transform[5];
@@ -126,6 +182,14 @@ namespace Player
             Tap(root, "MiracleUI/normalStrengthen", "MiracleUI", "OnNormalStrengthen");
             Tap(root, "MiracleUI/AdvStrengthen", "MiracleUI", "OnAdvStrengthen");
             Tap(root, "MiracleUI/upgradeButton", "MiracleUI", "OnUpgrade");
+            // The wing upgrade is authored awake and closed, its view before its block: the view's change handler, made
+            // in its Start, is there when the block first opens.
+            var wingUpgrade = root.transform.Find("WingUpgradeUI").gameObject;
+            Object.DestroyImmediate(wingUpgrade.GetComponent(FindType("UIBlock")));
+            AddComponents(wingUpgrade, new[] { "UIBlock Opened=False" });
+            wingUpgrade.SetActive(true);
+            Tap(root, "WingUpgradeUI/upgradeButton", "WingUpgradeUI", "OnUpgrade");
+            Tap(root, "WingUpgradeUI/conUpgradeButton", "WingUpgradeUI", "OnConUpgrade");
 
             // The main buttons of the item screens.
             Toggle(root, "ButtonController/BagFunction", "ItemBagUI");
