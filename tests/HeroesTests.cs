@@ -177,6 +177,7 @@ namespace Tests
                 game.Run("click " + UI + "btn_character");
                 game.Run("click " + UI + "CharactorInfo/TrainBtn");
                 game.WaitFor(UI + "PracticeUI/Mode2", "Craftsman");
+                game.WaitFor(UI + "PracticeUI/courage", "[00FF00]+");   // the hero's attributes are shown
                 game.Run("click " + UI + "PracticeUI/Mode2");
                 game.Run("click " + UI + "PracticeUI/btnTrain");
                 game.WaitFor(Notice, "Spend 5 crystal to train?");
@@ -197,6 +198,7 @@ namespace Tests
                 game.Run("click " + UI + "btn_character");
                 game.Run("click " + UI + "CharactorInfo/TrainBtn");
                 game.WaitFor(UI + "PracticeUI/Mode1", "Civilian");
+                game.WaitFor(UI + "PracticeUI/courage", "[00FF00]+");   // the hero's attributes are shown
                 game.Run("click " + UI + "PracticeUI/Mode1");
                 game.Run("click " + UI + "PracticeUI/btnTrain");
                 game.WaitFor(Notice, "Not enough Dans to train");
