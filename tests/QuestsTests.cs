@@ -133,6 +133,28 @@ namespace Tests
             }
         }
 
+        // Job 39: travel on the world map to another city (a map without a dungeon, 12901 type 1): its tile's tips, Enter
+        // flies the airship there and zooms in (the tweens call the view back), the warp (12902) moves the role and the
+        // city is entered anew, and the map closes.
+        [Fact]
+        public void TravelToAnotherCity()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game);
+                game.WaitFor("MainCity/Logic/NPCs", "Airship");
+                game.Run("click MainCity/Logic/NPCs/Airship");
+                game.WaitFor(Map, "MapTile4");
+                game.Run("wait 1");   // the map sets its tiles up
+                game.Run("click " + Map + "/MapTile4");
+                game.WaitFor(Map + "/tipsUp", "A port city on the eastern coast.");
+                game.Run("click " + Map + "/EnterBtn");
+                game.WaitFor(Map, "no active object");
+                Assert.Equal(2, game.Log.Split("In main city state entered.").Length - 1);
+                Assert.Equal(4u, game.Server.WithWorld(w => role.MapId));
+            }
+        }
+
         // Too little stamina for a sweep: the game's own question to buy stamina, and nothing is sent.
         [Fact]
         public void SweepWithoutStamina()

@@ -291,7 +291,8 @@ namespace StandInServer
                 s.Send(14506, new CMD_UPDATE_QUESTSC { m_dwTaskID = id, m_accomplishCount = 1, m_QuestTarget = target });
             }
         }
-        /// <summary>12901: the main city and the maps of WorldMapData (type 2, DungeonData's kind 4 = elite); the first
+        /// <summary>12901: the main city, the other cities (WorldMapData rows without a dungeon, type 1) and the maps of
+        /// WorldMapData (type 2, DungeonData's kind 4 = elite); the first
         /// map is open from the start, each next one once the one before is cleared; cleared maps can be swept.</summary>
         public static void OnWorldMap(Session s, byte[] msg, int len)
         {
@@ -305,6 +306,11 @@ namespace StandInServer
             foreach (JsonElement row in World.TableRows("WorldMapData").Values.Where(r => World.Field(r, "ID") != w.MainCityMapId).OrderBy(r => World.Field(r, "ID")))
             {
                 uint id = (uint)World.Field(row, "ID");
+                if (World.Field(row, "serverID") == 0)   // a map without a dungeon is a city, open to travel to
+                {
+                    tiles.Add(new MapTile { m_bType = 1, m_bOpen = 1, m_bUnlock = 1, m_dwMapID = id, m_dwSceneTemplateID = id, m_adjoinMaps = new uint[0] });
+                    continue;
+                }
                 bool cleared = role != null && role.ClearedMaps.Contains(id);
                 tiles.Add(new MapTile
                 {

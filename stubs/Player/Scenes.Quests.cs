@@ -106,7 +106,18 @@ namespace Player
             Child(root, "QuickQuest", "QuickQuestController");   // the HUD's quest tracker
             var block = Child(root, "WorldMap", "WorldMapView", "UIBlock Opened=False");   // awake and closed: the notices ask for its view
             var view = block.GetComponent<WorldMapView>();
-            int[] maps = { 0, 2, 3, 11 };
+            // the airship's flight to the chosen tile, then the camera's zoom onto it: each tween calls the view when done
+            foreach (var (field, go, call) in new[] { ("PlayerTW", view.AirShipMap, "RefreshAirShipState"), ("CameraTW", view.CameraMap.gameObject, "RefreshAnimation") })
+            {
+                var tween = go.AddComponent<TweenPosition>();
+                tween.enabled = false;
+                tween.eventReceiver = block;
+                tween.callWhenFinished = call;
+                Point(view, field, tween);
+            }
+            Point(view, "PlayerScale", view.AirShipMap.AddComponent<TweenScale>());
+            view.PlayerScale.enabled = false;
+            int[] maps = { 0, 2, 3, 4, 11 };
             for (int i = 0; i < maps.Length; i++)
             {
                 var tile = Child(block, "MapTile" + maps[i], "UnityEngine.MeshRenderer", "WorldMapTile mapID=" + maps[i]).GetComponent<WorldMapTile>();
