@@ -81,6 +81,28 @@ namespace Tests
             }
         }
 
+        // Job 43: the rewards of missed activities from the activity list's button (14606): the world boss's last run is
+        // over; its free reward (14607) pays money and experience and the row shows it taken.
+        [Fact]
+        public void DelayedActivityReward()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game);
+                game.Run("click GUI/MainUI/btn_activity");
+                game.WaitFor("GUI/MainUI/Activity", "DelayedRewardBtn");   // shown once the list of missed ones is back
+                game.Run("click GUI/MainUI/Activity/DelayedRewardBtn");
+                string row = game.WaitFor("GUI/MainUI/ActivityDelayedReward", "World Boss(19:30 - 20:00)");
+                Assert.Contains("Ended", row);
+                Assert.Contains("Coins*500", row);   // the perfect reward
+                game.Run("click GUI/MainUI/ActivityDelayedReward/FreeBtn");
+                game.WaitFor("UIMsgCenter", "You got 100 Coins.");
+                game.WaitFor("GUI/MainUI/ActivityDelayedReward", "Reward taken");
+                game.WaitFor("GUI/MainUI/MasterInfo/Coin", "\"1100\"");
+                Assert.True(game.Server.WithWorld(w => role.DelayedRewardsTaken.Contains(2u)));
+            }
+        }
+
         // Job 42: the Babel tower from the activity list (15101); its floor's fight (15103) is played as a battle
         // (13600), and after it the tower comes back with the win dialog and the next floor.
         [Fact]
@@ -152,6 +174,27 @@ namespace Tests
                 game.WaitFor(Map, "no active object");
                 Assert.Equal(2, game.Log.Split("In main city state entered.").Length - 1);
                 Assert.Equal(4u, game.Server.WithWorld(w => role.MapId));
+            }
+        }
+
+        // Job 39: the elite dungeons from the world map's black hole (12907 tells which elite maps are open and playable):
+        // the chapter's page shows its monster groups; picking one warps to its map (12902).
+        [Fact]
+        public void EliteDungeonList()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, 1, r => { r.ClearedMaps.Add(2); r.ClearedMaps.Add(3); });   // the Wolf Den is open
+                game.WaitFor("MainCity/Logic/NPCs", "Airship");
+                game.Run("click MainCity/Logic/NPCs/Airship");
+                game.WaitFor(Map, "blackhole");
+                game.Run("wait 1");
+                game.Run("click " + Map + "/blackhole");
+                string page = game.WaitFor("GUI/MainUI/EliteDungeonUI", "Rebel Vanguard");
+                Assert.Contains("The Wild North", page);   // the chapter's title
+                game.Run("click GUI/MainUI/EliteDungeonUI/eliteDragCont/itemList/eliteTex1/item1");
+                for (int i = 0; i < 50 && game.Server.WithWorld(w => role.MapId) != 11; i++) game.Run("wait 0.2");
+                Assert.Equal(11u, game.Server.WithWorld(w => role.MapId));   // the Wolf Den's map (the dungeon is job 40's)
             }
         }
 

@@ -25,12 +25,15 @@ namespace StandInServer
             // the quests a role holds go out before its world map (the first thing InGameState asks for)
             s.MainHandlers[12901] = (x, m, l) => { SendQuestInfo(x); OnWorldMap(x, m, l); };
             s.MainHandlers[12906] = OnSweep;
+            s.MainHandlers[12907] = OnEliteInfo;
             s.MainHandlers[15101] = (x, m, l) => SendTowerInfo(x);
             s.MainHandlers[15102] = OnTowerReset;
             s.MainHandlers[15103] = OnTowerFight;
             s.MainHandlers[15105] = OnTowerRevive;
             s.MainHandlers[15107] = OnTowerRank;
             s.MainHandlers[14600] = OnActivityList;
+            s.MainHandlers[14606] = (x, m, l) => { var list = MissedActivities(x.Role); x.Send(14606, new CMD_QUERY_ACTIVITY_REWARD_RECOVERYSC { m_activityRewardRecoveryInfo = list, m_activityRewardRecoveryInfo_arraylen = (short)list.Length }); };
+            s.MainHandlers[14607] = OnDelayedReward;
             // a warp that names an activity enters it (14601); any other moves the role
             Handler warp = s.MainHandlers[12902];
             s.MainHandlers[12902] = (x, m, l) => { if (!OnEnterActivity(x, m, l)) { warp(x, m, l); OnArrived(x); } };
@@ -327,6 +330,19 @@ namespace StandInServer
             });
         }
 
+        /// <summary>12907: the asked elite maps, each playable (1): the fights are played in the map's dungeon.</summary>
+        public static void OnEliteInfo(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_WORLDMAP_ELITEINFOCS();
+            cs.Decode(ref msg, 0, len);
+            uint[] ids = cs.m_dwMapIds.Select(id => (uint)id).ToArray();
+            uint[] stat = ids.Select(id => 1u).ToArray();
+            s.Send(12907, new CMD_WORLDMAP_ELITEINFOSC
+            {
+                m_dwMapIds = ids, m_dwMapIds_arraylen = (short)ids.Length, m_dwStat = stat, m_dwStat_arraylen = (short)stat.Length,
+            });
+        }
+
         /// <summary>12906 sweep of a cleared map: start (1 when the map is not cleared or stamina is short, 5 per
         /// round), gains (money and experience of the rounds run), finish, monsters, stop.</summary>
         public static void OnSweep(Session s, byte[] msg, int len)
@@ -394,6 +410,49 @@ namespace StandInServer
                 m_dwStartTime = (uint)(day + World.Field(r, "startTime")), m_dwEndTime = (uint)(day + World.Field(r, "endTime")),
             }).ToArray();
             s.Send(14600, new CMD_QUERY_ACTIVITYSC { m_activityInfo = list, m_activityInfo_arraylen = (short)list.Length });
+        }
+
+        /// <summary>The activities with a delayed reward (ActivityDelayedRewardData), as their last run, which is over;
+        /// flag 2 once its reward is taken, else 0.</summary>
+        static ActivityRewardRecoveryInfo[] MissedActivities(Role role)
+        {
+            var acts = World.TableRows("ActivityData");
+            return World.TableRows("ActivityDelayedRewardData").Values.Select(r => (uint)World.Field(r, "activityID")).Where(id => acts.ContainsKey((int)id))
+                .Select(id => new ActivityRewardRecoveryInfo
+                {
+                    m_BaseID = id, m_dwStartTime = (uint)World.Field(acts[(int)id], "startTime"), m_dwEndTime = (uint)World.Field(acts[(int)id], "endTime"),
+                    m_cState = 2, m_cHasGot = (byte)(role.DelayedRewardsTaken.Contains(id) ? 2 : 0),
+                }).ToArray();
+        }
+
+        /// <summary>14607: the free (type 0, activity 0 = all untaken) or perfect reward (type 1, for its crystals) of
+        /// missed activities: 1 when taken already, 3 when crystals are short; the money and experience are paid.</summary>
+        public static void OnDelayedReward(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_QUERY_GET_ACTIVITY_REWARDCS();
+            cs.Decode(ref msg, 0, len);
+            Role role = s.Role;
+            string kind = cs.m_cType == 1 ? "perfect" : "free";
+            var rows = World.TableRows("ActivityDelayedRewardData").Values.Where(r => cs.m_nActID == 0 ? cs.m_cType == 0 : World.Field(r, "activityID") == cs.m_nActID).ToList();
+            var open = rows.Where(r => !role.DelayedRewardsTaken.Contains((uint)World.Field(r, "activityID"))).ToList();
+            uint cost = cs.m_cType == 1 ? (uint)open.Sum(r => World.Field(r, "costCrystalCnt")) : 0;
+            var sc = new CMD_QUERY_GET_ACTIVITY_REWARDSC { m_nActID = cs.m_nActID, m_cType = cs.m_cType, m_nItemID = new ushort[0], m_nItemCnt = new ushort[0] };
+            if (open.Count == 0) sc.m_cResult = 1;
+            else if (role.Gold < cost) sc.m_cResult = 3;
+            else
+            {
+                role.Gold -= cost;
+                sc.m_nCost = (ushort)cost;
+                sc.m_nGold = open.Sum(r => World.Field(r, kind + "RewardCoin"));
+                sc.m_nExp = open.Sum(r => World.Field(r, kind + "RewardExp"));
+                role.Copper += (uint)sc.m_nGold;
+                role.Attr[(int)CONSTANT.LIFEATT_EXP] += (uint)sc.m_nExp;
+                foreach (var r in open) role.DelayedRewardsTaken.Add((uint)World.Field(r, "activityID"));
+            }
+            sc.m_activityRewardRecoveryInfo = MissedActivities(role);
+            sc.m_activityRewardRecoveryInfo_arraylen = (short)sc.m_activityRewardRecoveryInfo.Length;
+            s.Send(14607, sc);
+            SendAttributes(s, World.AttrCopper, World.AttrGold, (int)CONSTANT.LIFEATT_EXP);
         }
 
         /// <summary>12902 naming an activity → 14601: 5 when the role's level is outside the activity's, 1 when it is

@@ -15,6 +15,8 @@ namespace StandInServer
         /// <summary>Maps whose dungeon was cleared (sweepable); the sweep running on one of them.</summary>
         public readonly HashSet<uint> ClearedMaps = new HashSet<uint>();
         public uint SweepMap, SweepRounds;
+        /// <summary>Activities whose delayed reward was taken.</summary>
+        public readonly HashSet<uint> DelayedRewardsTaken = new HashSet<uint>();
         /// <summary>Babel tower: floor reached (1 = first), best floor, revivals left, dead after a lost fight.</summary>
         public int TowerFloor = 1, TowerBest, TowerRevives = 3;
         public bool TowerDead;

@@ -79,6 +79,14 @@ namespace Player
             Child(root, "btn_activity", "ActivityButton IsActivity=True");
             var activity = QuestBlock(root, "Activity", "ActivityView", "UIBlock");
             Point(activity.GetComponent<ActivityView>().ActList, "ActItemObj", Prefab("Prefabs/UI/ActItem", "ActItem"));
+            // the rewards of missed activities, from the list's button: a row per activity, the free reward for all
+            Tap(root, "Activity/DelayedRewardBtn", "Activity", "OnDelayedRewardClick");
+            var delayed = QuestBlock(root, "ActivityDelayedReward", "DelayedRewardView", "UIBlock Stack=FullScreen");
+            var rewardRow = Prefab("Prefabs/UI/DelayedRewardActivityItem", "DelayedRewardActivityItem");
+            var rewards = rewardRow.GetComponent<DelayedRewardActivityItem>().Rewards = new UILabel[4];
+            for (int i = 0; i < rewards.Length; i++) rewards[i] = Child(rewardRow, "Reward" + (i + 1), "UILabel").GetComponent<UILabel>();
+            Point(delayed.GetComponent<DelayedRewardView>().DelayedRewardList, "ActItemObj", rewardRow);
+            Tap(root, "ActivityDelayedReward/FreeBtn", "ActivityDelayedReward", "OnFreeClick");
 
             // the tower: four pages of five floors, the current floor's boss, the fight / reset / rank buttons, the
             // revive and win dialogs
@@ -136,6 +144,14 @@ namespace Player
             var monsters = sweep.monster.AddComponent<MonsterTable>();
             for (int i = 0; i < monsters.monsters.Length; i++) monsters.monsters[i] = Child(sweep.monster, "Monster" + i, "UILabel").GetComponent<UILabel>();
             for (int i = 0; i < sweep.ItemObjects.Length; i++) sweep.ItemObjects[i] = Child(view.AutoDoAll, "IconCell" + i, "GainCell").GetComponent<GainCell>();
+            // the elite dungeons the black hole opens: a chapter's page of five monster groups (the page template is
+            // copied onto the drag panel's list)
+            var elite = Child(root, "EliteDungeonUI", "UIPanel", "UIDraggablePanel", "EliteDungeonView", "UIBlock Stack=FullScreen Opened=False");   // its page list starts before the block closes
+            var eliteView = elite.GetComponent<EliteDungeonView>();
+            AddComponents(eliteView.eliteDragCont.itemProfab, new[] { "EliteChapterView" });
+            var page = eliteView.eliteDragCont.itemProfab.GetComponent<EliteChapterView>();
+            foreach (var tex in new[] { page.tex1, page.tex2, page.tex3, page.tex4, page.tex5 }) tex.material = new Material(Shader.Find("Unlit/Transparent Colored (SoftClip)"));
+            foreach (var button in new[] { eliteView._AutoBtn, eliteView._ResetBtn }) button.AddComponent<BoxCollider>();
             Tap(root, "WorldMap/EnterBtn", "WorldMap", "OnEnterMap");
             Tap(root, "WorldMap/AutoDoAllUpBtn", "WorldMap", "OnAutoDoAll");
             Tap(root, "WorldMap/AutoDoAllDownBtn", "WorldMap", "OnAutoDoAll");
