@@ -103,6 +103,30 @@ namespace Tests
             }
         }
 
+        // Job 43: the world boss's results from the activity list once its boss is beaten (14600 start state 2 → 14605):
+        // the top five by damage, the final strike and the role's own rank and money.
+        [Fact]
+        public void WorldBossResults()
+        {
+            using (var game = new GameSession())
+            {
+                EnterCity(game, 10, r => r.BossDamage = 5000);
+                game.Server.WithWorld(w =>
+                {
+                    Role rival = w.CreateRole(w.GetOrCreateAccount("rival@mail.test"), 1, "Rivala");
+                    rival.BossDamage = 8000;
+                    return rival;
+                });
+                game.Run("click GUI/MainUI/btn_activity");
+                game.WaitFor(Activities, "World Boss");
+                game.Run("click " + Activities + "/ActItem(Clone)#1");
+                string ranks = game.WaitFor("GUI/MainUI/KillBossRankUI", "Final strike: Rivala");
+                Assert.Matches("Top1\\s+Ranking\\s+\"1\"\\s+Name\\s+\"Rivala\"\\s+Reward1\\s+\"800\"", ranks);
+                Assert.Matches("SelfItem\\s+Ranking\\s+\"2\"\\s+Name\\s+\"Questa\"\\s+Reward1\\s+\"500\"", ranks);
+                Assert.Matches("Top3\\s+Ranking\\s+\"-\"", ranks);   // an empty place
+            }
+        }
+
         // Job 42: the Babel tower from the activity list (15101); its floor's fight (15103) is played as a battle
         // (13600), and after it the tower comes back with the win dialog and the next floor.
         [Fact]

@@ -32,6 +32,7 @@ namespace StandInServer
             s.MainHandlers[15105] = OnTowerRevive;
             s.MainHandlers[15107] = OnTowerRank;
             s.MainHandlers[14600] = OnActivityList;
+            s.MainHandlers[14605] = OnBossSettle;
             s.MainHandlers[14606] = (x, m, l) => { var list = MissedActivities(x.Role); x.Send(14606, new CMD_QUERY_ACTIVITY_REWARD_RECOVERYSC { m_activityRewardRecoveryInfo = list, m_activityRewardRecoveryInfo_arraylen = (short)list.Length }); };
             s.MainHandlers[14607] = OnDelayedReward;
             // a warp that names an activity enters it (14601); any other moves the role
@@ -407,9 +408,38 @@ namespace StandInServer
             var list = World.TableRows("ActivityData").Values.Select(r => new ActivityInfo
             {
                 m_BaseID = (uint)World.Field(r, "ID"), m_cOpen = (byte)(ActivityOpen(r) ? 1 : 0), m_cAllDay = (byte)World.Field(r, "allDay"),
+                m_cStart = (byte)(World.Field(r, "ID") == World.WorldBossActivity && BossRanking(s.World).Count > 0 ? 2 : 0),   // 2: its boss is beaten
                 m_dwStartTime = (uint)(day + World.Field(r, "startTime")), m_dwEndTime = (uint)(day + World.Field(r, "endTime")),
             }).ToArray();
             s.Send(14600, new CMD_QUERY_ACTIVITYSC { m_activityInfo = list, m_activityInfo_arraylen = (short)list.Length });
+        }
+
+        /// <summary>The roles that hit the world boss in its last run, by damage.</summary>
+        static List<Role> BossRanking(World w)
+        {
+            return w.Accounts.Values.SelectMany(a => a.Roles.Values).Where(r => r.BossDamage > 0).OrderByDescending(r => r.BossDamage).ToList();
+        }
+
+        /// <summary>14605: the world boss's last run (1), or none yet (0): the top five by damage, the asking role's
+        /// rank and the one who dealt most (the final strike); money is a tenth of the damage, crystals go to the top
+        /// three.</summary>
+        public static void OnBossSettle(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_ACTIVITY_QUERYSETTLECS();
+            cs.Decode(ref msg, 0, len);
+            var ranking = cs.m_ActivityID == World.WorldBossActivity ? BossRanking(s.World) : new List<Role>();
+            var top = ranking.Take(5).ToList();
+            Func<Role, int, WorldBossDungeonSettle> pay = (r, rank) => new WorldBossDungeonSettle { m_dwGoldCoin = r.BossDamage / 10, m_dwMineCoin = rank <= 3 ? (uint)(40 - 10 * rank) : 0 };
+            var settle = new WorldBossDungeonRefresh
+            {
+                m_bSettle = 1, m_cBossType = 101,
+                m_players = top.Select(r => new WorldBossDungeonPlayer { m_szName = Utf8(r.Name), m_szName_arraylen = (short)Utf8(r.Name).Length, m_dwDamage = r.BossDamage, m_wRatio = (ushort)(10000L * r.BossDamage / Math.Max(1, ranking.Sum(x => (long)x.BossDamage))) }).ToArray(),
+                m_settlement = top.Select((r, i) => pay(r, i + 1)).ToArray(), m_mySettlement = new WorldBossDungeonSettle(),
+                m_szFinalStrike = top.Count > 0 ? Utf8(top[0].Name) : new byte[0],
+            };
+            settle.m_players_arraylen = settle.m_settlement_arraylen = (short)top.Count;
+            settle.m_szFinalStrike_arraylen = (short)settle.m_szFinalStrike.Length;
+            s.Send(14605, new CMD_ACTIVITY_QUERYSETTLESC { m_cResult = (byte)(top.Count > 0 ? 1 : 0), m_dwActId = (uint)cs.m_ActivityID, m_stGangBossSettle = settle });
         }
 
         /// <summary>The activities with a delayed reward (ActivityDelayedRewardData), as their last run, which is over;

@@ -22,6 +22,8 @@ namespace StandInServer
         public bool TowerDead;
         /// <summary>Whether the role's last monster-group battle (13600) was won.</summary>
         public bool LastFightWon;
+        /// <summary>Damage dealt to the world boss in its last run.</summary>
+        public uint BossDamage;
     }
 
     public partial class World
@@ -29,5 +31,7 @@ namespace StandInServer
         /// <summary>The quest board's building; its quests are the QuestData rows of theme 4.</summary>
         public const uint BoardBuilding = 5;
         public const int BoardSize = 5;
+        /// <summary>The world boss's activity (ActivityData).</summary>
+        public const int WorldBossActivity = 2;
     }
 }

@@ -87,6 +87,9 @@ namespace Player
             for (int i = 0; i < rewards.Length; i++) rewards[i] = Child(rewardRow, "Reward" + (i + 1), "UILabel").GetComponent<UILabel>();
             Point(delayed.GetComponent<DelayedRewardView>().DelayedRewardList, "ActItemObj", rewardRow);
             Tap(root, "ActivityDelayedReward/FreeBtn", "ActivityDelayedReward", "OnFreeClick");
+            // a boss activity's results once it is over: the top five, the role's own row, the final strike
+            var bossRank = QuestBlock(root, "KillBossRankUI", "KillBossRankUIView", "UIBlock Stack=FullScreen").GetComponent<KillBossRankUIView>();
+            for (int i = 0; i < bossRank.Top5.Length; i++) bossRank.Top5[i] = Child(bossRank.gameObject, "Top" + (i + 1), "KillBossRankItem").GetComponent<KillBossRankItem>();
 
             // the tower: four pages of five floors, the current floor's boss, the fight / reset / rank buttons, the
             // revive and win dialogs
