@@ -190,8 +190,7 @@ namespace Tests
                 Role role = EnterCity(game);
                 game.WaitFor("MainCity/Logic/NPCs", "Airship");
                 game.Run("click MainCity/Logic/NPCs/Airship");
-                game.WaitFor(Map, "MapTile4");
-                game.Run("wait 1");   // the map sets its tiles up
+                game.WaitForLog("Player state");   // the map has set its tiles up and put the airship on the city's
                 game.Run("click " + Map + "/MapTile4");
                 game.WaitFor(Map + "/tipsUp", "A port city on the eastern coast.");
                 game.Run("click " + Map + "/EnterBtn");
@@ -211,8 +210,7 @@ namespace Tests
                 Role role = EnterCity(game, 1, r => { r.ClearedMaps.Add(2); r.ClearedMaps.Add(3); });   // the Wolf Den is open
                 game.WaitFor("MainCity/Logic/NPCs", "Airship");
                 game.Run("click MainCity/Logic/NPCs/Airship");
-                game.WaitFor(Map, "blackhole");
-                game.Run("wait 1");
+                game.WaitFor(Map, "blackhold");   // the black hole's effect: elite dungeons are open
                 game.Run("click " + Map + "/blackhole");
                 string page = game.WaitFor("GUI/MainUI/EliteDungeonUI", "Rebel Vanguard");
                 Assert.Contains("The Wild North", page);   // the chapter's title

@@ -139,6 +139,7 @@ namespace Player
             Point(view, "_currentSelectedMapTile", null);   // none chosen yet
             // the elite dungeons' entry on the map (a black hole), locked while a sweep runs
             Point(view, "blackHole", Child(block, "blackhole", "UnityEngine.MeshRenderer", "UnityEngine.MeshCollider", "EliteCopyTile"));
+            Child(view.blackHole, "blackhold");   // its effect, shown while the elite dungeons are open
             foreach (var tips in new[] { view.tipsUp, view.tipsDown }) Point(tips.AddComponent<WorldMapTips>(), "worldMapView", view);
             var sweep = view.AutoDoAll.AddComponent<AutoBattle>();
             Point(sweep, "worldMapView", view);
