@@ -137,6 +137,7 @@ namespace Player
             }
             for (int i = 0; i < view.MeshGroup.Length; i++) view.MeshGroup[i] = view.MapTiles[Mathf.Min(i, maps.Length - 1)].gameObject.AddComponent<MeshCollider>();
             Point(view, "_currentSelectedMapTile", null);   // none chosen yet
+            Child(block, "Point0");   // where the airship lands on the main city
             // the elite dungeons' entry on the map (a black hole), locked while a sweep runs
             Point(view, "blackHole", Child(block, "blackhole", "UnityEngine.MeshRenderer", "UnityEngine.MeshCollider", "EliteCopyTile"));
             Child(view.blackHole, "blackhold");   // its effect, shown while the elite dungeons are open
