@@ -79,6 +79,17 @@ namespace Player
             Child(root, "btn_activity", "ActivityButton IsActivity=True");
             var activity = QuestBlock(root, "Activity", "ActivityView", "UIBlock");
             Point(activity.GetComponent<ActivityView>().ActList, "ActItemObj", Prefab("Prefabs/UI/ActItem", "ActItem"));
+            // the rewards of missed activities, from the list's button: a row per activity, the free reward for all
+            Tap(root, "Activity/DelayedRewardBtn", "Activity", "OnDelayedRewardClick");
+            var delayed = QuestBlock(root, "ActivityDelayedReward", "DelayedRewardView", "UIBlock Stack=FullScreen");
+            var rewardRow = Prefab("Prefabs/UI/DelayedRewardActivityItem", "DelayedRewardActivityItem");
+            var rewards = rewardRow.GetComponent<DelayedRewardActivityItem>().Rewards = new UILabel[4];
+            for (int i = 0; i < rewards.Length; i++) rewards[i] = Child(rewardRow, "Reward" + (i + 1), "UILabel").GetComponent<UILabel>();
+            Point(delayed.GetComponent<DelayedRewardView>().DelayedRewardList, "ActItemObj", rewardRow);
+            Tap(root, "ActivityDelayedReward/FreeBtn", "ActivityDelayedReward", "OnFreeClick");
+            // a boss activity's results once it is over: the top five, the role's own row, the final strike
+            var bossRank = QuestBlock(root, "KillBossRankUI", "KillBossRankUIView", "UIBlock Stack=FullScreen").GetComponent<KillBossRankUIView>();
+            for (int i = 0; i < bossRank.Top5.Length; i++) bossRank.Top5[i] = Child(bossRank.gameObject, "Top" + (i + 1), "KillBossRankItem").GetComponent<KillBossRankItem>();
 
             // the tower: four pages of five floors, the current floor's boss, the fight / reset / rank buttons, the
             // revive and win dialogs
@@ -106,7 +117,18 @@ namespace Player
             Child(root, "QuickQuest", "QuickQuestController");   // the HUD's quest tracker
             var block = Child(root, "WorldMap", "WorldMapView", "UIBlock Opened=False");   // awake and closed: the notices ask for its view
             var view = block.GetComponent<WorldMapView>();
-            int[] maps = { 0, 2, 3, 11 };
+            // the airship's flight to the chosen tile, then the camera's zoom onto it: each tween calls the view when done
+            foreach (var (field, go, call) in new[] { ("PlayerTW", view.AirShipMap, "RefreshAirShipState"), ("CameraTW", view.CameraMap.gameObject, "RefreshAnimation") })
+            {
+                var tween = go.AddComponent<TweenPosition>();
+                tween.enabled = false;
+                tween.eventReceiver = block;
+                tween.callWhenFinished = call;
+                Point(view, field, tween);
+            }
+            Point(view, "PlayerScale", view.AirShipMap.AddComponent<TweenScale>());
+            view.PlayerScale.enabled = false;
+            int[] maps = { 0, 2, 3, 4, 11 };
             for (int i = 0; i < maps.Length; i++)
             {
                 var tile = Child(block, "MapTile" + maps[i], "UnityEngine.MeshRenderer", "WorldMapTile mapID=" + maps[i]).GetComponent<WorldMapTile>();
@@ -115,8 +137,10 @@ namespace Player
             }
             for (int i = 0; i < view.MeshGroup.Length; i++) view.MeshGroup[i] = view.MapTiles[Mathf.Min(i, maps.Length - 1)].gameObject.AddComponent<MeshCollider>();
             Point(view, "_currentSelectedMapTile", null);   // none chosen yet
+            Child(block, "Point0");   // where the airship lands on the main city
             // the elite dungeons' entry on the map (a black hole), locked while a sweep runs
             Point(view, "blackHole", Child(block, "blackhole", "UnityEngine.MeshRenderer", "UnityEngine.MeshCollider", "EliteCopyTile"));
+            Child(view.blackHole, "blackhold");   // its effect, shown while the elite dungeons are open
             foreach (var tips in new[] { view.tipsUp, view.tipsDown }) Point(tips.AddComponent<WorldMapTips>(), "worldMapView", view);
             var sweep = view.AutoDoAll.AddComponent<AutoBattle>();
             Point(sweep, "worldMapView", view);
@@ -125,6 +149,14 @@ namespace Player
             var monsters = sweep.monster.AddComponent<MonsterTable>();
             for (int i = 0; i < monsters.monsters.Length; i++) monsters.monsters[i] = Child(sweep.monster, "Monster" + i, "UILabel").GetComponent<UILabel>();
             for (int i = 0; i < sweep.ItemObjects.Length; i++) sweep.ItemObjects[i] = Child(view.AutoDoAll, "IconCell" + i, "GainCell").GetComponent<GainCell>();
+            // the elite dungeons the black hole opens: a chapter's page of five monster groups (the page template is
+            // copied onto the drag panel's list)
+            var elite = Child(root, "EliteDungeonUI", "UIPanel", "UIDraggablePanel", "EliteDungeonView", "UIBlock Stack=FullScreen Opened=False");   // its page list starts before the block closes
+            var eliteView = elite.GetComponent<EliteDungeonView>();
+            AddComponents(eliteView.eliteDragCont.itemProfab, new[] { "EliteChapterView" });
+            var page = eliteView.eliteDragCont.itemProfab.GetComponent<EliteChapterView>();
+            foreach (var tex in new[] { page.tex1, page.tex2, page.tex3, page.tex4, page.tex5 }) tex.material = new Material(Shader.Find("Unlit/Transparent Colored (SoftClip)"));
+            foreach (var button in new[] { eliteView._AutoBtn, eliteView._ResetBtn }) button.AddComponent<BoxCollider>();
             Tap(root, "WorldMap/EnterBtn", "WorldMap", "OnEnterMap");
             Tap(root, "WorldMap/AutoDoAllUpBtn", "WorldMap", "OnAutoDoAll");
             Tap(root, "WorldMap/AutoDoAllDownBtn", "WorldMap", "OnAutoDoAll");
