@@ -80,6 +80,33 @@ namespace Tests
             }
         }
 
+        // Job 24: a bag item dragged onto the shop is sold: coins paid, the bag slot emptied, and the shop turns to its
+        // buy-back list, where the item is bought back at its price.
+        [Fact]
+        public void ShopSellThenBuyBack()
+        {
+            const string cell = "GUI/MainUI/ItemBagUI/BagPages/ItemBagPage(Clone)#0/Table/ItemBagCell(Clone)#1";   // the starter potions
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, copper: 1000);
+                game.Run("click GUI/MainUI/ButtonController/BagFunction");
+                game.WaitFor(cell, "[item0002]");
+                game.Run("click GUI/MainUI/ItemBagUI/ShopButton");
+                game.WaitFor("GUI/MainUI/ShopUI/List", "Healing Draught");
+                game.Run("drag " + cell + " GUI/MainUI/ShopUI/List/ShopItem/ShopCell");
+                game.WaitFor("GUI/MainUI/MasterInfo/Coin", "1015");   // 3 healing potions at 5
+                game.WaitFor("GUI/MainUI/ShopUI/List", "Healing Potion");
+                Assert.DoesNotContain("[item0002]", game.Run("show " + cell));
+                Assert.Equal(0, game.Server.WithWorld(w => World.CountOf(role, 2)));
+                game.Run("click GUI/MainUI/ShopUI/List/ShopItem/ShopCell");
+                game.WaitFor("GUI/MainUI/TextTip", "Price 15");
+                game.Run("click GUI/MainUI/TextTip/Button");
+                game.WaitFor("GUI/MainUI/MasterInfo/Coin", "\"1000\"");
+                game.WaitFor(cell, "[item0002]");
+                Assert.Equal(3, game.Server.WithWorld(w => World.CountOf(role, 2)));
+            }
+        }
+
         /// <summary>The mall's first page; its first goods are the healing draught, on sale at 4 of its 5 gold.</summary>
         static void BuyInMall(GameSession game)
         {

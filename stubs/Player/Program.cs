@@ -4,6 +4,8 @@
 //   click <path>         taps that object (OnPress, OnClick, UIButtonMessage …); "name#2" in a path is
 //                        the third object of that name
 //   type <path> <text>   types text into the input field at path
+//   drag <path> <to>     drags the object at path onto the object at <to> (a finger on the screen from one to the
+//                        other: OnPress, OnDrag, OnPress(false), OnDrop as NGUI sends them)
 //   wait <seconds>       lets the game run
 //   quit
 using System;
@@ -108,12 +110,39 @@ namespace Player
                     }
                     Tick();
                     break;
+                case "drag":
+                    GameObject from = path == null ? null : FindPath(path), to = parts.Length > 2 ? FindPath(parts[2]) : null;
+                    if (from == null || !from.activeInHierarchy || to == null || !to.activeInHierarchy) { Console.WriteLine("no active objects " + path + " " + (parts.Length > 2 ? parts[2] : "")); break; }
+                    Host.StartPending();
+                    Drag(from, to);
+                    break;
                 default:
-                    Console.WriteLine("unknown command " + verb + " (show, click, type, wait, quit)");
+                    Console.WriteLine("unknown command " + verb + " (show, click, type, drag, wait, quit)");
                     break;
             }
             Console.Out.Flush();
             return true;
+        }
+
+        /// <summary>A finger pressed on from, moved onto to (where it stays a few frames) and lifted: the pressed object
+        /// gets OnPress(true), OnDrag, OnPress(false), and the one under the finger OnDrop(pressed), as NGUI sends them.</summary>
+        void Drag(GameObject from, GameObject to)
+        {
+            Camera cam = NGUITools.FindCameraForLayer(to.layer);
+            Vector3 start = cam.WorldToScreenPoint(from.transform.position), end = cam.WorldToScreenPoint(to.transform.position);
+            Input.touches = new[] { new Touch { position = new Vector2(start.x, start.y), phase = TouchPhase.Began } };
+            UICamera.hoveredObject = from;
+            UICamera.Notify(from, "OnPress", true);
+            Wait(0.6);   // held: a cell of a scrolling page starts its drag on a long press
+            Vector2 delta = new Vector2(end.x - start.x, end.y - start.y);
+            Input.touches = new[] { new Touch { position = new Vector2(end.x, end.y), deltaPosition = delta, phase = TouchPhase.Moved } };
+            UICamera.Notify(from, "OnDrag", delta);
+            UICamera.hoveredObject = to;
+            Wait(0.1);
+            UICamera.Notify(from, "OnPress", false);
+            UICamera.Notify(to, "OnDrop", from);
+            Input.touches = new Touch[0];
+            Tick();
         }
 
         /// <summary>An existing object by its path from a root ("GUI/LoginUI/Start"); nothing is created.</summary>

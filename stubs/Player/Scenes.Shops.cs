@@ -50,12 +50,20 @@ namespace Player
             // the UI camera tracks presses and drags of icon cells; the text tip shows a cell's text and its button
             GameObject camera = GameObject.Find("/GUI/UICamera");
             if (camera.GetComponents(FindType("DragController")).Length == 0) AddComponents(camera, new[] { "DragController" });
+            Camera lens = camera.GetComponent<Camera>();   // as NGUI makes it (orthographic, size 1, clip -2..2): a finger's point meets the widgets
+            lens.orthographic = true;
+            lens.orthographicSize = 1f;
+            lens.nearClipPlane = -2f;
+            lens.farClipPlane = 2f;
             Block(root, "TextTip", true, "UITextTip");
             Tap(root, "TextTip/Button", "TextTip", "OnBtnClick");
             AddComponents(root.transform.Find("TextTip/Button/Background").gameObject, new[] { "UISlicedSprite" });
             // shop: the bag's shop button opens the NPC shop
             Block(root, "ShopUI", true, "ShopView", "UIBlock Opened=False");
             Tap(root, "ItemBagUI/ShopButton", "ItemBagUI", "IsButtonA");
+            // it stands right of the bag; its rows' cells take bag items dropped on them (sold)
+            root.transform.Find("ShopUI").localPosition = new Vector3(250f, 0f, 0f);
+            AddComponents(root.transform.Find("ShopUI/List/ShopItem/ShopCell").gameObject, new[] { "UnityEngine.BoxCollider", "ShopDragSlot" });
             // mall: a page (a prefab) shows four goods
             var page = (GameObject)Resources.Load("Prefabs/UI/MallPanel");
             var panel = page.AddComponent(FindType("MallPanel"));

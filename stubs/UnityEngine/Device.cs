@@ -41,10 +41,11 @@ namespace UnityEngine
 
     public static class Input
     {
-        // this player has no touch screen, mouse or keyboard input of its own; the Player's commands send messages instead
-        public static int touchCount { get { return 0; } }
-        public static Touch[] touches { get { return new Touch[0]; } }
-        public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
+        // this player has no touch screen, mouse or keyboard input of its own; the Player's commands send messages instead,
+        // and its drag puts a finger on the screen (touches, set by the host) while it lasts
+        public static Touch[] touches { get; set; } = new Touch[0];
+        public static int touchCount { get { return touches.Length; } }
+        public static Touch GetTouch(int index) { if (index < 0 || index >= touches.Length) throw new ArgumentException("Index out of bounds."); return touches[index]; }
         public static bool multiTouchEnabled { get; set; }
         public static Vector3 mousePosition { get { return new Vector3(0f, 0f, 0f); } }
         public static bool GetMouseButton(int button) { return false; }
