@@ -93,16 +93,19 @@ namespace StandInServer
             return attr < 0 || s.Role.Attr[attr] < price ? -1 : attr;
         }
 
-        /// <summary>Pays price and puts the goods in the bag: TradeOk, TradeNoMoney, or TradeBagFull (nothing paid).</summary>
+        /// <summary>Pays price and puts the goods in the bag (tattoos in the tattoo bag): TradeOk, TradeNoMoney, or
+        /// TradeBagFull (nothing paid).</summary>
         static byte PayInto(Session s, int currency, long price, int itemId, int count)
         {
             int attr = Affords(s, currency, price);
             if (attr < 0) return TradeNoMoney;
-            List<int> slots = s.World.Place(s.Role.Bag, s.Role.BagSize, itemId, count);
+            bool tattoo = World.ItemType(itemId) == 7;
+            PackItem[] bag = tattoo ? s.Role.TattooBag : s.Role.Bag;
+            List<int> slots = s.World.Place(bag, tattoo ? s.Role.TattooBagSize : s.Role.BagSize, itemId, count);
             if (slots == null) return TradeBagFull;
             s.Role.Attr[attr] -= (uint)price;
             PushAttrs(s, attr);
-            PushBag(s, slots);
+            SendChange(s, tattoo ? World.ContainerTattooBag : World.ContainerBag, s.Role.RoleId, bag, slots);
             return TradeOk;
         }
 

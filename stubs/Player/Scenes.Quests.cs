@@ -145,7 +145,8 @@ namespace Player
             box.center = new Vector3(0f, -0.5f, 0f);
             // the NPCs stand around the spot where the role appears, within talking distance
             var npcs = Child(Child(root, "Logic"), "NPCs");
-            foreach (var (name, unit, block, x, z) in new[] { ("Elder", 1, "InteractiveUI", 1f, 0f), ("Captain", 2, "InteractiveUI", -1f, 0f), ("Board", 5, "BulletinBoardUI", 0f, 1f), ("Airship", 6, "WorldMap", 0f, -1f) })
+            foreach (var (name, unit, block, x, z) in new[] { ("Elder", 1, "InteractiveUI", 1f, 0f), ("Captain", 2, "InteractiveUI", -1f, 0f), ("Board", 5, "BulletinBoardUI", 0f, 1f), ("Airship", 6, "WorldMap", 0f, -1f),
+                ("Mystic", 3, "CrystalShopUI", -1f, 1f), ("Runes", 4, "TattooShopUI", 1f, 1f), ("Gang", 7, "TransitionShopUI", -1f, -1f) })
                 Child(npcs, name, "UnityEngine.BoxCollider", "InteractiveNPC UnitID=" + unit + " InteractiveUIName=" + block + " Name=npc_" + name.ToLower())
                     .transform.position = new Vector3(x, 0.5f, z);
         }

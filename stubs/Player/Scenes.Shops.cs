@@ -64,6 +64,19 @@ namespace Player
             // it stands right of the bag; its rows' cells take bag items dropped on them (sold)
             root.transform.Find("ShopUI").localPosition = new Vector3(250f, 0f, 0f);
             AddComponents(root.transform.Find("ShopUI/List/ShopItem/ShopCell").gameObject, new[] { "UnityEngine.BoxCollider", "ShopDragSlot" });
+            // the city's shop buildings: the crystal shop (the mystical goods, with its money panel), the rune shop, and the
+            // gang shop (opened once its status says it is open)
+            Block(root, "CrystalShopUI", true, "CrystalShopView", "UIBlock Opened=False");
+            AddComponents(root.transform.Find("CrystalShopUI/MoneyInfo").gameObject, new[] { "MoneyInfo" });
+            Block(root, "TattooShopUI", true, "TattooShopView", "UIBlock Opened=False");
+            Tap(root, "TattooShopUI/BuyBtn", "TattooShopUI", "DoBuy");
+            Block(root, "TransitionShopUI", true, "TransitionShopUIView", "UIBlock Opened=False Stack=MidCenter");   // one pop-up of the
+            Block(root, "AGShopUI", true, "AGShopView", "UIBlock Opened=False Stack=MidCenter");                     // stack gives way to the other
+            var goodsRow = (GameObject)Resources.Load("Prefabs/UI/AGShopItem");   // the list's rows are made afresh from it
+            if (goodsRow.GetComponents(FindType("ShopItem")).Length == 0) AddComponents(goodsRow, new[] { "ShopItem" });
+            var goodsList = root.transform.Find("AGShopUI/List").GetComponent(FindType("AGShopList"));
+            Object.DestroyImmediate((GameObject)goodsList.GetType().GetField("AGShopItem").GetValue(goodsList));
+            Set(goodsList, "AGShopItem", goodsRow);
             // mall: a page (a prefab) shows four goods
             var page = (GameObject)Resources.Load("Prefabs/UI/MallPanel");
             var panel = page.AddComponent(FindType("MallPanel"));
