@@ -107,6 +107,67 @@ namespace Tests
             }
         }
 
+        /// <summary>Talks to a shop building's NPC in the main city.</summary>
+        static void Visit(GameSession game, string npc)
+        {
+            game.WaitFor("MainCity/Logic/NPCs", npc);
+            game.Run("click MainCity/Logic/NPCs/" + npc);
+        }
+
+        // Job 24: the mystic merchant's crystal shop sells the mystical goods for gold (crystals).
+        [Fact]
+        public void CrystalShopBuyTakesGold()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, gold: 100);
+                Visit(game, "Mystic");
+                game.WaitFor("GUI/MainUI/CrystalShopUI/List", "Mystic Gem");
+                game.Run("click GUI/MainUI/CrystalShopUI/List/ShopItem/ShopCell");
+                game.WaitFor("GUI/MainUI/TextTip", "Price 20");
+                game.Run("click GUI/MainUI/TextTip/Button");
+                game.WaitFor("UIMsgCenter", "Bought for 20 Gold.");
+                game.WaitFor("GUI/MainUI/CrystalShopUI/MoneyInfo/Money", "80");
+                Assert.Equal(1, game.Server.WithWorld(w => World.CountOf(role, 3003)));
+            }
+        }
+
+        // Job 24: the rune carver's tattoo shop sells a rune for soul coins, once confirmed; it goes to the tattoo bag.
+        [Fact]
+        public void TattooShopBuyTakesSoulCoins()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, setup: r => r.Attr[(int)CProto.CONSTANT.LIFEATT_SOULCOIN] = 80);
+                Visit(game, "Runes");
+                game.WaitFor("GUI/MainUI/TattooShopUI/TattooInfo/TattooName", "Rune of Guarding");
+                game.Run("click GUI/MainUI/TattooShopUI/BuyBtn");
+                game.WaitFor("UIMsgCenter/MessageBox", "Spend 50 soul coins on this rune?");
+                game.Run("click " + YES);
+                game.WaitFor("UIMsgCenter", "Rune of Guarding is in your tattoo bag.");
+                game.WaitFor("GUI/MainUI/TattooShopUI/TattooInfo/Have", "30");
+                Assert.Equal(1, game.Server.WithWorld(w => role.TattooBag.Count(t => t != null && t.BaseId == 12)));
+            }
+        }
+
+        // Job 24: the gang quartermaster asks whether the gang shop is open, then opens it; its goods cost land coins.
+        [Fact]
+        public void GangShopBuyTakesLandCoins()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, setup: r => r.Attr[(int)CProto.CONSTANT.LIFEATT_DADI] = 100);
+                Visit(game, "Gang");
+                game.WaitFor("GUI/MainUI/AGShopUI/List", "Gang Banner");
+                game.Run("click GUI/MainUI/AGShopUI/List/AGShopItem(Clone)/ShopCell");
+                game.WaitFor("GUI/MainUI/TextTip", "Price 40");
+                game.Run("click GUI/MainUI/TextTip/Button");
+                game.WaitFor("UIMsgCenter", "Bought for 40 Land coins.");
+                game.WaitFor("GUI/MainUI/AGShopUI/CountLabel", "60");
+                Assert.Equal(1, game.Server.WithWorld(w => World.CountOf(role, 13)));
+            }
+        }
+
         /// <summary>The mall's first page; its first goods are the healing draught, on sale at 4 of its 5 gold.</summary>
         static void BuyInMall(GameSession game)
         {

@@ -149,6 +149,8 @@ namespace Player
                 ("Mystic", 3, "CrystalShopUI", -1f, 1f), ("Runes", 4, "TattooShopUI", 1f, 1f), ("Gang", 7, "TransitionShopUI", -1f, -1f) })
                 Child(npcs, name, "UnityEngine.BoxCollider", "InteractiveNPC UnitID=" + unit + " InteractiveUIName=" + block + " Name=npc_" + name.ToLower())
                     .transform.position = new Vector3(x, 0.5f, z);
+            var hall = npcs.transform.Find("Gang").GetComponent(FindType("InteractiveNPC"));   // a hall: its screen opens once the camera looks up at it
+            Set(hall, "LookAtType", System.Enum.Parse(FindType("InteractiveUnit+LookAtTypeEnm"), "LookUp"));
         }
     }
 }
