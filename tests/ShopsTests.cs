@@ -146,7 +146,7 @@ namespace Tests
                 game.Run("click " + YES);
                 game.WaitFor("UIMsgCenter", "Rune of Guarding is in your tattoo bag.");
                 game.WaitFor("GUI/MainUI/TattooShopUI/TattooInfo/Have", "30");
-                Assert.Equal(1, game.Server.WithWorld(w => role.TattooBag.Count(t => t != null && t.BaseId == 12)));
+                Assert.Equal(1, game.Server.WithWorld(w => role.TattooBag.Count(t => t != null && t.BaseId == 3011)));
             }
         }
 
@@ -164,7 +164,7 @@ namespace Tests
                 game.Run("click GUI/MainUI/TextTip/Button");
                 game.WaitFor("UIMsgCenter", "Bought for 40 Land coins.");
                 game.WaitFor("GUI/MainUI/AGShopUI/CountLabel", "60");
-                Assert.Equal(1, game.Server.WithWorld(w => World.CountOf(role, 13)));
+                Assert.Equal(1, game.Server.WithWorld(w => World.CountOf(role, 3012)));
             }
         }
 

@@ -31,6 +31,9 @@ namespace StandInServer
         public readonly ushort[] Souls = new ushort[World.SoulSlots];
         public byte WingId, WingStar;
         public ushort WingMerit;
+        /// <summary>Gem fragments by colour (green … red, the wire's gem type), raids made, the colour last listed.</summary>
+        public readonly int[] Pieces = new int[6];
+        public uint Robs, RobGemType;
 
         public PackItem[] WornBy(uint roleId)
         {
@@ -49,7 +52,7 @@ namespace StandInServer
 
     public partial class World
     {
-        public const int MaxBag = 60, MaxTattooBag = 20, WearSlots = 6, TattooSlots = 8, MaxStack = 99, SoulSlots = 36;
+        public const int MaxBag = 60, MaxTattooBag = 20, WearSlots = 6, TattooSlots = 8, MaxStack = 99, SoulSlots = 36, MaxRobs = 10, PiecesPerGem = 5;
         public const byte ContainerBag = 1, ContainerWear = 2, ContainerTattoo = 3, ContainerTattooBag = 4;
         private uint _nextObjectId = 700001;
 
@@ -134,7 +137,7 @@ namespace StandInServer
         }
 
         /// <summary>What a new role starts with: an equipment, potions, a gift box, a gem, a drawing with its
-        /// materials, wing feathers and tonics in the bag, a tattoo in the tattoo bag, and the first wing.</summary>
+        /// materials, wing feathers and tonics in the bag, a tattoo in the tattoo bag, green gem fragments and the first wing.</summary>
         public void GiveStarterItems(Role role)
         {
             if (role.StarterItemsGiven) return;
@@ -142,6 +145,7 @@ namespace StandInServer
             foreach (int[] e in new[] { new[] { 1, 1 }, new[] { 2, 3 }, new[] { 3, 1 }, new[] { 4, 2 }, new[] { 6, 1 }, new[] { 5, 2 }, new[] { 9, 5 }, new[] { 10, 2 } })
                 Place(role.Bag, role.BagSize, e[0], e[1]);
             Place(role.TattooBag, role.TattooBagSize, 8, 1);
+            role.Pieces[0] = 7;
             role.WingId = 1;
         }
     }
