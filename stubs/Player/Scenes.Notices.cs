@@ -1,0 +1,20 @@
+// Stand-in for the scenes authored in the Unity editor: the drama stage of MainUI (BlackUI), the guide on the bag
+// button, and the activity board.
+using UnityEngine;
+
+namespace Player
+{
+    public static partial class Scenes
+    {
+        static void NoticesContent(GameObject root)
+        {
+            // the story stage: a tap on it goes to the drama's next line
+            Block(root, "BlackUI", false, "BlackUI", "UIBlock");
+            Tap(root, "BlackUI/Stage", "BlackUI", "doNextInstruction");
+            AddComponents(Child(root.transform.Find("BlackUI/Stage").gameObject, "Plane"), new[] { "UnityEngine.MeshRenderer" });
+            // the guide's hint: its text under the arrow
+            Child(root.transform.Find("Teaching/_uiObject").gameObject, "Label", "UILabel");
+            AddComponents(root.transform.Find("ButtonController/BagFunction").gameObject, new[] { "BagController" });
+        }
+    }
+}

@@ -1,0 +1,60 @@
+using System.Linq;
+using StandInServer;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The newcomer's guide and story (issue 17, job 51) and the activity board (job 50).</summary>
+    public class NoticesTests
+    {
+        const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin", Talk = "GUI/MainUI/InteractiveUI";
+
+        /// <summary>Login → main city with a new role (no quest yet).</summary>
+        static Role EnterCity(GameSession game)
+        {
+            Role role = game.Server.WithWorld(w =>
+            {
+                Account a = w.GetOrCreateAccount("nia@mail.test");
+                a.Password = "secret1";
+                return w.CreateRole(a, 1, "Nia");
+            });
+            game.WaitFor(Main, "Tap here to sign in");
+            game.Run("click " + Main + "/StartButton");
+            game.WaitFor(Form, "E-mail");
+            game.Run("type " + Form + "/NameInput nia@mail.test");
+            game.Run("type " + Form + "/PasswordInput secret1");
+            game.Run("click " + Form + "/ButtonLabel");
+            game.WaitFor(Main, "Welcome, nia@mail.test");
+            game.Run("click " + Main + "/StartButton");
+            game.WaitForLog("In main city state entered.");
+            return role;
+        }
+
+        // Job 51: a new role's first guide step points at the elder's accept button; accepted (14503) and handed in (14505, the
+        // server keeps it and with it the step), the next step points at the bag.
+        [Fact]
+        public void GuideStepsLeadToTheBag()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game);
+                game.WaitFor("MainCity/Logic/NPCs", "Elder");
+                game.Run("click MainCity/Logic/NPCs/Elder");
+                game.WaitFor(Talk + "/table", "A Word with the Captain");
+                game.Run("wait 1");
+                game.Run("click " + Talk + "/table/Quest(Clone)");
+                game.WaitFor("GUI/MainUI/Teaching", "Tap to accept the quest");
+                game.Run("click " + Talk + "/info/AcceptBtn");
+                game.WaitFor("UIMsgCenter", "Captain Mira");
+                game.Run("click MainCity/Logic/NPCs/Captain");
+                game.WaitFor(Talk + "/table", "[question]");
+                game.Run("wait 1");
+                game.Run("click " + Talk + "/table/Quest(Clone)");
+                game.WaitFor("GUI/MainUI/Teaching", "Tap to hand in the quest");
+                game.Run("click " + Talk + "/info/AcceptBtn");
+                game.WaitFor("GUI/MainUI/Teaching", "Open your bag");
+                Assert.True(game.Server.WithWorld(w => role.SubmittedQuests.Contains(1u)));
+            }
+        }
+    }
+}
