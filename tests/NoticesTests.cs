@@ -56,5 +56,27 @@ namespace Tests
                 Assert.True(game.Server.WithWorld(w => role.SubmittedQuests.Contains(1u)));
             }
         }
+
+        // Job 50: the board's HUD button opens it; it lists the server's activities (18997), the first one's text comes
+        // at once (18998), and tapping another row shows that one's text.
+        [Fact]
+        public void ActivityBoardListAndText()
+        {
+            using (var game = new GameSession())
+            {
+                game.Server.WithWorld(w =>
+                {
+                    w.Bulletins.Add(new Bulletin { Title = "Double coins", Text = "Coins are doubled this weekend." });
+                    w.Bulletins.Add(new Bulletin { Title = "Harbour fair", Text = "The fair opens at the harbour." });
+                    return 0;
+                });
+                EnterCity(game);
+                game.Run("click GUI/MainUI/btn_activityboard");
+                string board = game.WaitFor("GUI/MainUI/ActivityBoardUI/ContentList", "Coins are doubled this weekend.");
+                Assert.Contains("Harbour fair", game.Run("show GUI/MainUI/ActivityBoardUI/ActivityBoardList"));
+                game.Run("click GUI/MainUI/ActivityBoardUI/ActivityBoardList/ActivityBoardItem(Clone)#1");
+                game.WaitFor("GUI/MainUI/ActivityBoardUI/ContentList", "The fair opens at the harbour.");
+            }
+        }
     }
 }

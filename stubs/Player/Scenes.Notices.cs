@@ -15,6 +15,16 @@ namespace Player
             // the guide's hint: its text under the arrow
             Child(root.transform.Find("Teaching/_uiObject").gameObject, "Label", "UILabel");
             AddComponents(root.transform.Find("ButtonController/BagFunction").gameObject, new[] { "BagController" });
+
+            // the activity board: its HUD button opens the loading block, which opens the board once the game data is
+            // there; the board's rows and text blocks are prefabs
+            Child(root, "btn_activityboard", "ActivityBoardBtn", "UIToggleButton ToggleUIName=TransitionActivityBoardUI");
+            Block(root, "TransitionActivityBoardUI", false, "TransitionActivityBoardUIView", "UIBlock");
+            Block(root, "ActivityBoardUI", false, "ActivityBoardUIView", "UIBlock");
+            Point(root.transform.Find("ActivityBoardUI/ActivityBoardList").GetComponent(FindType("ActivityBoardList")), "ActivityBoardItem",
+                Prefab("Prefabs/UI/ActivityBoardItem", "ActivityBoardItem"));
+            Point(root.transform.Find("ActivityBoardUI/ContentList").GetComponent(FindType("ContentList")), "ContentItem",
+                Prefab("Prefabs/UI/ContentItem", "ContentItem"));
         }
     }
 }
