@@ -10,13 +10,15 @@ namespace Tests
         const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin", Talk = "GUI/MainUI/InteractiveUI";
 
         /// <summary>Login → main city with a new role (no quest yet).</summary>
-        static Role EnterCity(GameSession game)
+        static Role EnterCity(GameSession game, System.Action<Role> setup = null)
         {
             Role role = game.Server.WithWorld(w =>
             {
                 Account a = w.GetOrCreateAccount("nia@mail.test");
                 a.Password = "secret1";
-                return w.CreateRole(a, 1, "Nia");
+                Role r = w.CreateRole(a, 1, "Nia");
+                setup?.Invoke(r);
+                return r;
             });
             game.WaitFor(Main, "Tap here to sign in");
             game.Run("click " + Main + "/StartButton");
@@ -54,6 +56,29 @@ namespace Tests
                 game.Run("click " + Talk + "/info/AcceptBtn");
                 game.WaitFor("GUI/MainUI/Teaching", "Open your bag");
                 Assert.True(game.Server.WithWorld(w => role.SubmittedQuests.Contains(1u)));
+            }
+        }
+
+        // Job 51: the captain's next quest opens with its story (QuestData.preDrama → DramaData 1 and its script): the stage
+        // shows the lines one by one, each tap goes on, and after the last it closes.
+        [Fact]
+        public void QuestStoryPlaysLineByLine()
+        {
+            using (var game = new GameSession())
+            {
+                EnterCity(game, r => r.SubmittedQuests.Add(1));
+                game.WaitFor("MainCity/Logic/NPCs", "Captain");
+                game.Run("click MainCity/Logic/NPCs/Captain");
+                game.WaitFor(Talk + "/table", "Scout the Old Road");
+                game.Run("wait 1");
+                game.Run("click " + Talk + "/table/Quest(Clone)");
+                game.WaitFor(Talk + "/info", "AcceptBtn");
+                game.Run("click " + Talk + "/info/AcceptBtn");
+                game.WaitFor("GUI/MainUI/BlackUI", "the new recruit");
+                game.Run("click GUI/MainUI/BlackUI/Stage");
+                game.WaitFor("GUI/MainUI/BlackUI", "in your bag");
+                game.Run("click GUI/MainUI/BlackUI/Stage");
+                Assert.Contains("no active object", game.Run("show GUI/MainUI/BlackUI"));
             }
         }
 
