@@ -14,6 +14,8 @@ namespace Player
             AddComponents(Child(root.transform.Find("BlackUI/Stage").gameObject, "Plane"), new[] { "UnityEngine.MeshRenderer" });
             // the guide's hint: its text under the arrow
             Child(root.transform.Find("Teaching/_uiObject").gameObject, "Label", "UILabel");
+            // the NPC dialogue's close button (after a hand-in the dialogue stays until closed)
+            Tap(root, "InteractiveUI/btn_Close", "InteractiveUI", "closeInteractive");
             AddComponents(root.transform.Find("ButtonController/BagFunction").gameObject, new[] { "BagController" });
 
             // the activity board: its HUD button opens the loading block, which opens the board once the game data is
