@@ -83,7 +83,7 @@ namespace Tests
         }
 
         // Job 50: the board's HUD button opens it; it lists the server's activities (18997), the first one's text comes
-        // at once (18998), and tapping another row shows that one's text.
+        // at once (18998), and tapping another row shows that one's text; one gone from the server shows the game's message.
         [Fact]
         public void ActivityBoardListAndText()
         {
@@ -93,6 +93,7 @@ namespace Tests
                 {
                     w.Bulletins.Add(new Bulletin { Title = "Double coins", Text = "Coins are doubled this weekend." });
                     w.Bulletins.Add(new Bulletin { Title = "Harbour fair", Text = "The fair opens at the harbour." });
+                    w.Bulletins.Add(new Bulletin { Title = "Night market", Text = "Stalls open after dark." });
                     return 0;
                 });
                 EnterCity(game);
@@ -101,6 +102,10 @@ namespace Tests
                 Assert.Contains("Harbour fair", game.Run("show GUI/MainUI/ActivityBoardUI/ActivityBoardList"));
                 game.Run("click GUI/MainUI/ActivityBoardUI/ActivityBoardList/ActivityBoardItem(Clone)#1");
                 game.WaitFor("GUI/MainUI/ActivityBoardUI/ContentList", "The fair opens at the harbour.");
+                // an activity the server has dropped since the list came: the game's own message
+                game.Server.WithWorld(w => { w.Bulletins.RemoveAt(2); return 0; });
+                game.Run("click GUI/MainUI/ActivityBoardUI/ActivityBoardList/ActivityBoardItem(Clone)#2");
+                game.WaitFor("UIMsgCenter", "This activity is no longer available.");
             }
         }
     }

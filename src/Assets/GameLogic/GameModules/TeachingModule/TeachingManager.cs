@@ -469,8 +469,8 @@ namespace Assets.GameLogic.GameModules.TeachingModule
 			
 			Int16 tips = 0;
 			// A story notification is raised only when no bits remain above the found one
-			// (realValue is 0 or 1) and the type is above 1. Its id is the type plus 1001; for
-			// example, type 3 gives 1004.
+			// (realValue is 0 or 1) and the type is above 1. Its id is the type plus 1000; for
+			// example, type 3 gives 1003.
 			if(realValue <= 1 && (int)_promptType > 1)
 			{
 				tips = (Int16)((Int16)_promptType + 1000);
