@@ -45,6 +45,7 @@ namespace UnityEngine
         static Object Find(string path, Type type)
         {
             string shortName = Path.GetFileName(path);
+            if (shortName.Length == 0) return null;   // a folder's path names no asset
             if (type.IsAssignableFrom(typeof(TextAsset)))
             {
                 foreach (var ext in textExtensions)
