@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
+using CProto;
 using StandInServer;
 using Xunit;
 
@@ -54,6 +55,17 @@ namespace Tests
             UseCell(game, 0, "Equip");
             game.WaitFor(UI + "CharactorInfo/PageController/DragablePanel/PageContainer/MainInfoPanel/EquipTable/WearEquipCell(Clone)#0", "[item0001]");
             game.Run("click " + UI + "ButtonController/BagFunction");
+        }
+
+        /// <summary>Wears the sword (the inlay screen wants a worn equipment) and opens gem upgrade from the inlay screen.</summary>
+        static void OpenGemUpgrade(GameSession game)
+        {
+            WearSword(game);
+            game.Run("click " + UI + "ButtonController/ForgeFunction");
+            game.WaitFor(UI + "EquipForge", "InlayButton");
+            game.Run("click " + UI + "EquipForge/InlayButton");
+            game.WaitFor(UI + "InlayUI", "DiamondUpgradeBtn");
+            game.Run("click " + UI + "InlayUI/DiamondUpgradeBtn");
         }
 
         // Job 16: the bag the server pushes at enter-game opens from the main bag button; the slots past the
@@ -135,6 +147,21 @@ namespace Tests
             }
         }
 
+        // Job 17, gift box: the traveller's gift used from the bag opens into its potions and ore, each shown as got.
+        [Fact]
+        public void GiftBoxOpensIntoItems()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game);
+                UseCell(game, 2, "Use");
+                game.WaitFor("UIMsgCenter", "Got Healing Potion x2.");
+                game.WaitFor("UIMsgCenter", "Got Iron Ore x1.");
+                Assert.DoesNotContain("[item0003]", game.Run("show " + Cell + "2"));
+                Assert.Equal(new[] { 0, 5, 3 }, game.Server.WithWorld(w => new[] { World.CountOf(role, 3), World.CountOf(role, 2), World.CountOf(role, 5) }));
+            }
+        }
+
         // Job 18: the forge raises the bag's sword a level for copper.
         [Fact]
         public void ForgeRaisesLevel()
@@ -210,6 +237,54 @@ namespace Tests
             }
         }
 
+        // Job 20, gem upgrade: three rubies of the bag become a sapphire.
+        [Fact]
+        public void RubiesUpgradeToSapphire()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game, (w, r) => w.Place(r.Bag, r.BagSize, 4, 1));
+                OpenGemUpgrade(game);
+                const string panel = UI + "DiamondUpgradeUI/DiamPanel";
+                game.WaitFor(panel + "/ComBtn", "Combine");
+                game.Run("click " + panel + "/ComBtn");
+                game.WaitFor("UIMsgCenter", "Gems upgraded!");
+                game.WaitFor(panel + "/Table/DiamondCell(Clone)#1", "\"1\"");
+                Assert.Equal(new[] { 0, 1 }, game.Server.WithWorld(w => new[] { World.CountOf(role, 4), World.CountOf(role, 12) }));
+            }
+        }
+
+        // Job 21: the inlay screen's gem upgrade combines five of the seven starter green fragments into a ruby; a tap on
+        // the fragment opens the raid, which lists the rival holding green ones; the raid's fight is won and takes one.
+        [Fact]
+        public void RaidTakesFragment()
+        {
+            using (var game = new GameSession())
+            {
+                Role eve = null;
+                Role role = EnterWithRole(game, (w, r) =>
+                {
+                    eve = w.CreateRole(w.GetOrCreateAccount("eve@mail.test"), 1, "Eve");
+                    eve.Pieces[0] = 3;
+                });
+                OpenGemUpgrade(game);
+                const string green = UI + "DiamondUpgradeUI/PiecePanel/AssembleItemsTran/PieceComItem(Clone)#0";
+                game.WaitFor(green, "\"7\"");
+                game.Run("click " + green + "/ComBtn");
+                game.WaitFor("UIMsgCenter", "Fragments combined into a gem!");
+                game.WaitFor(green, "\"2\"");
+                Assert.Equal(3, game.Server.WithWorld(w => World.CountOf(role, 4)));
+                game.Run("click " + green + "/LowIcon");
+                game.WaitFor(UI + "SnatchingUI/CompetitorList", "Eve");
+                game.Run("click " + UI + "SnatchingUI/CompetitorList/SnatchingCompetitor(Clone)");
+                game.WaitFor(UI + "FightUI/WinContent", "btn_OK");
+                game.Run("click " + UI + "FightUI/WinContent/btn_OK");
+                game.WaitFor("UIMsgCenter", "You won and took 1 fragment(s) of Green gem!");
+                game.WaitFor(UI + "SnatchingUI/RecordList", "You beat Eve and took 1 fragment(s) of Green gem");
+                Assert.Equal(new[] { 3, 2 }, game.Server.WithWorld(w => new[] { role.Pieces[0], eve.Pieces[0] }));
+            }
+        }
+
         // Job 22: the soul works catch a soul for copper; it shows in the works' first cell.
         [Fact]
         public void CatcherCatchesSoul()
@@ -226,6 +301,52 @@ namespace Tests
             }
         }
 
+        // The raid's own check: with no raids left, a tap on a rival shows the game's warning and starts no fight.
+        [Fact]
+        public void RaidWithNoneLeftWarns()
+        {
+            using (var game = new GameSession())
+            {
+                EnterWithRole(game, (w, r) =>
+                {
+                    r.Robs = World.MaxRobs;
+                    w.CreateRole(w.GetOrCreateAccount("eve@mail.test"), 1, "Eve").Pieces[0] = 3;
+                });
+                OpenGemUpgrade(game);
+                game.WaitFor(UI + "DiamondUpgradeUI/PiecePanel/AssembleItemsTran", "greenpiece");
+                game.Run("click " + UI + "DiamondUpgradeUI/PiecePanel/AssembleItemsTran/PieceComItem(Clone)#0/LowIcon");
+                game.WaitFor(UI + "SnatchingUI/CompetitorList", "Eve");
+                game.Run("click " + UI + "SnatchingUI/CompetitorList/SnatchingCompetitor(Clone)");
+                game.WaitFor("UIMsgCenter", "No raids left today.");
+                Assert.DoesNotContain((ushort)COMMAND.CMD_ROB_FIGHT, game.Server.ReceivedCommands);
+            }
+        }
+
+        // Job 22: the soul works open the tattoo bag; its rune is put on the master from its tip; a second rune of the
+        // same kind is refused with the game's warning and stays in the bag.
+        [Fact]
+        public void RuneIsPutOnOnce()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game, (w, r) => w.Place(r.TattooBag, r.TattooBagSize, 8, 1));
+                game.Run("click " + UI + "ButtonController/TattooFunction");
+                game.WaitFor(UI + "SoulCatch/catcherView", "\"100\"");
+                game.Run("click " + UI + "SoulCatch/ToTattoo");
+                const string bag = UI + "TattooBag/BagPages/TattooBagPage(Clone)#0/Table/TattooBagCell(Clone)#";
+                const string worn = UI + "TattooBag/PageController/DragablePanel/PageContainer/MainInfoPanel/WearTable/WearTattooCell1";
+                game.WaitFor(bag + "1", "[item0008]");
+                game.Run("click " + bag + "0");
+                game.WaitFor(UI + "TextTip", "Put on");
+                game.Run("click " + UI + "TextTip/Button");
+                game.WaitFor(worn, "[item0008]");
+                game.Run("click " + bag + "1");     // a double tap puts on at once (the first rune's tip is still fading)
+                game.Run("click " + bag + "1");
+                game.WaitFor("UIMsgCenter", "A tattoo of this kind is worn already.");
+                Assert.Equal(new[] { 8, 8 }, game.Server.WithWorld(w => new[] { (int)role.TattoosOf(role.RoleId)[0].BaseId, (int)role.TattooBag[1].BaseId }));
+            }
+        }
+
         // Job 23: the wing screen strengthens the wing with copper; it gains its first star.
         [Fact]
         public void WingGainsStar()
@@ -238,6 +359,26 @@ namespace Tests
                 game.Run("click " + UI + "MiracleUI/normalStrengthen");
                 game.WaitFor(UI + "MiracleUI/stars", "star1");
                 Assert.Equal(1, game.Server.WithWorld(w => (int)role.WingStar));
+            }
+        }
+        // Job 23, upgrade: at five stars the wing screen opens its upgrade, where feathers add merit; the merit that fills
+        // the luck bar makes the next wing.
+        [Fact]
+        public void WingUpgradesToNextWing()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game, (w, r) => { r.WingStar = 5; r.WingMerit = 80; });
+                game.Run("click " + UI + "ButtonController/MiracleFunction");
+                game.WaitFor(UI + "MiracleUI", "upgradeButton");
+                game.Run("click " + UI + "MiracleUI/upgradeButton");
+                game.WaitFor(UI + "WingUpgradeUI", "Wing of Dusk");
+                game.Run("click " + UI + "WingUpgradeUI/upgradeButton");
+                game.WaitFor("UIMsgCenter", "The wing gained 10 merit!");
+                game.WaitFor(UI + "WingUpgradeUI/rationText", "90.00%");
+                game.Run("click " + UI + "WingUpgradeUI/upgradeButton");
+                game.WaitFor(UI + "WingUpgradeUI", "succBox");
+                Assert.Equal(new[] { 2, 1 }, game.Server.WithWorld(w => new[] { (int)role.WingId, World.CountOf(role, 9) }));
             }
         }
     }

@@ -81,6 +81,52 @@ namespace Tests
             }
         }
 
+        // Job 43: the rewards of missed activities from the activity list's button (14606): the world boss's last run is
+        // over; its free reward (14607) pays money and experience and the row shows it taken.
+        [Fact]
+        public void DelayedActivityReward()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game);
+                game.Run("click GUI/MainUI/btn_activity");
+                game.WaitFor("GUI/MainUI/Activity", "DelayedRewardBtn");   // shown once the list of missed ones is back
+                game.Run("click GUI/MainUI/Activity/DelayedRewardBtn");
+                string row = game.WaitFor("GUI/MainUI/ActivityDelayedReward", "World Boss(19:30 - 20:00)");
+                Assert.Contains("Ended", row);
+                Assert.Contains("Coins*500", row);   // the perfect reward
+                game.Run("click GUI/MainUI/ActivityDelayedReward/FreeBtn");
+                game.WaitFor("UIMsgCenter", "You got 100 Coins.");
+                game.WaitFor("GUI/MainUI/ActivityDelayedReward", "Reward taken");
+                game.WaitFor("GUI/MainUI/MasterInfo/Coin", "\"1100\"");
+                Assert.True(game.Server.WithWorld(w => role.DelayedRewardsTaken.Contains(2u)));
+            }
+        }
+
+        // Job 43: the world boss's results from the activity list once its boss is beaten (14600 start state 2 → 14605):
+        // the top five by damage, the final strike and the role's own rank and money.
+        [Fact]
+        public void WorldBossResults()
+        {
+            using (var game = new GameSession())
+            {
+                EnterCity(game, 10, r => r.BossDamage = 5000);
+                game.Server.WithWorld(w =>
+                {
+                    Role rival = w.CreateRole(w.GetOrCreateAccount("rival@mail.test"), 1, "Rivala");
+                    rival.BossDamage = 8000;
+                    return rival;
+                });
+                game.Run("click GUI/MainUI/btn_activity");
+                game.WaitFor(Activities, "World Boss");
+                game.Run("click " + Activities + "/ActItem(Clone)#1");
+                string ranks = game.WaitFor("GUI/MainUI/KillBossRankUI", "Final strike: Rivala");
+                Assert.Matches("Top1\\s+Ranking\\s+\"1\"\\s+Name\\s+\"Rivala\"\\s+Reward1\\s+\"800\"", ranks);
+                Assert.Matches("SelfItem\\s+Ranking\\s+\"2\"\\s+Name\\s+\"Questa\"\\s+Reward1\\s+\"500\"", ranks);
+                Assert.Matches("Top3\\s+Ranking\\s+\"-\"", ranks);   // an empty place
+            }
+        }
+
         // Job 42: the Babel tower from the activity list (15101); its floor's fight (15103) is played as a battle
         // (13600), and after it the tower comes back with the win dialog and the next floor.
         [Fact]
@@ -130,6 +176,47 @@ namespace Tests
                 game.WaitFor(Map + "/AutoDoAll", "btnFinish");   // shown once the sweep's countdown has run out
                 game.Run("click " + Map + "/AutoDoAll/btnFinish");
                 game.WaitFor("GUI/MainUI/MasterInfo/Coin", "\"1020\"");
+            }
+        }
+
+        // Job 39: travel on the world map to another city (a map without a dungeon, 12901 type 1): its tile's tips, Enter
+        // flies the airship there and zooms in (the tweens call the view back), the warp (12902) moves the role and the
+        // city is entered anew, and the map closes.
+        [Fact]
+        public void TravelToAnotherCity()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game);
+                game.WaitFor("MainCity/Logic/NPCs", "Airship");
+                game.Run("click MainCity/Logic/NPCs/Airship");
+                game.WaitForLog("Player state");   // the map has set its tiles up and put the airship on the city's
+                game.Run("click " + Map + "/MapTile4");
+                game.WaitFor(Map + "/tipsUp", "A port city on the eastern coast.");
+                game.Run("click " + Map + "/EnterBtn");
+                game.WaitFor(Map, "no active object");
+                Assert.Equal(2, game.Log.Split("In main city state entered.").Length - 1);
+                Assert.Equal(4u, game.Server.WithWorld(w => role.MapId));
+            }
+        }
+
+        // Job 39: the elite dungeons from the world map's black hole (12907 tells which elite maps are open and playable):
+        // the chapter's page shows its monster groups; picking one warps to its map (12902).
+        [Fact]
+        public void EliteDungeonList()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, 1, r => { r.ClearedMaps.Add(2); r.ClearedMaps.Add(3); });   // the Wolf Den is open
+                game.WaitFor("MainCity/Logic/NPCs", "Airship");
+                game.Run("click MainCity/Logic/NPCs/Airship");
+                game.WaitFor(Map, "blackhold");   // the black hole's effect: elite dungeons are open
+                game.Run("click " + Map + "/blackhole");
+                string page = game.WaitFor("GUI/MainUI/EliteDungeonUI", "Rebel Vanguard");
+                Assert.Contains("The Wild North", page);   // the chapter's title
+                game.Run("click GUI/MainUI/EliteDungeonUI/eliteDragCont/itemList/eliteTex1/item1");
+                for (int i = 0; i < 50 && game.Server.WithWorld(w => role.MapId) != 11; i++) game.Run("wait 0.2");
+                Assert.Equal(11u, game.Server.WithWorld(w => role.MapId));   // the Wolf Den's map (the dungeon is job 40's)
             }
         }
 
