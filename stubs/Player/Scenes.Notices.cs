@@ -1,0 +1,32 @@
+// Stand-in for the scenes authored in the Unity editor: the drama stage of MainUI (BlackUI), the guide on the bag
+// button, and the activity board.
+using UnityEngine;
+
+namespace Player
+{
+    public static partial class Scenes
+    {
+        static void NoticesContent(GameObject root)
+        {
+            // the story stage: a tap on it goes to the drama's next line
+            Block(root, "BlackUI", false, "BlackUI", "UIBlock");
+            Tap(root, "BlackUI/Stage", "BlackUI", "doNextInstruction");
+            AddComponents(Child(root.transform.Find("BlackUI/Stage").gameObject, "Plane"), new[] { "UnityEngine.MeshRenderer" });
+            // the guide's hint: its text under the arrow
+            Child(root.transform.Find("Teaching/_uiObject").gameObject, "Label", "UILabel");
+            // the NPC dialogue's close button (after a hand-in the dialogue stays until closed)
+            Tap(root, "InteractiveUI/btn_Close", "InteractiveUI", "closeInteractive");
+            AddComponents(root.transform.Find("ButtonController/BagFunction").gameObject, new[] { "BagController" });
+
+            // the activity board: its HUD button opens the loading block, which opens the board once the game data is
+            // there; the board's rows and text blocks are prefabs
+            Child(root, "btn_activityboard", "ActivityBoardBtn", "UIToggleButton ToggleUIName=TransitionActivityBoardUI");
+            Block(root, "TransitionActivityBoardUI", false, "TransitionActivityBoardUIView", "UIBlock");
+            Block(root, "ActivityBoardUI", false, "ActivityBoardUIView", "UIBlock");
+            Point(root.transform.Find("ActivityBoardUI/ActivityBoardList").GetComponent(FindType("ActivityBoardList")), "ActivityBoardItem",
+                Prefab("Prefabs/UI/ActivityBoardItem", "ActivityBoardItem"));
+            Point(root.transform.Find("ActivityBoardUI/ContentList").GetComponent(FindType("ContentList")), "ContentItem",
+                Prefab("Prefabs/UI/ContentItem", "ContentItem"));
+        }
+    }
+}
