@@ -347,6 +347,30 @@ namespace Tests
             }
         }
 
+        // Job 22, upgrade: a tattoo dragged from the tattoo bag onto the upgrade slot takes the role's soul force and
+        // goes up a level.
+        [Fact]
+        public void TattooDraggedOntoUpgradeSlotLevelsUp()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game, (w, r) => r.Attr[(int)CONSTANT.LIFEATT_SOULFORCE] = 60);
+                game.Run("click " + UI + "ButtonController/TattooFunction");
+                game.WaitFor(UI + "SoulCatch/catcherView", "\"100\"");
+                game.Run("click " + UI + "SoulCatch/ToTattoo");
+                const string cell = UI + "TattooBag/BagPages/TattooBagPage(Clone)#0/Table/TattooBagCell(Clone)#0";
+                game.WaitFor(cell, "[item0008]");
+                game.Run("drag " + cell + " " + UI + "TattooBag/UpdateCell");
+                game.WaitFor(UI + "TattooBag/NeedLabel", "Needs 50 soul force");
+                game.Run("click " + UI + "TattooBag/UpgradeBtn");
+                game.WaitFor("UIMsgCenter", "The tattoo grew a level!");
+                game.WaitFor(UI + "TattooBag/NeedLabel", "Needs 100 soul force");
+                game.Run("click " + cell);
+                game.WaitFor(UI + "TextTip", "(Lv.2)");
+                Assert.Equal(new[] { 2, 10 }, game.Server.WithWorld(w => new[] { (int)role.TattooBag[0].Level, (int)role.Attr[(int)CONSTANT.LIFEATT_SOULFORCE] }));
+            }
+        }
+
         // Job 23: the wing screen strengthens the wing with copper; it gains its first star.
         [Fact]
         public void WingGainsStar()

@@ -482,21 +482,32 @@ namespace StandInServer
 
         // ---- tattoos and the soul works ----
 
-        /// <summary>14013: a worn tattoo goes up a level when it holds its UpgradeNeeded soul force (result 0, else 1).</summary>
+        /// <summary>14013: the role's soul force (LIFEATT_SOULFORCE) is poured into a tattoo of the bag (m_dwRoleID 0) or
+        /// worn by the role, up to what its level still needs; filled, it goes up a level (result 0), else it keeps what
+        /// it got (1); at its top level or with no soul force nothing happens (2).</summary>
         static void OnTattooUpgrade(Session s, byte[] msg, int len)
         {
             var cs = Read<CMD_TATTOO_UPGRADECS>(msg, len);
             Role role = s.Role;
-            PackItem[] slots = OwnWearer(role, cs.m_dwRoleID) ? role.TattoosOf(cs.m_dwRoleID) : null;
+            PackItem[] slots = cs.m_dwRoleID == 0 ? role.TattooBag : OwnWearer(role, cs.m_dwRoleID) ? role.TattoosOf(cs.m_dwRoleID) : null;
             PackItem t = slots != null && cs.m_bPos < slots.Length ? slots[cs.m_bPos] : null;
-            var sc = new CMD_TATTOO_UPGRADESC { m_bResult = 1, m_dwRoleID = cs.m_dwRoleID, m_bPos = cs.m_bPos };
-            if (t != null && t.Level < CONSTANTMaxTattooLevel && t.SoulForce >= t.UpgradeNeeded)
+            var sc = new CMD_TATTOO_UPGRADESC { m_bResult = 2, m_dwRoleID = cs.m_dwRoleID, m_bPos = cs.m_bPos };
+            uint force = role.Attr[(int)CONSTANT.LIFEATT_SOULFORCE];
+            if (t != null && t.Level < CONSTANTMaxTattooLevel && force > 0)
             {
-                t.SoulForce -= t.UpgradeNeeded;
-                t.Level++;
-                t.Capacity += t.UpgradeNeeded;
-                t.UpgradeNeeded *= 2;
-                sc.m_bResult = 0;
+                uint poured = Math.Min(force, t.UpgradeNeeded - t.SoulForce);
+                role.Attr[(int)CONSTANT.LIFEATT_SOULFORCE] -= poured;
+                t.SoulForce += poured;
+                sc.m_bResult = 1;
+                if (t.SoulForce >= t.UpgradeNeeded)
+                {
+                    t.SoulForce = 0;
+                    t.Level++;
+                    t.Capacity += t.UpgradeNeeded;
+                    t.UpgradeNeeded *= 2;
+                    sc.m_bResult = 0;
+                }
+                SendAttributes(s, (int)CONSTANT.LIFEATT_SOULFORCE);
             }
             if (t != null)
             {

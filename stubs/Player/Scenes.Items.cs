@@ -173,6 +173,9 @@ namespace Player
             wornTattoos.cells = new WearTattooCell[8];
             for (int i = 0; i < 8; i++) wornTattoos.cells[i] = Child(wornTattoos.gameObject, "WearTattooCell" + (i + 1), "WearTattooCell").GetComponent<WearTattooCell>();
             Tap(root, "TattooBag/UpgradeBtn", "TattooBag", "OnUpgradeTattoo");
+            // The upgrade slot stands left of the bag and takes a tattoo dragged onto it.
+            AddComponents(tattoo.UpdateCell.gameObject, new[] { "UnityEngine.BoxCollider", "TattooUpdateDropSlot" });
+            tattoo.UpdateCell.transform.localPosition = new Vector3(-250f, 0f, 0f);
 
             // Wings: five stars; copper and crystal strengthening, upgrade.
             var miracle = root.transform.Find("MiracleUI");
