@@ -371,6 +371,43 @@ namespace Tests
             }
         }
 
+        // Job 22, soul to tattoo: a caught soul dragged from the works onto the tattoo bag's slot becomes a tattoo there.
+        [Fact]
+        public void SoulDraggedIntoTattooBag()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game, (w, r) => r.Souls[0] = 8);
+                game.Run("click " + UI + "ButtonController/TattooFunction");
+                const string soul = UI + "SoulCatch/soulContainerView/SoulCell(Clone)#0";
+                game.WaitFor(soul, "[item0008]");
+                game.Run("drag " + soul + " " + UI + "SoulCatch/soulDrop");
+                game.Run("click " + UI + "SoulCatch/ToTattoo");
+                game.WaitFor(UI + "TattooBag/BagPages/TattooBagPage(Clone)#0/Table/TattooBagCell(Clone)#1", "[item0008]");
+                Assert.DoesNotContain("[item0008]", game.Run("show " + soul));
+                Assert.Equal(new[] { 0, 8 }, game.Server.WithWorld(w => new[] { (int)role.Souls[0], (int)role.TattooBag[1].BaseId }));
+            }
+        }
+
+        // Job 22, tattoo to soul force: a tattoo dragged from the tattoo bag onto the soul slot turns into its soul force.
+        [Fact]
+        public void TattooDraggedOntoSoulBecomesSoulForce()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game);
+                game.Run("click " + UI + "ButtonController/TattooFunction");
+                game.WaitFor(UI + "SoulCatch/catcherView", "\"100\"");
+                game.Run("click " + UI + "SoulCatch/ToTattoo");
+                const string cell = UI + "TattooBag/BagPages/TattooBagPage(Clone)#0/Table/TattooBagCell(Clone)#0";
+                game.WaitFor(cell, "[item0008]");
+                game.Run("drag " + cell + " " + UI + "TattooBag/Soul");
+                game.WaitFor(UI + "TattooBag/MoneyInfo/SoulForce", "\"100\"");
+                Assert.DoesNotContain("[item0008]", game.Run("show " + cell));
+                Assert.Equal(100, game.Server.WithWorld(w => (int)role.Attr[(int)CONSTANT.LIFEATT_SOULFORCE]));
+            }
+        }
+
         // Job 23: the wing screen strengthens the wing with copper; it gains its first star.
         [Fact]
         public void WingGainsStar()

@@ -1,7 +1,7 @@
 // Stand-in for the game's servers: items and equipment — the bag and the tattoo bag (14001/14002 pushed at enter,
 // sort, extend 14005/14006, move/wear 14007, use 14008, destroy 14009, container changes 14000), forge 14011,
-// crafting 14012, gem sockets (COMMANDS.MOSAIC_AVAIL/PLACE), tattoo upgrade 14013, the soul works 14301→14307, the
-// wing (19050–19052), gem upgrade (14025), and the gem fragments: counts and combining (15205/15206), the raid list and raids (15201–15204).
+// crafting 14012, gem sockets (COMMANDS.MOSAIC_AVAIL/PLACE), tattoo upgrade 14013, the soul works 14301→14307 (catch
+// 14302, convert 14304, a soul dropped into the tattoo bag 14305), the wing (19050–19052), gem upgrade (14025), and the gem fragments: counts and combining (15205/15206), the raid list and raids (15201–15204).
 using System;
 using System.Collections.Generic;
 using System.Text.Json;
@@ -13,7 +13,8 @@ namespace StandInServer
     {
         public const ushort ChangeContainers = 14000, RoleBag = 14001, TattooBag = 14002, BagExtend = 14005,
             TattooBagExtend = 14006, PackMove = 14007, PackUse = 14008, PackDestroy = 14009, EquipForge = 14011,
-            EquipAssemble = 14012, TattooUpgrade = 14013, TattooSoulInfo = 14301, TattooCatch = 14302, TattooInfo = 14307;
+            EquipAssemble = 14012, TattooUpgrade = 14013, TattooSoulInfo = 14301, TattooCatch = 14302, TattooConvert = 14304,
+            TattooDropSoul = 14305, TattooInfo = 14307;
 
         static partial void RegisterItems(Server s)
         {
@@ -30,6 +31,8 @@ namespace StandInServer
             s.MainHandlers[TattooUpgrade] = OnTattooUpgrade;
             s.MainHandlers[TattooSoulInfo] = OnTattooSoulInfo;
             s.MainHandlers[TattooCatch] = OnTattooCatch;
+            s.MainHandlers[TattooConvert] = OnTattooConvert;
+            s.MainHandlers[TattooDropSoul] = OnTattooDropSoul;
             s.MainHandlers[CProto.Protocol.CMD_MIRACLE_WING_STRENGTHENCS] = OnWingStrengthen;
             s.MainHandlers[CProto.Protocol.CMD_MIRACLE_WING_UPGRADECS] = OnWingUpgrade;
             s.MainHandlers[(ushort)COMMANDS.MOSAIC_UPGRADESTONECS] = OnGemUpgrade;
@@ -552,6 +555,49 @@ namespace StandInServer
                 SendAttributes(s, World.AttrCopper);
             }
             s.Send(TattooInfo, sc);
+        }
+
+        /// <summary>14305: the caught soul at m_bPos becomes a tattoo of its id in the tattoo bag (when it has room);
+        /// answered with the bag's change and 14307 reason 2.</summary>
+        static void OnTattooDropSoul(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_TATTOO_DROPSOULCS>(msg, len);
+            Role role = s.Role;
+            if (cs.m_bPos >= World.SoulSlots || role.Souls[cs.m_bPos] == 0 || role.Souls[cs.m_bPos] != cs.m_wTattooID) return;
+            List<int> placed = s.World.Place(role.TattooBag, role.TattooBagSize, cs.m_wTattooID, 1);
+            if (placed == null) return;
+            role.Souls[cs.m_bPos] = 0;
+            SendChange(s, World.ContainerTattooBag, 0, role.TattooBag, placed);
+            s.Send(TattooInfo, new CMD_TATTOO_INFOSC { m_wInfoReason = 2, m_bCurCatcherID = 1, m_bDroppedSoulPos = cs.m_bPos, m_wDroppedSoulID = cs.m_wTattooID });
+        }
+
+        /// <summary>14304: type 0 turns every caught soul into soul force (its TattooData initSoulforce; 14307 reason 3
+        /// with the force gained); type 1 turns the bag tattoo at m_bPos into the soul force it holds (the bag's change).</summary>
+        static void OnTattooConvert(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_TATTOO_CONVERTCS>(msg, len);
+            Role role = s.Role;
+            uint gained = 0;
+            if (cs.m_bType == 0)
+            {
+                for (int i = 0; i < World.SoulSlots; i++)
+                {
+                    JsonElement row;
+                    if (role.Souls[i] != 0 && World.TableRows("TattooData").TryGetValue(role.Souls[i], out row)) gained += (uint)World.Field(row, "initSoulforce");
+                    role.Souls[i] = 0;
+                }
+                s.Send(TattooInfo, new CMD_TATTOO_INFOSC { m_wInfoReason = 3, m_bCurCatcherID = 1, m_dwSoulForce = gained });
+            }
+            else
+            {
+                PackItem t = cs.m_bPos < role.TattooBagSize ? role.TattooBag[cs.m_bPos] : null;
+                if (t == null || t.ObjectType != 8) return;
+                gained = t.Capacity + t.SoulForce;
+                role.TattooBag[cs.m_bPos] = null;
+                SendChange(s, World.ContainerTattooBag, 0, role.TattooBag, new[] { (int)cs.m_bPos });
+            }
+            role.Attr[(int)CONSTANT.LIFEATT_SOULFORCE] += gained;
+            SendAttributes(s, (int)CONSTANT.LIFEATT_SOULFORCE);
         }
 
         // ---- the wing ----

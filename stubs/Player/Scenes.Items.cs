@@ -160,6 +160,10 @@ namespace Player
             Tap(root, "SoulCatch/catchAllFunc", "SoulCatch", "OnCatchSoulAll");
             Tap(root, "SoulCatch/convertFunc", "SoulCatch", "OnConvertSoul");
             Tap(root, "SoulCatch/ToTattoo", "SoulCatch", "OnOpenTattooBag");
+            // The slot right of the works takes a soul dragged onto it into the tattoo bag.
+            var soulDrop = root.transform.Find("SoulCatch/soulDrop");
+            AddComponents(soulDrop.gameObject, new[] { "UnityEngine.BoxCollider", "SoulForceDropSlot" });
+            soulDrop.localPosition = new Vector3(250f, 0f, 0f);
 
             // Tattoo bag: a page of 4 x 5 tattoo cells (prefabs); one page per hero, the hero's tattoo panel first, with
             // its eight worn-tattoo cells; the upgrade button.
@@ -173,9 +177,16 @@ namespace Player
             wornTattoos.cells = new WearTattooCell[8];
             for (int i = 0; i < 8; i++) wornTattoos.cells[i] = Child(wornTattoos.gameObject, "WearTattooCell" + (i + 1), "WearTattooCell").GetComponent<WearTattooCell>();
             Tap(root, "TattooBag/UpgradeBtn", "TattooBag", "OnUpgradeTattoo");
-            // The upgrade slot stands left of the bag and takes a tattoo dragged onto it.
+            // The upgrade slot stands left of the bag and takes a tattoo dragged onto it (its button upgrades it).
             AddComponents(tattoo.UpdateCell.gameObject, new[] { "UnityEngine.BoxCollider", "TattooUpdateDropSlot" });
             tattoo.UpdateCell.transform.localPosition = new Vector3(-250f, 0f, 0f);
+            // The soul slot above it turns a tattoo dragged onto it into soul force.
+            tattoo.Soul.gameObject.AddComponent<BoxCollider>();
+            tattoo.Soul.transform.localPosition = new Vector3(-250f, 150f, 0f);
+            Object.DestroyImmediate(tattoo.Soul.updateCell.gameObject);
+            tattoo.Soul.updateCell = tattoo.UpdateCell;
+            // Its money panel shows the role's soul force.
+            AddComponents(root.transform.Find("TattooBag/MoneyInfo").gameObject, new[] { "MoneySoulForceInfo" });
 
             // Wings: five stars; copper and crystal strengthening, upgrade.
             var miracle = root.transform.Find("MiracleUI");
