@@ -408,6 +408,24 @@ namespace Tests
             }
         }
 
+        // Job 22, convert: after the game's question, the works' caught souls all turn into soul force.
+        [Fact]
+        public void CaughtSoulsTurnIntoSoulForce()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game, (w, r) => { r.Souls[0] = 8; r.Souls[1] = 3011; });
+                game.Run("click " + UI + "ButtonController/TattooFunction");
+                game.WaitFor(UI + "SoulCatch/soulContainerView/SoulCell(Clone)#1", "[item");
+                game.Run("click " + UI + "SoulCatch/convertFunc");
+                game.WaitFor("UIMsgCenter/MessageBox", "Turn every caught soul into soul force?");
+                game.Run("click " + YES);
+                game.WaitFor("UIMsgCenter", "The souls gave 200 soul force.");
+                Assert.DoesNotContain("[item", game.Run("show " + UI + "SoulCatch/soulContainerView"));
+                Assert.Equal(new[] { 200, 0 }, game.Server.WithWorld(w => new[] { (int)role.Attr[(int)CONSTANT.LIFEATT_SOULFORCE], role.Souls.Count(x => x != 0) }));
+            }
+        }
+
         // Job 23: the wing screen strengthens the wing with copper; it gains its first star.
         [Fact]
         public void WingGainsStar()
