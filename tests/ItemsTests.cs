@@ -347,6 +347,85 @@ namespace Tests
             }
         }
 
+        // Job 22, upgrade: a tattoo dragged from the tattoo bag onto the upgrade slot takes the role's soul force and
+        // goes up a level.
+        [Fact]
+        public void TattooDraggedOntoUpgradeSlotLevelsUp()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game, (w, r) => r.Attr[(int)CONSTANT.LIFEATT_SOULFORCE] = 60);
+                game.Run("click " + UI + "ButtonController/TattooFunction");
+                game.WaitFor(UI + "SoulCatch/catcherView", "\"100\"");
+                game.Run("click " + UI + "SoulCatch/ToTattoo");
+                const string cell = UI + "TattooBag/BagPages/TattooBagPage(Clone)#0/Table/TattooBagCell(Clone)#0";
+                game.WaitFor(cell, "[item0008]");
+                game.Run("drag " + cell + " " + UI + "TattooBag/UpdateCell");
+                game.WaitFor(UI + "TattooBag/NeedLabel", "Needs 50 soul force");
+                game.Run("click " + UI + "TattooBag/UpgradeBtn");
+                game.WaitFor("UIMsgCenter", "The tattoo grew a level!");
+                game.WaitFor(UI + "TattooBag/NeedLabel", "Needs 100 soul force");
+                game.Run("click " + cell);
+                game.WaitFor(UI + "TextTip", "(Lv.2)");
+                Assert.Equal(new[] { 2, 10 }, game.Server.WithWorld(w => new[] { (int)role.TattooBag[0].Level, (int)role.Attr[(int)CONSTANT.LIFEATT_SOULFORCE] }));
+            }
+        }
+
+        // Job 22, soul to tattoo: a caught soul dragged from the works onto the tattoo bag's slot becomes a tattoo there.
+        [Fact]
+        public void SoulDraggedIntoTattooBag()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game, (w, r) => r.Souls[0] = 8);
+                game.Run("click " + UI + "ButtonController/TattooFunction");
+                const string soul = UI + "SoulCatch/soulContainerView/SoulCell(Clone)#0";
+                game.WaitFor(soul, "[item0008]");
+                game.Run("drag " + soul + " " + UI + "SoulCatch/soulDrop");
+                game.Run("click " + UI + "SoulCatch/ToTattoo");
+                game.WaitFor(UI + "TattooBag/BagPages/TattooBagPage(Clone)#0/Table/TattooBagCell(Clone)#1", "[item0008]");
+                Assert.DoesNotContain("[item0008]", game.Run("show " + soul));
+                Assert.Equal(new[] { 0, 8 }, game.Server.WithWorld(w => new[] { (int)role.Souls[0], (int)role.TattooBag[1].BaseId }));
+            }
+        }
+
+        // Job 22, tattoo to soul force: a tattoo dragged from the tattoo bag onto the soul slot turns into its soul force.
+        [Fact]
+        public void TattooDraggedOntoSoulBecomesSoulForce()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game);
+                game.Run("click " + UI + "ButtonController/TattooFunction");
+                game.WaitFor(UI + "SoulCatch/catcherView", "\"100\"");
+                game.Run("click " + UI + "SoulCatch/ToTattoo");
+                const string cell = UI + "TattooBag/BagPages/TattooBagPage(Clone)#0/Table/TattooBagCell(Clone)#0";
+                game.WaitFor(cell, "[item0008]");
+                game.Run("drag " + cell + " " + UI + "TattooBag/Soul");
+                game.WaitFor(UI + "TattooBag/MoneyInfo/SoulForce", "\"100\"");
+                Assert.DoesNotContain("[item0008]", game.Run("show " + cell));
+                Assert.Equal(100, game.Server.WithWorld(w => (int)role.Attr[(int)CONSTANT.LIFEATT_SOULFORCE]));
+            }
+        }
+
+        // Job 22, convert: after the game's question, the works' caught souls all turn into soul force.
+        [Fact]
+        public void CaughtSoulsTurnIntoSoulForce()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game, (w, r) => { r.Souls[0] = 8; r.Souls[1] = 3011; });
+                game.Run("click " + UI + "ButtonController/TattooFunction");
+                game.WaitFor(UI + "SoulCatch/soulContainerView/SoulCell(Clone)#1", "[item");
+                game.Run("click " + UI + "SoulCatch/convertFunc");
+                game.WaitFor("UIMsgCenter/MessageBox", "Turn every caught soul into soul force?");
+                game.Run("click " + YES);
+                game.WaitFor("UIMsgCenter", "The souls gave 200 soul force.");
+                Assert.DoesNotContain("[item", game.Run("show " + UI + "SoulCatch/soulContainerView"));
+                Assert.Equal(new[] { 200, 0 }, game.Server.WithWorld(w => new[] { (int)role.Attr[(int)CONSTANT.LIFEATT_SOULFORCE], role.Souls.Count(x => x != 0) }));
+            }
+        }
+
         // Job 23: the wing screen strengthens the wing with copper; it gains its first star.
         [Fact]
         public void WingGainsStar()
