@@ -50,6 +50,7 @@ namespace StandInServer
             RegisterBattle(s);
             RegisterSocial(s);
             RegisterGoals(s);
+            RegisterDungeon(s);
         }
 
         /// <summary>Text as the client's byte arrays hold it (UTF-8), and back.</summary>
@@ -65,5 +66,6 @@ namespace StandInServer
         static partial void RegisterQuests(Server s);
         static partial void RegisterBattle(Server s);
         static partial void RegisterSocial(Server s);
+        static partial void RegisterDungeon(Server s);
     }
 }

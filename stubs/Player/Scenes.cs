@@ -164,6 +164,7 @@ namespace Player
                     HeroesContent(root);
                     BattleContent(root);
                     RewardsContent(root);
+                    DungeonContent(root);
                 } },
         };
 

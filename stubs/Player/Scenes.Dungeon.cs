@@ -1,0 +1,60 @@
+// Stand-in for the scenes authored in the Unity editor: the world map's flight into a dungeon and the dungeon scenes
+// (CheckerMapNNNN: the node map, the party that walks it, the camera that follows it).
+using UnityEngine;
+
+namespace Player
+{
+    public static partial class Scenes
+    {
+        static void DungeonContent(GameObject root)
+        {
+            // the airship's flight ends in RefreshAirShipState (the camera zooms), the zoom in RefreshAnimation (the warp)
+            var map = root.transform.Find("WorldMap");
+            var view = map.GetComponent<WorldMapView>();
+            foreach (var (tween, method) in new (UITweener, string)[] { (view.PlayerTW, "RefreshAirShipState"), (view.CameraTW, "RefreshAnimation") })
+            {
+                tween.enabled = false;
+                tween.eventReceiver = map.gameObject;
+                tween.callWhenFinished = method;
+            }
+            Set(root.transform.Find("QuickQuest").GetComponent(FindType("QuickQuestController")), "shake", new AnimationCurve());
+            foreach (string scene in new[] { "CheckerMap0002", "CheckerMap0003", "CheckerMap0011" })
+            {
+                Table[scene] = new string[0];
+                Content[scene] = CheckerMap;
+            }
+        }
+
+        /// <summary>An object drawn with its material (nodes, paths and arrows get their draw order).</summary>
+        static GameObject Drawn(GameObject go)
+        {
+            go.AddComponent<MeshRenderer>().sharedMaterial = new Material { name = go.name };
+            return go;
+        }
+
+        /// <summary>A dungeon map: three nodes in a row (1 - 2 - 3) joined by paths, the party, and the camera that
+        /// looks down on them and drives the dungeon by the pad.</summary>
+        static void CheckerMap(GameObject root)
+        {
+            Child(root, "HoverTeam", "TeamController");
+            var link = Child(root, "Link", "LinkMap");
+            var paths = Child(link, "Path");
+            var nodes = Child(link, "Node");
+            for (int i = 1; i <= 3; i++)
+            {
+                var node = Child(nodes, "Node" + i, "UnityEngine.BoxCollider", "LinkNode nodeId=" + i);
+                node.layer = LayerMask.NameToLayer("LinkPath");
+                node.transform.position = new Vector3(4f * (i - 1), 0f, 0f);
+                var ln = node.GetComponent<LinkNode>();
+                ln.neighborIds = i == 1 ? new[] { 2 } : i == 3 ? new[] { 2 } : new[] { 1, 3 };
+                Drawn(ln.nodeTween.gameObject);
+                foreach (var side in new[] { ln.left, ln.right, ln.up, ln.down }) Drawn(Child(side.gameObject, "Arrow"));
+                if (i < 3) Drawn(Drawn(Child(paths, "Path" + i + (i + 1))).AddComponent<LinkPath>().highlight.gameObject);
+            }
+            var camera = Root("Main Camera", "UnityEngine.Camera", "DungeonController");
+            camera.tag = "MainCamera";
+            camera.transform.position = new Vector3(4f, 10f, 0f);
+            camera.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
+        }
+    }
+}
