@@ -29,6 +29,8 @@ namespace StandInServer
             OnArrived(s);
             var events = new MapEvent[0];
             s.Send(13016, new CMD_MAPEVENT_LOADSC { m_bType = 1, m_events = events, m_events_arraylen = (short)events.Length });
+            // the map runs: the party may move (state 1, sub-state 0)
+            s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 0, m_bState = 1, m_bSubState = 0 });
             return true;
         }
 

@@ -4,6 +4,7 @@
 //   click <path>         taps that object (OnPress, OnClick, UIButtonMessage …); "name#2" in a path is
 //                        the third object of that name
 //   type <path> <text>   types text into the input field at path
+//   drag <dx> <dy>       a finger slides from the screen's middle by dx, dy pixels (y up), holds a second and lifts
 //   wait <seconds>       lets the game run
 //   quit
 using System;
@@ -91,6 +92,17 @@ namespace Player
                 case "wait":
                     Wait(path == null ? 1 : double.Parse(path, System.Globalization.CultureInfo.InvariantCulture));
                     break;
+                case "drag":
+                    string[] d = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    var from = new Vector2(Screen.width / 2f, Screen.height / 2f);
+                    var by = d.Length > 2 ? new Vector2(float.Parse(d[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(d[2], System.Globalization.CultureInfo.InvariantCulture)) : Vector2.zero;
+                    Host.StartPending();
+                    Input.Play(new Touch { position = from, phase = TouchPhase.Began, tapCount = 1 },
+                        new Touch { position = from + by, deltaPosition = by, phase = TouchPhase.Moved, tapCount = 1 });
+                    Input.Play(Enumerable.Repeat(new Touch { position = from + by, phase = TouchPhase.Stationary, tapCount = 1 }, (int)(1f / FrameSeconds)).ToArray());
+                    Input.Play(new Touch { position = from + by, phase = TouchPhase.Ended, tapCount = 1 });
+                    Wait(1.5);
+                    break;
                 case "show":
                     Console.Write(Show(path));
                     break;
@@ -109,7 +121,7 @@ namespace Player
                     Tick();
                     break;
                 default:
-                    Console.WriteLine("unknown command " + verb + " (show, click, type, wait, quit)");
+                    Console.WriteLine("unknown command " + verb + " (show, click, type, drag, wait, quit)");
                     break;
             }
             Console.Out.Flush();

@@ -18,6 +18,12 @@ namespace Player
                 tween.callWhenFinished = method;
             }
             Set(root.transform.Find("QuickQuest").GetComponent(FindType("QuickQuestController")), "shake", new AnimationCurve());
+            // the HUD camera draws only its own layer (the name and life bars): a touch on the map is no touch on the HUD
+            var hud = GameObject.FindGameObjectWithTag("HUDCamera").camera;
+            hud.cullingMask = 1 << hud.gameObject.layer;
+            // the touch pad a dungeon is walked with (awake and off until a dungeon turns it on) and its direction arrows
+            Child(root, "VirtualPadIndicator", "VirtualPadIndicator");
+            Child(root, "VirtualPad", "VirtualPad");
             foreach (string scene in new[] { "CheckerMap0002", "CheckerMap0003", "CheckerMap0011" })
             {
                 Table[scene] = new string[0];

@@ -41,10 +41,32 @@ namespace UnityEngine
 
     public static class Input
     {
-        // this player has no touch screen, mouse or keyboard input of its own; the Player's commands send messages instead
-        public static int touchCount { get { return 0; } }
-        public static Touch[] touches { get { return new Touch[0]; } }
-        public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
+        // this player has no mouse or keyboard input of its own; the Player's commands send messages instead. Its one
+        // finger plays the touches the host queues (Play), one a frame.
+        static readonly System.Collections.Generic.Queue<Touch> s_finger = new System.Collections.Generic.Queue<Touch>();
+        static int s_fingerFrame = -1;
+        static Touch[] s_touches = new Touch[0];
+        static Touch[] Current
+        {
+            get
+            {
+                if (s_fingerFrame != Time.frameCount)
+                {
+                    s_fingerFrame = Time.frameCount;
+                    s_touches = s_finger.Count > 0 ? new[] { s_finger.Dequeue() } : new Touch[0];
+                }
+                return s_touches;
+            }
+        }
+        public static int touchCount { get { return Current.Length; } }
+        public static Touch[] touches { get { return (Touch[])Current.Clone(); } }
+        public static Touch GetTouch(int index)
+        {
+            if (index < 0 || index >= Current.Length) throw new ArgumentException("Index out of bounds.");
+            return Current[index];
+        }
+        /// <summary>The host's finger: these touches are seen one a frame, from the next frame on.</summary>
+        public static void Play(params Touch[] frames) { foreach (var t in frames) s_finger.Enqueue(t); }
         public static bool multiTouchEnabled { get; set; }
         public static Vector3 mousePosition { get { return new Vector3(0f, 0f, 0f); } }
         public static bool GetMouseButton(int button) { return false; }

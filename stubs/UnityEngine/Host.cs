@@ -68,12 +68,14 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>One frame: Start, Update, Invoke timers, coroutines, engine components, LateUpdate, end-of-frame destroys and level loads.</summary>
+        /// <summary>One frame: Start, FixedUpdate (one fixed step a frame), Update, Invoke timers, coroutines, engine components, LateUpdate, end-of-frame destroys and level loads.</summary>
         public static void Frame(float deltaSeconds)
         {
             Time.Advance(deltaSeconds);
             StartPending();
             var list = behaviours.ToList();
+            foreach (var b in list)
+                if (b.started && Runs(b)) Messages.Call(b, "FixedUpdate");
             foreach (var b in list)
                 if (b.started && Runs(b)) Messages.Call(b, "Update");
             RunInvokes();
