@@ -1,5 +1,7 @@
 // Stand-in for the game's servers: dungeon exploration. A warp into a map of DungeonData enters its node map at the
-// entry node with the map's events (13016); moves along the nodes are confirmed (12910).
+// entry node with the map's events (13016): a monster event (type 1) of the map's first monster group, until it is
+// beaten. A move (12910) touches the events on the node (13017); activating the monster (13018) forces its battle
+// (13023) and fights it out (13600); a won fight removes the event (13021).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,33 +16,65 @@ namespace StandInServer
             Handler warp = s.MainHandlers[12902];
             s.MainHandlers[12902] = (x, m, l) => { if (!OnEnterDungeon(x, m, l)) warp(x, m, l); };
             s.MainHandlers[12910] = OnDungeonMove;
+            s.MainHandlers[13018] = OnActivateEvent;
+        }
+
+        /// <summary>The events of the role's dungeon map: its monster (event id = map id * 100 + node) unless beaten.</summary>
+        static MapEvent[] DungeonEvents(Role role)
+        {
+            uint id = role.MapId * 100 + World.DungeonMonsterNode;
+            var dungeon = TableRow("DungeonData", (int)role.MapId);
+            if (dungeon == null || role.BeatenEvents.Contains(id)) return new MapEvent[0];
+            return new[] { new MapEvent { m_wEventType = 1, m_dwEventID = id, m_dwNodeID = World.DungeonMonsterNode, m_dwBindID = (uint)Int(dungeon, "mongrp1"), m_stRole = new SimpleRoleBase() } };
         }
 
         /// <summary>12902 to a dungeon map (a DungeonData row, no activity): the role stands on the entry node, the map's
-        /// events follow (13016, game play 1).</summary>
+        /// events follow (13016, game play 1) and the map runs (12951).</summary>
         static bool OnEnterDungeon(Session s, byte[] msg, int len)
         {
             var cs = new CMD_WORLDMAP_WARPCS();
             cs.Decode(ref msg, 0, len);
-            if (cs.m_dwActivityID != 0 || s.Role == null || !World.TableRows("DungeonData").ContainsKey((int)cs.m_dwMapID)) return false;
+            if (cs.m_dwActivityID != 0 || s.Role == null || TableRow("DungeonData", (int)cs.m_dwMapID) == null) return false;
             s.Role.MapId = cs.m_dwMapID;
             s.Role.NodeId = cs.m_dwNodeID != 0 ? cs.m_dwNodeID : World.DungeonEntryNode;
             s.Send(12902, new CMD_WORLDMAP_WARPSC { m_dwMapID = cs.m_dwMapID, m_dwNodeID = s.Role.NodeId });
             OnArrived(s);
-            var events = new MapEvent[0];
+            var events = DungeonEvents(s.Role);
             s.Send(13016, new CMD_MAPEVENT_LOADSC { m_bType = 1, m_events = events, m_events_arraylen = (short)events.Length });
             // the map runs: the party may move (state 1, sub-state 0)
             s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 0, m_bState = 1, m_bSubState = 0 });
             return true;
         }
 
-        /// <summary>12910: the role steps onto the node it asked for.</summary>
+        /// <summary>12910: the role steps onto the node it asked for and touches the events there.</summary>
         static void OnDungeonMove(Session s, byte[] msg, int len)
         {
             var cs = new CMD_WORLDMAP_MOVECS();
             cs.Decode(ref msg, 0, len);
             s.Role.NodeId = cs.m_dwNodeID;
             s.Send(12910, new CMD_WORLDMAP_MOVESC { m_bType = cs.m_bType, m_dwNodeID = cs.m_dwNodeID });
+            var touched = DungeonEvents(s.Role).Where(e => e.m_dwNodeID == cs.m_dwNodeID).Select(e => e.m_dwEventID).ToArray();
+            if (touched.Length > 0)
+                s.Send(13017, new CMD_MAPEVENT_TOUCHSC { m_dwNodeID = cs.m_dwNodeID, m_updatedEvents = new MapEventUpdate[0], m_touchedEvents = touched, m_touchedEvents_arraylen = (short)touched.Length });
+        }
+
+        /// <summary>13018 on a monster where the role stands: its battle is forced (13023) and fought with its group; a
+        /// win removes it from the map (13021).</summary>
+        static void OnActivateEvent(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_MAPEVENT_ACTIVATECS();
+            cs.Decode(ref msg, 0, len);
+            MapEvent ev = DungeonEvents(s.Role).FirstOrDefault(e => e.m_dwEventID == cs.m_dwEventID && e.m_dwNodeID == s.Role.NodeId);
+            if (ev == null) return;
+            s.Send(13023, new CMD_MAPEVENT_FORCE_BATTLESC { m_dwEventID = ev.m_dwEventID });
+            var fight = new CMD_CHALLENGE_MONSTERGROUPCS { Cmd = ChallengeMonsterGroup, m_monsterGrpID = ev.m_dwBindID };
+            byte[] buf = new byte[256];
+            int size = buf.Length;
+            fight.Encode(ref buf, ref size, 0);
+            s.Server.Dispatch(s, ChallengeMonsterGroup, buf, size);
+            if (!s.Role.LastFightWon) return;
+            s.Role.BeatenEvents.Add(ev.m_dwEventID);
+            s.Send(13021, new CMD_MAPEVENT_REMOVESC { m_events = new[] { ev.m_dwEventID }, m_events_arraylen = 1 });
         }
     }
 }

@@ -1,9 +1,18 @@
-// Stand-in for the game's servers: the dungeon a role walks (its node map: nodes 1 - 2 - 3, entered at node 1).
+// Stand-in for the game's servers: the dungeon a role walks (its node map: nodes 1 - 2 - 3, entered at node 1; the
+// map's monsters stand on node 2) and the monster events it has beaten.
+using System.Collections.Generic;
+
 namespace StandInServer
 {
     public partial class World
     {
-        /// <summary>The node a role enters a dungeon at.</summary>
-        public const uint DungeonEntryNode = 1;
+        /// <summary>The node a role enters a dungeon at, and the node its monster event stands on.</summary>
+        public const uint DungeonEntryNode = 1, DungeonMonsterNode = 2;
+    }
+
+    public partial class Role
+    {
+        /// <summary>The monster events (by id) the role has beaten.</summary>
+        public readonly HashSet<uint> BeatenEvents = new HashSet<uint>();
     }
 }

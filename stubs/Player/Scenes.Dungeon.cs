@@ -21,9 +21,17 @@ namespace Player
             // the HUD camera draws only its own layer (the name and life bars): a touch on the map is no touch on the HUD
             var hud = GameObject.FindGameObjectWithTag("HUDCamera").camera;
             hud.cullingMask = 1 << hud.gameObject.layer;
+            // the camera effects' keeper (WarpCity fades the screen out with it) lives as long as the game
+            if (Object.FindObjectOfType(typeof(IppManager)) == null) Root("IppManager", "IppManager", "NotDestroyObject").tag = "NotDestroy";
             // the touch pad a dungeon is walked with (awake and off until a dungeon turns it on) and its direction arrows
             Child(root, "VirtualPadIndicator", "VirtualPadIndicator");
             Child(root, "VirtualPad", "VirtualPad");
+            // a monster event's figure on the map and its mark under the party
+            // (the figure is made from the monster group's model: the widget holds no appearance of its own)
+            var widget = (GameObject)Resources.Load("Prefabs/Template/Events/MonsterWidget");
+            AddComponents(widget, new[] { "UnityEngine.CharacterController", "MotionControl", "CharacterBarHUD", "MonsterEvent" });
+            Host.Authored(widget);
+            AddComponents((GameObject)Resources.Load("Prefabs/Template/Events/MonsterGizmo"), new[] { "SurfaceEvent" });
             foreach (string scene in new[] { "CheckerMap0002", "CheckerMap0003", "CheckerMap0011" })
             {
                 Table[scene] = new string[0];

@@ -36,6 +36,9 @@ namespace UnityEngine
 
         /// <summary>A blank root object standing for editor-made content: missing children and components appear when asked for.</summary>
         public static GameObject CreatePlaceholder(string name) { return new GameObject(name, false, true); }
+        /// <summary>An editor-made object whose parts are all written: what it lacks it lacks (Find and GetComponent make
+        /// nothing up on it), and so on its copies.</summary>
+        public static void Authored(GameObject go) { go.placeholder = false; }
 
         /// <summary>Runs build (which creates scene objects) and then wakes them, as a scene load does: every object exists before any Awake.</summary>
         public static void BuildScene(Action build)

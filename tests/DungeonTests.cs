@@ -1,0 +1,77 @@
+using System;
+using System.Linq;
+using StandInServer;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Dungeon exploration (issue 14, job 40) and the level-up reward chest (issue 13, job 33).</summary>
+    public class DungeonTests
+    {
+        const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin", Map = "GUI/MainUI/WorldMap",
+            Dungeon = "CheckerMap0002";
+
+        /// <summary>Login → main city with a role of the given level.</summary>
+        static Role EnterCity(GameSession game, uint level = 1, Action<Role> setup = null)
+        {
+            Role role = game.Server.WithWorld(w =>
+            {
+                Account a = w.GetOrCreateAccount("dg@mail.test");
+                a.Password = "secret1";
+                Role r = w.CreateRole(a, 2, "Delver");
+                r.Level = level;
+                setup?.Invoke(r);
+                return r;
+            });
+            game.WaitFor(Main, "Tap here to sign in");
+            game.Run("click " + Main + "/StartButton");
+            game.WaitFor(Form, "E-mail");
+            game.Run("type " + Form + "/NameInput dg@mail.test");
+            game.Run("type " + Form + "/PasswordInput secret1");
+            game.Run("click " + Form + "/ButtonLabel");
+            game.WaitFor(Main, "Welcome, dg@mail.test");
+            game.Run("click " + Main + "/StartButton");
+            game.WaitFor("GUI/MainUI/MasterInfo", "Lv. " + level);
+            game.WaitForLog("In main city state entered.");
+            return role;
+        }
+
+        /// <summary>City → the airship's world map → the Old Road's tile → enter: the dungeon's node map with its monster.</summary>
+        static void EnterDungeon(GameSession game)
+        {
+            game.WaitFor("MainCity/Logic/NPCs", "Airship");
+            game.Run("click MainCity/Logic/NPCs/Airship");
+            game.WaitFor(Map, "MapTile2");
+            game.Run("wait 1");   // the map sets its tiles up
+            game.Run("click " + Map + "/MapTile2");
+            game.WaitFor(Map + "/tipsUp", "Old Road");
+            game.Run("click " + Map + "/EnterBtn");
+            game.WaitFor(Dungeon + "/EventRoot", "Event_1_202");   // the Old Road's monster, on node 2
+            game.WaitFor(Dungeon, "Checker");                     // the party on the entry node
+        }
+
+        // Job 40: into the Old Road from the world map (12902 → 13016); a swipe right walks the party to node 2 (12910),
+        // whose monster is touched (13017) and fought (13018 → 13023, 13600); after the win the dungeon comes back
+        // without it, and its button takes the party back to the city.
+        [Fact]
+        public void WalkFightAndGoBack()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game);
+                EnterDungeon(game);
+                game.Run("drag 100 0");
+                game.WaitFor("GUI/MainUI/FightUI/WinContent", "icn_money");
+                Assert.Equal(2u, game.Server.WithWorld(w => role.NodeId));
+                game.Run("click GUI/MainUI/FightUI/WinContent/btn_OK");
+                game.WaitFor(Dungeon, "Checker");
+                Assert.DoesNotContain("Event_1_202", game.Run("show " + Dungeon + "/EventRoot"));
+                Assert.True(game.Server.WithWorld(w => role.BeatenEvents.Contains(202u)));
+                game.WaitFor("GUI/MainUI/WarpCity", "Back to City");
+                game.Run("click GUI/MainUI/WarpCity");
+                game.WaitFor("MainCity/Logic/NPCs", "Airship");
+                Assert.Equal(game.Server.WithWorld(w => w.MainCityMapId), game.Server.WithWorld(w => role.MapId));
+            }
+        }
+    }
+}
