@@ -73,5 +73,31 @@ namespace Tests
                 Assert.Equal(game.Server.WithWorld(w => w.MainCityMapId), game.Server.WithWorld(w => role.MapId));
             }
         }
+
+        // Job 33: a quest done on entering a dungeon (scouting the Old Road) earns the level-up chest (14520): after the
+        // congratulation, the chest opened shows the drawn silver 500 and pays it (14520); changing it for the gold one
+        // without crystals (14521 → 4) asks the game's recharge question; back leads to the city.
+        [Fact]
+        public void LevelRewardChest()
+        {
+            const string Chest = "GUI/MainUI/LevelRewardUI";
+            using (var game = new GameSession())
+            {
+                EnterCity(game, 1, r => r.Quests[2] = 0);
+                EnterDungeon(game);
+                game.WaitFor(Chest + "/MsgLabel", "Level reward chest");
+                game.Run("click " + Chest + "/ItemsParent/Chest1");
+                Assert.Contains("\"500\"", game.WaitFor(Chest + "/ItemsParent/Chest1", "levelreward_silver"));
+                game.WaitFor("GUI/MainUI/MasterInfo/Coin", "\"1500\"");
+                game.Run("click " + Chest + "/ReplaceBtn");
+                game.WaitFor(Chest + "/MsgBox", "Pay 10 crystals to change it for the gold chest?");
+                game.Run("click " + Chest + "/MsgBox/YesBtn");
+                game.WaitFor("UIMsgCenter/MessageBox", "Not enough crystals. Recharge now?");
+                game.Run("click UIMsgCenter/MessageBox/BtnNo");
+                game.Run("click " + Chest + "/BackBtn");
+                game.WaitFor("UIMsgCenter", "500 coins are yours.");
+                game.WaitFor("MainCity/Logic/NPCs", "Airship");
+            }
+        }
     }
 }

@@ -1,7 +1,9 @@
 // Stand-in for the game's servers: dungeon exploration. A warp into a map of DungeonData enters its node map at the
 // entry node with the map's events (13016): a monster event (type 1) of the map's first monster group, until it is
 // beaten. A move (12910) touches the events on the node (13017); activating the monster (13018) forces its battle
-// (13023) and fights it out (13600); a won fight removes the event (13021).
+// (13023) and fights it out (13600); a won fight removes the event (13021). A quest done on entering the dungeon
+// earns the level-up chest (14520): three chests of gold, the server draws one; opening pays it (14520), changing it
+// for the gold chest costs the QuestLotteryData row's crystals (14521, 4 when too few).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,6 +19,8 @@ namespace StandInServer
             s.MainHandlers[12902] = (x, m, l) => { if (!OnEnterDungeon(x, m, l)) warp(x, m, l); };
             s.MainHandlers[12910] = OnDungeonMove;
             s.MainHandlers[13018] = OnActivateEvent;
+            s.MainHandlers[14520] = OnOpenChest;
+            s.MainHandlers[14521] = OnChangeChest;
         }
 
         /// <summary>The events of the role's dungeon map: its monster (event id = map id * 100 + node) unless beaten.</summary>
@@ -38,7 +42,10 @@ namespace StandInServer
             s.Role.MapId = cs.m_dwMapID;
             s.Role.NodeId = cs.m_dwNodeID != 0 ? cs.m_dwNodeID : World.DungeonEntryNode;
             s.Send(12902, new CMD_WORLDMAP_WARPSC { m_dwMapID = cs.m_dwMapID, m_dwNodeID = s.Role.NodeId });
+            var open = s.Role.Quests.Where(q => q.Value == 0).Select(q => q.Key).ToList();
             OnArrived(s);
+            uint done = open.FirstOrDefault(q => s.Role.Quests[q] != 0);
+            if (done != 0) SendChest(s, done);
             var events = DungeonEvents(s.Role);
             s.Send(13016, new CMD_MAPEVENT_LOADSC { m_bType = 1, m_events = events, m_events_arraylen = (short)events.Length });
             // the map runs: the party may move (state 1, sub-state 0)
@@ -75,6 +82,54 @@ namespace StandInServer
             if (!s.Role.LastFightWon) return;
             s.Role.BeatenEvents.Add(ev.m_dwEventID);
             s.Send(13021, new CMD_MAPEVENT_REMOVESC { m_events = new[] { ev.m_dwEventID }, m_events_arraylen = 1 });
+        }
+    
+        /// <summary>14520: the chests of a quest done here: gold 1000, 500 and 200 per 10 levels (started), the silver one
+        /// drawn (QuestLotteryData row 1).</summary>
+        static void SendChest(Session s, uint quest)
+        {
+            Role role = s.Role;
+            uint tens = (role.Level + 9) / 10;
+            role.LotteryQuest = quest;
+            role.LotteryGold = new[] { 1000 * tens, 500 * tens, 200 * tens };
+            role.LotteryPick = 1;
+            var awards = role.LotteryGold.Select((g, i) => new SQuestFinishAward { m_uiAwardID = (uint)i + 1, m_uiGlod = g }).ToArray();
+            s.Send(14520, new CMD_QUEST_LOTTERYSC
+            {
+                m_iSeqID = 1, m_iQuestID = quest, m_iSelID = role.LotteryPick + 1, m_aAwards = awards, m_aAwards_arraylen = (short)awards.Length,
+            });
+        }
+
+        /// <summary>14520 from the client: the chest is opened, its gold paid.</summary>
+        static void OnOpenChest(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_QUEST_LOTTERYCS();
+            cs.Decode(ref msg, 0, len);
+            Role role = s.Role;
+            if (role.LotteryQuest == 0 || cs.m_uiQestID != role.LotteryQuest) return;
+            role.Copper += role.LotteryGold[role.LotteryPick];
+            role.LotteryQuest = 0;
+            SendAttributes(s, World.AttrCopper);
+        }
+
+        /// <summary>14521: the opened chest is changed for the gold one, for the row's crystals: 0, or 4 when the role has
+        /// too few.</summary>
+        static void OnChangeChest(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_QUEST_LOTTERY_CHANGECS();
+            cs.Decode(ref msg, 0, len);
+            Role role = s.Role;
+            uint cost = (uint)Int(TableRow("QuestLotteryData", 1), "crystal");
+            if (role.LotteryGold.Length == 0 || role.LotteryPick == 0 || role.Gold < cost)
+            {
+                s.Send(14521, new CMD_QUEST_LOTTERY_CHANGESC { m_iResult = 4 });
+                return;
+            }
+            role.Gold -= cost;
+            role.Copper += role.LotteryGold[0] - role.LotteryGold[role.LotteryPick];
+            role.LotteryPick = 0;
+            SendAttributes(s, World.AttrGold, World.AttrCopper);
+            s.Send(14521, new CMD_QUEST_LOTTERY_CHANGESC { m_iResult = 0 });
         }
     }
 }

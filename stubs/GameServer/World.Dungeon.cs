@@ -14,5 +14,9 @@ namespace StandInServer
     {
         /// <summary>The monster events (by id) the role has beaten.</summary>
         public readonly HashSet<uint> BeatenEvents = new HashSet<uint>();
+        /// <summary>The reward chest of a quest done in a dungeon: the quest, the chests' gold (gold, silver, copper)
+        /// and the one the server drew (an index into it); LotteryQuest is 0 when no chest waits.</summary>
+        public uint LotteryQuest, LotteryPick;
+        public uint[] LotteryGold = new uint[0];
     }
 }

@@ -32,6 +32,17 @@ namespace Player
             AddComponents(widget, new[] { "UnityEngine.CharacterController", "MotionControl", "CharacterBarHUD", "MonsterEvent" });
             Host.Authored(widget);
             AddComponents((GameObject)Resources.Load("Prefabs/Template/Events/MonsterGizmo"), new[] { "SurfaceEvent" });
+            // the level-up chest: the congratulation first, then three chests to open (each tells the screen it was
+            // chosen), the box that asks before changing for the gold chest, the change and back buttons
+            Block(root, "LevelRewardCongratulation", false, "UIBlock Stack=MidCenter", "LevelRewardCongratulation DisappearTime=1");
+            Block(root, "LevelRewardUI", true, "LevelRewardUI", "UIBlock Stack=MidCenter Opened=False");   // awake: its Start lists the chests
+            var chests = root.transform.Find("LevelRewardUI/ItemsParent").gameObject;
+            for (int i = 1; i <= 3; i++)
+                Point(Child(chests, "Chest" + i, "LevelRewardItem FunctionName=OnClickChest").GetComponent<LevelRewardItem>(), "Target", root.transform.Find("LevelRewardUI").gameObject);
+            Tap(root, "LevelRewardUI/ReplaceBtn", "LevelRewardUI", "OnReplaceReward");
+            Tap(root, "LevelRewardUI/BackBtn", "LevelRewardUI", "OnBackToMainCity");
+            Tap(root, "LevelRewardUI/MsgBox/YesBtn", "LevelRewardUI/MsgBox", "OnBoxYesClick");
+            Tap(root, "LevelRewardUI/MsgBox/NoBtn", "LevelRewardUI/MsgBox", "OnBoxNoClick");
             foreach (string scene in new[] { "CheckerMap0002", "CheckerMap0003", "CheckerMap0011" })
             {
                 Table[scene] = new string[0];
