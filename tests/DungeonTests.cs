@@ -74,6 +74,27 @@ namespace Tests
             }
         }
 
+        // A lost fight grounds the party with the revive countdown (12951); reviving without the revive item asks to pay
+        // its crystal price, and without the crystals the game says so and sends nothing.
+        [Fact]
+        public void ReviveWithoutCrystals()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, 1, r => r.Attr[World.AttrHp] = r.Attr[World.AttrHpMax] = 5);
+                EnterDungeon(game);
+                game.Run("drag 100 0");
+                game.WaitFor("GUI/MainUI/FightUI/LoseContent", "btn_OK");
+                game.Run("click GUI/MainUI/FightUI/LoseContent/btn_OK");
+                Assert.Contains("countdown_revive", game.WaitFor("GUI/MainUI/CountDownUI", "funcQuickRevive"));
+                game.Run("click GUI/MainUI/CountDownUI/funcQuickRevive");
+                game.WaitFor("UIMsgCenter/MessageBox", "No Phoenix Feather in the bag: revive for 5 crystals?");
+                game.Run("click UIMsgCenter/MessageBox/BtnYes");
+                game.WaitFor("UIMsgCenter", "Not enough crystals to buy a Phoenix Feather.");
+                Assert.True(game.Server.WithWorld(w => role.DungeonDead));
+            }
+        }
+
         // Job 33: a quest done on entering a dungeon (scouting the Old Road) earns the level-up chest (14520): after the
         // congratulation, the chest opened shows the drawn silver 500 and pays it (14520); changing it for the gold one
         // without crystals (14521 → 4) asks the game's recharge question; back leads to the city.

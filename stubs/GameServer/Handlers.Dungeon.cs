@@ -1,7 +1,8 @@
 // Stand-in for the game's servers: dungeon exploration. A warp into a map of DungeonData enters its node map at the
 // entry node with the map's events (13016): a monster event (type 1) of the map's first monster group, until it is
 // beaten. A move (12910) touches the events on the node (13017); activating the monster (13018) forces its battle
-// (13023) and fights it out (13600); a won fight removes the event (13021). A quest done on entering the dungeon
+// (13023) and fights it out (13600); a won fight removes the event (13021), a lost one grounds the party with the
+// revive countdown (12951) until it is revived (12952: the GlobalConf revive item, or its price in crystals). A quest done on entering the dungeon
 // earns the level-up chest (14520): three chests of gold, the server draws one; opening pays it (14520), changing it
 // for the gold chest costs the QuestLotteryData row's crystals (14521, 4 when too few).
 using System;
@@ -19,6 +20,7 @@ namespace StandInServer
             s.MainHandlers[12902] = (x, m, l) => { if (!OnEnterDungeon(x, m, l)) warp(x, m, l); };
             s.MainHandlers[12910] = OnDungeonMove;
             s.MainHandlers[13018] = OnActivateEvent;
+            s.MainHandlers[12952] = OnDungeonRevive;
             s.MainHandlers[14520] = OnOpenChest;
             s.MainHandlers[14521] = OnChangeChest;
         }
@@ -79,11 +81,45 @@ namespace StandInServer
             int size = buf.Length;
             fight.Encode(ref buf, ref size, 0);
             s.Server.Dispatch(s, ChallengeMonsterGroup, buf, size);
-            if (!s.Role.LastFightWon) return;
+            if (!s.Role.LastFightWon)
+            {
+                // the party fell: it stands still (state 1, sub-state 1) and may be revived while the countdown runs
+                s.Role.DungeonDead = true;
+                s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 0, m_bState = 1, m_bSubState = 1 });
+                s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 2, m_bCoundownType = 3, m_dwCoundown = 30 });
+                return;
+            }
             s.Role.BeatenEvents.Add(ev.m_dwEventID);
             s.Send(13021, new CMD_MAPEVENT_REMOVESC { m_events = new[] { ev.m_dwEventID }, m_events_arraylen = 1 });
         }
     
+        /// <summary>12952: the fallen party is revived with the revive item from the bag (m_bCurr 0) or its price in
+        /// crystals (1); without them the answer names the item with a count of 0. A revived party's life is full and
+        /// it may move again.</summary>
+        static void OnDungeonRevive(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_DUNGEON_QUICK_REVIVECS();
+            cs.Decode(ref msg, 0, len);
+            Role role = s.Role;
+            if (!role.DungeonDead) return;
+            int itemId = Int(TableRow("GlobalConf", 0), "reviveItemID");
+            uint price = (uint)Int(TableRow("ItemData", itemId), "buyPrice");
+            int slot = Array.FindIndex(role.Bag, p => p != null && p.BaseId == itemId);
+            if (cs.m_bCurr == 0 ? slot < 0 : role.Gold < price)
+            {
+                s.Send(12952, new CMD_DUNGEON_QUICK_REVIVESC { m_dwObjectID = (uint)itemId, m_bCount = 0 });
+                return;
+            }
+            if (cs.m_bCurr == 0 && --role.Bag[slot].Count == 0) role.Bag[slot] = null;
+            if (cs.m_bCurr != 0) role.Gold -= price;
+            role.DungeonDead = false;
+            role.Attr[World.AttrHp] = role.Attr[World.AttrHpMax];
+            SendAttributes(s, World.AttrGold, World.AttrHp);
+            if (cs.m_bCurr == 0) SendBag(s);
+            s.Send(12952, new CMD_DUNGEON_QUICK_REVIVESC { m_dwObjectID = (uint)itemId, m_bCount = 1 });
+            s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 0, m_bState = 1, m_bSubState = 0 });
+        }
+
         /// <summary>14520: the chests of a quest done here: gold 1000, 500 and 200 per 10 levels (started), the silver one
         /// drawn (QuestLotteryData row 1).</summary>
         static void SendChest(Session s, uint quest)

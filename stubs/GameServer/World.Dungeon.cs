@@ -12,6 +12,8 @@ namespace StandInServer
 
     public partial class Role
     {
+        /// <summary>Whether the party fell in its dungeon (it waits to be revived).</summary>
+        public bool DungeonDead;
         /// <summary>The monster events (by id) the role has beaten.</summary>
         public readonly HashSet<uint> BeatenEvents = new HashSet<uint>();
         /// <summary>The reward chest of a quest done in a dungeon: the quest, the chests' gold (gold, silver, copper)

@@ -32,6 +32,9 @@ namespace Player
             AddComponents(widget, new[] { "UnityEngine.CharacterController", "MotionControl", "CharacterBarHUD", "MonsterEvent" });
             Host.Authored(widget);
             AddComponents((GameObject)Resources.Load("Prefabs/Template/Events/MonsterGizmo"), new[] { "SurfaceEvent" });
+            // the countdown of a fallen party, with its quick revive
+            Block(root, "CountDownUI", true, "CountDownView", "UIBlock Opened=False");
+            Tap(root, "CountDownUI/funcQuickRevive", "CountDownUI", "OnQuickRevive");
             // the level-up chest: the congratulation first, then three chests to open (each tells the screen it was
             // chosen), the box that asks before changing for the gold chest, the change and back buttons
             Block(root, "LevelRewardCongratulation", false, "UIBlock Stack=MidCenter", "LevelRewardCongratulation DisappearTime=1");
