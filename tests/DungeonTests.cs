@@ -41,8 +41,7 @@ namespace Tests
         {
             game.WaitFor("MainCity/Logic/NPCs", "Airship");
             game.Run("click MainCity/Logic/NPCs/Airship");
-            game.WaitFor(Map, "MapTile2");
-            game.Run("wait 1");   // the map sets its tiles up
+            game.WaitForLog("Player state");   // the map has set its tiles up and put the airship on the city's
             game.Run("click " + Map + "/MapTile2");
             game.WaitFor(Map + "/tipsUp", "Old Road");
             game.Run("click " + Map + "/EnterBtn");

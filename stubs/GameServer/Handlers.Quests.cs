@@ -25,12 +25,16 @@ namespace StandInServer
             // the quests a role holds go out before its world map (the first thing InGameState asks for)
             s.MainHandlers[12901] = (x, m, l) => { SendQuestInfo(x); OnWorldMap(x, m, l); };
             s.MainHandlers[12906] = OnSweep;
+            s.MainHandlers[12907] = OnEliteInfo;
             s.MainHandlers[15101] = (x, m, l) => SendTowerInfo(x);
             s.MainHandlers[15102] = OnTowerReset;
             s.MainHandlers[15103] = OnTowerFight;
             s.MainHandlers[15105] = OnTowerRevive;
             s.MainHandlers[15107] = OnTowerRank;
             s.MainHandlers[14600] = OnActivityList;
+            s.MainHandlers[14605] = OnBossSettle;
+            s.MainHandlers[14606] = (x, m, l) => { var list = MissedActivities(x.Role); x.Send(14606, new CMD_QUERY_ACTIVITY_REWARD_RECOVERYSC { m_activityRewardRecoveryInfo = list, m_activityRewardRecoveryInfo_arraylen = (short)list.Length }); };
+            s.MainHandlers[14607] = OnDelayedReward;
             // a warp that names an activity enters it (14601); any other moves the role
             Handler warp = s.MainHandlers[12902];
             s.MainHandlers[12902] = (x, m, l) => { if (!OnEnterActivity(x, m, l)) { warp(x, m, l); OnArrived(x); } };
@@ -291,7 +295,8 @@ namespace StandInServer
                 s.Send(14506, new CMD_UPDATE_QUESTSC { m_dwTaskID = id, m_accomplishCount = 1, m_QuestTarget = target });
             }
         }
-        /// <summary>12901: the main city and the maps of WorldMapData (type 2, DungeonData's kind 4 = elite); the first
+        /// <summary>12901: the main city, the other cities (WorldMapData rows without a dungeon, type 1) and the maps of
+        /// WorldMapData (type 2, DungeonData's kind 4 = elite); the first
         /// map is open from the start, each next one once the one before is cleared; cleared maps can be swept.</summary>
         public static void OnWorldMap(Session s, byte[] msg, int len)
         {
@@ -305,6 +310,11 @@ namespace StandInServer
             foreach (JsonElement row in World.TableRows("WorldMapData").Values.Where(r => World.Field(r, "ID") != w.MainCityMapId).OrderBy(r => World.Field(r, "ID")))
             {
                 uint id = (uint)World.Field(row, "ID");
+                if (World.Field(row, "serverID") == 0)   // a map without a dungeon is a city, open to travel to
+                {
+                    tiles.Add(new MapTile { m_bType = 1, m_bOpen = 1, m_bUnlock = 1, m_dwMapID = id, m_dwSceneTemplateID = id, m_adjoinMaps = new uint[0] });
+                    continue;
+                }
                 bool cleared = role != null && role.ClearedMaps.Contains(id);
                 tiles.Add(new MapTile
                 {
@@ -318,6 +328,19 @@ namespace StandInServer
             {
                 m_dwCurrentMapID = current, m_dwCurrentNodeID = role != null ? role.NodeId : 0, m_dwMainCityID = w.MainCityMapId,
                 m_maps = tiles.ToArray(), m_maps_arraylen = (short)tiles.Count,
+            });
+        }
+
+        /// <summary>12907: the asked elite maps, each playable (1): the fights are played in the map's dungeon.</summary>
+        public static void OnEliteInfo(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_WORLDMAP_ELITEINFOCS();
+            cs.Decode(ref msg, 0, len);
+            uint[] ids = cs.m_dwMapIds.Select(id => (uint)id).ToArray();
+            uint[] stat = ids.Select(id => 1u).ToArray();
+            s.Send(12907, new CMD_WORLDMAP_ELITEINFOSC
+            {
+                m_dwMapIds = ids, m_dwMapIds_arraylen = (short)ids.Length, m_dwStat = stat, m_dwStat_arraylen = (short)stat.Length,
             });
         }
 
@@ -385,9 +408,81 @@ namespace StandInServer
             var list = World.TableRows("ActivityData").Values.Select(r => new ActivityInfo
             {
                 m_BaseID = (uint)World.Field(r, "ID"), m_cOpen = (byte)(ActivityOpen(r) ? 1 : 0), m_cAllDay = (byte)World.Field(r, "allDay"),
+                m_cStart = (byte)(World.Field(r, "ID") == World.WorldBossActivity && BossRanking(s.World).Count > 0 ? 2 : 0),   // 2: its boss is beaten
                 m_dwStartTime = (uint)(day + World.Field(r, "startTime")), m_dwEndTime = (uint)(day + World.Field(r, "endTime")),
             }).ToArray();
             s.Send(14600, new CMD_QUERY_ACTIVITYSC { m_activityInfo = list, m_activityInfo_arraylen = (short)list.Length });
+        }
+
+        /// <summary>The roles that hit the world boss in its last run, by damage.</summary>
+        static List<Role> BossRanking(World w)
+        {
+            return w.Accounts.Values.SelectMany(a => a.Roles.Values).Where(r => r.BossDamage > 0).OrderByDescending(r => r.BossDamage).ToList();
+        }
+
+        /// <summary>14605: the world boss's last run (1), or none yet (0): the top five by damage, the asking role's
+        /// rank and the one who dealt most (the final strike); money is a tenth of the damage, crystals go to the top
+        /// three.</summary>
+        public static void OnBossSettle(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_ACTIVITY_QUERYSETTLECS();
+            cs.Decode(ref msg, 0, len);
+            var ranking = cs.m_ActivityID == World.WorldBossActivity ? BossRanking(s.World) : new List<Role>();
+            var top = ranking.Take(5).ToList();
+            Func<Role, int, WorldBossDungeonSettle> pay = (r, rank) => new WorldBossDungeonSettle { m_dwGoldCoin = r.BossDamage / 10, m_dwMineCoin = rank <= 3 ? (uint)(40 - 10 * rank) : 0 };
+            var settle = new WorldBossDungeonRefresh
+            {
+                m_bSettle = 1, m_cBossType = 101,
+                m_players = top.Select(r => new WorldBossDungeonPlayer { m_szName = Utf8(r.Name), m_szName_arraylen = (short)Utf8(r.Name).Length, m_dwDamage = r.BossDamage, m_wRatio = (ushort)(10000L * r.BossDamage / Math.Max(1, ranking.Sum(x => (long)x.BossDamage))) }).ToArray(),
+                m_settlement = top.Select((r, i) => pay(r, i + 1)).ToArray(), m_mySettlement = new WorldBossDungeonSettle(),
+                m_szFinalStrike = top.Count > 0 ? Utf8(top[0].Name) : new byte[0],
+            };
+            settle.m_players_arraylen = settle.m_settlement_arraylen = (short)top.Count;
+            settle.m_szFinalStrike_arraylen = (short)settle.m_szFinalStrike.Length;
+            s.Send(14605, new CMD_ACTIVITY_QUERYSETTLESC { m_cResult = (byte)(top.Count > 0 ? 1 : 0), m_dwActId = (uint)cs.m_ActivityID, m_stGangBossSettle = settle });
+        }
+
+        /// <summary>The activities with a delayed reward (ActivityDelayedRewardData), as their last run, which is over;
+        /// flag 2 once its reward is taken, else 0.</summary>
+        static ActivityRewardRecoveryInfo[] MissedActivities(Role role)
+        {
+            var acts = World.TableRows("ActivityData");
+            return World.TableRows("ActivityDelayedRewardData").Values.Select(r => (uint)World.Field(r, "activityID")).Where(id => acts.ContainsKey((int)id))
+                .Select(id => new ActivityRewardRecoveryInfo
+                {
+                    m_BaseID = id, m_dwStartTime = (uint)World.Field(acts[(int)id], "startTime"), m_dwEndTime = (uint)World.Field(acts[(int)id], "endTime"),
+                    m_cState = 2, m_cHasGot = (byte)(role.DelayedRewardsTaken.Contains(id) ? 2 : 0),
+                }).ToArray();
+        }
+
+        /// <summary>14607: the free (type 0, activity 0 = all untaken) or perfect reward (type 1, for its crystals) of
+        /// missed activities: 1 when taken already, 3 when crystals are short; the money and experience are paid.</summary>
+        public static void OnDelayedReward(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_QUERY_GET_ACTIVITY_REWARDCS();
+            cs.Decode(ref msg, 0, len);
+            Role role = s.Role;
+            string kind = cs.m_cType == 1 ? "perfect" : "free";
+            var rows = World.TableRows("ActivityDelayedRewardData").Values.Where(r => cs.m_nActID == 0 ? cs.m_cType == 0 : World.Field(r, "activityID") == cs.m_nActID).ToList();
+            var open = rows.Where(r => !role.DelayedRewardsTaken.Contains((uint)World.Field(r, "activityID"))).ToList();
+            uint cost = cs.m_cType == 1 ? (uint)open.Sum(r => World.Field(r, "costCrystalCnt")) : 0;
+            var sc = new CMD_QUERY_GET_ACTIVITY_REWARDSC { m_nActID = cs.m_nActID, m_cType = cs.m_cType, m_nItemID = new ushort[0], m_nItemCnt = new ushort[0] };
+            if (open.Count == 0) sc.m_cResult = 1;
+            else if (role.Gold < cost) sc.m_cResult = 3;
+            else
+            {
+                role.Gold -= cost;
+                sc.m_nCost = (ushort)cost;
+                sc.m_nGold = open.Sum(r => World.Field(r, kind + "RewardCoin"));
+                sc.m_nExp = open.Sum(r => World.Field(r, kind + "RewardExp"));
+                role.Copper += (uint)sc.m_nGold;
+                role.Attr[(int)CONSTANT.LIFEATT_EXP] += (uint)sc.m_nExp;
+                foreach (var r in open) role.DelayedRewardsTaken.Add((uint)World.Field(r, "activityID"));
+            }
+            sc.m_activityRewardRecoveryInfo = MissedActivities(role);
+            sc.m_activityRewardRecoveryInfo_arraylen = (short)sc.m_activityRewardRecoveryInfo.Length;
+            s.Send(14607, sc);
+            SendAttributes(s, World.AttrCopper, World.AttrGold, (int)CONSTANT.LIFEATT_EXP);
         }
 
         /// <summary>12902 naming an activity → 14601: 5 when the role's level is outside the activity's, 1 when it is

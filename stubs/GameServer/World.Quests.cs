@@ -15,11 +15,15 @@ namespace StandInServer
         /// <summary>Maps whose dungeon was cleared (sweepable); the sweep running on one of them.</summary>
         public readonly HashSet<uint> ClearedMaps = new HashSet<uint>();
         public uint SweepMap, SweepRounds;
+        /// <summary>Activities whose delayed reward was taken.</summary>
+        public readonly HashSet<uint> DelayedRewardsTaken = new HashSet<uint>();
         /// <summary>Babel tower: floor reached (1 = first), best floor, revivals left, dead after a lost fight.</summary>
         public int TowerFloor = 1, TowerBest, TowerRevives = 3;
         public bool TowerDead;
         /// <summary>Whether the role's last monster-group battle (13600) was won.</summary>
         public bool LastFightWon;
+        /// <summary>Damage dealt to the world boss in its last run.</summary>
+        public uint BossDamage;
     }
 
     public partial class World
@@ -27,5 +31,7 @@ namespace StandInServer
         /// <summary>The quest board's building; its quests are the QuestData rows of theme 4.</summary>
         public const uint BoardBuilding = 5;
         public const int BoardSize = 5;
+        /// <summary>The world boss's activity (ActivityData).</summary>
+        public const int WorldBossActivity = 2;
     }
 }
