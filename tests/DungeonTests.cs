@@ -59,7 +59,7 @@ namespace Tests
             {
                 Role role = EnterCity(game);
                 EnterDungeon(game);
-                game.Run("drag 100 0");
+                game.Run("drag " + Dungeon + "/Link/Node/Node1 " + Dungeon + "/Link/Node/Node2");   // a swipe from node 1 to node 2
                 game.WaitFor("GUI/MainUI/FightUI/WinContent", "icn_money");
                 Assert.Equal(2u, game.Server.WithWorld(w => role.NodeId));
                 game.Run("click GUI/MainUI/FightUI/WinContent/btn_OK");
@@ -82,7 +82,7 @@ namespace Tests
             {
                 Role role = EnterCity(game, 1, r => r.Attr[World.AttrHp] = r.Attr[World.AttrHpMax] = 5);
                 EnterDungeon(game);
-                game.Run("drag 100 0");
+                game.Run("drag " + Dungeon + "/Link/Node/Node1 " + Dungeon + "/Link/Node/Node2");   // a swipe from node 1 to node 2
                 game.WaitFor("GUI/MainUI/FightUI/LoseContent", "btn_OK");
                 game.Run("click GUI/MainUI/FightUI/LoseContent/btn_OK");
                 Assert.Contains("countdown_revive", game.WaitFor("GUI/MainUI/CountDownUI", "funcQuickRevive"));

@@ -2,11 +2,10 @@
 // entry node with the map's events (13016): a monster event (type 1) of the map's first monster group, until it is
 // beaten. A move (12910) touches the events on the node (13017); activating the monster (13018) forces its battle
 // (13023) and fights it out (13600); a won fight removes the event (13021), a lost one grounds the party with the
-// revive countdown (12951) until it is revived (12952: the GlobalConf revive item, or its price in crystals). A quest done on entering the dungeon
-// earns the level-up chest (14520): three chests of gold, the server draws one; opening pays it (14520), changing it
-// for the gold chest costs the QuestLotteryData row's crystals (14521, 4 when too few).
+// revive countdown (12951) until it is revived (12952: the GlobalConf revive item, or its price in crystals). A quest
+// done on entering the dungeon earns the level-up chest (14520): three chests of gold, the server draws one; opening
+// pays it (14520), changing it for the gold chest costs the QuestLotteryData row's crystals (14521, 4 when too few).
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using CProto;
 
@@ -34,8 +33,8 @@ namespace StandInServer
             return new[] { new MapEvent { m_wEventType = 1, m_dwEventID = id, m_dwNodeID = World.DungeonMonsterNode, m_dwBindID = (uint)Int(dungeon, "mongrp1"), m_stRole = new SimpleRoleBase() } };
         }
 
-        /// <summary>12902 to a dungeon map (a DungeonData row, no activity): the role stands on the entry node, the map's
-        /// events follow (13016, game play 1) and the map runs (12951).</summary>
+        /// <summary>12902 to a dungeon map (a DungeonData row, no activity): the role's party stands, alive, on the entry
+        /// node; the map's events follow (13016, game play 1) and the map runs (12951).</summary>
         static bool OnEnterDungeon(Session s, byte[] msg, int len)
         {
             var cs = new CMD_WORLDMAP_WARPCS();
@@ -43,6 +42,7 @@ namespace StandInServer
             if (cs.m_dwActivityID != 0 || s.Role == null || TableRow("DungeonData", (int)cs.m_dwMapID) == null) return false;
             s.Role.MapId = cs.m_dwMapID;
             s.Role.NodeId = cs.m_dwNodeID != 0 ? cs.m_dwNodeID : World.DungeonEntryNode;
+            s.Role.DungeonDead = false;
             s.Send(12902, new CMD_WORLDMAP_WARPSC { m_dwMapID = cs.m_dwMapID, m_dwNodeID = s.Role.NodeId });
             var open = s.Role.Quests.Where(q => q.Value == 0).Select(q => q.Key).ToList();
             OnArrived(s);

@@ -4,7 +4,8 @@
 //   click <path>         taps that object (OnPress, OnClick, UIButtonMessage …); "name#2" in a path is
 //                        the third object of that name
 //   type <path> <text>   types text into the input field at path
-//   drag <dx> <dy>       a finger slides from the screen's middle by dx, dy pixels (y up), holds a second and lifts
+//   drag <path> <to>     drags the object at path onto the object at <to> (a finger on the screen from one to the
+//                        other: OnPress, OnDrag, OnPress(false), OnDrop as NGUI sends them)
 //   wait <seconds>       lets the game run
 //   quit
 using System;
@@ -92,17 +93,6 @@ namespace Player
                 case "wait":
                     Wait(path == null ? 1 : double.Parse(path, System.Globalization.CultureInfo.InvariantCulture));
                     break;
-                case "drag":
-                    string[] d = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                    var from = new Vector2(Screen.width / 2f, Screen.height / 2f);
-                    var by = d.Length > 2 ? new Vector2(float.Parse(d[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(d[2], System.Globalization.CultureInfo.InvariantCulture)) : Vector2.zero;
-                    Host.StartPending();
-                    Input.Play(new Touch { position = from, phase = TouchPhase.Began, tapCount = 1 },
-                        new Touch { position = from + by, deltaPosition = by, phase = TouchPhase.Moved, tapCount = 1 });
-                    Input.Play(Enumerable.Repeat(new Touch { position = from + by, phase = TouchPhase.Stationary, tapCount = 1 }, (int)(1f / FrameSeconds)).ToArray());
-                    Input.Play(new Touch { position = from + by, phase = TouchPhase.Ended, tapCount = 1 });
-                    Wait(1.5);
-                    break;
                 case "show":
                     Console.Write(Show(path));
                     break;
@@ -120,12 +110,41 @@ namespace Player
                     }
                     Tick();
                     break;
+                case "drag":
+                    GameObject from = path == null ? null : FindPath(path), to = parts.Length > 2 ? FindPath(parts[2]) : null;
+                    if (from == null || !from.activeInHierarchy || to == null || !to.activeInHierarchy) { Console.WriteLine("no active objects " + path + " " + (parts.Length > 2 ? parts[2] : "")); break; }
+                    Host.StartPending();
+                    Drag(from, to);
+                    break;
                 default:
                     Console.WriteLine("unknown command " + verb + " (show, click, type, drag, wait, quit)");
                     break;
             }
             Console.Out.Flush();
             return true;
+        }
+
+        /// <summary>A finger pressed on from, moved onto to (where it stays a few frames) and lifted: the pressed object
+        /// gets OnPress(true), OnDrag, OnPress(false), and the one under the finger OnDrop(pressed), as NGUI sends them.</summary>
+        void Drag(GameObject from, GameObject to)
+        {
+            Camera cam = NGUITools.FindCameraForLayer(to.layer);
+            Vector3 start = cam.WorldToScreenPoint(from.transform.position), end = cam.WorldToScreenPoint(to.transform.position);
+            Input.touches = new[] { new Touch { position = new Vector2(start.x, start.y), phase = TouchPhase.Began } };
+            UICamera.hoveredObject = from;
+            UICamera.Notify(from, "OnPress", true);
+            Wait(0.6);   // held: a cell of a scrolling page starts its drag on a long press
+            Vector2 delta = new Vector2(end.x - start.x, end.y - start.y);
+            Input.touches = new[] { new Touch { position = new Vector2(end.x, end.y), deltaPosition = delta, phase = TouchPhase.Moved } };
+            UICamera.Notify(from, "OnDrag", delta);
+            UICamera.hoveredObject = to;
+            Wait(0.1);
+            UICamera.Notify(from, "OnPress", false);
+            UICamera.Notify(to, "OnDrop", from);
+            Input.touches = new[] { new Touch { position = new Vector2(end.x, end.y), phase = TouchPhase.Ended } };   // lifted
+            Tick();
+            Input.touches = new Touch[0];
+            Tick();
         }
 
         /// <summary>An existing object by its path from a root ("GUI/LoginUI/Start"); nothing is created.</summary>
