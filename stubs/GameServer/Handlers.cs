@@ -50,6 +50,7 @@ namespace StandInServer
             RegisterBattle(s);
             RegisterSocial(s);
             RegisterGoals(s);
+            RegisterNotices(s);
             RegisterDungeon(s);
         }
 
@@ -66,6 +67,7 @@ namespace StandInServer
         static partial void RegisterQuests(Server s);
         static partial void RegisterBattle(Server s);
         static partial void RegisterSocial(Server s);
+        static partial void RegisterNotices(Server s);
         static partial void RegisterDungeon(Server s);
     }
 }

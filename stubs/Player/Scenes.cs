@@ -165,6 +165,7 @@ namespace Player
                     BattleContent(root);
                     RewardsContent(root);
                     TerritoryContent(root);   // after the world map's
+                    NoticesContent(root);
                     DungeonContent(root);
                 } },
         };
