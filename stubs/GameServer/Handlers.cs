@@ -51,6 +51,7 @@ namespace StandInServer
             RegisterSocial(s);
             RegisterGoals(s);
             RegisterNotices(s);
+            RegisterDungeon(s);
         }
 
         /// <summary>Text as the client's byte arrays hold it (UTF-8), and back.</summary>
@@ -67,5 +68,6 @@ namespace StandInServer
         static partial void RegisterBattle(Server s);
         static partial void RegisterSocial(Server s);
         static partial void RegisterNotices(Server s);
+        static partial void RegisterDungeon(Server s);
     }
 }

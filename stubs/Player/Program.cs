@@ -141,6 +141,8 @@ namespace Player
             Wait(0.1);
             UICamera.Notify(from, "OnPress", false);
             UICamera.Notify(to, "OnDrop", from);
+            Input.touches = new[] { new Touch { position = new Vector2(end.x, end.y), phase = TouchPhase.Ended } };   // lifted
+            Tick();
             Input.touches = new Touch[0];
             Tick();
         }

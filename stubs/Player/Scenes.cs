@@ -166,6 +166,7 @@ namespace Player
                     RewardsContent(root);
                     TerritoryContent(root);   // after the world map's
                     NoticesContent(root);
+                    DungeonContent(root);
                 } },
         };
 

@@ -36,6 +36,9 @@ namespace UnityEngine
 
         /// <summary>A blank root object standing for editor-made content: missing children and components appear when asked for.</summary>
         public static GameObject CreatePlaceholder(string name) { return new GameObject(name, false, true); }
+        /// <summary>An editor-made object whose parts are all written: what it lacks it lacks (Find and GetComponent make
+        /// nothing up on it), and so on its copies.</summary>
+        public static void Authored(GameObject go) { go.placeholder = false; }
 
         /// <summary>Runs build (which creates scene objects) and then wakes them, as a scene load does: every object exists before any Awake.</summary>
         public static void BuildScene(Action build)
@@ -68,12 +71,14 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>One frame: Start, Update, Invoke timers, coroutines, engine components, LateUpdate, end-of-frame destroys and level loads.</summary>
+        /// <summary>One frame: Start, FixedUpdate (one fixed step a frame), Update, Invoke timers, coroutines, engine components, LateUpdate, end-of-frame destroys and level loads.</summary>
         public static void Frame(float deltaSeconds)
         {
             Time.Advance(deltaSeconds);
             StartPending();
             var list = behaviours.ToList();
+            foreach (var b in list)
+                if (b.started && Runs(b)) Messages.Call(b, "FixedUpdate");
             foreach (var b in list)
                 if (b.started && Runs(b)) Messages.Call(b, "Update");
             RunInvokes();

@@ -1,0 +1,171 @@
+// Stand-in for the game's servers: dungeon exploration. A warp into a map of DungeonData enters its node map at the
+// entry node with the map's events (13016): a monster event (type 1) of the map's first monster group, until it is
+// beaten. A move (12910) touches the events on the node (13017); activating the monster (13018) forces its battle
+// (13023) and fights it out (13600); a won fight removes the event (13021), a lost one grounds the party with the
+// revive countdown (12951) until it is revived (12952: the GlobalConf revive item, or its price in crystals). A quest
+// done on entering the dungeon earns the level-up chest (14520): three chests of gold, the server draws one; opening
+// pays it (14520), changing it for the gold chest costs the QuestLotteryData row's crystals (14521, 4 when too few).
+using System;
+using System.Linq;
+using CProto;
+
+namespace StandInServer
+{
+    public static partial class Handlers
+    {
+        static partial void RegisterDungeon(Server s)
+        {
+            Handler warp = s.MainHandlers[12902];
+            s.MainHandlers[12902] = (x, m, l) => { if (!OnEnterDungeon(x, m, l)) warp(x, m, l); };
+            s.MainHandlers[12910] = OnDungeonMove;
+            s.MainHandlers[13018] = OnActivateEvent;
+            s.MainHandlers[12952] = OnDungeonRevive;
+            s.MainHandlers[14520] = OnOpenChest;
+            s.MainHandlers[14521] = OnChangeChest;
+        }
+
+        /// <summary>The events of the role's dungeon map: its monster (event id = map id * 100 + node) unless beaten.</summary>
+        static MapEvent[] DungeonEvents(Role role)
+        {
+            uint id = role.MapId * 100 + World.DungeonMonsterNode;
+            var dungeon = TableRow("DungeonData", (int)role.MapId);
+            if (dungeon == null || role.BeatenEvents.Contains(id)) return new MapEvent[0];
+            return new[] { new MapEvent { m_wEventType = 1, m_dwEventID = id, m_dwNodeID = World.DungeonMonsterNode, m_dwBindID = (uint)Int(dungeon, "mongrp1"), m_stRole = new SimpleRoleBase() } };
+        }
+
+        /// <summary>12902 to a dungeon map (a DungeonData row, no activity): the role's party stands, alive, on the entry
+        /// node; the map's events follow (13016, game play 1) and the map runs (12951).</summary>
+        static bool OnEnterDungeon(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_WORLDMAP_WARPCS();
+            cs.Decode(ref msg, 0, len);
+            if (cs.m_dwActivityID != 0 || s.Role == null || TableRow("DungeonData", (int)cs.m_dwMapID) == null) return false;
+            s.Role.MapId = cs.m_dwMapID;
+            s.Role.NodeId = cs.m_dwNodeID != 0 ? cs.m_dwNodeID : World.DungeonEntryNode;
+            s.Role.DungeonDead = false;
+            s.Send(12902, new CMD_WORLDMAP_WARPSC { m_dwMapID = cs.m_dwMapID, m_dwNodeID = s.Role.NodeId });
+            var open = s.Role.Quests.Where(q => q.Value == 0).Select(q => q.Key).ToList();
+            OnArrived(s);
+            uint done = open.FirstOrDefault(q => s.Role.Quests[q] != 0);
+            if (done != 0) SendChest(s, done);
+            var events = DungeonEvents(s.Role);
+            s.Send(13016, new CMD_MAPEVENT_LOADSC { m_bType = 1, m_events = events, m_events_arraylen = (short)events.Length });
+            // the map runs: the party may move (state 1, sub-state 0)
+            s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 0, m_bState = 1, m_bSubState = 0 });
+            return true;
+        }
+
+        /// <summary>12910: the role steps onto the node it asked for and touches the events there.</summary>
+        static void OnDungeonMove(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_WORLDMAP_MOVECS();
+            cs.Decode(ref msg, 0, len);
+            s.Role.NodeId = cs.m_dwNodeID;
+            s.Send(12910, new CMD_WORLDMAP_MOVESC { m_bType = cs.m_bType, m_dwNodeID = cs.m_dwNodeID });
+            var touched = DungeonEvents(s.Role).Where(e => e.m_dwNodeID == cs.m_dwNodeID).Select(e => e.m_dwEventID).ToArray();
+            if (touched.Length > 0)
+                s.Send(13017, new CMD_MAPEVENT_TOUCHSC { m_dwNodeID = cs.m_dwNodeID, m_updatedEvents = new MapEventUpdate[0], m_touchedEvents = touched, m_touchedEvents_arraylen = (short)touched.Length });
+        }
+
+        /// <summary>13018 on a monster where the role stands: its battle is forced (13023) and fought with its group; a
+        /// win removes it from the map (13021).</summary>
+        static void OnActivateEvent(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_MAPEVENT_ACTIVATECS();
+            cs.Decode(ref msg, 0, len);
+            MapEvent ev = DungeonEvents(s.Role).FirstOrDefault(e => e.m_dwEventID == cs.m_dwEventID && e.m_dwNodeID == s.Role.NodeId);
+            if (ev == null) return;
+            s.Send(13023, new CMD_MAPEVENT_FORCE_BATTLESC { m_dwEventID = ev.m_dwEventID });
+            var fight = new CMD_CHALLENGE_MONSTERGROUPCS { Cmd = ChallengeMonsterGroup, m_monsterGrpID = ev.m_dwBindID };
+            byte[] buf = new byte[256];
+            int size = buf.Length;
+            fight.Encode(ref buf, ref size, 0);
+            s.Server.Dispatch(s, ChallengeMonsterGroup, buf, size);
+            if (!s.Role.LastFightWon)
+            {
+                // the party fell: it stands still (state 1, sub-state 1) and may be revived while the countdown runs
+                s.Role.DungeonDead = true;
+                s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 0, m_bState = 1, m_bSubState = 1 });
+                s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 2, m_bCoundownType = 3, m_dwCoundown = 30 });
+                return;
+            }
+            s.Role.BeatenEvents.Add(ev.m_dwEventID);
+            s.Send(13021, new CMD_MAPEVENT_REMOVESC { m_events = new[] { ev.m_dwEventID }, m_events_arraylen = 1 });
+        }
+    
+        /// <summary>12952: the fallen party is revived with the revive item from the bag (m_bCurr 0) or its price in
+        /// crystals (1); without them the answer names the item with a count of 0. A revived party's life is full and
+        /// it may move again.</summary>
+        static void OnDungeonRevive(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_DUNGEON_QUICK_REVIVECS();
+            cs.Decode(ref msg, 0, len);
+            Role role = s.Role;
+            if (!role.DungeonDead) return;
+            int itemId = Int(TableRow("GlobalConf", 0), "reviveItemID");
+            uint price = (uint)Int(TableRow("ItemData", itemId), "buyPrice");
+            int slot = Array.FindIndex(role.Bag, p => p != null && p.BaseId == itemId);
+            if (cs.m_bCurr == 0 ? slot < 0 : role.Gold < price)
+            {
+                s.Send(12952, new CMD_DUNGEON_QUICK_REVIVESC { m_dwObjectID = (uint)itemId, m_bCount = 0 });
+                return;
+            }
+            if (cs.m_bCurr == 0 && --role.Bag[slot].Count == 0) role.Bag[slot] = null;
+            if (cs.m_bCurr != 0) role.Gold -= price;
+            role.DungeonDead = false;
+            role.Attr[World.AttrHp] = role.Attr[World.AttrHpMax];
+            SendAttributes(s, World.AttrGold, World.AttrHp);
+            if (cs.m_bCurr == 0) SendBag(s);
+            s.Send(12952, new CMD_DUNGEON_QUICK_REVIVESC { m_dwObjectID = (uint)itemId, m_bCount = 1 });
+            s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 0, m_bState = 1, m_bSubState = 0 });
+        }
+
+        /// <summary>14520: the chests of a quest done here: gold 1000, 500 and 200 per 10 levels (started), the silver one
+        /// drawn (QuestLotteryData row 1).</summary>
+        static void SendChest(Session s, uint quest)
+        {
+            Role role = s.Role;
+            uint tens = (role.Level + 9) / 10;
+            role.LotteryQuest = quest;
+            role.LotteryGold = new[] { 1000 * tens, 500 * tens, 200 * tens };
+            role.LotteryPick = 1;
+            var awards = role.LotteryGold.Select((g, i) => new SQuestFinishAward { m_uiAwardID = (uint)i + 1, m_uiGlod = g }).ToArray();
+            s.Send(14520, new CMD_QUEST_LOTTERYSC
+            {
+                m_iSeqID = 1, m_iQuestID = quest, m_iSelID = role.LotteryPick + 1, m_aAwards = awards, m_aAwards_arraylen = (short)awards.Length,
+            });
+        }
+
+        /// <summary>14520 from the client: the chest is opened, its gold paid.</summary>
+        static void OnOpenChest(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_QUEST_LOTTERYCS();
+            cs.Decode(ref msg, 0, len);
+            Role role = s.Role;
+            if (role.LotteryQuest == 0 || cs.m_uiQestID != role.LotteryQuest) return;
+            role.Copper += role.LotteryGold[role.LotteryPick];
+            role.LotteryQuest = 0;
+            SendAttributes(s, World.AttrCopper);
+        }
+
+        /// <summary>14521: the opened chest is changed for the gold one, for the row's crystals: 0, or 4 when the role has
+        /// too few.</summary>
+        static void OnChangeChest(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_QUEST_LOTTERY_CHANGECS();
+            cs.Decode(ref msg, 0, len);
+            Role role = s.Role;
+            uint cost = (uint)Int(TableRow("QuestLotteryData", 1), "crystal");
+            if (role.LotteryGold.Length == 0 || role.LotteryPick == 0 || role.Gold < cost)
+            {
+                s.Send(14521, new CMD_QUEST_LOTTERY_CHANGESC { m_iResult = 4 });
+                return;
+            }
+            role.Gold -= cost;
+            role.Copper += role.LotteryGold[0] - role.LotteryGold[role.LotteryPick];
+            role.LotteryPick = 0;
+            SendAttributes(s, World.AttrGold, World.AttrCopper);
+            s.Send(14521, new CMD_QUEST_LOTTERY_CHANGESC { m_iResult = 0 });
+        }
+    }
+}

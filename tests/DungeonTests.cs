@@ -1,0 +1,123 @@
+using System;
+using System.Linq;
+using StandInServer;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Dungeon exploration (issue 14, job 40) and the level-up reward chest (issue 13, job 33).</summary>
+    public class DungeonTests
+    {
+        const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin", Map = "GUI/MainUI/WorldMap",
+            Dungeon = "CheckerMap0002";
+
+        /// <summary>Login → main city with a role of the given level.</summary>
+        static Role EnterCity(GameSession game, uint level = 1, Action<Role> setup = null)
+        {
+            Role role = game.Server.WithWorld(w =>
+            {
+                Account a = w.GetOrCreateAccount("dg@mail.test");
+                a.Password = "secret1";
+                Role r = w.CreateRole(a, 2, "Delver");
+                r.Level = level;
+                setup?.Invoke(r);
+                return r;
+            });
+            game.WaitFor(Main, "Tap here to sign in");
+            game.Run("click " + Main + "/StartButton");
+            game.WaitFor(Form, "E-mail");
+            game.Run("type " + Form + "/NameInput dg@mail.test");
+            game.Run("type " + Form + "/PasswordInput secret1");
+            game.Run("click " + Form + "/ButtonLabel");
+            game.WaitFor(Main, "Welcome, dg@mail.test");
+            game.Run("click " + Main + "/StartButton");
+            game.WaitFor("GUI/MainUI/MasterInfo", "Lv. " + level);
+            game.WaitForLog("In main city state entered.");
+            return role;
+        }
+
+        /// <summary>City → the airship's world map → the Old Road's tile → enter: the dungeon's node map with its monster.</summary>
+        static void EnterDungeon(GameSession game)
+        {
+            game.WaitFor("MainCity/Logic/NPCs", "Airship");
+            game.Run("click MainCity/Logic/NPCs/Airship");
+            game.WaitForLog("Player state");   // the map has set its tiles up and put the airship on the city's
+            game.Run("click " + Map + "/MapTile2");
+            game.WaitFor(Map + "/tipsUp", "Old Road");
+            game.Run("click " + Map + "/EnterBtn");
+            game.WaitFor(Dungeon + "/EventRoot", "Event_1_202");   // the Old Road's monster, on node 2
+            game.WaitFor(Dungeon, "Checker");                     // the party on the entry node
+        }
+
+        // Job 40: into the Old Road from the world map (12902 → 13016); a swipe right walks the party to node 2 (12910),
+        // whose monster is touched (13017) and fought (13018 → 13023, 13600); after the win the dungeon comes back
+        // without it, and its button takes the party back to the city.
+        [Fact]
+        public void WalkFightAndGoBack()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game);
+                EnterDungeon(game);
+                game.Run("drag " + Dungeon + "/Link/Node/Node1 " + Dungeon + "/Link/Node/Node2");   // a swipe from node 1 to node 2
+                game.WaitFor("GUI/MainUI/FightUI/WinContent", "icn_money");
+                Assert.Equal(2u, game.Server.WithWorld(w => role.NodeId));
+                game.Run("click GUI/MainUI/FightUI/WinContent/btn_OK");
+                game.WaitFor(Dungeon, "Checker");
+                Assert.DoesNotContain("Event_1_202", game.Run("show " + Dungeon + "/EventRoot"));
+                Assert.True(game.Server.WithWorld(w => role.BeatenEvents.Contains(202u)));
+                game.WaitFor("GUI/MainUI/WarpCity", "Back to City");
+                game.Run("click GUI/MainUI/WarpCity");
+                game.WaitFor("MainCity/Logic/NPCs", "Airship");
+                Assert.Equal(game.Server.WithWorld(w => w.MainCityMapId), game.Server.WithWorld(w => role.MapId));
+            }
+        }
+
+        // A lost fight grounds the party with the revive countdown (12951); reviving without the revive item asks to pay
+        // its crystal price, and without the crystals the game says so and sends nothing.
+        [Fact]
+        public void ReviveWithoutCrystals()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, 1, r => r.Attr[World.AttrHp] = r.Attr[World.AttrHpMax] = 5);
+                EnterDungeon(game);
+                game.Run("drag " + Dungeon + "/Link/Node/Node1 " + Dungeon + "/Link/Node/Node2");   // a swipe from node 1 to node 2
+                game.WaitFor("GUI/MainUI/FightUI/LoseContent", "btn_OK");
+                game.Run("click GUI/MainUI/FightUI/LoseContent/btn_OK");
+                Assert.Contains("countdown_revive", game.WaitFor("GUI/MainUI/CountDownUI", "funcQuickRevive"));
+                game.Run("click GUI/MainUI/CountDownUI/funcQuickRevive");
+                game.WaitFor("UIMsgCenter/MessageBox", "No Phoenix Feather in the bag: revive for 5 crystals?");
+                game.Run("click UIMsgCenter/MessageBox/BtnYes");
+                game.WaitFor("UIMsgCenter", "Not enough crystals to buy a Phoenix Feather.");
+                Assert.True(game.Server.WithWorld(w => role.DungeonDead));
+            }
+        }
+
+        // Job 33: a quest done on entering a dungeon (scouting the Old Road) earns the level-up chest (14520): after the
+        // congratulation, the chest opened shows the drawn silver 500 and pays it (14520); changing it for the gold one
+        // without crystals (14521 → 4) asks the game's recharge question; back leads to the city.
+        [Fact]
+        public void LevelRewardChest()
+        {
+            const string Chest = "GUI/MainUI/LevelRewardUI";
+            using (var game = new GameSession())
+            {
+                EnterCity(game, 1, r => r.Quests[2] = 0);
+                EnterDungeon(game);
+                game.WaitFor(Chest + "/MsgLabel", "Level reward chest");
+                game.Run("click " + Chest + "/ItemsParent/Chest1");
+                Assert.Contains("\"500\"", game.WaitFor(Chest + "/ItemsParent/Chest1", "levelreward_silver"));
+                game.WaitFor("GUI/MainUI/MasterInfo/Coin", "\"1500\"");
+                game.Run("click " + Chest + "/ReplaceBtn");
+                game.WaitFor(Chest + "/MsgBox", "Pay 10 crystals to change it for the gold chest?");
+                game.Run("click " + Chest + "/MsgBox/YesBtn");
+                game.WaitFor("UIMsgCenter/MessageBox", "Not enough crystals. Recharge now?");
+                game.Run("click UIMsgCenter/MessageBox/BtnNo");
+                game.Run("click " + Chest + "/BackBtn");
+                game.WaitFor("UIMsgCenter", "500 coins are yours.");
+                game.WaitFor("MainCity/Logic/NPCs", "Airship");
+            }
+        }
+    }
+}
