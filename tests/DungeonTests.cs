@@ -119,5 +119,45 @@ namespace Tests
                 game.WaitFor("MainCity/Logic/NPCs", "Airship");
             }
         }
+
+        // Job 39: an elite picked in the list (the world map's black hole) warps into its map's dungeon (game play 2), where
+        // the boss advice (job 40) opens with the map's BossAdviseData row; its chest opens on the elite (13019) and the
+        // fight is pushed (13600); back in the city the server marks the beaten elite done (12907 stat 0): the list no
+        // longer enters it.
+        [Fact]
+        public void EliteRun()
+        {
+            const string Elite = "CheckerMap0011", List = "GUI/MainUI/EliteDungeonUI";
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, 1, r => { r.ClearedMaps.Add(2); r.ClearedMaps.Add(3); });
+                game.WaitFor("MainCity/Logic/NPCs", "Airship");
+                game.Run("click MainCity/Logic/NPCs/Airship");
+                game.WaitFor(Map, "blackhold");
+                game.Run("click " + Map + "/blackhole");
+                game.WaitFor(List, "Rebel Vanguard");
+                game.Run("click " + List + "/eliteDragCont/itemList/eliteTex1/item1");
+                game.WaitFor(Elite + "/EventRoot", "Event_2_1102");   // the elite's chest on node 2
+                game.WaitFor("GUI/MainUI/BossAdvise", "Boss Advice");
+                game.Run("click GUI/MainUI/BossAdvise");
+                game.WaitFor("GUI/MainUI/RecommendBossUI/BossTips", "The pack leader bites hard");
+                game.Run("click GUI/MainUI/RecommendBossUI/CloseBtn");
+                game.Run("drag " + Elite + "/Link/Node/Node1 " + Elite + "/Link/Node/Node2");
+                game.WaitFor("GUI/MainUI/FightUI/WinContent", "icn_money");
+                game.Run("click GUI/MainUI/FightUI/WinContent/btn_OK");
+                game.WaitFor("GUI/MainUI/WarpCity", "Back to City");
+                game.Run("click GUI/MainUI/WarpCity");
+                game.WaitFor("MainCity/Logic/NPCs", "Airship");
+                int warps = game.Server.ReceivedCommands.Count(c => c == 12902);
+                game.Run("click MainCity/Logic/NPCs/Airship");
+                game.WaitFor(Map, "blackhold");
+                game.Run("click " + Map + "/blackhole");
+                game.WaitFor(List, "Rebel Vanguard");
+                game.Run("click " + List + "/eliteDragCont/itemList/eliteTex1/item1");
+                game.Run("wait 1");
+                Assert.Equal(warps, game.Server.ReceivedCommands.Count(c => c == 12902));
+                Assert.Equal(game.Server.WithWorld(w => w.MainCityMapId), game.Server.WithWorld(w => role.MapId));
+            }
+        }
     }
 }

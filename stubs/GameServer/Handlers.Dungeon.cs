@@ -24,17 +24,25 @@ namespace StandInServer
             s.MainHandlers[14521] = OnChangeChest;
         }
 
-        /// <summary>The events of the role's dungeon map: its monster (event id = map id * 100 + node) unless beaten.</summary>
+        /// <summary>The events of the role's dungeon map: its monster (event id = map id * 100 + node) unless beaten;
+        /// an elite map's monster waits in a treasure chest (type 2, TreasureData row 1).</summary>
         static MapEvent[] DungeonEvents(Role role)
         {
             uint id = role.MapId * 100 + World.DungeonMonsterNode;
             var dungeon = TableRow("DungeonData", (int)role.MapId);
             if (dungeon == null || role.BeatenEvents.Contains(id)) return new MapEvent[0];
-            return new[] { new MapEvent { m_wEventType = 1, m_dwEventID = id, m_dwNodeID = World.DungeonMonsterNode, m_dwBindID = (uint)Int(dungeon, "mongrp1"), m_stRole = new SimpleRoleBase() } };
+            return new[] { new MapEvent { m_wEventType = (ushort)(IsElite(role.MapId) ? 2 : 1), m_dwEventID = id, m_dwNodeID = World.DungeonMonsterNode, m_dwBindID = IsElite(role.MapId) ? 1u : (uint)Int(dungeon, "mongrp1"), m_stRole = new SimpleRoleBase() } };
+        }
+
+        /// <summary>Whether the map is an elite map (its DungeonData row's kind 4).</summary>
+        static bool IsElite(uint map)
+        {
+            var dungeon = TableRow("DungeonData", (int)map);
+            return dungeon != null && Int(dungeon, "dungeonType") == 4;
         }
 
         /// <summary>12902 to a dungeon map (a DungeonData row, no activity): the role's party stands, alive, on the entry
-        /// node; the map's events follow (13016, game play 1) and the map runs (12951).</summary>
+        /// node; the map's events follow (13016, game play 1, an elite map's 2) and the map runs (12951).</summary>
         static bool OnEnterDungeon(Session s, byte[] msg, int len)
         {
             var cs = new CMD_WORLDMAP_WARPCS();
@@ -49,7 +57,7 @@ namespace StandInServer
             uint done = open.FirstOrDefault(q => s.Role.Quests[q] != 0);
             if (done != 0) SendChest(s, done);
             var events = DungeonEvents(s.Role);
-            s.Send(13016, new CMD_MAPEVENT_LOADSC { m_bType = 1, m_events = events, m_events_arraylen = (short)events.Length });
+            s.Send(13016, new CMD_MAPEVENT_LOADSC { m_bType = (byte)(IsElite(s.Role.MapId) ? 2 : 1), m_events = events, m_events_arraylen = (short)events.Length });
             // the map runs: the party may move (state 1, sub-state 0)
             s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 0, m_bState = 1, m_bSubState = 0 });
             return true;
@@ -68,15 +76,29 @@ namespace StandInServer
         }
 
         /// <summary>13018 on a monster where the role stands: its battle is forced (13023) and fought with its group; a
-        /// win removes it from the map (13021).</summary>
+        /// win removes it from the map (13021). An elite's chest opens on its group (13019, result 1): the client goes
+        /// into the fight a second later, so it is fought then.</summary>
         static void OnActivateEvent(Session s, byte[] msg, int len)
         {
             var cs = new CMD_MAPEVENT_ACTIVATECS();
             cs.Decode(ref msg, 0, len);
             MapEvent ev = DungeonEvents(s.Role).FirstOrDefault(e => e.m_dwEventID == cs.m_dwEventID && e.m_dwNodeID == s.Role.NodeId);
             if (ev == null) return;
-            s.Send(13023, new CMD_MAPEVENT_FORCE_BATTLESC { m_dwEventID = ev.m_dwEventID });
-            var fight = new CMD_CHALLENGE_MONSTERGROUPCS { Cmd = ChallengeMonsterGroup, m_monsterGrpID = ev.m_dwBindID };
+            uint group = (uint)Int(TableRow("DungeonData", (int)s.Role.MapId), "mongrp1");
+            if (ev.m_wEventType != 2)
+            {
+                s.Send(13023, new CMD_MAPEVENT_FORCE_BATTLESC { m_dwEventID = ev.m_dwEventID });
+                FightEvent(s, ev, group);
+                return;
+            }
+            s.Send(13019, new CMD_MAPEVENT_RESULTSC { m_dwEventID = ev.m_dwEventID, m_bResult = 1, m_wEventType = 2, m_treasureEventResult = new TreasureEventResult { m_dwMonsterGroupID = group } });
+            System.Threading.Tasks.Task.Delay(1500).ContinueWith(_ => s.Server.WithWorld(w => { FightEvent(s, ev, group); return 0; }));
+        }
+
+        /// <summary>The event's fight (13600) with the group; a lost one grounds the party.</summary>
+        static void FightEvent(Session s, MapEvent ev, uint group)
+        {
+            var fight = new CMD_CHALLENGE_MONSTERGROUPCS { Cmd = ChallengeMonsterGroup, m_monsterGrpID = group };
             byte[] buf = new byte[256];
             int size = buf.Length;
             fight.Encode(ref buf, ref size, 0);

@@ -331,13 +331,13 @@ namespace StandInServer
             });
         }
 
-        /// <summary>12907: the asked elite maps, each playable (1): the fights are played in the map's dungeon.</summary>
+        /// <summary>12907: the asked elite maps, each playable (1) until its dungeon's elite is beaten (0).</summary>
         public static void OnEliteInfo(Session s, byte[] msg, int len)
         {
             var cs = new CMD_WORLDMAP_ELITEINFOCS();
             cs.Decode(ref msg, 0, len);
             uint[] ids = cs.m_dwMapIds.Select(id => (uint)id).ToArray();
-            uint[] stat = ids.Select(id => 1u).ToArray();
+            uint[] stat = ids.Select(id => s.Role.BeatenEvents.Contains(id * 100 + World.DungeonMonsterNode) ? 0u : 1u).ToArray();
             s.Send(12907, new CMD_WORLDMAP_ELITEINFOSC
             {
                 m_dwMapIds = ids, m_dwMapIds_arraylen = (short)ids.Length, m_dwStat = stat, m_dwStat_arraylen = (short)stat.Length,

@@ -32,6 +32,13 @@ namespace Player
             AddComponents(widget, new[] { "UnityEngine.CharacterController", "MotionControl", "CharacterBarHUD", "MonsterEvent" });
             Host.Authored(widget);
             AddComponents((GameObject)Resources.Load("Prefabs/Template/Events/MonsterGizmo"), new[] { "SurfaceEvent" });
+            // a treasure chest event (an elite map's monster waits in one) and its mark
+            AddComponents((GameObject)Resources.Load("Prefabs/Template/Events/TreasureWidget"), new[] { "UnityEngine.BoxCollider", "TreasureEvent" });
+            AddComponents((GameObject)Resources.Load("Prefabs/Template/Events/TreasureGizmo"), new[] { "SurfaceEvent" });
+            // the boss advice button of an elite dungeon (game play 2) and the advice it opens
+            Child(root, "BossAdvise", "UnityEngine.BoxCollider", "BossAdvise");
+            Block(root, "RecommendBossUI", true, "RecommendBossUIView", "UIBlock Opened=False");
+            Tap(root, "RecommendBossUI/CloseBtn", "RecommendBossUI", "CloseUI");
             // the countdown of a fallen party, with its quick revive
             Block(root, "CountDownUI", true, "CountDownView", "UIBlock Opened=False");
             Tap(root, "CountDownUI/funcQuickRevive", "CountDownUI", "OnQuickRevive");
@@ -74,6 +81,7 @@ namespace Player
                 node.layer = LayerMask.NameToLayer("LinkPath");
                 node.transform.position = new Vector3(4f * (i - 1), 0f, 0f);
                 var ln = node.GetComponent<LinkNode>();
+                ln.BattleScene = "BattleScene_posuichengzhan";
                 ln.neighborIds = i == 1 ? new[] { 2 } : i == 3 ? new[] { 2 } : new[] { 1, 3 };
                 Drawn(ln.nodeTween.gameObject);
                 foreach (var side in new[] { ln.left, ln.right, ln.up, ln.down }) Drawn(Child(side.gameObject, "Arrow"));
