@@ -2,7 +2,9 @@
 // entry node with the map's events (13016): a monster event (type 1) of the map's first monster group, until it is
 // beaten. A move (12910) touches the events on the node (13017); activating the monster (13018) forces its battle
 // (13023) and fights it out (13600); a won fight removes the event (13021), a lost one grounds the party with the
-// revive countdown (12951) until it is revived (12952: the GlobalConf revive item, or its price in crystals). A quest
+// revive countdown (12951) until it is revived (12952: the GlobalConf revive item, or its price in crystals). An elite
+// map (DungeonData kind 4) is game play 2 and its monster waits in a chest (type 2): activated, the chest opens on the
+// group (13019) and the fight follows once the client is in it; a beaten elite is done (12907 stat 0). A quest
 // done on entering the dungeon earns the level-up chest (14520): three chests of gold, the server draws one; opening
 // pays it (14520), changing it for the gold chest costs the QuestLotteryData row's crystals (14521, 4 when too few).
 using System;
@@ -77,7 +79,7 @@ namespace StandInServer
 
         /// <summary>13018 on a monster where the role stands: its battle is forced (13023) and fought with its group; a
         /// win removes it from the map (13021). An elite's chest opens on its group (13019, result 1): the client goes
-        /// into the fight a second later, so it is fought then.</summary>
+        /// into the fight a second later, so it is fought after that.</summary>
         static void OnActivateEvent(Session s, byte[] msg, int len)
         {
             var cs = new CMD_MAPEVENT_ACTIVATECS();
@@ -92,7 +94,7 @@ namespace StandInServer
                 return;
             }
             s.Send(13019, new CMD_MAPEVENT_RESULTSC { m_dwEventID = ev.m_dwEventID, m_bResult = 1, m_wEventType = 2, m_treasureEventResult = new TreasureEventResult { m_dwMonsterGroupID = group } });
-            System.Threading.Tasks.Task.Delay(1500).ContinueWith(_ => s.Server.WithWorld(w => { FightEvent(s, ev, group); return 0; }));
+            System.Threading.Tasks.Task.Delay(3000).ContinueWith(_ => s.Server.WithWorld(w => { FightEvent(s, ev, group); return 0; }));
         }
 
         /// <summary>The event's fight (13600) with the group; a lost one grounds the party.</summary>
