@@ -127,6 +127,30 @@ namespace Tests
             }
         }
 
+        // Job 43: the world boss entered from the activity list while it runs (12902 → 14601, its map's boss event, the
+        // ranking 12954); the boss is fought on its node (13018 → 13600) and the ranking shows the role's damage live.
+        [Fact]
+        public void WorldBossFight()
+        {
+            const string Peak = "CheckerMap0021", Ranking = "GUI/MainUI/PVPWorldBossUI/List";
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, 10);
+                game.Server.WithWorld(w => w.Now = DateTime.Today.AddHours(19.75));   // 19:45, the boss's half hour
+                game.Run("click GUI/MainUI/btn_activity");
+                game.WaitFor(Activities, "World Boss");
+                game.Run("click " + Activities + "/ActItem(Clone)#1");
+                game.WaitFor(Peak + "/EventRoot", "Event_1_2102");
+                game.WaitForLog("Dungeon state entered.");
+                game.Run("drag " + Peak + "/Link/Node/Node1 " + Peak + "/Link/Node/Node2");
+                game.WaitFor("GUI/MainUI/FightUI/WinContent", "icn_money");
+                game.Run("click GUI/MainUI/FightUI/WinContent/btn_OK");
+                string row = game.WaitFor(Ranking, "Questa");
+                Assert.Matches("Rank\\s+\"1\"\\s+Hurt\\s+\"40\"\\s+HurtPer\\s+\"100%\"", row);
+                Assert.Equal(40u, game.Server.WithWorld(w => role.BossDamage));
+            }
+        }
+
         // Job 42: the Babel tower from the activity list (15101); its floor's fight (15103) is played as a battle
         // (13600), and after it the tower comes back with the win dialog and the next floor.
         [Fact]

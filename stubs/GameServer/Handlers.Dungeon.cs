@@ -36,11 +36,13 @@ namespace StandInServer
             return new[] { new MapEvent { m_wEventType = (ushort)(IsElite(role.MapId) ? 2 : 1), m_dwEventID = id, m_dwNodeID = World.DungeonMonsterNode, m_dwBindID = IsElite(role.MapId) ? 1u : (uint)Int(dungeon, "mongrp1"), m_stRole = new SimpleRoleBase() } };
         }
 
-        /// <summary>Whether the map is an elite map (its DungeonData row's kind 4).</summary>
-        static bool IsElite(uint map)
+        /// <summary>Whether the map is an elite map (its DungeonData row's kind 4) or the world boss's (kind 3).</summary>
+        static bool IsElite(uint map) { return Kind(map) == 4; }
+        static bool IsBossMap(uint map) { return Kind(map) == 3; }
+        static int Kind(uint map)
         {
             var dungeon = TableRow("DungeonData", (int)map);
-            return dungeon != null && Int(dungeon, "dungeonType") == 4;
+            return dungeon != null ? Int(dungeon, "dungeonType") : 0;
         }
 
         /// <summary>12902 to a dungeon map (a DungeonData row, no activity): the role's party stands, alive, on the entry
@@ -51,18 +53,41 @@ namespace StandInServer
             cs.Decode(ref msg, 0, len);
             if (cs.m_dwActivityID != 0 || s.Role == null || TableRow("DungeonData", (int)cs.m_dwMapID) == null) return false;
             s.Role.MapId = cs.m_dwMapID;
-            s.Role.NodeId = cs.m_dwNodeID != 0 ? cs.m_dwNodeID : World.DungeonEntryNode;
-            s.Role.DungeonDead = false;
-            s.Send(12902, new CMD_WORLDMAP_WARPSC { m_dwMapID = cs.m_dwMapID, m_dwNodeID = s.Role.NodeId });
+            uint node = cs.m_dwNodeID != 0 ? cs.m_dwNodeID : World.DungeonEntryNode;
+            s.Send(12902, new CMD_WORLDMAP_WARPSC { m_dwMapID = cs.m_dwMapID, m_dwNodeID = node });
             var open = s.Role.Quests.Where(q => q.Value == 0).Select(q => q.Key).ToList();
             OnArrived(s);
             uint done = open.FirstOrDefault(q => s.Role.Quests[q] != 0);
             if (done != 0) SendChest(s, done);
+            EnterDungeonMap(s, node);
+            return true;
+        }
+
+        /// <summary>The party stands, alive, on the node of the role's dungeon map; the map's events follow (13016: game
+        /// play 1, an elite map's 2, the world boss's 8, with its damage ranking 12954) and the map runs (12951).</summary>
+        static void EnterDungeonMap(Session s, uint node)
+        {
+            s.Role.NodeId = node;
+            s.Role.DungeonDead = false;
             var events = DungeonEvents(s.Role);
-            s.Send(13016, new CMD_MAPEVENT_LOADSC { m_bType = (byte)(IsElite(s.Role.MapId) ? 2 : 1), m_events = events, m_events_arraylen = (short)events.Length });
+            s.Send(13016, new CMD_MAPEVENT_LOADSC { m_bType = (byte)(IsElite(s.Role.MapId) ? 2 : IsBossMap(s.Role.MapId) ? 8 : 1), m_events = events, m_events_arraylen = (short)events.Length });
             // the map runs: the party may move (state 1, sub-state 0)
             s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 0, m_bState = 1, m_bSubState = 0 });
-            return true;
+            if (IsBossMap(s.Role.MapId)) SendBossRanking(s);
+        }
+
+        /// <summary>12954: the world boss's damage ranking (top five) with the role's own damage, rank and share.</summary>
+        static void SendBossRanking(Session s)
+        {
+            var ranking = BossRanking(s.World);
+            long total = Math.Max(1, ranking.Sum(r => (long)r.BossDamage));
+            Func<Role, ushort> ratio = r => (ushort)(10000L * r.BossDamage / total);
+            var top = ranking.Take(5).Select(r => new WorldBossDungeonPlayer { m_szName = Utf8(r.Name), m_szName_arraylen = (short)Utf8(r.Name).Length, m_dwDamage = r.BossDamage, m_wRatio = ratio(r) }).ToArray();
+            s.Send(12954, new CMD_DUNGEON_WORLDBOSS_INFOSC
+            {
+                m_players = top, m_players_arraylen = (short)top.Length, m_dwMyDamage = s.Role.BossDamage,
+                m_wMyRank = (ushort)(ranking.IndexOf(s.Role) + 1), m_wMyRatio = ratio(s.Role),
+            });
         }
 
         /// <summary>12910: the role steps onto the node it asked for and touches the events there.</summary>
@@ -111,6 +136,13 @@ namespace StandInServer
                 s.Role.DungeonDead = true;
                 s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 0, m_bState = 1, m_bSubState = 1 });
                 s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 2, m_bCoundownType = 3, m_dwCoundown = 30 });
+                return;
+            }
+            if (IsBossMap(s.Role.MapId))
+            {
+                // the boss stays: the fight's damage (its group's life) goes to the ranking
+                s.Role.BossDamage += (uint)(40 * Math.Max(1, Int(TableRow("MonsterGroupData", (int)group), "level")));
+                SendBossRanking(s);
                 return;
             }
             s.Role.BeatenEvents.Add(ev.m_dwEventID);

@@ -315,6 +315,11 @@ namespace StandInServer
                     tiles.Add(new MapTile { m_bType = 1, m_bOpen = 1, m_bUnlock = 1, m_dwMapID = id, m_dwSceneTemplateID = id, m_adjoinMaps = new uint[0] });
                     continue;
                 }
+                if (World.Field(row, "pvpModel") != 0)   // an activity's map (type 3), entered through its activity
+                {
+                    tiles.Add(new MapTile { m_bType = 3, m_bOpen = 1, m_bUnlock = 1, m_dwMapID = id, m_dwSceneTemplateID = id, m_adjoinMaps = new uint[0] });
+                    continue;
+                }
                 bool cleared = role != null && role.ClearedMaps.Contains(id);
                 tiles.Add(new MapTile
                 {
@@ -395,9 +400,10 @@ namespace StandInServer
         }
 
         /// <summary>Whether an ActivityData row runs now: all day, or between its start and end (hhmm, server's clock).</summary>
-        static bool ActivityOpen(JsonElement row)
+        static bool ActivityOpen(World w, JsonElement row)
         {
-            int now = DateTime.Now.Hour * 100 + DateTime.Now.Minute;
+            DateTime clock = w.Now ?? DateTime.Now;
+            int now = clock.Hour * 100 + clock.Minute;
             return World.Field(row, "allDay") == 1 || (now >= World.Field(row, "startTime") && now < World.Field(row, "endTime"));
         }
 
@@ -407,7 +413,7 @@ namespace StandInServer
             int day = (int)DateTime.Now.DayOfWeek * 10000;
             var list = World.TableRows("ActivityData").Values.Select(r => new ActivityInfo
             {
-                m_BaseID = (uint)World.Field(r, "ID"), m_cOpen = (byte)(ActivityOpen(r) ? 1 : 0), m_cAllDay = (byte)World.Field(r, "allDay"),
+                m_BaseID = (uint)World.Field(r, "ID"), m_cOpen = (byte)(ActivityOpen(s.World, r) ? 1 : 0), m_cAllDay = (byte)World.Field(r, "allDay"),
                 m_cStart = (byte)(World.Field(r, "ID") == World.WorldBossActivity && BossRanking(s.World).Count > 0 ? 2 : 0),   // 2: its boss is beaten
                 m_dwStartTime = (uint)(day + World.Field(r, "startTime")), m_dwEndTime = (uint)(day + World.Field(r, "endTime")),
             }).ToArray();
@@ -496,13 +502,14 @@ namespace StandInServer
             ushort result = 0;
             if (!World.TableRows("ActivityData").TryGetValue((int)cs.m_dwActivityID, out row)) result = 1;
             else if (s.Role.Level < World.Field(row, "minLevel") || s.Role.Level > World.Field(row, "maxLevel")) result = 5;
-            else if (!ActivityOpen(row)) result = 1;
+            else if (!ActivityOpen(s.World, row)) result = 1;
             s.Send(14601, new CMD_ENTER_ACTIVITYSC { m_ActivityID = (ushort)cs.m_dwActivityID, m_Result = result });
             int map = result == 0 ? World.Field(row, "MapId") : 0;
             if (map != 0)
             {
                 s.Role.MapId = (uint)map;
-                s.Send(12902, new CMD_WORLDMAP_WARPSC { m_dwMapID = (uint)map });
+                s.Send(12902, new CMD_WORLDMAP_WARPSC { m_dwMapID = (uint)map, m_dwNodeID = World.DungeonEntryNode });
+                if (TableRow("DungeonData", map) != null) EnterDungeonMap(s, World.DungeonEntryNode);   // the boss's map
             }
             return true;
         }

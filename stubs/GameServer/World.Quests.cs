@@ -1,5 +1,6 @@
 // Stand-in for the game's servers: the state of quests, world-map travel, dungeons, the Babel tower and the timed
 // activities of a role (quest rows come from the client's QuestData table).
+using System;
 using System.Collections.Generic;
 
 namespace StandInServer
@@ -33,5 +34,7 @@ namespace StandInServer
         public const int BoardSize = 5;
         /// <summary>The world boss's activity (ActivityData).</summary>
         public const int WorldBossActivity = 2;
+        /// <summary>The server's clock for the activities' hours (the machine's when null).</summary>
+        public DateTime? Now;
     }
 }

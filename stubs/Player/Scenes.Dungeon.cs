@@ -39,6 +39,13 @@ namespace Player
             Child(root, "BossAdvise", "UnityEngine.BoxCollider", "BossAdvise");
             Block(root, "RecommendBossUI", true, "RecommendBossUIView", "UIBlock Opened=False");
             Tap(root, "RecommendBossUI/CloseBtn", "RecommendBossUI", "CloseUI");
+            // the world boss's damage ranking (the top right of its map): its rows are made from a prefab
+            Block(root, "PVPWorldBossUI", true, "PVPWorldBossUIView", "UIBlock Opened=False");   // awake: its Start listens for the ranking
+            var ranking = root.transform.Find("PVPWorldBossUI").GetComponent<PVPWorldBossUIView>().List;
+            AddComponents(ranking.gameObject, new[] { "UIPanel" });
+            var row = (GameObject)Resources.Load("Prefabs/UI/HurtRankingItem");
+            AddComponents(row, new[] { "UnityEngine.BoxCollider", "HurtRankingItem" });
+            Point(ranking, "HurtRankingItem", row);
             // the countdown of a fallen party, with its quick revive
             Block(root, "CountDownUI", true, "CountDownView", "UIBlock Opened=False");
             Tap(root, "CountDownUI/funcQuickRevive", "CountDownUI", "OnQuickRevive");
@@ -53,7 +60,7 @@ namespace Player
             Tap(root, "LevelRewardUI/BackBtn", "LevelRewardUI", "OnBackToMainCity");
             Tap(root, "LevelRewardUI/MsgBox/YesBtn", "LevelRewardUI/MsgBox", "OnBoxYesClick");
             Tap(root, "LevelRewardUI/MsgBox/NoBtn", "LevelRewardUI/MsgBox", "OnBoxNoClick");
-            foreach (string scene in new[] { "CheckerMap0002", "CheckerMap0003", "CheckerMap0011" })
+            foreach (string scene in new[] { "CheckerMap0002", "CheckerMap0003", "CheckerMap0011", "CheckerMap0021" })
             {
                 Table[scene] = new string[0];
                 Content[scene] = CheckerMap;
