@@ -128,7 +128,8 @@ namespace Tests
         }
 
         // Job 43: the world boss entered from the activity list while it runs (12902 → 14601, its map's boss event, the
-        // ranking 12954); the boss is fought on its node (13018 → 13600) and the ranking shows the role's damage live.
+        // ranking 12954) shows the boss (BossInfo); it is fought on its node (13018 → 13600) and the ranking shows the
+        // role's damage live.
         [Fact]
         public void WorldBossFight()
         {
@@ -142,6 +143,7 @@ namespace Tests
                 game.Run("click " + Activities + "/ActItem(Clone)#1");
                 game.WaitFor(Peak + "/EventRoot", "Event_1_2102");
                 game.WaitForLog("Dungeon state entered.");
+                game.WaitFor("GUI/MainUI/PVPWorldBossUI/BossInfo", "Frost Dragon");
                 game.Run("drag " + Peak + "/Link/Node/Node1 " + Peak + "/Link/Node/Node2");
                 game.WaitFor("GUI/MainUI/FightUI/WinContent", "icn_money");
                 game.Run("click GUI/MainUI/FightUI/WinContent/btn_OK");

@@ -514,10 +514,11 @@ namespace StandInServer
             return true;
         }
 
-        /// <summary>The Babel floor's monster group: the MonsterGroupData rows of type 2, one a floor, in id order.</summary>
+        /// <summary>The Babel floor's monster group: the MonsterGroupData rows of type 2 (bosses) that guard no dungeon map,
+        /// one a floor, in id order.</summary>
         static int TowerGroup(int floor)
         {
-            var groups = World.TableRows("MonsterGroupData").Values.Where(r => World.Field(r, "type") == 2).Select(r => World.Field(r, "ID")).OrderBy(i => i).ToList();
+            var groups = World.TableRows("MonsterGroupData").Values.Where(r => World.Field(r, "type") == 2 && !World.TableRows("DungeonData").Values.Any(d => World.Field(d, "mongrp1") == World.Field(r, "ID"))).Select(r => World.Field(r, "ID")).OrderBy(i => i).ToList();
             return floor >= 1 && floor <= groups.Count ? groups[floor - 1] : -1;
         }
 

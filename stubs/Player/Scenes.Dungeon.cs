@@ -46,6 +46,7 @@ namespace Player
             var row = (GameObject)Resources.Load("Prefabs/UI/HurtRankingItem");
             AddComponents(row, new[] { "UnityEngine.BoxCollider", "HurtRankingItem" });
             Point(ranking, "HurtRankingItem", row);
+            Child(root.transform.Find("PVPWorldBossUI").gameObject, "BossInfo", "BossInfo");   // the boss's name and life
             // the countdown of a fallen party, with its quick revive
             Block(root, "CountDownUI", true, "CountDownView", "UIBlock Opened=False");
             Tap(root, "CountDownUI/funcQuickRevive", "CountDownUI", "OnQuickRevive");
