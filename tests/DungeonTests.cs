@@ -152,8 +152,8 @@ namespace Tests
                 game.Run("click MainCity/Logic/NPCs/Airship");
                 game.WaitFor(Map, "blackhold");
                 game.Run("click " + Map + "/blackhole");
-                game.WaitFor(List, "Rebel Vanguard");
-                game.Run("click " + List + "/eliteDragCont/itemList/eliteTex1/item1");
+                game.WaitFor(List + "/eliteDragCont/itemList/eliteTex2", "Rebel Vanguard");   // the chapter's page made anew
+                game.Run("click " + List + "/eliteDragCont/itemList/eliteTex2/item1");
                 game.Run("wait 1");
                 Assert.Equal(warps, game.Server.ReceivedCommands.Count(c => c == 12902));
                 Assert.Equal(game.Server.WithWorld(w => w.MainCityMapId), game.Server.WithWorld(w => role.MapId));
