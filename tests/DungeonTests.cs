@@ -159,5 +159,24 @@ namespace Tests
                 Assert.Equal(game.Server.WithWorld(w => w.MainCityMapId), game.Server.WithWorld(w => role.MapId));
             }
         }
+
+        // An elite wants 5 stamina: with less the game asks to buy stamina and nothing is sent.
+        [Fact]
+        public void EliteWithoutStamina()
+        {
+            const string List = "GUI/MainUI/EliteDungeonUI";
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, 1, r => { r.ClearedMaps.Add(2); r.ClearedMaps.Add(3); r.Attr[World.AttrSp] = 3; });
+                game.WaitFor("MainCity/Logic/NPCs", "Airship");
+                game.Run("click MainCity/Logic/NPCs/Airship");
+                game.WaitFor(Map, "blackhold");
+                game.Run("click " + Map + "/blackhole");
+                game.WaitFor(List + "/eliteDragCont/itemList/eliteTex1", "Rebel Vanguard");
+                game.Run("click " + List + "/eliteDragCont/itemList/eliteTex1/item1");
+                game.WaitFor("UIMsgCenter/MessageBox", "Not enough stamina for the sweep. Buy stamina?");
+                Assert.Equal(1, game.Server.ReceivedCommands.Count(c => c == 12902));   // the login's warp to the city only
+            }
+        }
     }
 }
