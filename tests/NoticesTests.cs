@@ -33,7 +33,8 @@ namespace Tests
         }
 
         // Job 51: a new role's first guide step points at the elder's accept button; accepted (14503) and handed in (14505, the
-        // server keeps it and with it the step), the next step points at the bag.
+        // server keeps it and with it the step), the next step points at the bag; in the opened bag (its first page centred)
+        // it points at the usable sword, and once the sword is used, at the bag's close button.
         [Fact]
         public void GuideStepsLeadToTheBag()
         {
@@ -55,6 +56,12 @@ namespace Tests
                 game.WaitFor("GUI/MainUI/Teaching", "Tap to hand in the quest");
                 game.Run("click " + Talk + "/info/AcceptBtn");
                 game.WaitFor("GUI/MainUI/Teaching", "Open your bag");
+                game.Run("click GUI/MainUI/ButtonController/BagFunction");
+                game.WaitFor("GUI/MainUI/Teaching", "Tap the item to use it");
+                game.Run("click GUI/MainUI/ItemBagUI/BagPages/ItemBagPage(Clone)#0/Table/ItemBagCell(Clone)#0");
+                game.WaitFor("GUI/MainUI/TextTip", "Equip");
+                game.Run("click GUI/MainUI/TextTip/Button");
+                game.WaitFor("GUI/MainUI/Teaching", "Tap to close");
                 Assert.True(game.Server.WithWorld(w => role.SubmittedQuests.Contains(1u)));
             }
         }

@@ -10,12 +10,10 @@ public class SpringPanel : IgnoreTimeScale
     public OnFinished onFinished;
 
     UIPanel mPanel;
-    UIDraggablePanel mDrag;
 
     void Start()
     {
         mPanel = GetComponent<UIPanel>();
-        mDrag = GetComponent<UIDraggablePanel>();
     }
 
     void Update()
@@ -40,7 +38,6 @@ public class SpringPanel : IgnoreTimeScale
         {
             enabled = false;
             if (onFinished != null) onFinished();
-            if (mDrag != null) mDrag.NotifyDragFinished();
         }
     }
 

@@ -75,12 +75,6 @@ public class UIDraggablePanel : MonoBehaviour
         SpringPanel sp = GetComponent<SpringPanel>();
         if (sp != null) sp.enabled = false;
     }
-
-    /// <summary>Called when a drag or spring ends.</summary>
-    internal void NotifyDragFinished()
-    {
-        if (onDragFinished != null) onDragFinished();
-    }
 }
 
 public class UIDragPanelContents : MonoBehaviour

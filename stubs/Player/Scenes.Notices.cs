@@ -17,6 +17,11 @@ namespace Player
             // the NPC dialogue's close button (after a hand-in the dialogue stays until closed)
             Tap(root, "InteractiveUI/btn_Close", "InteractiveUI", "closeInteractive");
             AddComponents(root.transform.Find("ButtonController/BagFunction").gameObject, new[] { "BagController" });
+            // the bag's pages are the children of its page controller's container (centred on one page) in the dragged panel
+            var bag = root.transform.Find("ItemBagUI").GetComponent<ItemBagView>();
+            Point(bag.PageController, "PageContainer", bag.BagPages.gameObject.AddComponent<UICenterOnChild>());
+            Point(bag.PageController, "DragablePanel", bag.BagPages.GetComponent<UIDraggablePanel>());
+            Child(bag.gameObject, "btn_Close", "UIToggleButton ToggleUIName=ItemBagUI");
 
             // the activity board: its HUD button opens the loading block, which opens the board once the game data is
             // there; the board's rows and text blocks are prefabs
