@@ -164,5 +164,43 @@ namespace Tests
                 Assert.Equal(250, game.Server.WithWorld(w => dragons.Julong));
             }
         }
+
+        // Job 46, the fight: with the war fighting, the challenger's member enters its map from the world map; moving
+        // brings the field's supplies, buffs and castle holder to the battle screen; stepping onto the castle takes the
+        // map and the result lists the ranking.
+        [Fact]
+        public void TerritoryBattle()
+        {
+            const string Hud = "GUI/MainUI/PVPAGBattleUI", Map = "CheckerMap0103/Link/Node/Node";
+            using (var game = new GameSession())
+            {
+                Role cid = GiveRole(game, "cid@mail.test", "Cidney", level: 30);
+                Role bob = GiveRole(game, "bob@mail.test", "Bobby", level: 30);
+                uint dragons = game.Server.WithWorld(w =>
+                {
+                    w.TerritoryState = 1;
+                    Territory t = w.Territories[10103];
+                    t.Owner = w.CreateGang(cid, "Wolves").Id;
+                    t.Challenger = w.CreateGang(bob, "Dragons").Id;
+                    t.Bid = 250;
+                    return t.Challenger;
+                });
+                EnterCity(game, "bob@mail.test", "30");
+                game.Run("click " + UI + "WarpCity");
+                game.WaitFor(UI + "BibleUI/FunctionPanel/Cell8", "Guild Battle");
+                game.Run("click " + UI + "BibleUI/FunctionPanel/Cell8");
+                game.WaitFor("GUI/CharacterHUDRoot", "BattleIcon  [attack]");   // the bar over the map the guild attacks
+                game.Run("click " + UI + "WorldMap/MapTile3");
+                game.WaitFor("CheckerMap0103/Checker", "Appearance");   // the party on the entry node
+                game.Run("drag " + Map + "1 " + Map + "2");
+                game.WaitFor(Hud + "/FoodLabel", "(-1/s)");   // the bid's 250 supplies, one used a second by the one attacker
+                game.WaitFor(Hud + "/CastleLabel", "Castle: Wolves");
+                game.WaitFor(Hud + "/BuffCtl", "fightbuff_assault");
+                game.Run("drag " + Map + "2 " + Map + "3");
+                game.WaitFor(Hud + "/CastleLabel", "Castle: Dragons");
+                game.WaitFor(Hud + "/InfoTable/List", "Bobby");
+                Assert.Equal(dragons, game.Server.WithWorld(w => w.Territories[10103].Owner));
+            }
+        }
     }
 }

@@ -323,6 +323,8 @@ namespace StandInServer
                 });
                 open = cleared;
             }
+            // the territory war's maps (PVP, type 3), each its own node map
+            tiles.AddRange(w.Territories.Keys.Select(id => new MapTile { m_bType = 3, m_bOpen = 1, m_bUnlock = 1, m_dwMapID = id, m_dwSceneTemplateID = id - 10000, m_adjoinMaps = new uint[0] }));
             uint current = role != null && role.MapId != 0 ? role.MapId : w.MainCityMapId;
             s.Send(12901, new CMD_WORLDMAP_INFOSC
             {

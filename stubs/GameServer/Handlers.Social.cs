@@ -503,6 +503,82 @@ namespace StandInServer
             s.Send(18013, sc);
         }
 
+        /// <summary>
+        /// The territory battle (stage ARMYGROUP_STATE 1): the holder's and the challenger's members warp into the map
+        /// (12902 with the battle's activity; game play 10, the battlefield); each move brings the field's state (12955):
+        /// the challenger's supplies (its bid, used by each attacker on the field), the buffs (attackers, defenders on
+        /// the field), the castle's holder and the time left; a challenger stepping onto the castle node takes the map
+        /// and the battle is settled (12951, battlefield reason 0) with both sides' ranking.
+        /// </summary>
+        static partial void RegisterTerritory(Server s)
+        {
+            Handler warp = s.MainHandlers[12902], move = s.MainHandlers[12910];
+            s.MainHandlers[12902] = (x, m, l) => { if (!OnEnterTerritory(x, m, l)) warp(x, m, l); };
+            s.MainHandlers[12910] = (x, m, l) => { move(x, m, l); OnTerritoryMove(x); };
+        }
+
+        /// <summary>The map's battle when the war fights, the map has a challenger and the role's guild is a side.</summary>
+        static Territory Battle(Session s, uint mapId)
+        {
+            Territory t;
+            Gang g = s.World.GangOf(s.Role);
+            return s.World.TerritoryState == 1 && g != null && s.World.Territories.TryGetValue(mapId, out t) && t.Challenger != 0
+                && (t.Owner == g.Id || t.Challenger == g.Id) ? t : null;
+        }
+
+        static bool OnEnterTerritory(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_WORLDMAP_WARPCS();
+            cs.Decode(ref msg, 0, len);
+            Territory t = Battle(s, cs.m_dwMapID);
+            if (t == null) return false;
+            s.Role.MapId = t.MapId;
+            s.Role.NodeId = World.DungeonEntryNode;
+            s.Send(12902, new CMD_WORLDMAP_WARPSC { m_dwMapID = t.MapId, m_dwNodeID = s.Role.NodeId });
+            s.Send(13016, new CMD_MAPEVENT_LOADSC { m_bType = World.BattlefieldPlay, m_events = new MapEvent[0] });
+            s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 0, m_bState = 1, m_bSubState = 0 });
+            return true;
+        }
+
+        static BattleFieldDungeonPlayer[] Fighters(Session s, Territory t, uint gang)
+        {
+            return s.World.AllRoles().Where(r => r.MapId == t.MapId && r.Attr[World.AttrGangId] == gang).Select(r =>
+            {
+                byte[] name = Utf8(r.Name);
+                bool taker = r == s.Role && t.Owner == gang && r.NodeId == World.CastleNode;
+                return new BattleFieldDungeonPlayer { m_szName = name, m_szName_arraylen = (short)name.Length, m_bRank = 1,
+                    m_dwFacilityDamage = taker ? 1u : 0, m_dwContribution = taker ? (uint)t.BaseBid : 0 };
+            }).ToArray();
+        }
+
+        static void OnTerritoryMove(Session s)
+        {
+            Territory t = Battle(s, s.Role.MapId);
+            if (t == null) return;
+            Gang g = s.World.GangOf(s.Role);
+            uint defender = t.Owner;
+            int attackers = Fighters(s, t, t.Challenger).Length, defenders = Fighters(s, t, t.Owner).Length;
+            s.Send(12955, new CMD_DUNGEON_BATTLEFIELD_INFOSC { m_bType = 0, m_dwProvision = (uint)t.Bid, m_dwProvisionUseRate = (uint)attackers });
+            var buffs = new byte[] { (byte)(t.Bid == 0 ? 1 : 0), (byte)attackers, (byte)defenders, 0 };
+            s.Send(12955, new CMD_DUNGEON_BATTLEFIELD_INFOSC { m_bType = 2, m_fightBuff = buffs, m_fightBuff_arraylen = (short)buffs.Length });
+            bool taken = t.Challenger == g.Id && s.Role.NodeId == World.CastleNode;
+            if (taken)
+            {
+                t.Owner = g.Id;
+                t.Challenger = 0;
+                t.Bid = 0;
+            }
+            s.Send(12955, new CMD_DUNGEON_BATTLEFIELD_INFOSC { m_bType = 3, m_dwCastleOwner = t.Owner, m_wCountDown = (ushort)(taken ? 0 : 600) });
+            if (!taken) return;
+            var atk = Fighters(s, t, g.Id);
+            var def = Fighters(s, t, defender);
+            s.Send(12955, new CMD_DUNGEON_BATTLEFIELD_INFOSC { m_bType = 1, m_attackers = atk, m_attackers_arraylen = (short)atk.Length,
+                m_defenders = def, m_defenders_arraylen = (short)def.Length, m_myInfo = atk[0], m_bDefender = 0, m_bListRank = 1 });
+            byte[] winner = Utf8(g.Name);
+            s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 10, m_battlefieldRefresh = new BattleFieldDungeonRefresh { m_bReason = 0,
+                m_dwDefendGang = defender, m_dwAttackGang = g.Id, m_dwGang = g.Id, m_szName = winner, m_szName_arraylen = (short)winner.Length } });
+        }
+
         // ---- arena ----
 
         static void OnArenaTop(Session s, byte[] msg, int len)

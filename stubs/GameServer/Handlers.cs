@@ -52,6 +52,7 @@ namespace StandInServer
             RegisterGoals(s);
             RegisterNotices(s);
             RegisterDungeon(s);
+            RegisterTerritory(s);
         }
 
         /// <summary>Text as the client's byte arrays hold it (UTF-8), and back.</summary>
@@ -69,5 +70,6 @@ namespace StandInServer
         static partial void RegisterSocial(Server s);
         static partial void RegisterNotices(Server s);
         static partial void RegisterDungeon(Server s);
+        static partial void RegisterTerritory(Server s);
     }
 }

@@ -77,6 +77,22 @@ namespace Player
             RowPrefab(root, "BiddingUI/List", "BiddingList", "BiddingItem");
             // a map's bar stays over its tile: the stand-in's tiles lie in no camera's view
             ((GameObject)Resources.Load("Prefabs/WorldMapBar")).GetComponent<UIFollowTarget>().disableIfInvisible = false;
+            // the battle's HUD (the battlefield game play's dungeon UI): the ranking lives in the table the result opens
+            Block(root, "PVPAGBattleUI", false, "UIBlock", "PVPAGBattleUIView");
+            root.transform.Find("PVPAGBattleUI/List").parent = root.transform.Find("PVPAGBattleUI/InfoTable");
+            RowPrefab(root, "PVPAGBattleUI/BuffCtl", "PVPBuffController", "PVPBuff");
+            RowPrefab(root, "PVPAGBattleUI/InfoTable/List", "AGBattleInfoList", "AGBattleInfoItem");
+            // the war's maps: a dungeon's node map whose node 2 is a fortress and node 3 the castle
+            foreach (string scene in new[] { "CheckerMap0102", "CheckerMap0103", "CheckerMap0111" })
+            {
+                Table[scene] = new string[0];
+                Content[scene] = map =>
+                {
+                    CheckerMap(map);
+                    foreach (var node in map.GetComponentsInChildren<LinkNode>())
+                        node.MarkedPvPEvent = node.nodeId == 3 ? LinkNode.MarkedEvent.PvpCastle : node.nodeId == 2 ? LinkNode.MarkedEvent.PvpFortress : LinkNode.MarkedEvent.Normal;
+                };
+            }
         }
     }
 }
