@@ -166,8 +166,8 @@ namespace Tests
         }
 
         // Job 46, the fight: with the war fighting, the challenger's member enters its map from the world map; moving
-        // brings the field's supplies, buffs and castle holder to the battle screen; stepping onto the castle takes the
-        // map and the result lists the ranking.
+        // brings the field's supplies, buffs and castle holder to the battle screen, the fortress the holder's guard
+        // stands on shows both guilds; stepping onto the castle takes the map and the result lists the ranking.
         [Fact]
         public void TerritoryBattle()
         {
@@ -183,6 +183,8 @@ namespace Tests
                     t.Owner = w.CreateGang(cid, "Wolves").Id;
                     t.Challenger = w.CreateGang(bob, "Dragons").Id;
                     t.Bid = 250;
+                    cid.MapId = 10103;   // the Wolves' leader guards the fortress (node 2)
+                    cid.NodeId = 2;
                     return t.Challenger;
                 });
                 EnterCity(game, "bob@mail.test", "30");
@@ -196,6 +198,7 @@ namespace Tests
                 game.WaitFor(Hud + "/FoodLabel", "(-1/s)");   // the bid's 250 supplies, one used a second by the one attacker
                 game.WaitFor(Hud + "/CastleLabel", "Castle: Wolves");
                 game.WaitFor(Hud + "/BuffCtl", "fightbuff_assault");
+                game.WaitFor("GUI/CharacterHUDRoot/AGNodesInfoRoot", "cpName  \"Wolves\"");   // the fortress: Cidney meets Bobby
                 game.Run("drag " + Map + "2 " + Map + "3");
                 game.WaitFor(Hud + "/CastleLabel", "Castle: Dragons");
                 game.WaitFor(Hud + "/InfoTable/List", "Bobby");

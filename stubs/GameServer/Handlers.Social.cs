@@ -535,7 +535,15 @@ namespace StandInServer
             s.Role.MapId = t.MapId;
             s.Role.NodeId = World.DungeonEntryNode;
             s.Send(12902, new CMD_WORLDMAP_WARPSC { m_dwMapID = t.MapId, m_dwNodeID = s.Role.NodeId });
-            s.Send(13016, new CMD_MAPEVENT_LOADSC { m_bType = World.BattlefieldPlay, m_events = new MapEvent[0] });
+            // the other fighters on the field stand on their nodes as player events (type 10, event id = role id)
+            var events = s.World.AllRoles().Where(r => r != s.Role && r.MapId == t.MapId && (r.Attr[World.AttrGangId] == t.Owner || r.Attr[World.AttrGangId] == t.Challenger)).Select(r =>
+            {
+                byte[] name = Utf8(r.Name), gang = Utf8(s.World.GangOf(r).Name);
+                return new MapEvent { m_wEventType = 10, m_dwEventID = r.RoleId, m_dwNodeID = r.NodeId, m_stRole = new SimpleRoleBase { m_dwRoleID = r.RoleId,
+                    m_dwBaseID = r.BaseId, m_szName = name, m_szName_arraylen = (short)name.Length, m_dwGangID = (int)r.Attr[World.AttrGangId],
+                    m_szGangName = gang, m_szGangName_arraylen = (short)gang.Length } };
+            }).ToArray();
+            s.Send(13016, new CMD_MAPEVENT_LOADSC { m_bType = World.BattlefieldPlay, m_events = events, m_events_arraylen = (short)events.Length });
             s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 0, m_bState = 1, m_bSubState = 0 });
             return true;
         }

@@ -82,6 +82,16 @@ namespace Player
             root.transform.Find("PVPAGBattleUI/List").parent = root.transform.Find("PVPAGBattleUI/InfoTable");
             RowPrefab(root, "PVPAGBattleUI/BuffCtl", "PVPBuffController", "PVPBuff");
             RowPrefab(root, "PVPAGBattleUI/InfoTable/List", "AGBattleInfoList", "AGBattleInfoItem");
+            // the mark over a fortress or castle node: the two guilds' names and counts while both stand there
+            var mark = (GameObject)Resources.Load("Prefabs/AGInfoForNode");
+            var info = (AGNodeInfo)mark.AddComponent(typeof(AGNodeInfo));
+            mark.AddComponent(typeof(UIFollowTarget));
+            foreach (Component part in new Component[] { info.meName, info.meCount, info.cpName, info.cpCount })
+                part.transform.parent = info.battleObject.transform;
+            // another fighter on the field: a player's figure on its node
+            var player = (GameObject)Resources.Load("Prefabs/Template/Events/PlayerWidget");
+            AddComponents(player, new[] { "UnityEngine.CharacterController", "MotionControl", "CharacterBarHUD", "PlayerEvent" });
+            Host.Authored(player);
             // the war's maps: a dungeon's node map whose node 2 is a fortress and node 3 the castle
             foreach (string scene in new[] { "CheckerMap0102", "CheckerMap0103", "CheckerMap0111" })
             {
