@@ -165,9 +165,10 @@ namespace Tests
             }
         }
 
-        // Job 46, the fight: with the war fighting, the challenger's member enters its map from the world map; moving
-        // brings the field's supplies, buffs and castle holder to the battle screen, the fortress the holder's guard
-        // stands on shows both guilds; stepping onto the castle takes the map and the result lists the ranking.
+        // Job 46, the fight: with the war fighting, the challenger's member enters its map from the world map (its
+        // advice on the battle screen); stepping onto the castle, where the holder's guard stands, brings the field's
+        // supplies and buffs, the castle shows both guilds, and as many attackers as guards take it: the castle changes
+        // hands, the result lists the ranking, and closing it leads back to the city.
         [Fact]
         public void TerritoryBattle()
         {
@@ -183,7 +184,7 @@ namespace Tests
                     t.Owner = w.CreateGang(cid, "Wolves").Id;
                     t.Challenger = w.CreateGang(bob, "Dragons").Id;
                     t.Bid = 250;
-                    cid.MapId = 10103;   // the Wolves' leader guards the fortress (node 2)
+                    cid.MapId = 10103;   // the Wolves' leader guards the castle (node 2)
                     cid.NodeId = 2;
                     return t.Challenger;
                 });
@@ -194,15 +195,19 @@ namespace Tests
                 game.WaitFor("GUI/CharacterHUDRoot", "BattleIcon  [attack]");   // the bar over the map the guild attacks
                 game.Run("click " + UI + "WorldMap/MapTile3");
                 game.WaitFor("CheckerMap0103/Checker", "Appearance");   // the party on the entry node
+                game.Run("click " + Hud + "/ExplainBtn");
+                game.WaitFor(Hud + "/ExplainTable/CastleLabel", "Hold the castle node");
+                game.Run("click " + Hud + "/ExplainTable");
                 game.Run("drag " + Map + "1 " + Map + "2");
                 game.WaitFor(Hud + "/FoodLabel", "(-1/s)");   // the bid's 250 supplies, one used a second by the one attacker
-                game.WaitFor(Hud + "/CastleLabel", "Castle: Wolves");
-                game.WaitFor(Hud + "/BuffCtl", "fightbuff_assault");
-                game.WaitFor("GUI/CharacterHUDRoot/AGNodesInfoRoot", "cpName  \"Wolves\"");   // the fortress: Cidney meets Bobby
-                game.Run("drag " + Map + "2 " + Map + "3");
+                game.WaitFor(Hud + "/BuffCtl", "fightbuff_garrison");
                 game.WaitFor(Hud + "/CastleLabel", "Castle: Dragons");
+                game.WaitFor("GUI/CharacterHUDRoot/AGNodesInfoRoot", "cpName  \"Wolves\"");   // the castle: Bobby meets Cidney
                 game.WaitFor(Hud + "/InfoTable/List", "Bobby");
                 Assert.Equal(dragons, game.Server.WithWorld(w => w.Territories[10103].Owner));
+                game.Run("click " + Hud + "/InfoTable/CloseBtn");   // closing the result leaves the field
+                game.WaitFor("MainCity/Logic/NPCs", "Airship");
+                Assert.Equal(game.Server.WithWorld(w => w.MainCityMapId), game.Server.WithWorld(w => bob.MapId));
             }
         }
     }

@@ -507,8 +507,8 @@ namespace StandInServer
         /// The territory battle (stage ARMYGROUP_STATE 1): the holder's and the challenger's members warp into the map
         /// (12902 with the battle's activity; game play 10, the battlefield); each move brings the field's state (12955):
         /// the challenger's supplies (its bid, used by each attacker on the field), the buffs (attackers, defenders on
-        /// the field), the castle's holder and the time left; a challenger stepping onto the castle node takes the map
-        /// and the battle is settled (12951, battlefield reason 0) with both sides' ranking.
+        /// the field), the castle's holder and the time left; a challenger stepping onto the castle node with no fewer of its own
+        /// there than the holder's takes the map and the battle is settled (12951, battlefield reason 0) with both sides' ranking.
         /// </summary>
         static partial void RegisterTerritory(Server s)
         {
@@ -559,6 +559,12 @@ namespace StandInServer
             }).ToArray();
         }
 
+        /// <summary>The guild's fighters standing on the castle node.</summary>
+        static int Guards(Session s, Territory t, uint gang)
+        {
+            return s.World.AllRoles().Count(r => r.MapId == t.MapId && r.NodeId == World.CastleNode && r.Attr[World.AttrGangId] == gang);
+        }
+
         static void OnTerritoryMove(Session s)
         {
             Territory t = Battle(s, s.Role.MapId);
@@ -569,7 +575,7 @@ namespace StandInServer
             s.Send(12955, new CMD_DUNGEON_BATTLEFIELD_INFOSC { m_bType = 0, m_dwProvision = (uint)t.Bid, m_dwProvisionUseRate = (uint)attackers });
             var buffs = new byte[] { (byte)(t.Bid == 0 ? 1 : 0), (byte)attackers, (byte)defenders, 0 };
             s.Send(12955, new CMD_DUNGEON_BATTLEFIELD_INFOSC { m_bType = 2, m_fightBuff = buffs, m_fightBuff_arraylen = (short)buffs.Length });
-            bool taken = t.Challenger == g.Id && s.Role.NodeId == World.CastleNode;
+            bool taken = t.Challenger == g.Id && s.Role.NodeId == World.CastleNode && Guards(s, t, g.Id) >= Guards(s, t, t.Owner);
             if (taken)
             {
                 t.Owner = g.Id;

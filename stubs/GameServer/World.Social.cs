@@ -57,7 +57,7 @@ namespace StandInServer
         public const int AttrContribution = 38, AttrJulong = 51;
         /// <summary>The battlefield's game play (GamePlayData) and the node of a territory map its castle stands on.</summary>
         public const byte BattlefieldPlay = 10;
-        public const uint CastleNode = 3;
+        public const uint CastleNode = 2;
         /// <summary>Copper a guild costs to found (AGInfoView.CreateCondition asks for as much).</summary>
         public const uint GangPrice = 1000000;
         public const int ArenaCoolSeconds = 60;

@@ -82,6 +82,11 @@ namespace Player
             root.transform.Find("PVPAGBattleUI/List").parent = root.transform.Find("PVPAGBattleUI/InfoTable");
             RowPrefab(root, "PVPAGBattleUI/BuffCtl", "PVPBuffController", "PVPBuff");
             RowPrefab(root, "PVPAGBattleUI/InfoTable/List", "AGBattleInfoList", "AGBattleInfoItem");
+            Tap(root, "PVPAGBattleUI/InfoTable/CloseBtn", "PVPAGBattleUI", "CloseInfoTable");
+            // the battle's advice: a button opens it, a tap on it closes it
+            AddComponents(root.transform.Find("PVPAGBattleUI/ExplainTable").gameObject, new[] { "AGBattleAdvise" });
+            Tap(root, "PVPAGBattleUI/ExplainBtn", "PVPAGBattleUI", "OpenExplainTable");
+            Tap(root, "PVPAGBattleUI/ExplainTable", "PVPAGBattleUI", "CloseExplainTable");
             // the mark over a fortress or castle node: the two guilds' names and counts while both stand there
             var mark = (GameObject)Resources.Load("Prefabs/AGInfoForNode");
             var info = (AGNodeInfo)mark.AddComponent(typeof(AGNodeInfo));
@@ -92,7 +97,7 @@ namespace Player
             var player = (GameObject)Resources.Load("Prefabs/Template/Events/PlayerWidget");
             AddComponents(player, new[] { "UnityEngine.CharacterController", "MotionControl", "CharacterBarHUD", "PlayerEvent" });
             Host.Authored(player);
-            // the war's maps: a dungeon's node map whose node 2 is a fortress and node 3 the castle
+            // the war's maps: a dungeon's node map whose node 2 is the castle and node 3 a fortress
             foreach (string scene in new[] { "CheckerMap0102", "CheckerMap0103", "CheckerMap0111" })
             {
                 Table[scene] = new string[0];
@@ -100,7 +105,7 @@ namespace Player
                 {
                     CheckerMap(map);
                     foreach (var node in map.GetComponentsInChildren<LinkNode>())
-                        node.MarkedPvPEvent = node.nodeId == 3 ? LinkNode.MarkedEvent.PvpCastle : node.nodeId == 2 ? LinkNode.MarkedEvent.PvpFortress : LinkNode.MarkedEvent.Normal;
+                        node.MarkedPvPEvent = node.nodeId == 2 ? LinkNode.MarkedEvent.PvpCastle : node.nodeId == 3 ? LinkNode.MarkedEvent.PvpFortress : LinkNode.MarkedEvent.Normal;
                 };
             }
         }
