@@ -507,8 +507,9 @@ namespace StandInServer
         /// The territory battle (stage ARMYGROUP_STATE 1): the holder's and the challenger's members warp into the map
         /// (12902 with the battle's activity; game play 10, the battlefield); each move brings the field's state (12955):
         /// the challenger's supplies (its bid, used by each attacker on the field), the buffs (attackers, defenders on
-        /// the field), the castle's holder and the time left; a challenger stepping onto the castle node with no fewer of its own
-        /// there than the holder's takes the map and the battle is settled (12951, battlefield reason 0) with both sides' ranking.
+        /// the field), the castle's holder and the time left; a challenger stepping onto the castle node with no fewer of
+        /// its own there than the holder's takes the map, and the battle is settled (12951, battlefield reason 0) with both
+        /// sides' ranking.
         /// </summary>
         static partial void RegisterTerritory(Server s)
         {
