@@ -2,7 +2,9 @@
 // entry node with the map's events (13016): a monster event (type 1) of the map's first monster group, until it is
 // beaten. A move (12910) touches the events on the node (13017); activating the monster (13018) forces its battle
 // (13023) and fights it out (13600); a won fight removes the event (13021), a lost one grounds the party with the
-// revive countdown (12951) until it is revived (12952: the GlobalConf revive item, or its price in crystals). A quest
+// revive countdown (12951) until it is revived (12952: the GlobalConf revive item, or its price in crystals). An elite
+// map (DungeonData kind 4) is game play 2 and its monster waits in a chest (type 2): activated, the chest opens on the
+// group (13019) and the fight follows once the client is in it; a beaten elite is done (12907 stat 0). A quest
 // done on entering the dungeon earns the level-up chest (14520): three chests of gold, the server draws one; opening
 // pays it (14520), changing it for the gold chest costs the QuestLotteryData row's crystals (14521, 4 when too few).
 using System;
@@ -24,35 +26,68 @@ namespace StandInServer
             s.MainHandlers[14521] = OnChangeChest;
         }
 
-        /// <summary>The events of the role's dungeon map: its monster (event id = map id * 100 + node) unless beaten.</summary>
+        /// <summary>The events of the role's dungeon map: its monster (event id = map id * 100 + node) unless beaten;
+        /// an elite map's monster waits in a treasure chest (type 2, TreasureData row 1).</summary>
         static MapEvent[] DungeonEvents(Role role)
         {
             uint id = role.MapId * 100 + World.DungeonMonsterNode;
             var dungeon = TableRow("DungeonData", (int)role.MapId);
             if (dungeon == null || role.BeatenEvents.Contains(id)) return new MapEvent[0];
-            return new[] { new MapEvent { m_wEventType = 1, m_dwEventID = id, m_dwNodeID = World.DungeonMonsterNode, m_dwBindID = (uint)Int(dungeon, "mongrp1"), m_stRole = new SimpleRoleBase() } };
+            return new[] { new MapEvent { m_wEventType = (ushort)(IsElite(role.MapId) ? 2 : 1), m_dwEventID = id, m_dwNodeID = World.DungeonMonsterNode, m_dwBindID = IsElite(role.MapId) ? 1u : (uint)Int(dungeon, "mongrp1"), m_stRole = new SimpleRoleBase() } };
+        }
+
+        /// <summary>Whether the map is an elite map (its DungeonData row's kind 4) or the world boss's (kind 3).</summary>
+        static bool IsElite(uint map) { return Kind(map) == 4; }
+        static bool IsBossMap(uint map) { return Kind(map) == 3; }
+        static int Kind(uint map)
+        {
+            var dungeon = TableRow("DungeonData", (int)map);
+            return dungeon != null ? Int(dungeon, "dungeonType") : 0;
         }
 
         /// <summary>12902 to a dungeon map (a DungeonData row, no activity): the role's party stands, alive, on the entry
-        /// node; the map's events follow (13016, game play 1) and the map runs (12951).</summary>
+        /// node; the map's events follow (13016, game play 1, an elite map's 2) and the map runs (12951).</summary>
         static bool OnEnterDungeon(Session s, byte[] msg, int len)
         {
             var cs = new CMD_WORLDMAP_WARPCS();
             cs.Decode(ref msg, 0, len);
             if (cs.m_dwActivityID != 0 || s.Role == null || TableRow("DungeonData", (int)cs.m_dwMapID) == null) return false;
             s.Role.MapId = cs.m_dwMapID;
-            s.Role.NodeId = cs.m_dwNodeID != 0 ? cs.m_dwNodeID : World.DungeonEntryNode;
-            s.Role.DungeonDead = false;
-            s.Send(12902, new CMD_WORLDMAP_WARPSC { m_dwMapID = cs.m_dwMapID, m_dwNodeID = s.Role.NodeId });
+            uint node = cs.m_dwNodeID != 0 ? cs.m_dwNodeID : World.DungeonEntryNode;
+            s.Send(12902, new CMD_WORLDMAP_WARPSC { m_dwMapID = cs.m_dwMapID, m_dwNodeID = node });
             var open = s.Role.Quests.Where(q => q.Value == 0).Select(q => q.Key).ToList();
             OnArrived(s);
             uint done = open.FirstOrDefault(q => s.Role.Quests[q] != 0);
             if (done != 0) SendChest(s, done);
+            EnterDungeonMap(s, node);
+            return true;
+        }
+
+        /// <summary>The party stands, alive, on the node of the role's dungeon map; the map's events follow (13016: game
+        /// play 1, an elite map's 2, the world boss's 8, with its damage ranking 12954) and the map runs (12951).</summary>
+        static void EnterDungeonMap(Session s, uint node)
+        {
+            s.Role.NodeId = node;
+            s.Role.DungeonDead = false;
             var events = DungeonEvents(s.Role);
-            s.Send(13016, new CMD_MAPEVENT_LOADSC { m_bType = 1, m_events = events, m_events_arraylen = (short)events.Length });
+            s.Send(13016, new CMD_MAPEVENT_LOADSC { m_bType = (byte)(IsElite(s.Role.MapId) ? 2 : IsBossMap(s.Role.MapId) ? 8 : 1), m_events = events, m_events_arraylen = (short)events.Length });
             // the map runs: the party may move (state 1, sub-state 0)
             s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 0, m_bState = 1, m_bSubState = 0 });
-            return true;
+            if (IsBossMap(s.Role.MapId)) SendBossRanking(s);
+        }
+
+        /// <summary>12954: the world boss's damage ranking (top five) with the role's own damage, rank and share.</summary>
+        static void SendBossRanking(Session s)
+        {
+            var ranking = BossRanking(s.World);
+            long total = Math.Max(1, ranking.Sum(r => (long)r.BossDamage));
+            Func<Role, ushort> ratio = r => (ushort)(10000L * r.BossDamage / total);
+            var top = ranking.Take(5).Select(r => new WorldBossDungeonPlayer { m_szName = Utf8(r.Name), m_szName_arraylen = (short)Utf8(r.Name).Length, m_dwDamage = r.BossDamage, m_wRatio = ratio(r) }).ToArray();
+            s.Send(12954, new CMD_DUNGEON_WORLDBOSS_INFOSC
+            {
+                m_players = top, m_players_arraylen = (short)top.Length, m_dwMyDamage = s.Role.BossDamage,
+                m_wMyRank = (ushort)(ranking.IndexOf(s.Role) + 1), m_wMyRatio = ratio(s.Role),
+            });
         }
 
         /// <summary>12910: the role steps onto the node it asked for and touches the events there.</summary>
@@ -68,15 +103,29 @@ namespace StandInServer
         }
 
         /// <summary>13018 on a monster where the role stands: its battle is forced (13023) and fought with its group; a
-        /// win removes it from the map (13021).</summary>
+        /// win removes it from the map (13021). An elite's chest opens on its group (13019, result 1): the client goes
+        /// into the fight a second later, so it is fought after that.</summary>
         static void OnActivateEvent(Session s, byte[] msg, int len)
         {
             var cs = new CMD_MAPEVENT_ACTIVATECS();
             cs.Decode(ref msg, 0, len);
             MapEvent ev = DungeonEvents(s.Role).FirstOrDefault(e => e.m_dwEventID == cs.m_dwEventID && e.m_dwNodeID == s.Role.NodeId);
             if (ev == null) return;
-            s.Send(13023, new CMD_MAPEVENT_FORCE_BATTLESC { m_dwEventID = ev.m_dwEventID });
-            var fight = new CMD_CHALLENGE_MONSTERGROUPCS { Cmd = ChallengeMonsterGroup, m_monsterGrpID = ev.m_dwBindID };
+            uint group = (uint)Int(TableRow("DungeonData", (int)s.Role.MapId), "mongrp1");
+            if (ev.m_wEventType != 2)
+            {
+                s.Send(13023, new CMD_MAPEVENT_FORCE_BATTLESC { m_dwEventID = ev.m_dwEventID });
+                FightEvent(s, ev, group);
+                return;
+            }
+            s.Send(13019, new CMD_MAPEVENT_RESULTSC { m_dwEventID = ev.m_dwEventID, m_bResult = 1, m_wEventType = 2, m_treasureEventResult = new TreasureEventResult { m_dwMonsterGroupID = group } });
+            System.Threading.Tasks.Task.Delay(3000).ContinueWith(_ => s.Server.WithWorld(w => { FightEvent(s, ev, group); return 0; }));
+        }
+
+        /// <summary>The event's fight (13600) with the group; a lost one grounds the party.</summary>
+        static void FightEvent(Session s, MapEvent ev, uint group)
+        {
+            var fight = new CMD_CHALLENGE_MONSTERGROUPCS { Cmd = ChallengeMonsterGroup, m_monsterGrpID = group };
             byte[] buf = new byte[256];
             int size = buf.Length;
             fight.Encode(ref buf, ref size, 0);
@@ -87,6 +136,13 @@ namespace StandInServer
                 s.Role.DungeonDead = true;
                 s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 0, m_bState = 1, m_bSubState = 1 });
                 s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 2, m_bCoundownType = 3, m_dwCoundown = 30 });
+                return;
+            }
+            if (IsBossMap(s.Role.MapId))
+            {
+                // the boss stays: the fight's damage (its group's life) goes to the ranking
+                s.Role.BossDamage += (uint)(40 * Math.Max(1, Int(TableRow("MonsterGroupData", (int)group), "level")));
+                SendBossRanking(s);
                 return;
             }
             s.Role.BeatenEvents.Add(ev.m_dwEventID);

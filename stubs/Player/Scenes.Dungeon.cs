@@ -32,6 +32,21 @@ namespace Player
             AddComponents(widget, new[] { "UnityEngine.CharacterController", "MotionControl", "CharacterBarHUD", "MonsterEvent" });
             Host.Authored(widget);
             AddComponents((GameObject)Resources.Load("Prefabs/Template/Events/MonsterGizmo"), new[] { "SurfaceEvent" });
+            // a treasure chest event (an elite map's monster waits in one) and its mark
+            AddComponents((GameObject)Resources.Load("Prefabs/Template/Events/TreasureWidget"), new[] { "UnityEngine.BoxCollider", "TreasureEvent" });
+            AddComponents((GameObject)Resources.Load("Prefabs/Template/Events/TreasureGizmo"), new[] { "SurfaceEvent" });
+            // the boss advice button of an elite dungeon (game play 2) and the advice it opens
+            Child(root, "BossAdvise", "UnityEngine.BoxCollider", "BossAdvise");
+            Block(root, "RecommendBossUI", true, "RecommendBossUIView", "UIBlock Opened=False");
+            Tap(root, "RecommendBossUI/CloseBtn", "RecommendBossUI", "CloseUI");
+            // the world boss's damage ranking (the top right of its map): its rows are made from a prefab
+            Block(root, "PVPWorldBossUI", true, "PVPWorldBossUIView", "UIBlock Opened=False");   // awake: its Start listens for the ranking
+            var ranking = root.transform.Find("PVPWorldBossUI").GetComponent<PVPWorldBossUIView>().List;
+            AddComponents(ranking.gameObject, new[] { "UIPanel" });
+            var row = (GameObject)Resources.Load("Prefabs/UI/HurtRankingItem");
+            AddComponents(row, new[] { "UnityEngine.BoxCollider", "HurtRankingItem" });
+            Point(ranking, "HurtRankingItem", row);
+            Child(root.transform.Find("PVPWorldBossUI").gameObject, "BossInfo", "BossInfo");   // the boss's name and life
             // the countdown of a fallen party, with its quick revive
             Block(root, "CountDownUI", true, "CountDownView", "UIBlock Opened=False");
             Tap(root, "CountDownUI/funcQuickRevive", "CountDownUI", "OnQuickRevive");
@@ -46,7 +61,7 @@ namespace Player
             Tap(root, "LevelRewardUI/BackBtn", "LevelRewardUI", "OnBackToMainCity");
             Tap(root, "LevelRewardUI/MsgBox/YesBtn", "LevelRewardUI/MsgBox", "OnBoxYesClick");
             Tap(root, "LevelRewardUI/MsgBox/NoBtn", "LevelRewardUI/MsgBox", "OnBoxNoClick");
-            foreach (string scene in new[] { "CheckerMap0002", "CheckerMap0003", "CheckerMap0011" })
+            foreach (string scene in new[] { "CheckerMap0002", "CheckerMap0003", "CheckerMap0011", "CheckerMap0021" })
             {
                 Table[scene] = new string[0];
                 Content[scene] = CheckerMap;
@@ -74,6 +89,7 @@ namespace Player
                 node.layer = LayerMask.NameToLayer("LinkPath");
                 node.transform.position = new Vector3(4f * (i - 1), 0f, 0f);
                 var ln = node.GetComponent<LinkNode>();
+                ln.BattleScene = "BattleScene_posuichengzhan";
                 ln.neighborIds = i == 1 ? new[] { 2 } : i == 3 ? new[] { 2 } : new[] { 1, 3 };
                 Drawn(ln.nodeTween.gameObject);
                 foreach (var side in new[] { ln.left, ln.right, ln.up, ln.down }) Drawn(Child(side.gameObject, "Arrow"));
