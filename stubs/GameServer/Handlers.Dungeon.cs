@@ -104,7 +104,7 @@ namespace StandInServer
 
         /// <summary>13018 on a monster where the role stands: its battle is forced (13023) and fought with its group; a
         /// win removes it from the map (13021). An elite's chest opens on its group (13019, result 1): the client goes
-        /// into the fight a second later, so it is fought after that.</summary>
+        /// into the fight a second later, so it is fought some seconds after that (room for a busy machine).</summary>
         static void OnActivateEvent(Session s, byte[] msg, int len)
         {
             var cs = new CMD_MAPEVENT_ACTIVATECS();
@@ -119,7 +119,7 @@ namespace StandInServer
                 return;
             }
             s.Send(13019, new CMD_MAPEVENT_RESULTSC { m_dwEventID = ev.m_dwEventID, m_bResult = 1, m_wEventType = 2, m_treasureEventResult = new TreasureEventResult { m_dwMonsterGroupID = group } });
-            System.Threading.Tasks.Task.Delay(3000).ContinueWith(_ => s.Server.WithWorld(w => { FightEvent(s, ev, group); return 0; }));
+            System.Threading.Tasks.Task.Delay(5000).ContinueWith(_ => s.Server.WithWorld(w => { FightEvent(s, ev, group); return 0; }));
         }
 
         /// <summary>The event's fight (13600) with the group; a lost one grounds the party.</summary>
