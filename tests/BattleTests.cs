@@ -10,7 +10,7 @@ namespace Tests
     /// <summary>Battle (issue 15) and the uScript graphs that play its moves (issue 4).</summary>
     public class BattleTests
     {
-        const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin", Fight = "GUI/MainUI/FightUI";
+        const string Fight = "GUI/MainUI/FightUI";
 
         /// <summary>
         /// A temporary role (LIFEATT_IS_TEMP_ROLE = 1, the new player's first role) signs in and enters the game: the
@@ -27,14 +27,7 @@ namespace Tests
                 r.Attr[World.AttrHp] = r.Attr[World.AttrHpMax] = hpMax;
                 return r;
             });
-            game.WaitFor(Main, "Tap here to sign in");
-            game.Run("click " + Main + "/StartButton");
-            game.WaitFor(Form, "E-mail");
-            game.Run("type " + Form + "/NameInput tyro@mail.test");
-            game.Run("type " + Form + "/PasswordInput secret1");
-            game.Run("click " + Form + "/ButtonLabel");
-            game.WaitFor(Main, "Welcome, tyro@mail.test");
-            game.Run("click " + Main + "/StartButton");
+            game.SignIn("tyro@mail.test");
             game.WaitFor("GUI/CG", "Skip");
             game.Run("click GUI/CG/CGScene/skipBtn");
             game.WaitFor(Fight, "Rebel Vanguard (Lv. 1)");
@@ -95,14 +88,7 @@ namespace Tests
                     r.Attr[World.AttrHp] = r.Attr[World.AttrHpMax] = 2000;
                     return r;
                 });
-                game.WaitFor(Main, "Tap here to sign in");
-                game.Run("click " + Main + "/StartButton");
-                game.WaitFor(Form, "E-mail");
-                game.Run("type " + Form + "/NameInput bob@mail.test");
-                game.Run("type " + Form + "/PasswordInput secret1");
-                game.Run("click " + Form + "/ButtonLabel");
-                game.WaitFor(Main, "Welcome, bob@mail.test");
-                game.Run("click " + Main + "/StartButton");
+                game.SignIn("bob@mail.test");
                 game.WaitFor(UI + "MasterInfo", "Lv. 5");
                 game.Run("click " + UI + "btn_arena");
                 game.WaitFor(UI + "ArenaUI/topListObj", "Cidney");

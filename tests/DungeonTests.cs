@@ -8,8 +8,7 @@ namespace Tests
     /// <summary>Dungeon exploration (issue 14, job 40) and the level-up reward chest (issue 13, job 33).</summary>
     public class DungeonTests
     {
-        const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin", Map = "GUI/MainUI/WorldMap",
-            Dungeon = "CheckerMap0002";
+        const string Map = "GUI/MainUI/WorldMap", Dungeon = "CheckerMap0002";
 
         /// <summary>Login → main city with a role of the given level.</summary>
         static Role EnterCity(GameSession game, uint level = 1, Action<Role> setup = null)
@@ -23,14 +22,7 @@ namespace Tests
                 setup?.Invoke(r);
                 return r;
             });
-            game.WaitFor(Main, "Tap here to sign in");
-            game.Run("click " + Main + "/StartButton");
-            game.WaitFor(Form, "E-mail");
-            game.Run("type " + Form + "/NameInput dg@mail.test");
-            game.Run("type " + Form + "/PasswordInput secret1");
-            game.Run("click " + Form + "/ButtonLabel");
-            game.WaitFor(Main, "Welcome, dg@mail.test");
-            game.Run("click " + Main + "/StartButton");
+            game.SignIn("dg@mail.test");
             game.WaitFor("GUI/MainUI/MasterInfo", "Lv. " + level);
             game.WaitForLog("In main city state entered.");
             return role;

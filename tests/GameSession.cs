@@ -87,6 +87,20 @@ namespace Tests
             return shown;
         }
 
+        /// <summary>At the login screen: signs in with an account the server holds (password secret1) and starts the game.</summary>
+        public void SignIn(string account)
+        {
+            const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin";
+            WaitFor(Main, "Tap here to sign in");
+            Run("click " + Main + "/StartButton");
+            WaitFor(Form, "E-mail");
+            Run("type " + Form + "/NameInput " + account);
+            Run("type " + Form + "/PasswordInput secret1");
+            Run("click " + Form + "/ButtonLabel");
+            WaitFor(Main, "Welcome, " + account);
+            Run("click " + Main + "/StartButton");
+        }
+
         /// <summary>Lets the game run until its log holds the text (e.g. "In main city state entered."), at most the timeout.</summary>
         public void WaitForLog(string text, int timeoutSeconds = 30)
         {

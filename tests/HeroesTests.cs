@@ -29,15 +29,7 @@ namespace Tests
 
         static void EnterCity(GameSession game)
         {
-            const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin";
-            game.WaitFor(Main, "Tap here to sign in");
-            game.Run("click " + Main + "/StartButton");
-            game.WaitFor(Form, "E-mail");
-            game.Run("type " + Form + "/NameInput bob@mail.test");
-            game.Run("type " + Form + "/PasswordInput secret1");
-            game.Run("click " + Form + "/ButtonLabel");
-            game.WaitFor(Main, "Welcome, bob@mail.test");
-            game.Run("click " + Main + "/StartButton");
+            game.SignIn("bob@mail.test");
             game.WaitFor(UI + "MasterInfo", "Lv. 16");
             // the city map is entered after the master shows (the master is made again then); act after that
             game.WaitForLog("In main city state entered.");

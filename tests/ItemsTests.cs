@@ -10,7 +10,7 @@ namespace Tests
     /// <summary>Items and equipment (issue 11).</summary>
     public class ItemsTests
     {
-        const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin", UI = "GUI/MainUI/",
+        const string UI = "GUI/MainUI/",
             Cell = UI + "ItemBagUI/BagPages/ItemBagPage(Clone)#0/Table/ItemBagCell(Clone)#", YES = "UIMsgCenter/MessageBox/BtnYes";
 
         /// <summary>Signs in as an account with a role (its starter items given, then set up by prepare) and enters the main city.</summary>
@@ -25,14 +25,7 @@ namespace Tests
                 if (prepare != null) prepare(w, r);
                 return r;
             });
-            game.WaitFor(Main, "Tap here to sign in");
-            game.Run("click " + Main + "/StartButton");
-            game.WaitFor(Form, "E-mail");
-            game.Run("type " + Form + "/NameInput bob@mail.test");
-            game.Run("type " + Form + "/PasswordInput secret1");
-            game.Run("click " + Form + "/ButtonLabel");
-            game.WaitFor(Main, "Welcome, bob@mail.test");
-            game.Run("click " + Main + "/StartButton");
+            game.SignIn("bob@mail.test");
             game.WaitFor(UI + "MasterInfo", "Lv. 1");
             // the master is made again when the city map is entered (12902); its attributes are read after that
             game.WaitForLog("In main city state entered.");

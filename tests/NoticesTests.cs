@@ -7,7 +7,7 @@ namespace Tests
     /// <summary>The newcomer's guide and story (issue 17, job 51) and the activity board (job 50).</summary>
     public class NoticesTests
     {
-        const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin", Talk = "GUI/MainUI/InteractiveUI";
+        const string Talk = "GUI/MainUI/InteractiveUI";
 
         /// <summary>Login → main city with a new role (no quest yet).</summary>
         static Role EnterCity(GameSession game, System.Action<Role> setup = null)
@@ -20,14 +20,7 @@ namespace Tests
                 setup?.Invoke(r);
                 return r;
             });
-            game.WaitFor(Main, "Tap here to sign in");
-            game.Run("click " + Main + "/StartButton");
-            game.WaitFor(Form, "E-mail");
-            game.Run("type " + Form + "/NameInput nia@mail.test");
-            game.Run("type " + Form + "/PasswordInput secret1");
-            game.Run("click " + Form + "/ButtonLabel");
-            game.WaitFor(Main, "Welcome, nia@mail.test");
-            game.Run("click " + Main + "/StartButton");
+            game.SignIn("nia@mail.test");
             game.WaitForLog("In main city state entered.");
             return role;
         }

@@ -8,7 +8,6 @@ namespace Tests
     /// <summary>Quests and NPC dialogue, the world map, dungeons, the Babel tower and timed activities (issue 14).</summary>
     public class QuestsTests
     {
-        const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin";
         const string Talk = "GUI/MainUI/InteractiveUI", Activities = "GUI/MainUI/Activity/ActList", Babel = "GUI/MainUI/BabelUI",
             Map = "GUI/MainUI/WorldMap";
 
@@ -24,14 +23,7 @@ namespace Tests
                 setup?.Invoke(r);
                 return r;
             });
-            game.WaitFor(Main, "Tap here to sign in");
-            game.Run("click " + Main + "/StartButton");
-            game.WaitFor(Form, "E-mail");
-            game.Run("type " + Form + "/NameInput qa@mail.test");
-            game.Run("type " + Form + "/PasswordInput secret1");
-            game.Run("click " + Form + "/ButtonLabel");
-            game.WaitFor(Main, "Welcome, qa@mail.test");
-            game.Run("click " + Main + "/StartButton");
+            game.SignIn("qa@mail.test");
             game.WaitFor("GUI/MainUI/MasterInfo", "Lv. " + level);
             game.WaitForLog("In main city state entered.");
             return role;

@@ -7,7 +7,6 @@ namespace Tests
     /// <summary>Daily goals and the handbook (issue 13, jobs 36 and 37).</summary>
     public class RewardsTests
     {
-        const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin";
 
         /// <summary>Logs in with an account that has a role and enters the main city; the role as the server keeps it.</summary>
         static Role EnterCity(GameSession game, Action<World, Role> setUp = null)
@@ -20,14 +19,7 @@ namespace Tests
                 if (setUp != null) setUp(w, r);
                 return r;
             });
-            game.WaitFor(Main, "Tap here to sign in");
-            game.Run("click " + Main + "/StartButton");
-            game.WaitFor(Form, "E-mail");
-            game.Run("type " + Form + "/NameInput bob@mail.test");
-            game.Run("type " + Form + "/PasswordInput secret1");
-            game.Run("click " + Form + "/ButtonLabel");
-            game.WaitFor(Main, "Welcome, bob@mail.test");
-            game.Run("click " + Main + "/StartButton");
+            game.SignIn("bob@mail.test");
             game.WaitFor("GUI/MainUI/MasterInfo", "Lv. 1");
             game.WaitForLog("In main city state entered.");
             return role;

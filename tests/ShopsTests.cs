@@ -9,7 +9,7 @@ namespace Tests
     /// <summary>Shops, mall, recharge, rewards and welfare, settings, notifications and the platform SDK (issues 9, 12, 13, 17, 18).</summary>
     public class ShopsTests
     {
-        const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin", YES = "UIMsgCenter/MessageBox/BtnYes";
+        const string Main = "GUI/LoginUI/MainLogin", YES = "UIMsgCenter/MessageBox/BtnYes";
 
         /// <summary>Logs in with an account that has a role and enters the main city; the role as the server keeps it.</summary>
         static Role EnterCity(GameSession game, uint gold = 0, uint copper = 1000, bool inviteCampaign = false, Notice notice = null, bool sevenDays = false, Action<Role> setup = null)
@@ -27,14 +27,7 @@ namespace Tests
                 if (setup != null) setup(r);
                 return r;
             });
-            game.WaitFor(Main, "Tap here to sign in");
-            game.Run("click " + Main + "/StartButton");
-            game.WaitFor(Form, "E-mail");
-            game.Run("type " + Form + "/NameInput bob@mail.test");
-            game.Run("type " + Form + "/PasswordInput secret1");
-            game.Run("click " + Form + "/ButtonLabel");
-            game.WaitFor(Main, "Welcome, bob@mail.test");
-            game.Run("click " + Main + "/StartButton");
+            game.SignIn("bob@mail.test");
             game.WaitFor("GUI/MainUI/MasterInfo", "Lv. 1");
             game.WaitForLog("In main city state entered.");
             return role;

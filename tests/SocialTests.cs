@@ -27,15 +27,7 @@ namespace Tests
         /// <summary>Signs in at the login screen and enters the main city.</summary>
         static void EnterCity(GameSession game, string account, string level = "1")
         {
-            const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin";
-            game.WaitFor(Main, "Tap here to sign in");
-            game.Run("click " + Main + "/StartButton");
-            game.WaitFor(Form, "E-mail");
-            game.Run("type " + Form + "/NameInput " + account);
-            game.Run("type " + Form + "/PasswordInput secret1");
-            game.Run("click " + Form + "/ButtonLabel");
-            game.WaitFor(Main, "Welcome, " + account);
-            game.Run("click " + Main + "/StartButton");
+            game.SignIn(account);
             game.WaitFor(UI + "MasterInfo", "Lv. " + level);
             game.WaitForLog("In main city state entered.");
         }
