@@ -10,23 +10,8 @@ namespace Tests
     {
         const string Map = "GUI/MainUI/WorldMap", Dungeon = "CheckerMap0002";
 
-        /// <summary>Login → main city with a role of the given level.</summary>
-        static Role EnterCity(GameSession game, uint level = 1, Action<Role> setup = null)
-        {
-            Role role = game.Server.WithWorld(w =>
-            {
-                Account a = w.GetOrCreateAccount("dg@mail.test");
-                a.Password = "secret1";
-                Role r = w.CreateRole(a, 2, "Delver");
-                r.Level = level;
-                setup?.Invoke(r);
-                return r;
-            });
-            game.SignIn("dg@mail.test");
-            game.WaitFor("GUI/MainUI/MasterInfo", "Lv. " + level);
-            game.WaitForLog("In main city state entered.");
-            return role;
-        }
+        /// <summary>Login → main city with a role of the given level (the world map's sign-in of QuestsTests).</summary>
+        static Role EnterCity(GameSession game, uint level = 1, Action<Role> setup = null) { return QuestsTests.EnterCity(game, level, setup); }
 
         /// <summary>City → the airship's world map → the Old Road's tile → enter: the dungeon's node map with its monster.</summary>
         static void EnterDungeon(GameSession game)

@@ -12,7 +12,7 @@ namespace Tests
             Map = "GUI/MainUI/WorldMap";
 
         /// <summary>Login → main city with a role of the given level.</summary>
-        static Role EnterCity(GameSession game, uint level = 1, Action<Role> setup = null)
+        internal static Role EnterCity(GameSession game, uint level = 1, Action<Role> setup = null)
         {
             Role role = game.Server.WithWorld(w =>
             {
