@@ -50,8 +50,8 @@ public class BulletinBoard : MonoBehaviour
     }
 
     /// <summary>
-    /// On open a trigger reply that arrived first is replayed; the refresh and reset replies are
-    /// handled only while the board is open.
+    /// On open a trigger reply that arrived first is replayed; the accept, refresh and reset replies
+    /// are handled only while the board is open.
     /// </summary>
     void OnUIToggle(UIBlock ui)
     {
@@ -59,6 +59,7 @@ public class BulletinBoard : MonoBehaviour
         {
             _show = true;
             detail.SetActiveRecursively(false);
+            GameOnlineManager.MainConnection.RegisterMsg(14503, new Assets.Core.Network.PkgMsgEventHandler(onAcceptQuest));
             GameOnlineManager.MainConnection.RegisterMsg((ushort)CMDID.CMD_QUEST_REFRESH_STARSC, new Assets.Core.Network.PkgMsgEventHandler(onRefreshStar));
             GameOnlineManager.MainConnection.RegisterMsg((ushort)CMDID.CMD_QUEST_RESETSC, new Assets.Core.Network.PkgMsgEventHandler(onReset));
             CMD_TRIGGER_NPCSC triggerNPC = Module<QuestModule>.Instance.QuestMgr.ResponseTrigger;
@@ -71,6 +72,7 @@ public class BulletinBoard : MonoBehaviour
         {
             _show = false;
             Module<QuestModule>.Instance.QuestMgr.clearTriggerData();
+            GameOnlineManager.MainConnection.UnregisterMsg(14503, new Assets.Core.Network.PkgMsgEventHandler(onAcceptQuest));
             GameOnlineManager.MainConnection.UnregisterMsg((ushort)CMDID.CMD_QUEST_REFRESH_STARSC, new Assets.Core.Network.PkgMsgEventHandler(onRefreshStar));
             GameOnlineManager.MainConnection.UnregisterMsg((ushort)CMDID.CMD_QUEST_RESETSC, new Assets.Core.Network.PkgMsgEventHandler(onReset));
         }
@@ -107,17 +109,42 @@ public class BulletinBoard : MonoBehaviour
         detailTarget.text = data.targetDesc;
     }
 
-    /// <summary>Accepts the quest whose detail is shown; the reply goes to QuestManager as for an NPC.</summary>
+    /// <summary>Accepts the quest whose detail is shown, or hands it in once it is done (as AcceptQuest does at an
+    /// NPC); the replies go to QuestManager as for an NPC.</summary>
     public void OnAccept()
     {
         if (_detailIdx < 0)
             return;
-        CMD_ACCEPT_QUESTCS cmd = new CMD_ACCEPT_QUESTCS();
-        cmd.Cmd = 14503;
-        cmd.m_dwQuestID = _questInfoList[_detailIdx].m_dwQuestID;
-        GameOnlineManager.MainConnection.SendMsg(cmd);
-        UIMsgCenter.WaitForNetMsg(14503, 2, 60);
+        uint questID = _questInfoList[_detailIdx].m_dwQuestID;
+        if (Module<QuestModule>.Instance.QuestMgr.isAccomplishedQuest(questID))
+        {
+            CMD_SUBMIT_QUESTCS submit = new CMD_SUBMIT_QUESTCS();
+            submit.Cmd = 14505;
+            submit.m_dwQuestID = questID;
+            submit.m_dwBuildingID = BuildingID;
+            GameOnlineManager.MainConnection.SendMsg(submit);
+            UIMsgCenter.WaitForNetMsg(14505, 2, 60);
+        }
+        else
+        {
+            CMD_ACCEPT_QUESTCS cmd = new CMD_ACCEPT_QUESTCS();
+            cmd.Cmd = 14503;
+            cmd.m_dwQuestID = questID;
+            GameOnlineManager.MainConnection.SendMsg(cmd);
+            UIMsgCenter.WaitForNetMsg(14503, 2, 60);
+        }
         showList();
+    }
+
+    /// <summary>A quest taken here joins the quest manager and its row is redrawn as taken.</summary>
+    private void onAcceptQuest(ref byte[] data, int msgLen)
+    {
+        CMD_ACCEPT_QUESTSC sc = new CMD_ACCEPT_QUESTSC();
+        sc.Decode(ref data, 0, msgLen);
+        if (sc.m_result != 0)
+            return;
+        Module<QuestModule>.Instance.QuestMgr.addQuest(sc.m_SimpleQuestInfo, true);
+        setQuestState(sc.m_SimpleQuestInfo.m_dwQuestID, sc.m_SimpleQuestInfo.m_bQuestStatus);
     }
 
     public void requestRefreshStar(short idx)

@@ -29,7 +29,8 @@ namespace Tests
             return role;
         }
 
-        // Job 38: talk to the elder (14501), read his quest and accept it (14503); its target is the captain: talking to
+        // Job 38: the airship is no NPC (its world map opens and closes, the city takes taps again); talk to the elder
+        // (14501), read his quest and accept it (14503): the quest list shows it; its target is the captain: talking to
         // him offers it to hand in (14505), and the award reaches the role's money.
         [Fact]
         public void AcceptQuestAndHandItIn()
@@ -38,6 +39,10 @@ namespace Tests
             {
                 Role role = EnterCity(game);
                 game.WaitFor("MainCity/Logic/NPCs", "Elder");
+                game.Run("click MainCity/Logic/NPCs/Airship");
+                game.WaitFor(Map, "MsgBtnClose");
+                game.Run("wait 1");   // the camera turns to the airship first
+                game.Run("click " + Map + "/MsgBtnClose");
                 game.Run("click MainCity/Logic/NPCs/Elder");
                 game.WaitFor(Talk + "/table", "A Word with the Captain");
                 game.Run("wait 1");   // the camera turns to the NPC first
@@ -45,6 +50,10 @@ namespace Tests
                 game.WaitFor(Talk + "/info", "The captain at the gate wants a word with you.");
                 game.Run("click " + Talk + "/info/AcceptBtn");
                 game.WaitFor("UIMsgCenter", "Captain Mira");
+                game.Run("click GUI/MainUI/btn_quest");
+                string list = game.WaitFor("GUI/MainUI/QuestUI", "The captain is still waiting at the gate.");
+                Assert.Contains("MainTitle  \"A Word with the Captain\"", list);
+                game.Run("click GUI/MainUI/QuestUI/btn_Close");
                 game.Run("click MainCity/Logic/NPCs/Captain");
                 game.WaitFor(Talk + "/table", "[question]");   // the hand-in mark
                 game.Run("wait 1");
@@ -53,6 +62,36 @@ namespace Tests
                 game.WaitFor("UIMsgCenter", "[questaccomplish]");
                 game.WaitFor("GUI/MainUI/MasterInfo/Coin", "\"1200\"");
                 Assert.True(game.Server.WithWorld(w => role.SubmittedQuests.Contains(1u) && !role.Quests.ContainsKey(1u)));
+            }
+        }
+
+        // Job 38: the quest board (building 5): a quest taken there (14503) shows on the board as taken and is handed in
+        // from its detail (14505); a star draw without crystals shows the game's recharge question; the close button
+        // gives the city back.
+        [Fact]
+        public void QuestBoard()
+        {
+            const string Board = "GUI/MainUI/BulletinBoardUI", Row = Board + "/questList/RandomQuestItem(Clone)";
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game);
+                game.WaitFor("MainCity/Logic/NPCs", "Board");
+                game.Run("click MainCity/Logic/NPCs/Board");
+                game.WaitFor(Board, "The Elder's Letter");
+                game.Run("click " + Row + "/QuestItem");
+                game.Run("click " + Board + "/detail/AcceptBtn");
+                game.WaitFor(Row + "/QuestItem", "Background");   // the taken quest's mark
+                Assert.True(game.Server.WithWorld(w => role.Quests.ContainsKey(101u)));
+                game.Run("click " + Row + "/QuestItem");
+                game.Run("click " + Board + "/detail/AcceptBtn");
+                for (int i = 0; i < 50 && !game.Server.WithWorld(w => role.SubmittedQuests.Contains(101u)); i++) game.Run("wait 0.2");
+                Assert.True(game.Server.WithWorld(w => role.SubmittedQuests.Contains(101u)));
+                game.Run("click " + Row + "#1/Button");
+                game.WaitFor("UIMsgCenter/MessageBox", "Drawing the stars again costs 10 gold, and you have too little. Recharge?");
+                game.Run("click UIMsgCenter/MessageBox/BtnNo");
+                game.Run("click " + Board + "/CloseBtn");
+                game.Run("click MainCity/Logic/NPCs/Elder");
+                game.WaitFor(Talk + "/table", "A Word with the Captain");
             }
         }
 

@@ -60,15 +60,38 @@ namespace Player
             // the quest board of building 5: five rows at most, a quest's detail with its accept button
             var board = QuestBlock(root, "BulletinBoardUI", "UIBlock Stack=MidCenter", "BulletinBoard");
             var list = QuestPart(board, "questList", "RandomQuestList");
-            var boardRow = Child(list, "questItem");
+            var boardRow = Prefab("Prefabs/UI/RandomQuestItem");   // the row prefab (the list's reset clears all its children)
             Child(Child(boardRow, "QuestItem", "RandomQuest", "UIButtonMessage"), "Label", "UILabel");
             Child(boardRow, "Button", "UIDisableButton");
-            Set(list.GetComponent(FindType("RandomQuestList")), "questItem", boardRow);
-            Set(list.GetComponent(FindType("RandomQuestList")), "Host", board);
-            boardRow.SetActive(false);
-            var bb = board.GetComponent(FindType("BulletinBoard"));
+            Point(list.GetComponent<RandomQuestList>(), "questItem", boardRow);
+            Point(list.GetComponent<RandomQuestList>(), "Host", board);
+            var bb = board.GetComponent<BulletinBoard>();
             Set(bb, "questList", list.GetComponent(FindType("RandomQuestList")));
+            foreach (var label in new[] { "detailName", "detailDesc", "detailTarget" }) Point(bb, label, Child(bb.detail, label, "UILabel").GetComponent<UILabel>());
             Tap(root, "BulletinBoardUI/detail/AcceptBtn", "BulletinBoardUI", "OnAccept");
+            // a row's star button draws its stars again; the board's reset and close buttons
+            Tap(boardRow, "Button", "QuestItem", "Inquiry");
+            Tap(root, "BulletinBoardUI/ResetBtn", "BulletinBoardUI", "OnReset");
+            Child(board, "CloseBtn", "UIToggleButton ToggleUIName=BulletinBoardUI");
+
+            // the quest list from its main button: a row per accepted quest (a radio checkbox with its titles and state
+            // mark), the chosen quest's text, target and awards
+            Child(root, "btn_quest", "UIToggleButton ToggleUIName=QuestUI");
+            var questUI = QuestBlock(root, "QuestUI", "UIBlock Stack=MidCenter", "QuestUI").GetComponent<QuestUI>();
+            var questRow = Prefab("Prefabs/UI/QuestListItem", "UnityEngine.BoxCollider", "UICheckbox");
+            foreach (var part in new[] { "SubTitle UILabel", "MainTitle UILabel", "questState UISprite", "Background UISprite" })
+                Child(questRow, part.Split(' ')[0], part.Split(' ')[1]);
+            Point(questUI.questList, "QuestItemPrefab", questRow);
+            Point(questUI.questList, "Host", questUI.gameObject);
+            foreach (var label in new[] { "questDesc", "questTarget" }) Child(questUI.gameObject, label, "UILabel");
+            questUI.awardIcons = new UISprite[4];
+            questUI.awardLabels = new UILabel[4];
+            for (int i = 0; i < 4; i++)
+            {
+                questUI.awardIcons[i] = Child(questUI.gameObject, "awardIcon" + (i + 1), "UISprite").GetComponent<UISprite>();
+                questUI.awardLabels[i] = Child(questUI.gameObject, "awardLabel" + (i + 1), "UILabel").GetComponent<UILabel>();
+            }
+            Child(questUI.gameObject, "btn_Close", "UIToggleButton ToggleUIName=QuestUI");
             ActivityContent(root);
             WorldMapContent(root);
         }
@@ -115,7 +138,7 @@ namespace Player
         static void WorldMapContent(GameObject root)
         {
             Child(root, "QuickQuest", "QuickQuestController");   // the HUD's quest tracker
-            var block = Child(root, "WorldMap", "WorldMapView", "UIBlock Opened=False");   // awake and closed: the notices ask for its view
+            var block = Child(root, "WorldMap", "WorldMapView", "UIBlock Stack=MidCenter Opened=False");   // awake and closed: the notices ask for its view; a pop-up: the city takes no taps under it
             var view = block.GetComponent<WorldMapView>();
             // the airship's flight to the chosen tile, then the camera's zoom onto it: each tween calls the view when done
             foreach (var (field, go, call) in new[] { ("PlayerTW", view.AirShipMap, "RefreshAirShipState"), ("CameraTW", view.CameraMap.gameObject, "RefreshAnimation") })
@@ -158,6 +181,7 @@ namespace Player
             foreach (var tex in new[] { page.tex1, page.tex2, page.tex3, page.tex4, page.tex5 }) tex.material = new Material(Shader.Find("Unlit/Transparent Colored (SoftClip)"));
             foreach (var button in new[] { eliteView._AutoBtn, eliteView._ResetBtn }) button.AddComponent<BoxCollider>();
             Tap(root, "WorldMap/EnterBtn", "WorldMap", "OnEnterMap");
+            Tap(root, "WorldMap/MsgBtnClose", "WorldMap", "CloseWorldMap");
             Tap(root, "WorldMap/AutoDoAllUpBtn", "WorldMap", "OnAutoDoAll");
             Tap(root, "WorldMap/AutoDoAllDownBtn", "WorldMap", "OnAutoDoAll");
             Tap(root, "WorldMap/AutoDoAll/btnStart", "WorldMap", "AutoBattleStart");
@@ -176,12 +200,14 @@ namespace Player
             box.size = new Vector3(200f, 1f, 200f);
             box.center = new Vector3(0f, -0.5f, 0f);
             // the NPCs stand around the spot where the role appears, within talking distance
+            // the NPCs of a building (BuildingData) talk through the server (InteractiveNPC); the airship and the shops are
+            // plain units that open their screen
             var npcs = Child(Child(root, "Logic"), "NPCs");
             foreach (var (name, unit, block, x, z) in new[] { ("Elder", 1, "InteractiveUI", 1f, 0f), ("Captain", 2, "InteractiveUI", -1f, 0f), ("Board", 5, "BulletinBoardUI", 0f, 1f), ("Airship", 6, "WorldMap", 0f, -1f),
                 ("Mystic", 3, "CrystalShopUI", -1f, 1f), ("Runes", 4, "TattooShopUI", 1f, 1f), ("Gang", 7, "TransitionShopUI", -1f, -1f) })
-                Child(npcs, name, "UnityEngine.BoxCollider", "InteractiveNPC UnitID=" + unit + " InteractiveUIName=" + block + " Name=npc_" + name.ToLower())
+                Child(npcs, name, "UnityEngine.BoxCollider", (unit == 1 || unit == 2 || unit == 5 ? "InteractiveNPC" : "InteractiveUnit") + " UnitID=" + unit + " InteractiveUIName=" + block + " Name=npc_" + name.ToLower())
                     .transform.position = new Vector3(x, 0.5f, z);
-            var hall = npcs.transform.Find("Gang").GetComponent(FindType("InteractiveNPC"));   // a hall: its screen opens once the camera looks up at it
+            var hall = npcs.transform.Find("Gang").GetComponent(FindType("InteractiveUnit"));   // a hall: its screen opens once the camera looks up at it
             Set(hall, "LookAtType", System.Enum.Parse(FindType("InteractiveUnit+LookAtTypeEnm"), "LookUp"));
         }
     }
