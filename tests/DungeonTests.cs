@@ -14,7 +14,7 @@ namespace Tests
         static Role EnterCity(GameSession game, uint level = 1, Action<Role> setup = null) { return QuestsTests.EnterCity(game, level, setup); }
 
         /// <summary>City → the airship's world map → the Old Road's tile → enter: the dungeon's node map with its monster.</summary>
-        static void EnterDungeon(GameSession game)
+        internal static void EnterDungeon(GameSession game)
         {
             game.WaitFor("MainCity/Logic/NPCs", "Airship");
             game.Run("click MainCity/Logic/NPCs/Airship");

@@ -218,21 +218,30 @@ namespace Tests
             game.WaitFor(Map + "/AutoDoAll", "btnStart");
         }
 
-        // Job 39: the world map from the airship (12901 tiles), a cleared map's sweep (12906): start spends 5 stamina,
-        // the gains show, finishing pays them to the role.
+        // Job 39: beating the Old Road's boss clears it (12905: it can be swept, 12903: the Misty Vale opens); back on the
+        // world map (12901) its sweep (12906) starts for 5 stamina, the gains show and finishing pays them to the role.
         [Fact]
-        public void SweepClearedMap()
+        public void BeatBossThenSweep()
         {
             using (var game = new GameSession())
             {
-                EnterCity(game, 1, r => r.ClearedMaps.Add(2));   // the Old Road was cleared before
+                Role role = EnterCity(game);
+                DungeonTests.EnterDungeon(game);
+                game.Run("drag CheckerMap0002/Link/Node/Node1 CheckerMap0002/Link/Node/Node2");
+                game.WaitFor("GUI/MainUI/FightUI/WinContent", "icn_money");
+                game.Run("click GUI/MainUI/FightUI/WinContent/btn_OK");
+                game.WaitFor("GUI/MainUI/WarpCity", "Back to City");
+                game.Run("click GUI/MainUI/WarpCity");
                 OpenSweep(game);
                 game.Run("click " + Map + "/AutoDoAll/btnStart");
                 game.WaitFor(Map + "/AutoDoAll/coin", "\"20\"");
                 game.WaitFor("GUI/MainUI/MasterInfo/Strenth", "\"95\"");
                 game.WaitFor(Map + "/AutoDoAll", "btnFinish");   // shown once the sweep's countdown has run out
                 game.Run("click " + Map + "/AutoDoAll/btnFinish");
-                game.WaitFor("GUI/MainUI/MasterInfo/Coin", "\"1020\"");
+                game.WaitFor("GUI/MainUI/MasterInfo/Coin", "\"1040\"");   // the boss's 20 and the sweep's
+                game.Run("click " + Map + "/MapTile3");
+                game.WaitFor(Map + "/tipsUp", "Misty Vale");
+                Assert.Equal(new uint[] { 2 }, game.Server.WithWorld(w => role.ClearedMaps.ToArray()));
             }
         }
 

@@ -146,6 +146,7 @@ namespace StandInServer
                 return;
             }
             s.Role.BeatenEvents.Add(ev.m_dwEventID);
+            MapCleared(s);
             s.Send(13021, new CMD_MAPEVENT_REMOVESC { m_events = new[] { ev.m_dwEventID }, m_events_arraylen = 1 });
         }
     

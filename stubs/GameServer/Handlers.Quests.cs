@@ -306,27 +306,21 @@ namespace StandInServer
             {
                 new MapTile { m_bType = 1, m_bOpen = 1, m_bUnlock = 1, m_dwMapID = w.MainCityMapId, m_dwSceneTemplateID = w.MainCitySceneId, m_adjoinMaps = new uint[0] },
             };
-            bool open = true;
-            foreach (JsonElement row in World.TableRows("WorldMapData").Values.Where(r => World.Field(r, "ID") != w.MainCityMapId).OrderBy(r => World.Field(r, "ID")))
+            foreach (JsonElement row in World.TableRows("WorldMapData").Values.Where(r => World.Field(r, "ID") != w.MainCityMapId && (World.Field(r, "serverID") == 0 || World.Field(r, "pvpModel") != 0)))
             {
+                // a map without a dungeon is a city, open to travel to; an activity's map (type 3) is entered through its activity
                 uint id = (uint)World.Field(row, "ID");
-                if (World.Field(row, "serverID") == 0)   // a map without a dungeon is a city, open to travel to
-                {
-                    tiles.Add(new MapTile { m_bType = 1, m_bOpen = 1, m_bUnlock = 1, m_dwMapID = id, m_dwSceneTemplateID = id, m_adjoinMaps = new uint[0] });
-                    continue;
-                }
-                if (World.Field(row, "pvpModel") != 0)   // an activity's map (type 3), entered through its activity
-                {
-                    tiles.Add(new MapTile { m_bType = 3, m_bOpen = 1, m_bUnlock = 1, m_dwMapID = id, m_dwSceneTemplateID = id, m_adjoinMaps = new uint[0] });
-                    continue;
-                }
-                bool cleared = role != null && role.ClearedMaps.Contains(id);
+                tiles.Add(new MapTile { m_bType = (byte)(World.Field(row, "serverID") == 0 ? 1 : 3), m_bOpen = 1, m_bUnlock = 1, m_dwMapID = id, m_dwSceneTemplateID = id, m_adjoinMaps = new uint[0] });
+            }
+            List<uint> maps = DungeonMaps();
+            for (int i = 0; i < maps.Count; i++)
+            {
+                bool open = i == 0 || (role != null && role.ClearedMaps.Contains(maps[i - 1])), cleared = role != null && role.ClearedMaps.Contains(maps[i]);
                 tiles.Add(new MapTile
                 {
                     m_bType = 2, m_bOpen = (byte)(open ? 1 : 0), m_bUnlock = (byte)(open ? 1 : 0), m_bSweepable = (byte)(cleared ? 1 : 0),
-                    m_dwMapID = id, m_dwSceneTemplateID = id, m_adjoinMaps = new uint[0],
+                    m_dwMapID = maps[i], m_dwSceneTemplateID = maps[i], m_adjoinMaps = new uint[0],
                 });
-                open = cleared;
             }
             // the territory war's maps (PVP, type 3), each its own node map
             tiles.AddRange(w.Territories.Keys.Select(id => new MapTile { m_bType = 3, m_bOpen = 1, m_bUnlock = 1, m_dwMapID = id, m_dwSceneTemplateID = id - 10000, m_adjoinMaps = new uint[0] }));
@@ -336,6 +330,28 @@ namespace StandInServer
                 m_dwCurrentMapID = current, m_dwCurrentNodeID = role != null ? role.NodeId : 0, m_dwMainCityID = w.MainCityMapId,
                 m_maps = tiles.ToArray(), m_maps_arraylen = (short)tiles.Count,
             });
+        }
+
+        /// <summary>The maps of WorldMapData with a dungeon (no city, no activity's map), in id order: each opens once the
+        /// one before is cleared.</summary>
+        static List<uint> DungeonMaps()
+        {
+            return World.TableRows("WorldMapData").Values.Where(r => World.Field(r, "serverID") != 0 && World.Field(r, "pvpModel") == 0)
+                .Select(r => (uint)World.Field(r, "ID")).OrderBy(id => id).ToList();
+        }
+
+        /// <summary>A map's boss is beaten: the map is cleared, so it can be swept (12905) and the next map opens (12904
+        /// unlocked, 12903 open).</summary>
+        static void MapCleared(Session s)
+        {
+            uint map = s.Role.MapId;
+            List<uint> maps = DungeonMaps();
+            if (!maps.Contains(map) || !s.Role.ClearedMaps.Add(map)) return;
+            s.Send(12905, new CMD_WORLDMAP_SWEEPABLESC { m_dwMapID = map });
+            int next = maps.IndexOf(map) + 1;
+            if (next == maps.Count) return;
+            s.Send(12904, new CMD_WORLDMAP_UNLOCKSC { m_dwMapID = maps[next] });
+            s.Send(12903, new CMD_WORLDMAP_OPENSC { m_dwMapID = maps[next] });
         }
 
         /// <summary>12907: the asked elite maps, each playable (1) until its dungeon's elite is beaten (0).</summary>
