@@ -4,7 +4,7 @@ using Assets.GameLogic.GameModules.BabelModule;
 /// <summary>
 /// One floor of a BabelFloorPanel page: its number, and a sprite for passed, current or ahead,
 /// with the gem-reward mark. The current cell registers itself as the list's CurrentCell, where
-/// BabelUIView plays the new-floor effect.
+/// BabelUIView plays the new-floor effect. A tap on a cell with the mark takes its gem (15106).
 /// </summary>
 public class BabelFloorCell : MonoBehaviour
 {
@@ -25,6 +25,14 @@ public class BabelFloorCell : MonoBehaviour
         if (IsCurrent && BabelUIView.Instance != null)
         {
             BabelUIView.Instance.FloorList.CurrentCell = this;
+        }
+    }
+
+    void OnClick()
+    {
+        if (IsReward)
+        {
+            Assets.Core.Module<BabelManager>.Instance.RequestRewardInfo(1, TowerIndex);
         }
     }
 }

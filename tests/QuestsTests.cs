@@ -184,24 +184,80 @@ namespace Tests
             }
         }
 
-        // Job 42: the Babel tower from the activity list (15101); its floor's fight (15103) is played as a battle
-        // (13600), and after it the tower comes back with the win dialog and the next floor.
+        /// <summary>City → the activity list → the Babel tower (15101) on the given floor.</summary>
+        static void OpenBabel(GameSession game, int floor)
+        {
+            game.Run("click GUI/MainUI/btn_activity");
+            game.WaitFor(Activities, "Tower of Babel");
+            game.Run("click " + Activities + "/ActItem(Clone)");
+            game.WaitFor(Babel + "/NameLabel", "Floor " + floor);
+        }
+
+        /// <summary>The tower's fight (15103, played as a 13600 battle) until its result (win or lose) shows, closed.</summary>
+        static void FightFloor(GameSession game, string result = "WinContent")
+        {
+            int shown = game.Log.Split("Battle result shown.").Length;
+            game.Run("click " + Babel + "/FightBtn");
+            for (int i = 0; i < 150 && game.Log.Split("Battle result shown.").Length == shown; i++) game.Run("wait 0.2");
+            game.WaitFor("GUI/MainUI/FightUI/" + result, "btn_OK");
+            game.Run("click GUI/MainUI/FightUI/" + result + "/btn_OK");
+        }
+
+        // Job 42: the tower's floors are fought (15103) one after another; beating floor 5 earns its block's gem. A reset
+        // (15102) costs the crystals the screen asks (100) and brings the role back to floor 1, where the first floor
+        // cell is marked: a tap takes the gem (15106, a Ruby); auto climb (15104) takes the role past the cleared block
+        // to floor 6. The ranking (15107) shows the role's best floor.
         [Fact]
-        public void BabelFloorFight()
+        public void BabelClimbGemResetAutoAndRank()
         {
             using (var game = new GameSession())
             {
-                Role role = EnterCity(game);
-                game.Run("click GUI/MainUI/btn_activity");
-                game.WaitFor(Activities, "Tower of Babel");
-                game.Run("click " + Activities + "/ActItem(Clone)");
+                Role role = EnterCity(game, 20, r => r.Gold = 100);
+                OpenBabel(game, 1);
+                for (int floor = 1; floor <= 5; floor++)
+                {
+                    FightFloor(game);
+                    game.WaitFor(Babel + "/WinPanelObj", "of floor " + floor + " is beaten!");
+                    game.Run("click " + Babel + "/WinPanelObj/CloseBtn");
+                }
+                game.Run("click " + Babel + "/ResetBtn");
+                game.WaitFor("UIMsgCenter/MessageBox", "Reset the tower to floor 1 for 100 crystals?");
+                game.Run("click UIMsgCenter/MessageBox/BtnYes");
                 game.WaitFor(Babel + "/NameLabel", "Floor 1");
-                game.Run("click " + Babel + "/FightBtn");
-                game.WaitFor("GUI/MainUI/FightUI/WinContent", "icn_money");
-                game.Run("click GUI/MainUI/FightUI/WinContent/btn_OK");
-                game.WaitFor(Babel + "/WinPanelObj", "Tower Guard of floor 1 is beaten!");
-                game.WaitFor(Babel + "/MyRecordLabel", "Best: floor 1");
-                Assert.Equal(2, game.Server.WithWorld(w => role.TowerFloor));
+                game.WaitFor("GUI/MainUI/MasterInfo/Money", "\"0\"");
+                string cell = Babel + "/FloorList/PageController/DragablePanel/PageContainer/BabelFloorPanel(Clone)/Cell1";
+                game.WaitFor(cell, "RewardMark");
+                game.Run("click " + cell);
+                game.WaitFor("UIMsgCenter", "Reward received.");
+                Assert.Equal(3, game.Server.WithWorld(w => World.CountOf(role, World.TowerGem)));   // the starter's two and this one
+                game.Run("click " + Babel + "/AutoBtn");
+                game.WaitFor(Babel + "/NameLabel", "Floor 6");
+                game.Run("click " + Babel + "/RankBtn");
+                string rank = game.WaitFor("GUI/MainUI/BabelRankUI/SelfItem", "Questa");
+                Assert.Contains("RecordLabel  \"Floor 5\"", rank);
+                Assert.Equal(1, game.Server.WithWorld(w => role.TowerResets));
+            }
+        }
+
+        // Job 42: a floor lost (the role's life too small) leaves the role dead with the revive dialog; a revival
+        // (15105) while revivals are left brings it back on its floor with one heart fewer; the auto climb without a
+        // cleared block of five shows the game's refusal.
+        [Fact]
+        public void BabelLoseAndRevive()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, 1, r => r.Attr[World.AttrHp] = r.Attr[World.AttrHpMax] = 5);
+                OpenBabel(game, 1);
+                game.Run("click " + Babel + "/AutoBtn");
+                game.WaitFor("UIMsgCenter", "Auto climb goes only through the blocks of five floors you have cleared.");
+                FightFloor(game, "LoseContent");
+                game.WaitFor(Babel + "/RevivePanelObj", "You fell on floor 1. Revive?");
+                game.Run("click " + Babel + "/RevivePanelObj/ReviveBtn");
+                game.WaitFor(Babel, "Heart2");
+                Assert.DoesNotContain("Heart3", game.Run("show " + Babel));
+                Assert.Equal(2, game.Server.WithWorld(w => role.TowerRevives));
+                Assert.False(game.Server.WithWorld(w => role.TowerDead));
             }
         }
 

@@ -29,7 +29,9 @@ namespace StandInServer
             s.MainHandlers[15101] = (x, m, l) => SendTowerInfo(x);
             s.MainHandlers[15102] = OnTowerReset;
             s.MainHandlers[15103] = OnTowerFight;
+            s.MainHandlers[15104] = OnTowerAuto;
             s.MainHandlers[15105] = OnTowerRevive;
+            s.MainHandlers[15106] = OnTowerAward;
             s.MainHandlers[15107] = OnTowerRank;
             s.MainHandlers[14600] = OnActivityList;
             s.MainHandlers[14605] = OnBossSettle;
@@ -546,7 +548,7 @@ namespace StandInServer
             s.Send(15101, new CMD_TOWER_INFOSC
             {
                 m_dwCurrentTower = role.TowerFloor, m_dwMonsterGroupId = TowerGroup(role.TowerFloor), m_dwRevivalLeft = role.TowerRevives,
-                m_dwMyRecord = role.TowerBest, m_dwRoleStat = role.TowerDead ? 1 : 0,
+                m_dwMyRecord = role.TowerBest, m_dwRoleStat = role.TowerDead ? 1 : 0, m_dwGemAward = role.TowerGems, m_dwResetCnt = role.TowerResets,
             });
         }
 
@@ -568,27 +570,69 @@ namespace StandInServer
             s.Send(15103, new CMD_TOWER_FIGHTSC { m_dwResult = win ? 0 : 1, m_dwEvaluate = win ? 3 : 0 });
             if (win)
             {
+                if (role.TowerFloor > role.TowerBest && role.TowerFloor % 5 == 0) role.TowerGems |= 1 << (role.TowerFloor / 5 - 1);
                 role.TowerBest = Math.Max(role.TowerBest, role.TowerFloor);
                 role.TowerFloor++;
             }
             else role.TowerDead = true;
         }
 
-        /// <summary>15105: a revival brings the role back on its floor while revivals are left.</summary>
+        /// <summary>15104: the role climbs past the blocks of five floors its best record has cleared, without fighting (refused
+        /// from a block past them or while dead).</summary>
+        public static void OnTowerAuto(Session s, byte[] msg, int len)
+        {
+            Role role = s.Role;
+            int cleared = role.TowerBest / 5 * 5;
+            if (!role.TowerDead && role.TowerFloor <= cleared) role.TowerFloor = cleared + 1;
+            SendTowerInfo(s);
+        }
+
+        /// <summary>15106 type 1: the gem of a beaten block of five floors (its bit in m_dwGemAward), once: a Ruby into the bag;
+        /// 1 when it is not due or the bag is full.</summary>
+        public static void OnTowerAward(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_TOWER_AWARDCS();
+            cs.Decode(ref msg, 0, len);
+            Role role = s.Role;
+            int bit = cs.m_dwTower >= 1 && cs.m_dwTower <= 31 ? 1 << (cs.m_dwTower - 1) : 0;
+            List<int> slots = cs.m_dwType == 1 && (role.TowerGems & bit) != 0 ? s.World.Place(role.Bag, role.BagSize, World.TowerGem, 1) : null;
+            if (slots != null)
+            {
+                role.TowerGems &= ~bit;
+                PushBag(s, slots);
+            }
+            s.Send(15106, new CMD_TOWER_AWARDSC { m_dwResult = slots != null ? 0 : 1 });
+        }
+
+        /// <summary>15105: a revival brings the role back on its floor: free while revivals are left, then for 5 crystals.</summary>
         public static void OnTowerRevive(Session s, byte[] msg, int len)
         {
             Role role = s.Role;
             if (role.TowerDead && role.TowerRevives > 0) { role.TowerRevives--; role.TowerDead = false; }
+            else if (role.TowerDead && role.Gold >= World.TowerRevivePrice)
+            {
+                role.Gold -= World.TowerRevivePrice;
+                role.TowerDead = false;
+                SendAttributes(s, World.AttrGold);
+            }
             SendTowerInfo(s);
         }
 
-        /// <summary>15102: back to the first floor with the revivals refilled.</summary>
+        /// <summary>15102: back to the first floor with the revivals refilled, for the crystals of the resets made so far (100, then
+        /// 400 more each time, as the tower screen asks); without them nothing changes.</summary>
         public static void OnTowerReset(Session s, byte[] msg, int len)
         {
             Role role = s.Role;
-            role.TowerFloor = 1;
-            role.TowerDead = false;
-            role.TowerRevives = 3;
+            uint price = (uint)((role.TowerResets + 1) * 400 - 300);
+            if (role.Gold >= price)
+            {
+                role.Gold -= price;
+                role.TowerResets++;
+                role.TowerFloor = 1;
+                role.TowerDead = false;
+                role.TowerRevives = 3;
+                SendAttributes(s, World.AttrGold);
+            }
             SendTowerInfo(s);
         }
 

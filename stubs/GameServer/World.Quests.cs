@@ -18,8 +18,9 @@ namespace StandInServer
         public uint SweepMap, SweepRounds;
         /// <summary>Activities whose delayed reward was taken.</summary>
         public readonly HashSet<uint> DelayedRewardsTaken = new HashSet<uint>();
-        /// <summary>Babel tower: floor reached (1 = first), best floor, revivals left, dead after a lost fight.</summary>
-        public int TowerFloor = 1, TowerBest, TowerRevives = 3;
+        /// <summary>Babel tower: floor reached (1 = first), best floor, revivals left, resets made, the gems of beaten blocks of
+        /// five floors not yet taken (bit k = floors 5k+1 to 5k+5), dead after a lost fight.</summary>
+        public int TowerFloor = 1, TowerBest, TowerRevives = 3, TowerResets, TowerGems;
         public bool TowerDead;
         /// <summary>Whether the role's last monster-group battle (13600) was won.</summary>
         public bool LastFightWon;
@@ -34,6 +35,8 @@ namespace StandInServer
         public const int BoardSize = 5;
         /// <summary>The world boss's activity (ActivityData).</summary>
         public const int WorldBossActivity = 2;
+        /// <summary>The Babel tower: the gem of a beaten block of five floors (ItemData), a paid revival's crystals.</summary>
+        public const int TowerGem = 4, TowerRevivePrice = 5;
         /// <summary>The server's clock for the activities' hours (the machine's when null).</summary>
         public DateTime? Now;
     }

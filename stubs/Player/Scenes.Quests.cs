@@ -128,7 +128,14 @@ namespace Player
             Point(view, "RevivePanel", view.RevivePanelObj.AddComponent<BabelRevivePanel>());
             Point(view, "WinPanel", view.WinPanelObj.AddComponent<BabelWinPanel>());
             Tap(root, "BabelUI/FightBtn", "BabelUI", "RequestFight");
+            Tap(root, "BabelUI/AutoBtn", "BabelUI", "AutoBattleBabel");
             Tap(root, "BabelUI/ResetBtn", "BabelUI", "ResetBabel");
+            Tap(root, "BabelUI/RankBtn", "BabelUI", "OpenRankUI");
+            Child(babel, "btn_Close", "UIToggleButton ToggleUIName=BabelUI");
+            // the tower's ranking: a row per role (made from the row prefab) and the role's own row, its close button
+            var rank = QuestBlock(root, "BabelRankUI", "UIBlock Stack=FullScreen", "BabelRankUIView").GetComponent<BabelRankUIView>();
+            Point(rank.List, "BabelRankTheme", Prefab("Prefabs/UI/BabelRankTheme", "BabelRankTheme"));
+            Child(rank.gameObject, "btn_Close", "UIToggleButton ToggleUIName=BabelRankUI");
             Tap(root, "BabelUI/RevivePanelObj/ReviveBtn", "BabelUI/RevivePanelObj", "OnRevive");
             Tap(root, "BabelUI/WinPanelObj/CloseBtn", "BabelUI/WinPanelObj", "OnClose");
         }
