@@ -70,7 +70,7 @@ namespace StandInServer
             s.Role.NodeId = node;
             s.Role.DungeonDead = false;
             var events = DungeonEvents(s.Role);
-            s.Send(13016, new CMD_MAPEVENT_LOADSC { m_bType = (byte)(IsElite(s.Role.MapId) ? 2 : IsBossMap(s.Role.MapId) ? 8 : 1), m_events = events, m_events_arraylen = (short)events.Length });
+            s.Send(13016, new CMD_MAPEVENT_LOADSC { m_bType = ActivityPlay(s.Role.MapId, (byte)(IsElite(s.Role.MapId) ? 2 : IsBossMap(s.Role.MapId) ? 8 : 1)), m_events = events, m_events_arraylen = (short)events.Length });
             // the map runs: the party may move (state 1, sub-state 0)
             s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 0, m_bState = 1, m_bSubState = 0 });
             if (IsBossMap(s.Role.MapId)) SendBossRanking(s);
@@ -79,7 +79,7 @@ namespace StandInServer
         /// <summary>12954: the world boss's damage ranking (top five) with the role's own damage, rank and share.</summary>
         static void SendBossRanking(Session s)
         {
-            var ranking = BossRanking(s.World);
+            var ranking = BossRanking(s.World, s.Role.MapId, s.Role);
             long total = Math.Max(1, ranking.Sum(r => (long)r.BossDamage));
             Func<Role, ushort> ratio = r => (ushort)(10000L * r.BossDamage / total);
             var top = ranking.Take(5).Select(r => new WorldBossDungeonPlayer { m_szName = Utf8(r.Name), m_szName_arraylen = (short)Utf8(r.Name).Length, m_dwDamage = r.BossDamage, m_wRatio = ratio(r) }).ToArray();
@@ -146,7 +146,7 @@ namespace StandInServer
                 return;
             }
             s.Role.BeatenEvents.Add(ev.m_dwEventID);
-            MapCleared(s);
+            EventBeaten(s);
             s.Send(13021, new CMD_MAPEVENT_REMOVESC { m_events = new[] { ev.m_dwEventID }, m_events_arraylen = 1 });
         }
     

@@ -35,7 +35,8 @@ namespace StandInServer
             s.MainHandlers[15107] = OnTowerRank;
             s.MainHandlers[14600] = OnActivityList;
             s.MainHandlers[14605] = OnBossSettle;
-            s.MainHandlers[14606] = (x, m, l) => { var list = MissedActivities(x.Role); x.Send(14606, new CMD_QUERY_ACTIVITY_REWARD_RECOVERYSC { m_activityRewardRecoveryInfo = list, m_activityRewardRecoveryInfo_arraylen = (short)list.Length }); };
+            s.MainHandlers[18016] = OnGangBossSettle;
+            s.MainHandlers[14606] = (x, m, l) => { var list = MissedActivities(x.World, x.Role); x.Send(14606, new CMD_QUERY_ACTIVITY_REWARD_RECOVERYSC { m_activityRewardRecoveryInfo = list, m_activityRewardRecoveryInfo_arraylen = (short)list.Length }); };
             s.MainHandlers[14607] = OnDelayedReward;
             // a warp that names an activity enters it (14601); any other moves the role
             Handler warp = s.MainHandlers[12902];
@@ -342,11 +343,23 @@ namespace StandInServer
                 .Select(r => (uint)World.Field(r, "ID")).OrderBy(id => id).ToList();
         }
 
-        /// <summary>A map's boss is beaten: the map is cleared, so it can be swept (12905) and the next map opens (12904
-        /// unlocked, 12903 open).</summary>
-        static void MapCleared(Session s)
+        /// <summary>A map's monster is beaten (won): the lord boss's kill shows its screen (12951 reason 11); a crystal
+        /// guardian's crystals are the role's mine coins (10 a level of its group) and the crystal war's ranking follows;
+        /// a map of the world map is cleared, so it can be swept (12905) and the next map opens (12904 unlocked, 12903
+        /// open).</summary>
+        static void EventBeaten(Session s)
         {
             uint map = s.Role.MapId;
+            if (map == ActivityMap(World.LordBossActivity)) s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 11, m_bLordBossNotify = 1 });
+            if (map == ActivityMap(World.CrystalWarActivity))
+            {
+                uint coins = (uint)(10 * Math.Max(1, Int(TableRow("MonsterGroupData", Int(TableRow("DungeonData", (int)map), "mongrp1")), "level")));
+                s.Role.CrystalCoins += coins;
+                s.Role.CrystalStreak++;
+                s.Role.Attr[(int)CONSTANT.LIFEATT_MINECOIN] += coins;
+                SendAttributes(s, (int)CONSTANT.LIFEATT_MINECOIN);
+                SendCrystalRanking(s);
+            }
             List<uint> maps = DungeonMaps();
             if (!maps.Contains(map) || !s.Role.ClearedMaps.Add(map)) return;
             s.Send(12905, new CMD_WORLDMAP_SWEEPABLESC { m_dwMapID = map });
@@ -419,41 +432,73 @@ namespace StandInServer
             s.Send(12906, sc);
         }
 
-        /// <summary>Whether an ActivityData row runs now: all day, or between its start and end (hhmm, server's clock).</summary>
-        static bool ActivityOpen(World w, JsonElement row)
+        /// <summary>The stand-in's schedule: a timed ActivityData row runs every hour, from its start's minute for as long as
+        /// from its start to its end (hhmm): the run under way or the next one (last: the last one that is over); an
+        /// all-day row runs from its start to its end.</summary>
+        static DateTime[] ActivityRun(World w, JsonElement row, bool last = false)
         {
             DateTime clock = w.Now ?? DateTime.Now;
-            int now = clock.Hour * 100 + clock.Minute;
-            return World.Field(row, "allDay") == 1 || (now >= World.Field(row, "startTime") && now < World.Field(row, "endTime"));
+            int from = World.Field(row, "startTime"), to = World.Field(row, "endTime");
+            if (World.Field(row, "allDay") == 1)
+                return new[] { clock.Date.AddHours(from / 100).AddMinutes(from % 100), clock.Date.AddHours(to / 100).AddMinutes(to % 100) };
+            int minutes = to / 100 * 60 + to % 100 - from / 100 * 60 - from % 100;
+            DateTime start = clock.Date.AddHours(clock.Hour).AddMinutes(from % 100);
+            if (!last && clock >= start.AddMinutes(minutes)) start = start.AddHours(1);
+            if (last && clock < start.AddMinutes(minutes)) start = start.AddHours(-1);
+            return new[] { start, start.AddMinutes(minutes) };
         }
 
-        /// <summary>14600: the activities of ActivityData, open or not (times as day*10000 + hhmm, day = weekday).</summary>
+        static bool ActivityOpen(World w, JsonElement row)
+        {
+            return World.Field(row, "allDay") == 1 || (w.Now ?? DateTime.Now) >= ActivityRun(w, row)[0];
+        }
+
+        /// <summary>A time as the activity list reads it: day of the week * 10000 + hhmm.</summary>
+        static uint DayTime(DateTime t) { return (uint)((int)t.DayOfWeek * 10000 + t.Hour * 100 + t.Minute); }
+
+        /// <summary>The map an activity is played on (its ActivityData row's), 0 when none.</summary>
+        static uint ActivityMap(int activity)
+        {
+            JsonElement row;
+            return World.TableRows("ActivityData").TryGetValue(activity, out row) ? (uint)World.Field(row, "MapId") : 0;
+        }
+
+        /// <summary>The game play of a map (13016): its activity's (World.ActivityPlays), else the one given.</summary>
+        static byte ActivityPlay(uint map, byte play)
+        {
+            foreach (var kv in World.ActivityPlays)
+                if (ActivityMap(kv.Key) == map) return kv.Value;
+            return play;
+        }
+
+        /// <summary>14600: the activities of ActivityData with their run under way or next, open or not; a boss activity
+        /// whose boss was hit in its run starts in state 2 (its results).</summary>
         public static void OnActivityList(Session s, byte[] msg, int len)
         {
-            int day = (int)DateTime.Now.DayOfWeek * 10000;
             var list = World.TableRows("ActivityData").Values.Select(r => new ActivityInfo
             {
                 m_BaseID = (uint)World.Field(r, "ID"), m_cOpen = (byte)(ActivityOpen(s.World, r) ? 1 : 0), m_cAllDay = (byte)World.Field(r, "allDay"),
-                m_cStart = (byte)(World.Field(r, "ID") == World.WorldBossActivity && BossRanking(s.World).Count > 0 ? 2 : 0),   // 2: its boss is beaten
-                m_dwStartTime = (uint)(day + World.Field(r, "startTime")), m_dwEndTime = (uint)(day + World.Field(r, "endTime")),
+                m_cStart = (byte)(BossRanking(s.World, (uint)World.Field(r, "MapId"), s.Role).Count > 0 ? 2 : 0),
+                m_dwStartTime = DayTime(ActivityRun(s.World, r)[0]), m_dwEndTime = DayTime(ActivityRun(s.World, r)[1]),
             }).ToArray();
             s.Send(14600, new CMD_QUERY_ACTIVITYSC { m_activityInfo = list, m_activityInfo_arraylen = (short)list.Length });
         }
 
-        /// <summary>The roles that hit the world boss in its last run, by damage.</summary>
-        static List<Role> BossRanking(World w)
+        /// <summary>The roles that hit the boss of a map (a DungeonData boss map) in its run, by damage; the gang boss's
+        /// are those of the role's gang.</summary>
+        static List<Role> BossRanking(World w, uint map, Role me)
         {
-            return w.Accounts.Values.SelectMany(a => a.Roles.Values).Where(r => r.BossDamage > 0).OrderByDescending(r => r.BossDamage).ToList();
+            bool gang = map == ActivityMap(World.GangBossActivity);
+            return w.Accounts.Values.SelectMany(a => a.Roles.Values).Where(r => r.BossMap == map && map != 0 && r.BossDamage > 0 && (!gang || r.Attr[World.AttrGangId] == me.Attr[World.AttrGangId]))
+                .OrderByDescending(r => r.BossDamage).ToList();
         }
 
-        /// <summary>14605: the world boss's last run (1), or none yet (0): the top five by damage, the asking role's
-        /// rank and the one who dealt most (the final strike); money is a tenth of the damage, crystals go to the top
-        /// three.</summary>
-        public static void OnBossSettle(Session s, byte[] msg, int len)
+        /// <summary>A boss activity's run: the top five by damage, the one who dealt most (the final strike); money is a
+        /// tenth of the damage, crystals go to the top three. Null when nobody hit it.</summary>
+        static WorldBossDungeonRefresh BossSettle(Session s, int activity)
         {
-            var cs = new CMD_ACTIVITY_QUERYSETTLECS();
-            cs.Decode(ref msg, 0, len);
-            var ranking = cs.m_ActivityID == World.WorldBossActivity ? BossRanking(s.World) : new List<Role>();
+            var ranking = BossRanking(s.World, ActivityMap(activity), s.Role);
+            if (ranking.Count == 0) return null;
             var top = ranking.Take(5).ToList();
             Func<Role, int, WorldBossDungeonSettle> pay = (r, rank) => new WorldBossDungeonSettle { m_dwGoldCoin = r.BossDamage / 10, m_dwMineCoin = rank <= 3 ? (uint)(40 - 10 * rank) : 0 };
             var settle = new WorldBossDungeonRefresh
@@ -461,22 +506,38 @@ namespace StandInServer
                 m_bSettle = 1, m_cBossType = 101,
                 m_players = top.Select(r => new WorldBossDungeonPlayer { m_szName = Utf8(r.Name), m_szName_arraylen = (short)Utf8(r.Name).Length, m_dwDamage = r.BossDamage, m_wRatio = (ushort)(10000L * r.BossDamage / Math.Max(1, ranking.Sum(x => (long)x.BossDamage))) }).ToArray(),
                 m_settlement = top.Select((r, i) => pay(r, i + 1)).ToArray(), m_mySettlement = new WorldBossDungeonSettle(),
-                m_szFinalStrike = top.Count > 0 ? Utf8(top[0].Name) : new byte[0],
+                m_szFinalStrike = Utf8(top[0].Name),
             };
             settle.m_players_arraylen = settle.m_settlement_arraylen = (short)top.Count;
             settle.m_szFinalStrike_arraylen = (short)settle.m_szFinalStrike.Length;
-            s.Send(14605, new CMD_ACTIVITY_QUERYSETTLESC { m_cResult = (byte)(top.Count > 0 ? 1 : 0), m_dwActId = (uint)cs.m_ActivityID, m_stGangBossSettle = settle });
+            return settle;
+        }
+
+        /// <summary>14605: a boss activity's last run (1), or none yet (0).</summary>
+        public static void OnBossSettle(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_ACTIVITY_QUERYSETTLECS();
+            cs.Decode(ref msg, 0, len);
+            var settle = BossSettle(s, cs.m_ActivityID);
+            s.Send(14605, new CMD_ACTIVITY_QUERYSETTLESC { m_cResult = (byte)(settle != null ? 1 : 0), m_dwActId = (uint)cs.m_ActivityID, m_stGangBossSettle = settle ?? new WorldBossDungeonRefresh() });
+        }
+
+        /// <summary>18016: the gang boss's last run for the role's gang (1), or none yet (0).</summary>
+        public static void OnGangBossSettle(Session s, byte[] msg, int len)
+        {
+            var settle = BossSettle(s, World.GangBossActivity);
+            s.Send(18016, new CMD_SSID_GANG_BOSS_SETTLE_QUERYSC { m_cResult = (byte)(settle != null ? 1 : 0), m_dwGangId = s.Role.Attr[World.AttrGangId], m_stGangBossSettle = settle ?? new WorldBossDungeonRefresh() });
         }
 
         /// <summary>The activities with a delayed reward (ActivityDelayedRewardData), as their last run, which is over;
         /// flag 2 once its reward is taken, else 0.</summary>
-        static ActivityRewardRecoveryInfo[] MissedActivities(Role role)
+        static ActivityRewardRecoveryInfo[] MissedActivities(World w, Role role)
         {
             var acts = World.TableRows("ActivityData");
             return World.TableRows("ActivityDelayedRewardData").Values.Select(r => (uint)World.Field(r, "activityID")).Where(id => acts.ContainsKey((int)id))
                 .Select(id => new ActivityRewardRecoveryInfo
                 {
-                    m_BaseID = id, m_dwStartTime = (uint)World.Field(acts[(int)id], "startTime"), m_dwEndTime = (uint)World.Field(acts[(int)id], "endTime"),
+                    m_BaseID = id, m_dwStartTime = DayTime(ActivityRun(w, acts[(int)id], true)[0]) % 10000, m_dwEndTime = DayTime(ActivityRun(w, acts[(int)id], true)[1]) % 10000,
                     m_cState = 2, m_cHasGot = (byte)(role.DelayedRewardsTaken.Contains(id) ? 2 : 0),
                 }).ToArray();
         }
@@ -505,14 +566,15 @@ namespace StandInServer
                 role.Attr[(int)CONSTANT.LIFEATT_EXP] += (uint)sc.m_nExp;
                 foreach (var r in open) role.DelayedRewardsTaken.Add((uint)World.Field(r, "activityID"));
             }
-            sc.m_activityRewardRecoveryInfo = MissedActivities(role);
+            sc.m_activityRewardRecoveryInfo = MissedActivities(s.World, role);
             sc.m_activityRewardRecoveryInfo_arraylen = (short)sc.m_activityRewardRecoveryInfo.Length;
             s.Send(14607, sc);
             SendAttributes(s, World.AttrCopper, World.AttrGold, (int)CONSTANT.LIFEATT_EXP);
         }
 
-        /// <summary>12902 naming an activity → 14601: 5 when the role's level is outside the activity's, 1 when it is
-        /// not running, else 0 (entered; an activity with a map warps the role there).</summary>
+        /// <summary>12902 naming an activity → 14601: 5 when the role's level is outside the activity's, 8 for the gang boss
+        /// without a gang, 1 when it is not running, else 0: entered; an activity with a map warps the role there, anew (its
+        /// monster back); the lord boss's countdown is the rest of its run (12956), the crystal war's ranking follows (12953).</summary>
         static bool OnEnterActivity(Session s, byte[] msg, int len)
         {
             var cs = new CMD_WORLDMAP_WARPCS();
@@ -522,16 +584,34 @@ namespace StandInServer
             ushort result = 0;
             if (!World.TableRows("ActivityData").TryGetValue((int)cs.m_dwActivityID, out row)) result = 1;
             else if (s.Role.Level < World.Field(row, "minLevel") || s.Role.Level > World.Field(row, "maxLevel")) result = 5;
+            else if (cs.m_dwActivityID == World.GangBossActivity && s.World.GangOf(s.Role) == null) result = 8;
             else if (!ActivityOpen(s.World, row)) result = 1;
             s.Send(14601, new CMD_ENTER_ACTIVITYSC { m_ActivityID = (ushort)cs.m_dwActivityID, m_Result = result });
-            int map = result == 0 ? World.Field(row, "MapId") : 0;
-            if (map != 0)
-            {
-                s.Role.MapId = (uint)map;
-                s.Send(12902, new CMD_WORLDMAP_WARPSC { m_dwMapID = (uint)map, m_dwNodeID = World.DungeonEntryNode });
-                if (TableRow("DungeonData", map) != null) EnterDungeonMap(s, World.DungeonEntryNode);   // the boss's map
-            }
+            uint map = result == 0 ? (uint)World.Field(row, "MapId") : 0;
+            if (map == 0) return true;
+            s.Role.MapId = map;
+            s.Send(12902, new CMD_WORLDMAP_WARPSC { m_dwMapID = map, m_dwNodeID = World.DungeonEntryNode });
+            if (TableRow("DungeonData", (int)map) == null) return true;
+            s.Role.BeatenEvents.Remove(map * 100 + World.DungeonMonsterNode);
+            if (IsBossMap(map) && s.Role.BossMap != map) { s.Role.BossMap = map; s.Role.BossDamage = 0; }
+            EnterDungeonMap(s, World.DungeonEntryNode);
+            if (cs.m_dwActivityID == World.LordBossActivity)
+                s.Send((ushort)Command.CMD_DUNGEON_LORDBOSS_INFOSC, new CMD_DUNGEON_LORDBOSS_INFOSC { m_dwCountdown = (uint)(ActivityRun(s.World, row)[1] - (s.World.Now ?? DateTime.Now)).TotalSeconds });
+            if (map == ActivityMap(World.CrystalWarActivity)) SendCrystalRanking(s);
             return true;
+        }
+
+        /// <summary>12953: the crystal war's ranking by the mine coins taken there (top five) with the role's own coins,
+        /// streak and rank.</summary>
+        static void SendCrystalRanking(Session s)
+        {
+            var ranking = s.World.Accounts.Values.SelectMany(a => a.Roles.Values).Where(r => r.CrystalCoins > 0).OrderByDescending(r => r.CrystalCoins).ToList();
+            var top = ranking.Take(5).Select(r => new CrystalDungeonPlayer { m_szName = Utf8(r.Name), m_szName_arraylen = (short)Utf8(r.Name).Length, m_dwMineCoin = r.CrystalCoins, m_wStreak = r.CrystalStreak }).ToArray();
+            s.Send((ushort)Command.CMD_DUNGEON_CRYSTAL_INFOSC, new CMD_DUNGEON_CRYSTAL_INFOSC
+            {
+                m_players = top, m_players_arraylen = (short)top.Length, m_dwMineCoin = s.Role.CrystalCoins, m_wStreak = s.Role.CrystalStreak,
+                m_wMyRank = (ushort)(ranking.IndexOf(s.Role) + 1),
+            });
         }
 
         /// <summary>The Babel floor's monster group: the MonsterGroupData rows of type 2 (bosses) that guard no dungeon map,

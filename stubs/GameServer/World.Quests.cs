@@ -24,8 +24,11 @@ namespace StandInServer
         public bool TowerDead;
         /// <summary>Whether the role's last monster-group battle (13600) was won.</summary>
         public bool LastFightWon;
-        /// <summary>Damage dealt to the world boss in its last run.</summary>
-        public uint BossDamage;
+        /// <summary>Damage dealt to the boss of BossMap (a boss activity's map) in its last run.</summary>
+        public uint BossDamage, BossMap;
+        /// <summary>The crystal war: mine coins taken there, crystals taken in a row.</summary>
+        public uint CrystalCoins;
+        public ushort CrystalStreak;
     }
 
     public partial class World
@@ -33,8 +36,12 @@ namespace StandInServer
         /// <summary>The quest board's building; its quests are the QuestData rows of theme 4.</summary>
         public const uint BoardBuilding = 5;
         public const int BoardSize = 5;
-        /// <summary>The world boss's activity (ActivityData).</summary>
-        public const int WorldBossActivity = 2;
+        /// <summary>Activities (ActivityData) with rules of their own: the crystal war (its hard mode plays on the same
+        /// map), the gang boss (for a gang's members) and the lord boss.</summary>
+        public const int CrystalWarActivity = 3, GangBossActivity = 6, LordBossActivity = 99;
+        /// <summary>The game play (GamePlayData: the screen its map shows) of the activities whose map is not the world boss's
+        /// kind (8).</summary>
+        public static readonly Dictionary<int, byte> ActivityPlays = new Dictionary<int, byte> { { CrystalWarActivity, 12 }, { GangBossActivity, 9 }, { LordBossActivity, 11 } };
         /// <summary>The Babel tower: the gem of a beaten block of five floors (ItemData), a paid revival's crystals.</summary>
         public const int TowerGem = 4, TowerRevivePrice = 5;
         /// <summary>The server's clock for the activities' hours (the machine's when null).</summary>

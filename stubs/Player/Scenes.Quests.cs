@@ -113,6 +113,22 @@ namespace Player
             // a boss activity's results once it is over: the top five, the role's own row, the final strike
             var bossRank = QuestBlock(root, "KillBossRankUI", "KillBossRankUIView", "UIBlock Stack=FullScreen").GetComponent<KillBossRankUIView>();
             for (int i = 0; i < bossRank.Top5.Length; i++) bossRank.Top5[i] = Child(bossRank.gameObject, "Top" + (i + 1), "KillBossRankItem").GetComponent<KillBossRankItem>();
+            // the lord boss's map: its icon and countdown (awake: its Start listens for the countdown), the way to the boss
+            // and the call for help; the kill's screen leads back to the city
+            Child(root, "PVPLordBossUI", "PVPLordBossUIView", "UIBlock Opened=False");
+            Tap(root, "PVPLordBossUI/NaviBtn", "PVPLordBossUI", "OnNaviBoss");
+            Tap(root, "PVPLordBossUI/SeekHelpBtn", "PVPLordBossUI", "OnSeekHelp");
+            QuestBlock(root, "KillLordBossUI", "UIBlock Stack=FullScreen", "KillLordBossUIView");
+            Tap(root, "KillLordBossUI/WarpCityBtn", "KillLordBossUI", "OnWarpCity");
+            // the crystal war's map: the top five by mine coins and the role's own row (awake: its Start listens for them)
+            var crystal = Child(root, "PVPCrystalUI", "PVPCrystalUIView", "UIBlock Opened=False").GetComponent<PVPCrystalUIView>();
+            crystal.rankList = new CrystalRankItem[5];
+            for (int i = 0; i < crystal.rankList.Length; i++) crystal.rankList[i] = Child(crystal.gameObject, "Rank" + (i + 1), "CrystalRankItem").GetComponent<CrystalRankItem>();
+            foreach (string scene in new[] { "CheckerMap0022", "CheckerMap0023", "CheckerMap0024", "CheckerMap0025" })
+            {
+                Table[scene] = new string[0];
+                Content[scene] = CheckerMap;
+            }
 
             // the tower: four pages of five floors, the current floor's boss, the fight / reset / rank buttons, the
             // revive and win dialogs
