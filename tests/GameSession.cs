@@ -21,13 +21,17 @@ namespace Tests
     {
         public readonly Server Server = new Server();
         readonly Process _player;
-        readonly string _dataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        readonly string _dataDir;
+        readonly bool _newDevice;
         readonly List<string> _out = new List<string>();
         readonly StringBuilder _log = new StringBuilder();
         int _read;
 
-        public GameSession()
+        /// <summary>The Player on a new device, or on the device whose settings folder is given (kept afterwards).</summary>
+        public GameSession(string device = null)
         {
+            _newDevice = device == null;
+            _dataDir = device ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
             var ports = Server.Start();
             Directory.CreateDirectory(_dataDir);
             var psi = new ProcessStartInfo("dotnet", "exec \"" + Path.Combine(AppContext.BaseDirectory, "Player.dll") + "\"")
@@ -112,7 +116,7 @@ namespace Tests
             try { _player.StandardInput.WriteLine("quit"); _player.StandardInput.Close(); } catch { }
             if (!_player.WaitForExit(5000)) _player.Kill(true);
             Server.Stop();
-            try { Directory.Delete(_dataDir, true); } catch { }
+            if (_newDevice) try { Directory.Delete(_dataDir, true); } catch { }
         }
     }
 }

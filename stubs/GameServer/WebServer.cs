@@ -1,6 +1,6 @@
 // Stand-in for the game's web servers (version config curver.php, bundle list serverver.json, server directory
-// dir.json, bulletins, telemetry pages): a small HTTP/1.1 server on 127.0.0.1 that answers by the path's last part,
-// whatever host or folder the client's URL names.
+// dir.json, bulletins, telemetry pages, the resource bundles): a small HTTP/1.1 server on 127.0.0.1 that answers by
+// the path's last part, whatever host or folder the client's URL names.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -129,6 +129,11 @@ namespace StandInServer
                 case "bulletin.php": return Handlers.BulletinList(_server.World, Base);
                 case "rest.php": return Handlers.AccountService(_server, target);   // the account service
             }
+            if (_server.World.Bundles.Exists(b => b.Name == page))
+            {
+                contentType = "application/octet-stream";
+                return string.Empty;   // a bundle's content is made in the editor: a blank placeholder
+            }
             contentType = "text/plain";
             if (TelemetryPages.Contains(page)) return string.Empty;
             status = 404;
@@ -152,14 +157,18 @@ namespace StandInServer
                    "\"bulletinroot\":\"" + Base + "\"," +
                    "\"spybehavior\":\"0\"," +
                    "\"dyndata\":\"0\"," +
-                   "\"selfinstall\":\"0\"," +
+                   "\"selfinstall\":\"1\"," +
                    "\"pkgver\":\"" + ver + "\"}";
         }
 
-        /// <summary>The bundle list NetVerList.LoadVerList reads: the client's version and no bundles to fetch.</summary>
+        /// <summary>The bundle list NetVerList.LoadVerList reads: the client's version and the world's bundles
+        /// ([name, id, ver, prior, depends]), all fetched at the beginning.</summary>
         private string ServerVer()
         {
-            return "{\"ver\":\"" + _server.World.ClientVersion + "\",\"force\":0,\"clrcache\":0,\"bundles\":[],\"atBegin\":[]," +
+            List<Bundle> bundles = _server.World.Bundles;
+            return "{\"ver\":\"" + _server.World.ClientVersion + "\",\"force\":0,\"clrcache\":0," +
+                   "\"bundles\":[" + string.Join(",", bundles.ConvertAll(b => "[\"" + b.Name + "\"," + b.Id + "," + b.Ver + ",0,[]]")) + "]," +
+                   "\"atBegin\":[" + string.Join(",", bundles.ConvertAll(b => b.Id.ToString())) + "]," +
                    "\"later\":[],\"map\":[],\"prefabMap\":[],\"TreasureMap\":[],\"DungeonMon\":[]}";
         }
 
@@ -172,5 +181,18 @@ namespace StandInServer
                    "\"ip\":\"127.0.0.1\",\"port\":\"" + p.Main + "\",\"stat\":0,\"chat\":\"" + p.Chat + "\"," +
                    "\"buildmin\":\"0\",\"buildmax\":\"0\",\"test\":\"1\",\"hint\":\"\"}}";
         }
+    }
+
+    /// <summary>A resource bundle of the server's bundle list: its file name, id and version.</summary>
+    public class Bundle
+    {
+        public string Name;
+        public int Id, Ver;
+    }
+
+    public partial class World
+    {
+        /// <summary>The bundles serverver.json lists (src/Resources/ver.txt, the client's own list, has none).</summary>
+        public readonly List<Bundle> Bundles = new List<Bundle> { new Bundle { Name = "update1.unity3d", Id = 1, Ver = 1 } };
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for Unity's WWW, WWWForm, AssetBundle and Caching (UnityEngine): real HTTP with HttpClient; asset bundles hold placeholders.
+// Stand-in for Unity's WWW, WWWForm, AssetBundle and Caching (UnityEngine): real HTTP with HttpClient; asset bundles hold placeholders and are kept
+// on the device (Caching).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,10 +24,10 @@ namespace UnityEngine
         public WWW(string url, WWWForm form) : this(url, form?.data, form?.contentType) { }
         public WWW(string url, byte[] postData) : this(url, postData, "application/x-www-form-urlencoded") { }
 
-        WWW(string url, byte[] postData, string contentType)
+        WWW(string url, byte[] postData, string contentType, string cacheFile = null)
         {
             this.url = url;
-            Task.Run(() => Fetch(postData, contentType));
+            Task.Run(() => Fetch(postData, contentType, cacheFile));
         }
 
         // The game's servers are the stand-in server: every http(s) URL keeps its path and query and goes
@@ -40,12 +41,13 @@ namespace UnityEngine
             return "http://" + server + uri.PathAndQuery;
         }
 
-        async Task Fetch(byte[] postData, string contentType)
+        async Task Fetch(byte[] postData, string contentType, string cacheFile)
         {
             string url = Redirect(this.url);
             try
             {
-                if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
+                if (cacheFile != null && File.Exists(cacheFile)) data = File.ReadAllBytes(cacheFile);
+                else if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
                 {
                     data = File.ReadAllBytes(new Uri(url).LocalPath);
                 }
@@ -65,6 +67,7 @@ namespace UnityEngine
                         lock (responseHeaders)
                             foreach (var h in resp.Headers) responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
                         if (!resp.IsSuccessStatusCode) failure = (int)resp.StatusCode + " " + resp.ReasonPhrase;
+                        else if (cacheFile != null) { Directory.CreateDirectory(Path.GetDirectoryName(cacheFile)); File.WriteAllBytes(cacheFile, data); }
                     }
                 }
             }
@@ -100,7 +103,7 @@ namespace UnityEngine
         }
         public void Dispose() { }
 
-        public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
+        public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url, null, null, Caching.FileOf(url, version)); }
         public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? ""); }
         public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s ?? ""); }
     }
@@ -149,9 +152,17 @@ namespace UnityEngine
 
     public static class Caching
     {
-        // nothing is ever kept between runs here
-        public static bool IsVersionCached(string url, int version) { return false; }
-        public static bool CleanCache() { return true; }
+        // downloaded bundles are kept on the device (Application.temporaryCachePath/Cache), one file per URL and version;
+        // the URL's host is left out, as every host is the stand-in server (GAME_SERVER) whatever its port
+        static string Folder { get { return Path.Combine(Application.temporaryCachePath, "Cache"); } }
+        internal static string FileOf(string url, int version)
+        {
+            Uri uri;
+            string key = Uri.TryCreate(url, UriKind.Absolute, out uri) ? uri.AbsolutePath : url;
+            return Path.Combine(Folder, Convert.ToHexString(System.Security.Cryptography.SHA1.HashData(Encoding.UTF8.GetBytes(key))) + "." + version);
+        }
+        public static bool IsVersionCached(string url, int version) { return File.Exists(FileOf(url, version)); }
+        public static bool CleanCache() { if (Directory.Exists(Folder)) Directory.Delete(Folder, true); return true; }
         public static bool ready { get { return true; } }
     }
 }
