@@ -1,10 +1,11 @@
 using System;
+using System.Linq;
 using StandInServer;
 using Xunit;
 
 namespace Tests
 {
-    /// <summary>Daily goals and the handbook (issue 13, jobs 36 and 37).</summary>
+    /// <summary>Daily goals and the handbook (issue 13, jobs 36 and 37), the welfare chest (job 30) and the invite code (job 35).</summary>
     public class RewardsTests
     {
 
@@ -25,20 +26,70 @@ namespace Tests
             return role;
         }
 
-        // Job 36: the daily goals show today's goals and points; a reward whose points are reached goes to the bag.
+        // Job 36: taking the salary in the welfare screen counts the goal "Sign in today" (CMD_ENLIVEN_QUEST_COMPLETESC);
+        // its points reach the first activity reward, which goes to the bag.
         [Fact]
         public void DailyGoalRewardGoesToBag()
         {
             using (var game = new GameSession())
             {
-                Role role = EnterCity(game, (w, r) => r.GoalsDone[1] = 1);
-                int before = game.Server.WithWorld(w => World.CountOf(role, 3001));
+                Role role = EnterCity(game);
+                game.Run("click GUI/MainUI/ButtonController/SignInFunction");
+                game.WaitFor("GUI/MainUI/SignIn/List", "Daily salary");
+                game.Run("click GUI/MainUI/SignIn/List/SignInItem");
+                game.Run("click GUI/MainUI/SignIn/Box/Button1");
+                game.WaitFor("UIMsgCenter", "Salary taken.");
+                game.Run("click GUI/MainUI/SignIn/BtnClose");
                 game.Run("click GUI/MainUI/ButtonController/DailyGoalFunction");
                 game.WaitFor("GUI/MainUI/DailyGoalUI/EnlivenLabel", "10/100");
-                game.WaitFor("GUI/MainUI/DailyGoalUI/Pages", "Sign in today");
                 game.Run("click GUI/MainUI/DailyGoalUI/Rewards/Reward1");
                 game.WaitFor("UIMsgCenter", "Activity reward taken.");
-                Assert.Equal(before + 1, game.Server.WithWorld(w => World.CountOf(role, 3001)));
+                Assert.Equal(1, game.Server.WithWorld(w => World.CountOf(role, 3001)));
+            }
+        }
+
+        // Job 30: the welfare chest costs the crystals the game quotes (10, then 20): the server takes them; the third
+        // (30) is more than is left, and the game says so without asking the server.
+        [Fact]
+        public void WelfareChestTakesQuotedCrystals()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, (w, r) => r.Gold = 30);
+                game.Run("click GUI/MainUI/ButtonController/SignInFunction");
+                game.WaitFor("GUI/MainUI/SignIn/List", "Welfare chest");
+                game.Run("click GUI/MainUI/SignIn/List/SignInItem(Clone)#1");
+                foreach (string price in new[] { "10", "20", "30" })
+                {
+                    game.WaitFor("GUI/MainUI/SignIn/Box/GoldLabel", price);
+                    game.Run("click GUI/MainUI/SignIn/Box/Button1");
+                }
+                game.WaitFor("UIMsgCenter/MessageBox", "Not enough crystal. Recharge now?");
+                Assert.Equal(0u, game.Server.WithWorld(w => role.Gold));
+                Assert.Equal(2, game.Server.ReceivedCommands.Count(c => c == (ushort)CProto.MsgCode.MSG_BENEFIT_GETCS));
+            }
+        }
+
+        // Job 35: the role's own invite code screen (from the welfare list) shows its code and the friends it brought in
+        // (12301); a gift whose friends are in goes to the bag once (12303).
+        [Fact]
+        public void InviterGiftTakenOnce()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, (w, r) => r.Invitees = 1);   // a friend came in with its code (InviteCodeFromFriendGivesGift)
+                game.Run("click GUI/MainUI/ButtonController/SignInFunction");
+                game.WaitFor("GUI/MainUI/SignIn/List", "Invite friends");
+                game.Run("click GUI/MainUI/SignIn/List/SignInItem(Clone)#4");
+                game.WaitFor("GUI/MainUI/InviteFriendsUI/InviteCode", World.InviteCodeOf(role));
+                game.WaitFor("GUI/MainUI/InviteFriendsUI/InviteCount", "Friends invited: 1");
+                game.Run("click GUI/MainUI/InviteFriendsUI/Cell0/DisBtn");
+                game.WaitFor("GUI/MainUI/InviteFriendsUI/Cell0/BtnLabel", "Taken");
+                game.Run("click GUI/MainUI/InviteFriendsUI/Cell0/DisBtn");   // taken: refused
+                game.Run("click GUI/MainUI/InviteFriendsUI/Cell1/DisBtn");   // three friends needed
+                game.Run("wait 1");
+                Assert.Equal(1, game.Server.WithWorld(w => World.CountOf(role, 3001)));
+                Assert.Equal(0, game.Server.WithWorld(w => World.CountOf(role, 3004)));
             }
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: daily goals (CNET_CSCmd.CMD_ENLIVEN_*). The goals are the client's own
 // DailyEnlivenQuestData rows (open from their level, done after upperLimit times, worth value points); the rewards its
-// DailyEnlivenAwardData rows, the n-th due at n * GoalAwardStep points, paid into the bag.
+// DailyEnlivenAwardData rows, the n-th due at n * GoalAwardStep points, paid into the bag. A goal's act, where its
+// handler answers it, counts it (CountGoal).
 using System.Collections.Generic;
 using Assets.GameLogic.Data;
 using CProto;
@@ -10,6 +11,8 @@ namespace StandInServer
     public static partial class Handlers
     {
         const uint GoalAwardStep = 10, GoalBagFull = 10002, GoalAwardTaken = 10003, GoalAwardNotDue = 1;
+        /// <summary>The goals (DailyEnlivenQuestData ids) whose acts are counted: taking a welfare reward, inlaying a gem.</summary>
+        const uint GoalSignIn = 1, GoalInlay = 24;
 
         static partial void RegisterGoals(Server s)
         {
@@ -31,6 +34,19 @@ namespace StandInServer
             foreach (DailyEnlivenQuestData row in s.World.Table<DailyEnlivenQuestData>("DailyEnlivenQuestData"))
                 if (GoalsDone(s.Role, row) >= row.upperLimit) points += (uint)row.value;
             return points;
+        }
+
+        /// <summary>The role did a goal's act once: it counts up to the goal's upperLimit once the role has its level, and
+        /// the completion (CMD_ENLIVEN_QUEST_COMPLETESC) tells the count and today's points. A goal without its row is not kept.</summary>
+        static void CountGoal(Session s, uint id)
+        {
+            DailyEnlivenQuestData row = s.World.Table<DailyEnlivenQuestData>("DailyEnlivenQuestData").Find(q => q.ID == id);
+            if (row == null || s.Role.Level < row.level || GoalsDone(s.Role, row) >= row.upperLimit) return;
+            s.Role.GoalsDone[id] = GoalsDone(s.Role, row) + 1;
+            s.Send((ushort)CNET_CSCmd.CMD_ENLIVEN_QUEST_COMPLETESC, new CMD_ENLIVEN_QUEST_COMPLETESC
+            {
+                m_uiQuestID = id, m_uiNum = GoalsDone(s.Role, row), m_uiCurToltalEnlivenVal = GoalPoints(s),
+            });
         }
 
         /// <summary>CMD_ENLIVEN_QUEST_QUERYCS: the goals with today's counts, the points and the rewards.</summary>

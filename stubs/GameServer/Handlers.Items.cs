@@ -454,6 +454,7 @@ namespace StandInServer
                     bagChanged.AddRange(s.World.Place(role.Bag, role.BagSize, (int)equip.Sockets[cs.m_bMosaicPos], 1) ?? new List<int>());
                 equip.Sockets[cs.m_bMosaicPos] = gem.BaseId;
                 sc.m_cResult = 1;
+                CountGoal(s, GoalInlay);
                 SendChange(s, World.ContainerWear, cs.m_dwObjectID, worn, new[] { (int)cs.m_bWearConPos });
                 SendChange(s, World.ContainerBag, 0, role.Bag, bagChanged);
             }

@@ -1,5 +1,5 @@
 // Stand-in for the game's servers: daily sign-in and welfare (MsgCode.MSG_BENEFIT_*), the seven-day gift (12310/12311),
-// and past-activity rewards (14606): per-role dates and counters, rewards from the client's own
+// invite codes (12301–12303) and past-activity rewards (14606): per-role dates and counters, rewards from the client's own
 // BenefitData rows, paid into the role's attributes and pushed as the real server does.
 using System;
 using System.Collections.Generic;
@@ -11,7 +11,8 @@ namespace StandInServer
     public static partial class Handlers
     {
         const byte BenefitNotDue = 0, BenefitReady = 1, BenefitTaken = 2;
-        const int SalaryCoin = 1000, WelfareCoin = 500, WelfareTimes = 3;
+        const int SalaryCoin = 1000, WelfareCoin = 500;
+        const byte WelfareNoGold = 1;
 
         static partial void RegisterRewards(Server s)
         {
@@ -21,6 +22,8 @@ namespace StandInServer
             s.MainHandlers[12311] = OnSevenDaysGet;
             s.MainHandlers[(ushort)SERVER_CMD.OFFLINE_BAG_GET] = OnGiftBagGet;
             s.MainHandlers[(ushort)COMMANDS.INVITEUI] = OnInviteCode;
+            s.MainHandlers[(ushort)COMMANDS.GETINVITE] = OnInviteInfo;
+            s.MainHandlers[(ushort)COMMANDS.INVITEGIFT] = OnInviterGift;
             s.MainHandlers[CProto.Protocol.CMD_NEW_REWARD_INFOCS] = (s2, msg, len) => { if (s2.Role != null) SendNewReward(s2); };
             s.MainHandlers[CProto.Protocol.CMD_NEW_REWARD_GETCS] = OnNewRewardGet;
             s.MainHandlers[19003] = OnBulletinText;
@@ -42,7 +45,14 @@ namespace StandInServer
             r.LoginDays = r.BenefitDay == today - 1 ? Math.Min(r.LoginDays + 1, 7) : 1;
             r.BenefitDay = today;
             r.LoginTaken = r.SalaryTaken = false;
-            r.WelfareLeft = WelfareTimes;
+            r.WelfareUsed = 0;
+        }
+
+        /// <summary>Welfare chests left today: the role's VIP level's welfareTimes (VipData) less those opened.</summary>
+        static int WelfareLeft(Session s)
+        {
+            VipData vip = s.World.Table<VipData>("VipData").Find(v => v.ID == s.Role.Attr[(int)CONSTANT.LIFEATT_VIP]);
+            return Math.Max(0, (vip == null ? 0 : vip.welfareTimes) - s.Role.WelfareUsed);
         }
 
         static void OnBenefitInfo(Session s, byte[] msg, int len)
@@ -54,8 +64,8 @@ namespace StandInServer
             {
                 m_bDailyStatus = r.SalaryTaken ? BenefitTaken : BenefitReady,
                 m_bLoginStatus = r.LoginTaken ? BenefitTaken : BenefitReady,
-                m_bTreasureStatus = r.WelfareLeft > 0 ? BenefitReady : BenefitTaken,
-                m_bTreasureCount = (uint)r.WelfareLeft,
+                m_bTreasureStatus = WelfareLeft(s) > 0 ? BenefitReady : BenefitTaken,
+                m_bTreasureCount = (uint)WelfareLeft(s),
                 m_bSevendaysStatus = SevenDayDue(r) ? BenefitReady : BenefitTaken,
             });
         }
@@ -81,7 +91,8 @@ namespace StandInServer
             return s.World.Table<BenefitData>("BenefitData").Find(b => b.ID == s.Role.LoginDays);
         }
 
-        /// <summary>Claims one reward: 0 taken now, 2 already taken today (BenefitModule.RewardType ids).</summary>
+        /// <summary>Claims one reward: 0 taken now, 2 already taken today (BenefitModule.RewardType ids), 1 too few crystals
+        /// for the welfare chest, which costs the gold of its TreasureCostData row (the day's n-th chest: row n).</summary>
         static void OnBenefitGet(Session s, byte[] msg, int len)
         {
             var cs = new CMD_BENEFIT_GETCS();
@@ -117,14 +128,23 @@ namespace StandInServer
                 attrs.Add(World.AttrCopper);
                 sc.m_bResult = 0;
             }
-            else if (cs.m_bType == 3 && r.WelfareLeft > 0)
+            else if (cs.m_bType == 3 && WelfareLeft(s) > 0)
             {
-                r.WelfareLeft--;
-                r.Copper += WelfareCoin;
-                attrs.Add(World.AttrCopper);
-                sc.m_bResult = 0;
+                TreasureCostData cost = s.World.Table<TreasureCostData>("TreasureCostData").Find(c => c.ID == r.WelfareUsed + 1);
+                uint price = cost == null ? 0 : (uint)cost.consumeGold;
+                sc.m_bResult = WelfareNoGold;
+                if (r.Gold >= price)
+                {
+                    r.WelfareUsed++;
+                    r.Gold -= price;
+                    r.Copper += WelfareCoin;
+                    attrs.Add(World.AttrGold);
+                    attrs.Add(World.AttrCopper);
+                    sc.m_bResult = 0;
+                }
             }
-            sc.m_dwTreasureCount = (uint)r.WelfareLeft;
+            sc.m_dwTreasureCount = (uint)WelfareLeft(s);
+            if (sc.m_bResult == 0) CountGoal(s, GoalSignIn);
             if (attrs.Count > 0) PushAttrs(s, attrs.ToArray());
             if (slots.Count > 0) PushBag(s, slots);
             s.Send((ushort)MsgCode.MSG_BENEFIT_GETSC, sc);
@@ -265,6 +285,45 @@ namespace StandInServer
                 }
             }
             s.Send((ushort)COMMANDS.INVITEUI, sc);
+        }
+
+        /// <summary>GETINVITE: the role's own invite code, the friends it brought in, and the inviter's gifts (item, friends
+        /// needed) with a bit for each taken.</summary>
+        static void OnInviteInfo(Session s, byte[] msg, int len)
+        {
+            if (s.Role == null) return;
+            byte[] code = Utf8(World.InviteCodeOf(s.Role));
+            int[] items = Array.ConvertAll(World.InviterGifts, g => g[0]), needed = Array.ConvertAll(World.InviterGifts, g => g[1]);
+            s.Send((ushort)COMMANDS.INVITEINFO, new CMD_BENEFIT_GET_INVITE_CODESC
+            {
+                m_dwRoleId = s.Role.RoleId, m_dwInviteCnt = s.Role.Invitees, m_szCode = code, m_szCode_arraylen = (short)code.Length,
+                m_dwGiftFlag = s.Role.InviterGiftsTaken, m_arrGifts = items, m_arrGifts_arraylen = (short)items.Length,
+                m_arrGiftCnt = needed, m_arrGiftCnt_arraylen = (short)needed.Length,
+            });
+        }
+
+        /// <summary>INVITEGIFT: an inviter's gift into the bag once its friends are in, once (0); -1 no such gift, too few
+        /// friends or taken, 1 no room in the bag.</summary>
+        static void OnInviterGift(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_BENEFIT_INVITER_GIFTCS();
+            cs.Decode(ref msg, 0, len);
+            if (s.Role == null) return;
+            Role r = s.Role;
+            int i = cs.m_dwGiftIndex;
+            var sc = new CMD_BENEFIT_INVITER_GIFTSC { m_dwResult = -1 };
+            if (i >= 0 && i < World.InviterGifts.Length && r.Invitees >= World.InviterGifts[i][1] && (r.InviterGiftsTaken >> i & 1) == 0)
+            {
+                List<int> slots = s.World.Place(r.Bag, r.BagSize, World.InviterGifts[i][0], 1);
+                sc.m_dwResult = 1;
+                if (slots != null)
+                {
+                    r.InviterGiftsTaken |= 1 << i;
+                    PushBag(s, slots);
+                    sc.m_dwResult = 0;
+                }
+            }
+            s.Send((ushort)COMMANDS.INVITEGIFT, sc);
         }
 
         /// <summary>The timed new-player rewards, step by step: items (type 1, id, count); the first is ready at once,
@@ -456,12 +515,19 @@ namespace StandInServer
 
     public partial class World
     {
-        /// <summary>The server's bulletins, oldest first; while there are any, the newest pops up on entering the city.</summary>
-        public readonly List<Bulletin> Bulletins = new List<Bulletin>();
+        /// <summary>The server's bulletins, oldest first; while there are any, the newest pops up on entering the city. A new
+        /// world has two.</summary>
+        public readonly List<Bulletin> Bulletins = new List<Bulletin>
+        {
+            new Bulletin { Title = "The realm is open", Text = "The gates of the realm are open. Welcome, and good fortune on your journey!" },
+            new Bulletin { Title = "Activity board", Text = "The activity board (its button on the main screen) holds a gift for every newcomer." },
+        };
 
         /// <summary>While on, new roles are offered to enter an invite code; the invited role's gift (a stamina tonic).</summary>
-        public bool InviteCampaign;
+        public bool InviteCampaign = true;
         public const int InviteGift = 3004;
+        /// <summary>The inviter's gifts: an item each, due when that many friends came in with the role's code.</summary>
+        public static readonly int[][] InviterGifts = { new[] { 3001, 1 }, new[] { 3004, 3 }, new[] { 3003, 5 }, new[] { 3101, 10 } };
 
         /// <summary>A role's invite code: its id in 12 digits.</summary>
         public static string InviteCodeOf(Role role) { return role.RoleId.ToString("D12"); }
@@ -525,16 +591,20 @@ namespace StandInServer
         public string Phone;
         public bool PhoneBound;
         public bool InviteOffered;
-        public readonly List<Notice> Messages = new List<Notice>();
+        /// <summary>The notices waiting for the role; a new role finds a welcome notice (a right-box notice, its text).</summary>
+        public readonly List<Notice> Messages = new List<Notice> { new Notice { Id = 1, Type = 2, Text = "Welcome, adventurer! Your journey starts here in the main city." } };
         /// <summary>The next new-player reward (its index) and when it is ready.</summary>
         public int NewRewardStep;
         public DateTime NewRewardDue;
         public uint InvitedBy;
         public int Invitees;
+        /// <summary>The inviter's gifts taken, a bit each (World.InviterGifts).</summary>
+        public int InviterGiftsTaken;
         public readonly HashSet<string> GiftCodesUsed = new HashSet<string>();
         /// <summary>Day (days since 2000-01-01) the benefit state was last rolled over, and the login streak.</summary>
         public int BenefitDay = -10, LoginDays;
         public bool LoginTaken, SalaryTaken;
-        public int WelfareLeft;
+        /// <summary>Welfare chests opened today.</summary>
+        public int WelfareUsed;
     }
 }

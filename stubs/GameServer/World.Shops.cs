@@ -49,9 +49,9 @@ namespace StandInServer
         private readonly Dictionary<string, object> _tables = new Dictionary<string, object>();
 
         /// <summary>The features this server opens (CMD_GAME_INITSC → GameSettingModule.OpenFunction, by index): gift codes,
-        /// the first-charge gift and invite codes on; WeChat, the QQ group and the seven-day gift (FeatureSevenDays, which
-        /// pops up on entering the city) off.</summary>
-        public World() { InitData.AddRange(new[] { 1, 0, 1, 1, 0, 0 }); }
+        /// the first-charge gift, invite codes and the seven-day gift (FeatureSevenDays, which pops up on entering the city)
+        /// on; WeChat and the QQ group off.</summary>
+        public World() { InitData.AddRange(new[] { 1, 0, 1, 1, 1, 0 }); }
         public const int FeatureSevenDays = 4;
 
         /// <summary>A table of the client's (Resources/Data/&lt;name&gt;.bytes beside this program) read with its own Decode,

@@ -1,4 +1,4 @@
-// Stand-in for the scenes authored in the Unity editor: the daily-goal and handbook blocks of MainUI and the
+// Stand-in for the scenes authored in the Unity editor: the daily-goal, handbook and invite-code blocks of MainUI and the
 // buttons that open them.
 using UnityEngine;
 
@@ -34,6 +34,18 @@ namespace Player
             var cells = System.Array.CreateInstance(FindType("BibleCell"), 16);
             for (int i = 0; i < 16; i++) cells.SetValue(Child(panel.gameObject, "Cell" + i, "BibleCell").GetComponent(FindType("BibleCell")), i);
             Set(panel, "cells", cells);
+            // the role's own invite code (from the welfare list): the code, the friends brought in, four gift cells whose
+            // buttons take the gift
+            Block(root, "InviteFriendsUI", false, "InviteFriendsUIView", "UIBlock");
+            Component invite = root.transform.Find("InviteFriendsUI").GetComponent(FindType("InviteFriendsUIView"));
+            var giftCells = System.Array.CreateInstance(FindType("InviteGiftCell"), 4);
+            for (int i = 0; i < 4; i++)
+            {
+                giftCells.SetValue(Child(invite.gameObject, "Cell" + i, "InviteGiftCell").GetComponent(FindType("InviteGiftCell")), i);
+                Tap(root, "InviteFriendsUI/Cell" + i + "/DisBtn", "InviteFriendsUI/Cell" + i, "GetGift");
+            }
+            Set(invite, "Cells", giftCells);
+            Child(invite.gameObject, "btn_Close", "UIToggleButton ToggleUIName=InviteFriendsUI");
         }
     }
 }

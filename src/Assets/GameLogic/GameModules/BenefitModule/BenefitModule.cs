@@ -219,6 +219,11 @@ namespace Assets.GameLogic.GameModules.BenefitModule
                                                   "OnGift", 1, Localization.GetString("signin_gift"));// 礼包
             _list.Add(reward);
 
+            // The role's own invite code and the inviter's gifts, while invite codes are on.
+            if (GameSettingModule.GameSettingModule.Instance.OpenFunction[(int)GameSettingModule.FunctionOpenType.InviteCode] != 0)
+                _list.Add(new DailyReward(RewardType.InviteGift, lv, 0, 0, "signin_invite", viplevel, 0, null,
+                                                  "OnInviteGift", 1, Localization.GetString("invitegift_title")));// 邀请礼劵
+
             reward = null;
             // Gang salary starts as a placeholder with amount 0 and state 0 until OnGangSalary
             // replaces it.
