@@ -82,29 +82,29 @@ namespace Tests
             }
         }
 
-        // Job 50: the board's HUD button opens it; it lists the server's activities (18997), the first one's text comes
-        // at once (18998), and tapping another row shows that one's text; one gone from the server shows the game's message.
+        // Job 50: the board's HUD button opens it; it lists the world's activities (18997), the first one's text and award
+        // come at once (18998); the award goes to the bag once (18999) and shows taken when the activity is opened again.
+        // Tapping another row shows that one's text; one gone from the server shows the game's message.
         [Fact]
-        public void ActivityBoardListAndText()
+        public void ActivityBoardListTextAndAward()
         {
             using (var game = new GameSession())
             {
-                game.Server.WithWorld(w =>
-                {
-                    w.Bulletins.Add(new Bulletin { Title = "Double coins", Text = "Coins are doubled this weekend." });
-                    w.Bulletins.Add(new Bulletin { Title = "Harbour fair", Text = "The fair opens at the harbour." });
-                    w.Bulletins.Add(new Bulletin { Title = "Night market", Text = "Stalls open after dark." });
-                    return 0;
-                });
-                EnterCity(game);
+                Role role = EnterCity(game);
                 game.Run("click GUI/MainUI/btn_activityboard");
-                string board = game.WaitFor("GUI/MainUI/ActivityBoardUI/ContentList", "Coins are doubled this weekend.");
-                Assert.Contains("Harbour fair", game.Run("show GUI/MainUI/ActivityBoardUI/ActivityBoardList"));
+                game.WaitFor("GUI/MainUI/ActivityBoardUI/ContentList", "Every new adventurer may take a gift");
+                game.Run("click GUI/MainUI/ActivityBoardUI/ContentList/ContentItem(Clone)#1/Btn");
+                game.WaitFor("UIMsgCenter", "The award is in your bag.");
+                game.Run("click GUI/MainUI/ActivityBoardUI/ContentList/ContentItem(Clone)#1/Btn");   // taken: refused
+                game.WaitFor("UIMsgCenter", "This award cannot be taken.");
+                Assert.Equal(3, game.Server.WithWorld(w => World.CountOf(role, 3001)));
                 game.Run("click GUI/MainUI/ActivityBoardUI/ActivityBoardList/ActivityBoardItem(Clone)#1");
-                game.WaitFor("GUI/MainUI/ActivityBoardUI/ContentList", "The fair opens at the harbour.");
+                game.WaitFor("GUI/MainUI/ActivityBoardUI/ContentList", "Do the daily goals");
+                game.Run("click GUI/MainUI/ActivityBoardUI/ActivityBoardList/ActivityBoardItem(Clone)#0");
+                game.WaitFor("GUI/MainUI/ActivityBoardUI/ContentList/ContentItem(Clone)#1/BtnLabel", "Received");
                 // an activity the server has dropped since the list came: the game's own message
-                game.Server.WithWorld(w => { w.Bulletins.RemoveAt(2); return 0; });
-                game.Run("click GUI/MainUI/ActivityBoardUI/ActivityBoardList/ActivityBoardItem(Clone)#2");
+                game.Server.WithWorld(w => { w.BoardActivities.RemoveAt(1); return 0; });
+                game.Run("click GUI/MainUI/ActivityBoardUI/ActivityBoardList/ActivityBoardItem(Clone)#1");
                 game.WaitFor("UIMsgCenter", "This activity is no longer available.");
             }
         }

@@ -12,7 +12,7 @@ namespace Tests
         const string Main = "GUI/LoginUI/MainLogin", YES = "UIMsgCenter/MessageBox/BtnYes";
 
         /// <summary>Logs in with an account that has a role and enters the main city; the role as the server keeps it.</summary>
-        static Role EnterCity(GameSession game, uint gold = 0, uint copper = 1000, bool inviteCampaign = false, Notice notice = null, bool sevenDays = false, Action<Role> setup = null)
+        static Role EnterCity(GameSession game, uint gold = 0, uint copper = 1000, bool inviteCampaign = false, bool sevenDays = false, Action<Role> setup = null)
         {
             Role role = game.Server.WithWorld(w =>
             {
@@ -23,7 +23,6 @@ namespace Tests
                 Role r = w.CreateRole(a, 2, "Bobby");
                 r.Gold = gold;
                 r.Copper = copper;
-                if (notice != null) r.Messages.Add(notice);
                 if (setup != null) setup(r);
                 return r;
             });
@@ -417,35 +416,35 @@ namespace Tests
         }
 
         // Jobs 31 and 50: entering the city, the seven-day gift pops up; closed, it gives way to the server's newest
-        // bulletin (19003). The bulletin list itself is fetched from the web server's bulletin.php.
+        // bulletin (19003), one of the two a new world has. The bulletin list itself is fetched from the web server's
+        // bulletin.php.
         [Fact]
         public void CityEntryShowsSevenDayGiftThenBulletin()
         {
             using (var game = new GameSession())
             {
-                game.Server.WithWorld(w => { w.Bulletins.Add(new Bulletin { Title = "Double coins", Text = "Coins are doubled this weekend." }); return 0; });
                 EnterCity(game, sevenDays: true);
                 game.WaitFor("GUI/MainUI/SevenDaysGiftUI", "GetGiftButton");
                 game.Run("click GUI/MainUI/SevenDaysGiftUI/Close");
-                game.WaitFor("GUI/MainUI/ActivityBoardTextUI", "Coins are doubled this weekend.");
+                game.WaitFor("GUI/MainUI/ActivityBoardTextUI", "holds a gift for every newcomer");
                 Assert.Contains(game.Server.HttpRequests, p => p.Contains("bulletin.php"));
             }
         }
 
-        // Job 49: a notice waiting for the role (CMD_MESSAGE_SYNSC at enter) shows as the corner button of the right
-        // notice box; opened and read, the server deletes it (CMD_MESSAGE_DEL) and its text is shown.
+        // Job 49: the welcome notice waiting for a new role (CMD_MESSAGE_SYNSC at enter) shows as the corner button of the
+        // right notice box; opened and read, the server deletes it (CMD_MESSAGE_DEL) and its text is shown.
         [Fact]
         public void NoticeReadAndDeleted()
         {
             using (var game = new GameSession())
             {
-                Role role = EnterCity(game, notice: new Notice { Id = 7, Type = 2, Text = "Your reward arrived." });
+                Role role = EnterCity(game);
                 game.WaitFor("GUI/MainUI/DisplayerRightMsgBox", "RightBtn");
                 game.Run("click GUI/MainUI/DisplayerRightMsgBox/RightBtn");
                 game.WaitFor("GUI/MainUI/DisplayerRightMsgBox/Root", "Button");
-                Assert.Contains("Your reward arrived.", game.Run("show GUI/MainUI/DisplayerRightMsgBox/Describe"));
+                Assert.Contains("Welcome, adventurer!", game.Run("show GUI/MainUI/DisplayerRightMsgBox/Describe"));
                 game.Run("click GUI/MainUI/DisplayerRightMsgBox/Root/Button");
-                game.WaitFor("UIMsgCenter", "Your reward arrived.");
+                game.WaitFor("UIMsgCenter", "Welcome, adventurer!");
                 Assert.Empty(game.Server.WithWorld(w => role.Messages.ToList()));
             }
         }

@@ -1,5 +1,5 @@
 // Stand-in for the scenes authored in the Unity editor: the drama stage of MainUI (BlackUI), the guide on the bag
-// button, and the activity board.
+// button, the left notice box and the activity board.
 using UnityEngine;
 
 namespace Player
@@ -23,6 +23,10 @@ namespace Player
             Point(bag.PageController, "DragablePanel", bag.BagPages.GetComponent<UIDraggablePanel>());
             Child(bag.gameObject, "btn_Close", "UIToggleButton ToggleUIName=ItemBagUI");
 
+            // the left notice box (a corner of the main screen): its button reads the notice
+            Block(root, "DisplayerLeftMsgBox", true, "DisplayerLeftMsgBoxView", "UIBlock IsPopUpUI=False");
+            Tap(root, "DisplayerLeftMsgBox/Root/Button", "DisplayerLeftMsgBox", "OnButtonClick");
+
             // the activity board: its HUD button opens the loading block, which opens the board once the game data is
             // there; the board's rows and text blocks are prefabs
             Child(root, "btn_activityboard", "ActivityBoardBtn", "UIToggleButton ToggleUIName=TransitionActivityBoardUI");
@@ -32,6 +36,17 @@ namespace Player
                 Prefab("Prefabs/UI/ActivityBoardItem", "ActivityBoardItem"));
             Point(root.transform.Find("ActivityBoardUI/ContentList").GetComponent(FindType("ContentList")), "ContentItem",
                 Prefab("Prefabs/UI/ContentItem", "ContentItem"));
+            // an award block's four reward cells and its take button
+            var content = (GameObject)Resources.Load("Prefabs/UI/ContentItem");
+            Component contentItem = content.GetComponent(FindType("ContentItem"));
+            if (content.transform.Find("CellsObjt").childCount == 0)
+            {
+                var contentCells = System.Array.CreateInstance(FindType("ContentCell"), 4);
+                for (int i = 0; i < 4; i++)
+                    contentCells.SetValue(Child(content.transform.Find("CellsObjt").gameObject, "Cell" + i, "ContentCell").GetComponent(FindType("ContentCell")), i);
+                Set(contentItem, "Cells", contentCells);
+                Tap(content, "Btn", "", "GetReward");
+            }
         }
     }
 }
