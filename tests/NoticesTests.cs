@@ -108,5 +108,22 @@ namespace Tests
                 game.WaitFor("UIMsgCenter", "This activity is no longer available.");
             }
         }
+
+        // Job 49: a level-up that opens a hero (RoleBaseParam recruitLevel) puts the new-hero notice in the left notice
+        // box; its button reads it and opens the barrack.
+        [Fact]
+        public void LevelUpNoticeInLeftBox()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game);
+                game.WaitFor("GUI/MainUI/MasterInfo", "Lv. 1");
+                Session session = game.Server.Sessions.First(x => x.Role == role && x.Channel == Channel.Main);
+                game.Server.WithWorld(w => { role.Level = 2; Handlers.PushAttrs(session, World.AttrLevel); return 0; });
+                game.WaitFor("GUI/MainUI/DisplayerLeftMsgBox", "A new hero can join you at the barrack.");
+                game.Run("click GUI/MainUI/DisplayerLeftMsgBox/Root/Button");
+                game.WaitFor("GUI/MainUI/BarrackUI", "Brom");
+            }
+        }
     }
 }
