@@ -76,7 +76,8 @@ namespace StandInServer
                 fin.m_dwAwardMoney = (uint)(20 * groupLevel);
                 fin.m_dwAwardExp = (uint)(10 * groupLevel);
                 role.Copper += fin.m_dwAwardMoney;
-                SendAttributes(s, World.AttrCopper);
+                role.AddExp(fin.m_dwAwardExp);
+                SendAttributes(s, World.AttrCopper, World.AttrExp, World.AttrLevel);
             }
             s.Send(FightResult, fin);
         }

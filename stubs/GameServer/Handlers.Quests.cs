@@ -206,14 +206,14 @@ namespace StandInServer
                 QuestAward award = AwardOf(row, stars);
                 role.Quests.Remove(cs.m_dwQuestID);
                 role.SubmittedQuests.Add(cs.m_dwQuestID);
-                role.Attr[(int)CONSTANT.LIFEATT_EXP] += award.m_experience;
+                role.AddExp(award.m_experience);
                 role.Copper += award.m_money;
             }
             sc.m_errorMessage_arraylen = (short)sc.m_errorMessage.Length;
             s.Send(14505, sc);
             if (why == null)
             {
-                SendAttributes(s, (int)CONSTANT.LIFEATT_EXP, (int)CONSTANT.LIFEATT_COPPER);
+                SendAttributes(s, (int)CONSTANT.LIFEATT_EXP, (int)CONSTANT.LIFEATT_COPPER, World.AttrLevel);
                 SendQuestMarks(s);
             }
         }
@@ -381,9 +381,9 @@ namespace StandInServer
                     if (cs.m_bAction == (byte)BATTLESTAGETYPE.FINISH && role.SweepMap != 0)
                     {
                         role.Copper += (uint)sc.m_dwGainMoney;
-                        role.Attr[(int)CONSTANT.LIFEATT_EXP] += (uint)sc.m_dwGainExp;
+                        role.AddExp((uint)sc.m_dwGainExp);
                         role.SweepMap = role.SweepRounds = 0;
-                        SendAttributes(s, World.AttrCopper, (int)CONSTANT.LIFEATT_EXP);
+                        SendAttributes(s, World.AttrCopper, (int)CONSTANT.LIFEATT_EXP, World.AttrLevel);
                     }
                     break;
                 case BATTLESTAGETYPE.QUERY_MONSTER:
@@ -484,13 +484,13 @@ namespace StandInServer
                 sc.m_nGold = open.Sum(r => World.Field(r, kind + "RewardCoin"));
                 sc.m_nExp = open.Sum(r => World.Field(r, kind + "RewardExp"));
                 role.Copper += (uint)sc.m_nGold;
-                role.Attr[(int)CONSTANT.LIFEATT_EXP] += (uint)sc.m_nExp;
+                role.AddExp((uint)sc.m_nExp);
                 foreach (var r in open) role.DelayedRewardsTaken.Add((uint)World.Field(r, "activityID"));
             }
             sc.m_activityRewardRecoveryInfo = MissedActivities(role);
             sc.m_activityRewardRecoveryInfo_arraylen = (short)sc.m_activityRewardRecoveryInfo.Length;
             s.Send(14607, sc);
-            SendAttributes(s, World.AttrCopper, World.AttrGold, (int)CONSTANT.LIFEATT_EXP);
+            SendAttributes(s, World.AttrCopper, World.AttrGold, (int)CONSTANT.LIFEATT_EXP, World.AttrLevel);
         }
 
         /// <summary>12902 naming an activity → 14601: 5 when the role's level is outside the activity's, 1 when it is

@@ -53,6 +53,7 @@ namespace StandInServer
             RegisterNotices(s);
             RegisterDungeon(s);
             RegisterTerritory(s);
+            RegisterGm(s);
         }
 
         /// <summary>Text as the client's byte arrays hold it (UTF-8), and back.</summary>
@@ -71,5 +72,6 @@ namespace StandInServer
         static partial void RegisterNotices(Server s);
         static partial void RegisterDungeon(Server s);
         static partial void RegisterTerritory(Server s);
+        static partial void RegisterGm(Server s);
     }
 }

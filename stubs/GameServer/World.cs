@@ -29,12 +29,27 @@ namespace StandInServer
         public uint Level { get { return Attr[World.AttrLevel]; } set { Attr[World.AttrLevel] = value; } }
         public uint Gold { get { return Attr[World.AttrGold]; } set { Attr[World.AttrGold] = value; } }
         public uint Copper { get { return Attr[World.AttrCopper]; } set { Attr[World.AttrCopper] = value; } }
+
+        /// <summary>Adds experience; whenever it reaches the level's upgradeExp (RoleLvlExp, the rows the HUD's experience
+        /// bar reads) the role rises a level and keeps the rest. True when it rose.</summary>
+        public bool AddExp(uint exp)
+        {
+            uint level = Level;
+            Attr[World.AttrExp] += exp;
+            System.Text.Json.JsonElement row;
+            while (World.TableRows("RoleLvlExp").TryGetValue((int)Level, out row) && Attr[World.AttrExp] >= World.Field(row, "upgradeExp"))
+            {
+                Attr[World.AttrExp] -= (uint)World.Field(row, "upgradeExp");
+                Level++;
+            }
+            return Level != level;
+        }
     }
 
     public partial class World
     {
         // Attribute slots of RoleBase.m_awRoleAttr (CProto.CONSTANT.LIFEATT_*).
-        public const int AttrCount = 60, AttrLevel = 1, AttrHp = 2, AttrHpMax = 3, AttrSp = 4, AttrGold = 31,
+        public const int AttrCount = 60, AttrExp = 0, AttrLevel = 1, AttrHp = 2, AttrHpMax = 3, AttrSp = 4, AttrGold = 31,
             AttrCopper = 32, AttrSpMax = 39, AttrIsTempRole = 49, AttrGangId = 50;
 
         public readonly Dictionary<string, Account> Accounts = new Dictionary<string, Account>();

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Collections.Generic;
 
 using Assets.Core;
@@ -254,7 +255,16 @@ namespace Assets.GameLogic.GameModules.ChatModule
 		/// <param name="msg">Message.</param>
 		public void SendMessage(ChatMessage msg)
 		{
-			SendChatMessage(msg);
+			// "/help" lists the GM commands (chat_help0); "/GM opentest", "showfps" and "closefps" are the client's tests below.
+			if(msg.content.Equals(GMHELP)) msg.content=GMSIGN+GMHELP;
+			_msgType=MsgType.Normal;
+			GMMessage gmMsg=Regex.IsMatch(msg.content,"^/GM (opentest|showfps|closefps)$")?null:CheckGMMsg(msg);
+			if(_msgType==MsgType.GMClient)
+				NativeGMOps.ExecuteGM(gmMsg.message,gmMsg.number1,gmMsg.number2);
+			else if(_msgType==MsgType.GMServer)
+				SendGMMessage(gmMsg);
+			else if(_msgType==MsgType.Normal)
+				SendChatMessage(msg);
 		}
 		
 		/// <summary>

@@ -71,6 +71,7 @@ namespace Assets.GameLogic.GameModules.GameOnlineModule
             MainConnection.RegisterMsg(GameOnlineCmd.PING, OnPing);
             MainConnection.RegisterMsg(GameOnlineCmd.ERROR, OnError);
             MainConnection.RegisterDisconnect(OnConnectionLost);
+            ChatConnection.RegisterMsg(GameOnlineCmd.CHATPING, OnChatPing);
             Debug.Log("Game online manager created.");
         }
 
@@ -102,6 +103,10 @@ namespace Assets.GameLogic.GameModules.GameOnlineModule
                 MainConnection.UnregisterMsg(GameOnlineCmd.PING, OnPing);
                 MainConnection.UnregisterMsg(GameOnlineCmd.ERROR, OnError);
                 MainConnection.UnregisterDisconnect(OnConnectionLost);
+            }
+            if (ChatConnection)
+            {
+                ChatConnection.UnregisterMsg(GameOnlineCmd.CHATPING, OnChatPing);
             }
             CloseConnections();
             Debug.Log("Game online manager destroyed.");
@@ -306,6 +311,11 @@ namespace Assets.GameLogic.GameModules.GameOnlineModule
             {
                 RefreshPingResultEvent(sc.m_nSeq);
             }
+        }
+
+        /// <summary>The chat port's answer to the heartbeat: its connection is alive, nothing more to do.</summary>
+        private void OnChatPing(ref byte[] data, int msgLen)
+        {
         }
 
         private void HeartBeat()
