@@ -89,6 +89,28 @@ namespace Tests
             }
         }
 
+        // Job 16, drag and sort: a bag cell dragged onto an empty one moves there; the worn sword dragged onto a bag cell
+        // is taken off into it; the sort button closes the gaps again.
+        [Fact]
+        public void BagCellsDragAndSort()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterWithRole(game);
+                WearSword(game);
+                game.Run("click " + UI + "ButtonController/BagFunction");
+                game.WaitFor(Cell + "1", "[item0002]");
+                game.Run("drag " + Cell + "1 " + Cell + "10");
+                game.WaitFor(Cell + "10", "[item0002]");
+                game.Run("drag " + UI + "CharactorInfo/PageController/DragablePanel/PageContainer/MainInfoPanel/EquipTable/WearEquipCell(Clone)#0 " + Cell + "12");
+                game.WaitFor(Cell + "12", "[item0001]");
+                game.Run("click " + UI + "ItemBagUI/SortoutBtn");
+                game.WaitFor(Cell + "0", "[item0001]");
+                game.WaitFor(Cell + "1", "[item0002]");
+                Assert.Null(game.Server.WithWorld(w => role.WornBy(role.RoleId)[0]));
+            }
+        }
+
         // Job 16, extend: a locked slot bought with crystals, after the game's question, opens.
         [Fact]
         public void LockedSlotIsBought()
@@ -155,7 +177,7 @@ namespace Tests
             }
         }
 
-        // Job 18: the forge raises the bag's sword a level for copper.
+        // Job 18: the forge raises the bag's sword a level for copper, and a second forge in the same visit one more.
         [Fact]
         public void ForgeRaisesLevel()
         {
@@ -166,7 +188,10 @@ namespace Tests
                 game.WaitFor(UI + "EquipForge/ForgePanel", "Iron Sword    [D7CA00]Lv. 0");
                 game.Run("click " + UI + "EquipForge/ForgePanel/ForgeBtn");
                 game.WaitFor(UI + "EquipForge/ForgePanel", "Iron Sword    [D7CA00]Lv. 1");
-                Assert.Equal(1000u - 50, game.Server.WithWorld(w => role.Copper));
+                game.Run("click " + UI + "EquipForge/ForgePanel/ForgeBtn");
+                game.WaitFor(UI + "EquipForge/ForgePanel", "Iron Sword    [D7CA00]Lv. 2");
+                game.WaitFor(UI + "MasterInfo/Coin", "850");
+                Assert.Equal(1000u - 50 - 100, game.Server.WithWorld(w => role.Copper));
             }
         }
 
@@ -383,12 +408,13 @@ namespace Tests
         }
 
         // Job 22, tattoo to soul force: a tattoo dragged from the tattoo bag onto the soul slot turns into its soul force.
+        // Extend: the tattoo bag's second locked slot is bought with the crystals the game quotes for both.
         [Fact]
         public void TattooDraggedOntoSoulBecomesSoulForce()
         {
             using (var game = new GameSession())
             {
-                Role role = EnterWithRole(game);
+                Role role = EnterWithRole(game, (w, r) => r.Gold = 7);
                 game.Run("click " + UI + "ButtonController/TattooFunction");
                 game.WaitFor(UI + "SoulCatch/catcherView", "\"100\"");
                 game.Run("click " + UI + "SoulCatch/ToTattoo");
@@ -398,6 +424,13 @@ namespace Tests
                 game.WaitFor(UI + "TattooBag/MoneyInfo/SoulForce", "\"100\"");
                 Assert.DoesNotContain("[item0008]", game.Run("show " + cell));
                 Assert.Equal(100, game.Server.WithWorld(w => (int)role.Attr[(int)CONSTANT.LIFEATT_SOULFORCE]));
+                const string locked = UI + "TattooBag/BagPages/TattooBagPage(Clone)#0/Table/TattooBagCell(Clone)#6";
+                game.Run("click " + locked);
+                game.WaitFor("UIMsgCenter/MessageBox", "Unlock 2 slots for 6 crystals?");
+                game.Run("click " + YES);
+                game.WaitFor(UI + "MasterInfo/Money", "\"1\"");
+                Assert.DoesNotContain("[icon_lock]", game.Run("show " + locked));
+                Assert.Equal(7, game.Server.WithWorld(w => (int)role.TattooBagSize));
             }
         }
 

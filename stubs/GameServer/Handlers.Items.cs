@@ -139,36 +139,34 @@ namespace StandInServer
             SendBag(s);
         }
 
-        /// <summary>14005: the bag grows to m_bPackNum slots (at most 60) for 2 gold per slot past the first 20,
-        /// doubling with the slot's place, as the bag view counts it; too little gold leaves it as it is.</summary>
+        /// <summary>14005: the bag grows to m_bPackNum slots (at most 60) for what the bag view quotes.</summary>
         static void OnBagExtend(Session s, byte[] msg, int len)
         {
             var cs = Read<CMD_ROLE_BAGEXTENDCS>(msg, len);
-            Role role = s.Role;
-            int to = Math.Min((int)cs.m_bPackNum, World.MaxBag), cost = 0;
-            for (int i = role.BagSize; i < to; i++) cost += (i - 20 + 1) * 2;
-            if (to > role.BagSize && role.Gold >= cost)
-            {
-                role.Gold -= (uint)cost;
-                role.BagSize = (byte)to;
-                SendAttributes(s, World.AttrGold);
-            }
-            s.Send(BagExtend, new CMD_ROLE_BAGEXTENDSC { m_bPackNum = role.BagSize });
+            s.Role.BagSize = Extend(s, s.Role.BagSize, cs.m_bPackNum, World.MaxBag, 20);
+            s.Send(BagExtend, new CMD_ROLE_BAGEXTENDSC { m_bPackNum = s.Role.BagSize });
         }
 
-        /// <summary>14006: the tattoo bag grows to m_bPackNum slots (at most 20), one gold per new slot.</summary>
+        /// <summary>14006: the tattoo bag grows to m_bPackNum slots (at most 20) for what the tattoo bag view quotes.</summary>
         static void OnTattooBagExtend(Session s, byte[] msg, int len)
         {
             var cs = Read<CMD_ROLE_TATTOOBAGEXTENDCS>(msg, len);
-            Role role = s.Role;
-            int to = Math.Min((int)cs.m_bPackNum, World.MaxTattooBag);
-            if (to > role.TattooBagSize && role.Gold >= to - role.TattooBagSize)
-            {
-                role.Gold -= (uint)(to - role.TattooBagSize);
-                role.TattooBagSize = (byte)to;
-                SendAttributes(s, World.AttrGold);
-            }
-            s.Send(TattooBagExtend, new CMD_ROLE_TATTOOBAGEXTENDSC { m_bPackNum = role.TattooBagSize });
+            s.Role.TattooBagSize = Extend(s, s.Role.TattooBagSize, cs.m_bPackNum, World.MaxTattooBag, 5);
+            s.Send(TattooBagExtend, new CMD_ROLE_TATTOOBAGEXTENDSC { m_bPackNum = s.Role.TattooBagSize });
+        }
+
+        /// <summary>The size a bag of size slots (first ones free up to initial) has after asking for to slots (at most
+        /// max): 2 gold for each new slot's place past initial (the first 2, the next 4 …), as the bag views count it; too
+        /// little gold leaves it as it is.</summary>
+        static byte Extend(Session s, byte size, int to, int max, int initial)
+        {
+            to = Math.Min(to, max);
+            int cost = 0;
+            for (int i = size; i < to; i++) cost += (i - initial + 1) * 2;
+            if (to <= size || s.Role.Gold < cost) return size;
+            s.Role.Gold -= (uint)cost;
+            SendAttributes(s, World.AttrGold);
+            return (byte)to;
         }
 
         /// <summary>
@@ -355,11 +353,7 @@ namespace StandInServer
                 sc.m_bResult = 0;
             }
             s.Send(EquipForge, sc);
-            if (sc.m_bResult == 0)
-            {
-                SendAttributes(s, World.AttrCopper);
-                SendChange(s, cs.m_bConType, cs.m_dwObjectID, slots, new[] { (int)cs.m_bConPos });
-            }
+            if (sc.m_bResult == 0) SendAttributes(s, World.AttrCopper);     // the client raises the level of its own object
         }
 
         /// <summary>

@@ -51,8 +51,15 @@ namespace Player
             var bagPages = bagBlock.transform.Find("BagPages").GetComponent(FindType("CellPages"));
             Object.DestroyImmediate(bagPages.transform.Find("PageObject").gameObject);
             var bagPage = (GameObject)Resources.Load("Prefabs/UI/ItemBagPage");
-            CellTemplate(bagPage.transform.Find("Table"), "ItemBagCell", "ItemBagCell", 4, 5);
+            var bagTable = CellTemplate(bagPage.transform.Find("Table"), "ItemBagCell", "ItemBagCell", 4, 5);
             Set(bagPages, "PageObject", bagPage);
+            // Its cells lie 100 apart, its pages 400; a cell takes a cell dragged onto it (another bag cell: a move; a
+            // worn cell: taking it off); the sort button.
+            Set(bagTable, "CellSizeX", 100);
+            Set(bagTable, "CellSizeY", 100);
+            Set(bagPages, "PageWidth", 400);
+            AddComponents((GameObject)Resources.Load("Prefabs/UI/ItemBagCell"), new[] { "UnityEngine.BoxCollider", "ItemBagDropSlot" });
+            Tap(root, "ItemBagUI/SortoutBtn", "ItemBagUI", "OnSortoutClick");
 
             // The character view's panel: its equipment table holds the six wear cells.
             var equipTable = CellTemplate(root.transform.Find("CharactorInfo/MainInfoPanel/EquipTable"), "WearEquipCell", "WearEquipCell", 2, 3);
