@@ -227,7 +227,8 @@ namespace Tests
             }
         }
 
-        // Job 20: the inlay screen (forge's inlay button) opens a socket of the worn sword and sets the ruby in it.
+        // Job 20: the inlay screen (forge's inlay button) opens two sockets of the worn sword and sets a ruby in each; with
+        // the first locked, a refine for crystals gives the second a new value and keeps the first's.
         [Fact]
         public void RubyIsSetInOpenedSocket()
         {
@@ -238,20 +239,31 @@ namespace Tests
                 game.Run("click " + UI + "ButtonController/ForgeFunction");
                 game.WaitFor(UI + "EquipForge", "InlayButton");
                 game.Run("click " + UI + "EquipForge/InlayButton");
-                const string socket = UI + "InlayUI/InlayPanel/InlayItemsTran/Socket1";
-                game.WaitFor(socket, "[lock]");
-                game.Run("click " + socket);
-                game.WaitFor("UIMsgCenter/MessageBox", "Open a new gem socket for 20 crystals?");
+                const string socket = UI + "InlayUI/InlayPanel/InlayItemsTran/Socket";
+                for (int i = 1; i <= 2; i++)
+                {
+                    game.WaitFor(socket + i, "[lock]");
+                    game.Run("click " + socket + i);
+                    game.WaitFor("UIMsgCenter/MessageBox", "Open a new gem socket for " + 20 * i + " crystals?");
+                    game.Run("click " + YES);
+                    game.Run("wait 0.5");
+                    game.Run("click " + socket + i);
+                    game.WaitFor(UI + "InlayUI/ShowDiamondsBox/Items/Gem1", "[item0004]");
+                    game.Run("click " + UI + "InlayUI/ShowDiamondsBox/Items/Gem1");
+                    game.WaitFor("UIMsgCenter/MessageBox", "Set this gem?");
+                    game.Run("click " + YES);
+                    game.WaitFor(socket + i, "[diam_green]");
+                }
+                Assert.Equal(4u, game.Server.WithWorld(w => role.WornBy(role.RoleId)[0].Sockets[0].Gem));
+                game.Run("click " + socket + "1/CheckBox");
+                game.Run("click " + UI + "InlayUI/InlayPanel/CastBtnSprite");
+                game.WaitFor("UIMsgCenter/MessageBox", "Refining costs 20. Refine?");
                 game.Run("click " + YES);
-                game.WaitFor(UI + "InlayUI/InlayPanel/InlayItemsTran/Socket2", "[lock]");
-                game.Run("wait 0.5");
-                game.Run("click " + socket);
-                game.WaitFor(UI + "InlayUI/ShowDiamondsBox/Items/Gem1", "[item0004]");
-                game.Run("click " + UI + "InlayUI/ShowDiamondsBox/Items/Gem1");
-                game.WaitFor("UIMsgCenter/MessageBox", "Set this gem?");
-                game.Run("click " + YES);
-                game.WaitFor(socket, "[diam_green]");
-                Assert.Equal(4u, game.Server.WithWorld(w => role.WornBy(role.RoleId)[0].Sockets[0]));
+                game.WaitFor(UI + "MasterInfo/Money", "\"20\"");
+                int[] attack = game.Server.WithWorld(w => role.WornBy(role.RoleId)[0].Sockets.ConvertAll(g => g.Attack + 100 * g.Lock).ToArray());
+                game.WaitFor(socket + "2", "Physical attack +" + attack[1]);
+                Assert.Contains("Physical attack +5", game.Run("show " + socket + "1"));
+                Assert.Equal(105, attack[0]);     // locked, as it was
             }
         }
 

@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: items and equipment — the bag and the tattoo bag (14001/14002 pushed at enter,
 // sort, extend 14005/14006, move/wear 14007, use 14008, destroy 14009, container changes 14000), forge 14011,
-// crafting 14012, gem sockets (COMMANDS.MOSAIC_AVAIL/PLACE), tattoo upgrade 14013, the soul works 14301→14307 (catch
+// crafting 14012, gem sockets (COMMANDS.MOSAIC_AVAIL/PLACE/LOCK) and refining (EQUIPREFINE), tattoo upgrade 14013, the soul works 14301→14307 (catch
 // 14302, convert 14304, a soul dropped into the tattoo bag 14305), the wing (19050–19052), gem upgrade (14025), and the gem fragments: counts and combining (15205/15206), the raid list and raids (15201–15204).
 using System;
 using System.Collections.Generic;
@@ -28,6 +28,8 @@ namespace StandInServer
             s.MainHandlers[EquipAssemble] = OnEquipAssemble;
             s.MainHandlers[(ushort)COMMANDS.MOSAIC_AVAILCS] = OnMosaicAvail;
             s.MainHandlers[(ushort)COMMANDS.MOSAIC_PLACECS] = OnMosaicPlace;
+            s.MainHandlers[(ushort)COMMANDS.MOSAICLOCKCS] = OnMosaicLock;
+            s.MainHandlers[(ushort)COMMANDS.EQUIPREFINECS] = OnEquipRefine;
             s.MainHandlers[TattooUpgrade] = OnTattooUpgrade;
             s.MainHandlers[TattooSoulInfo] = OnTattooSoulInfo;
             s.MainHandlers[TattooCatch] = OnTattooCatch;
@@ -71,7 +73,7 @@ namespace StandInServer
             if (it.ObjectType == 6) p.m_stItem = new Item { m_wBaseID = it.BaseId, m_bCount = it.Count };
             else if (it.ObjectType == 7)
             {
-                p.m_stEquip = new Equip { m_wBaseID = it.BaseId, m_bCurForgeLv = it.Level, m_stMosaicItems = it.Sockets.ConvertAll(g => new MosaicItemObj { m_dwObjID = g }).ToArray() };
+                p.m_stEquip = new Equip { m_wBaseID = it.BaseId, m_bCurForgeLv = it.Level, m_stMosaicItems = it.Sockets.ConvertAll(g => new MosaicItemObj { m_dwObjID = g.Gem, m_wAttrAddValue = g.Attack, m_cLock = g.Lock }).ToArray() };
                 p.m_stEquip.m_stMosaicItems_arraylen = (short)it.Sockets.Count;
             }
             else p.m_stTattoo = new Tattoo { m_wBaseID = it.BaseId, m_bLevel = it.Level, m_dwSoulforce = it.SoulForce, m_dwCapacity = it.Capacity, m_dwUpgradeNeeded = it.UpgradeNeeded };
@@ -113,6 +115,14 @@ namespace StandInServer
         static bool OwnWearer(Role role, uint roleId)
         {
             return roleId == role.RoleId || role.Buddies.Exists(b => b.RoleId == roleId);
+        }
+
+        /// <summary>The equipment at pos of the bag (container 1) or of a wearer's slots (2); null when there is none.</summary>
+        static PackItem EquipAt(Role role, byte container, uint wearer, int pos)
+        {
+            PackItem[] slots = container == World.ContainerBag || container == World.ContainerWear ? Slots(role, container, wearer) : null;
+            PackItem it = slots != null && pos < Size(role, container, slots) ? slots[pos] : null;
+            return it != null && it.ObjectType == 7 ? it : null;
         }
 
         // ---- bag ----
@@ -338,9 +348,8 @@ namespace StandInServer
         {
             var cs = Read<CMD_EQUIP_FORGECS>(msg, len);
             Role role = s.Role;
-            PackItem[] slots = cs.m_bConType == World.ContainerBag ? role.Bag : cs.m_bConType == World.ContainerWear && OwnWearer(role, cs.m_dwObjectID) ? role.WornBy(cs.m_dwObjectID) : null;
-            PackItem it = slots != null && cs.m_bConPos < slots.Length ? slots[cs.m_bConPos] : null;
-            if (it == null || it.ObjectType != 7) return;
+            PackItem it = EquipAt(role, cs.m_bConType, cs.m_dwObjectID, cs.m_bConPos);
+            if (it == null) return;
             JsonElement equip, forge;
             World.TableRows("EquipData").TryGetValue(it.BaseId, out equip);
             World.TableRows("EquipForgeData").TryGetValue(it.Level, out forge);
@@ -416,14 +425,13 @@ namespace StandInServer
         {
             var cs = Read<CMD_MOSAIC_AVAILCS>(msg, len);
             Role role = s.Role;
-            PackItem[] slots = cs.m_bConType == World.ContainerBag ? role.Bag : cs.m_bConType == World.ContainerWear && OwnWearer(role, cs.m_dwObjectID) ? role.WornBy(cs.m_dwObjectID) : null;
-            PackItem it = slots != null && cs.m_bConPos < slots.Length ? slots[cs.m_bConPos] : null;
+            PackItem it = EquipAt(role, cs.m_bConType, cs.m_dwObjectID, cs.m_bConPos);
             var sc = new CMD_MOSAIC_AVAILSC { m_dwObjectID = cs.m_dwObjectID, m_bConType = cs.m_bConType, m_bConPos = cs.m_bConPos };
             uint cost = (uint)(it != null ? it.Sockets.Count + 1 : 0) * 20;     // InlayPanel.UnlockMosaic's price
-            if (it != null && it.ObjectType == 7 && it.Sockets.Count < MaxSockets && role.Gold >= cost)
+            if (it != null && it.Sockets.Count < MaxSockets && role.Gold >= cost)
             {
                 role.Gold -= cost;
-                it.Sockets.Add(0);
+                it.Sockets.Add(new Socket());
                 sc.m_cResult = 1;
                 sc.m_availCount = (byte)it.Sockets.Count;
                 SendAttributes(s, World.AttrGold);
@@ -431,8 +439,60 @@ namespace StandInServer
             s.Send((ushort)COMMANDS.MOSAIC_AVAILSC, sc);
         }
 
+        /// <summary>COMMANDS.MOSAICLOCKCS: the equipment's sockets take the player's locks (m_lock, one a socket); no answer.</summary>
+        static void OnMosaicLock(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_MOSAIC_LOCKCS>(msg, len);
+            PackItem it = EquipAt(s.Role, cs.m_bConType, cs.m_dwObjectID, cs.m_bConPos);
+            for (int i = 0; it != null && i < it.Sockets.Count && i < cs.m_lock_arraylen; i++) it.Sockets[i].Lock = cs.m_lock[i];
+        }
+
+        /// <summary>COMMANDS.EQUIPREFINECS: the gems of the equipment's unlocked sockets get a new physical attack between
+        /// their RefineData row's physicAttackMin and physicAttackMax, for what the inlay panel quotes (10, and 10 more a
+        /// locked socket) in crystals, or in refine stones (m_bUseRefineStone 1); then the equipment's change. Result 0 done,
+        /// 2 too little to pay, 1 no gem to refine.</summary>
+        static void OnEquipRefine(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_EQUIP_REFINECS>(msg, len);
+            Role role = s.Role;
+            PackItem it = EquipAt(role, cs.m_bConType, cs.m_dwObjectID, cs.m_bConPos);
+            var sc = new CMD_EQUIP_REFINESC { m_bResult = 1, m_dwObjectID = cs.m_dwObjectID, m_bConType = cs.m_bConType, m_bConPos = cs.m_bConPos };
+            List<Socket> refined = it != null ? it.Sockets.FindAll(g => g.Gem != 0 && g.Lock == 0) : new List<Socket>();
+            int cost = it != null ? 10 + 10 * it.Sockets.FindAll(g => g.Lock != 0).Count : 0;
+            bool paid = false;
+            if (refined.Count > 0 && cs.m_bUseRefineStone == 1 && World.CountOf(role, RefineStone) >= cost)
+            {
+                SendChange(s, World.ContainerBag, 0, role.Bag, World.Take(role, RefineStone, cost));
+                paid = true;
+            }
+            else if (refined.Count > 0 && cs.m_bUseRefineStone != 1 && role.Gold >= cost)
+            {
+                role.Gold -= (uint)cost;
+                SendAttributes(s, World.AttrGold);
+                paid = true;
+            }
+            sc.m_bResult = (byte)(paid ? 0 : refined.Count > 0 ? 2 : 1);
+            if (paid)
+            {
+                foreach (Socket g in refined) g.Attack = s.World.RandomInt(RefineField(g.Gem, "physicAttackMin"), RefineField(g.Gem, "physicAttackMax") + 1);
+                SendChange(s, cs.m_bConType, cs.m_bConType == World.ContainerWear ? cs.m_dwObjectID : 0, Slots(role, cs.m_bConType, cs.m_dwObjectID), new[] { (int)cs.m_bConPos });
+            }
+            s.Send((ushort)COMMANDS.EQUIPREFINESC, sc);
+        }
+
+        const int RefineStone = 2001;   // InlayPanel's refine stone
+
+        /// <summary>A field of the gem's RefineData row (the row of its ItemID); 0 when it has none.</summary>
+        static int RefineField(uint gem, string field)
+        {
+            foreach (JsonElement row in World.TableRows("RefineData").Values)
+                if (World.Field(row, "ItemID") == gem) return World.Field(row, field);
+            return 0;
+        }
+
         /// <summary>COMMANDS.MOSAIC_PLACECS: the gem (ItemData type 4) of the bag slot goes into an open socket of the
-        /// wearer's equipment; a gem already there goes back to the bag. Result 1 done, 0 refused.</summary>
+        /// wearer's equipment with its RefineData row's physicAttackMin; a gem already there goes back to the bag. Result 1
+        /// done, 0 refused.</summary>
         static void OnMosaicPlace(Session s, byte[] msg, int len)
         {
             var cs = Read<CMD_MOSAIC_PLACECS>(msg, len);
@@ -444,9 +504,11 @@ namespace StandInServer
             if (equip != null && gem != null && World.ItemType(gem.BaseId) == 4 && cs.m_bMosaicPos < equip.Sockets.Count)
             {
                 var bagChanged = World.Take(role, gem.BaseId, 1);
-                if (equip.Sockets[cs.m_bMosaicPos] != 0)
-                    bagChanged.AddRange(s.World.Place(role.Bag, role.BagSize, (int)equip.Sockets[cs.m_bMosaicPos], 1) ?? new List<int>());
-                equip.Sockets[cs.m_bMosaicPos] = gem.BaseId;
+                Socket socket = equip.Sockets[cs.m_bMosaicPos];
+                if (socket.Gem != 0)
+                    bagChanged.AddRange(s.World.Place(role.Bag, role.BagSize, (int)socket.Gem, 1) ?? new List<int>());
+                socket.Gem = gem.BaseId;
+                socket.Attack = RefineField(socket.Gem, "physicAttackMin");
                 sc.m_cResult = 1;
                 SendChange(s, World.ContainerWear, cs.m_dwObjectID, worn, new[] { (int)cs.m_bWearConPos });
                 SendChange(s, World.ContainerBag, 0, role.Bag, bagChanged);

@@ -14,8 +14,17 @@ namespace StandInServer
         public byte Count = 1;
         public byte Level;          // forge level of an equipment, level of a tattoo
         public uint SoulForce, Capacity, UpgradeNeeded;
-        /// <summary>The equipment's unlocked gem sockets: the gem's item id in each, 0 when empty.</summary>
-        public readonly List<uint> Sockets = new List<uint>();
+        /// <summary>The equipment's unlocked gem sockets.</summary>
+        public readonly List<Socket> Sockets = new List<Socket>();
+    }
+
+    /// <summary>An unlocked gem socket: the gem's item id (0 when empty), the physical attack it adds (the client's socket
+    /// attribute 0) and whether the player locked it against refining.</summary>
+    public class Socket
+    {
+        public uint Gem;
+        public int Attack;
+        public byte Lock;
     }
 
     public partial class Role

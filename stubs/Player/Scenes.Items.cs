@@ -97,8 +97,8 @@ namespace Player
             Tap(root, "EquipForge/AssembleButton", "EquipForge", "OpenAssembleUI");
 
             // Inlay: the role list's cells and the equipment row template (prefabs); the panel's four gem sockets (their
-            // events go to the panel), the refine button, the gem box's four gem cells (a pick goes to the box); the
-            // forge screen's inlay button.
+            // events go to the panel, their lock boxes tell the socket), the refine button (crystals ticked, not stones),
+            // the gem box's four gem cells (a pick goes to the box); the forge screen's inlay button.
             CellTemplate(root.transform.Find("InlayUI/RoleList/CellTable"), "InlayRoleCell", "InlayRoleItem", 1, 6);
             RowTemplate(root, "InlayUI/EquipList", "InlayEquipList", "EquipItem", "InlayEquipItem");
             var inlayPanel = root.transform.Find("InlayUI/InlayPanel");
@@ -109,8 +109,12 @@ namespace Player
                 AddComponents(socket, new[] { "InlayItem" });
                 Set(socket.GetComponent(FindType("InlayItem")), "EventReceiver", inlayPanel.gameObject);
                 Tap(root, "InlayUI/InlayPanel/InlayItemsTran/Socket" + i, "InlayUI/InlayPanel/InlayItemsTran/Socket" + i, "OnDiamondClick");
+                var lockBox = socket.transform.Find("CheckBox").GetComponent<UICheckbox>();
+                lockBox.eventReceiver = socket;
+                lockBox.functionName = "OnStateChange";
             }
             Tap(root, "InlayUI/InlayPanel/CastBtnSprite", "InlayUI/InlayPanel", "OnCastDiamond");
+            inlayPanel.Find("StoneCheckBox").GetComponent<UICheckbox>().startsChecked = false;
             var gemBox = root.transform.Find("InlayUI/ShowDiamondsBox");
             for (int i = 1; i <= 4; i++)
             {
