@@ -51,8 +51,15 @@ namespace Player
             var bagPages = bagBlock.transform.Find("BagPages").GetComponent(FindType("CellPages"));
             Object.DestroyImmediate(bagPages.transform.Find("PageObject").gameObject);
             var bagPage = (GameObject)Resources.Load("Prefabs/UI/ItemBagPage");
-            CellTemplate(bagPage.transform.Find("Table"), "ItemBagCell", "ItemBagCell", 4, 5);
+            var bagTable = CellTemplate(bagPage.transform.Find("Table"), "ItemBagCell", "ItemBagCell", 4, 5);
             Set(bagPages, "PageObject", bagPage);
+            // Its cells lie 100 apart, its pages 400; a cell takes a cell dragged onto it (another bag cell: a move; a
+            // worn cell: taking it off); the sort button.
+            Set(bagTable, "CellSizeX", 100);
+            Set(bagTable, "CellSizeY", 100);
+            Set(bagPages, "PageWidth", 400);
+            AddComponents((GameObject)Resources.Load("Prefabs/UI/ItemBagCell"), new[] { "UnityEngine.BoxCollider", "ItemBagDropSlot" });
+            Tap(root, "ItemBagUI/SortoutBtn", "ItemBagUI", "OnSortoutClick");
 
             // The character view's panel: its equipment table holds the six wear cells.
             var equipTable = CellTemplate(root.transform.Find("CharactorInfo/MainInfoPanel/EquipTable"), "WearEquipCell", "WearEquipCell", 2, 3);
@@ -90,8 +97,8 @@ namespace Player
             Tap(root, "EquipForge/AssembleButton", "EquipForge", "OpenAssembleUI");
 
             // Inlay: the role list's cells and the equipment row template (prefabs); the panel's four gem sockets (their
-            // events go to the panel), the refine button, the gem box's four gem cells (a pick goes to the box); the
-            // forge screen's inlay button.
+            // events go to the panel, their lock boxes tell the socket), the refine button (crystals ticked, not stones),
+            // the gem box's four gem cells (a pick goes to the box); the forge screen's inlay button.
             CellTemplate(root.transform.Find("InlayUI/RoleList/CellTable"), "InlayRoleCell", "InlayRoleItem", 1, 6);
             RowTemplate(root, "InlayUI/EquipList", "InlayEquipList", "EquipItem", "InlayEquipItem");
             var inlayPanel = root.transform.Find("InlayUI/InlayPanel");
@@ -102,8 +109,12 @@ namespace Player
                 AddComponents(socket, new[] { "InlayItem" });
                 Set(socket.GetComponent(FindType("InlayItem")), "EventReceiver", inlayPanel.gameObject);
                 Tap(root, "InlayUI/InlayPanel/InlayItemsTran/Socket" + i, "InlayUI/InlayPanel/InlayItemsTran/Socket" + i, "OnDiamondClick");
+                var lockBox = socket.transform.Find("CheckBox").GetComponent<UICheckbox>();
+                lockBox.eventReceiver = socket;
+                lockBox.functionName = "OnStateChange";
             }
             Tap(root, "InlayUI/InlayPanel/CastBtnSprite", "InlayUI/InlayPanel", "OnCastDiamond");
+            inlayPanel.Find("StoneCheckBox").GetComponent<UICheckbox>().startsChecked = false;
             var gemBox = root.transform.Find("InlayUI/ShowDiamondsBox");
             for (int i = 1; i <= 4; i++)
             {
