@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The newcomer's guide and story (issue 17, job 51) and the activity board (job 50).</summary>
+    /// <summary>The newcomer's guide and story (issue 17, job 51), the activity board (job 50) and the left notice box (job 49).</summary>
     public class NoticesTests
     {
         const string Talk = "GUI/MainUI/InteractiveUI";
@@ -116,10 +116,10 @@ namespace Tests
         {
             using (var game = new GameSession())
             {
-                Role role = EnterCity(game);
-                game.WaitFor("GUI/MainUI/MasterInfo", "Lv. 1");
-                Session session = game.Server.Sessions.First(x => x.Role == role && x.Channel == Channel.Main);
-                game.Server.WithWorld(w => { role.Level = 2; Handlers.PushAttrs(session, World.AttrLevel); return 0; });
+                EnterCity(game);
+                game.Run("click GUI/MainUI/ChatTable");
+                game.Run("type GUI/MainUI/ChatUI/input /GM 2 150 0");   // 150 experience: level 2
+                game.Run("click GUI/MainUI/ChatUI/Send");
                 game.WaitFor("GUI/MainUI/DisplayerLeftMsgBox", "A new hero can join you at the barrack.");
                 game.Run("click GUI/MainUI/DisplayerLeftMsgBox/Root/Button");
                 game.WaitFor("GUI/MainUI/BarrackUI", "Brom");
