@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: daily sign-in and welfare (MsgCode.MSG_BENEFIT_*), the seven-day gift (12310/12311),
-// invite codes (12301–12303) and past-activity rewards (14606): per-role dates and counters, rewards from the client's own
-// BenefitData rows, paid into the role's attributes and pushed as the real server does.
+// invite codes (12301–12303) and past-activity rewards (14606): per-role dates and counters, rewards from the client's
+// own BenefitData rows, paid into the role's attributes and pushed as the real server does.
 using System;
 using System.Collections.Generic;
 using Assets.GameLogic.Data;

@@ -1,5 +1,5 @@
-// Stand-in for Unity's WWW, WWWForm, AssetBundle and Caching (UnityEngine): real HTTP with HttpClient; asset bundles hold placeholders and are kept
-// on the device (Caching).
+// Stand-in for Unity's WWW, WWWForm, AssetBundle and Caching (UnityEngine): real HTTP with HttpClient; asset bundles hold placeholders.
+// Bundles loaded through LoadFromCacheOrDownload are kept on the device (Caching).
 using System;
 using System.Collections.Generic;
 using System.IO;
