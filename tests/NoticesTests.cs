@@ -109,8 +109,8 @@ namespace Tests
             }
         }
 
-        // Job 49: a level-up that opens a hero (RoleBaseParam recruitLevel) puts the new-hero notice in the left notice
-        // box; its button reads it and opens the barrack.
+        // Job 49: a level-up that opens a hero (RoleBaseParam recruitLevel: Brom, a gang hero, at level 2) puts the new-hero
+        // notice in the left notice box; its button reads it and the box is empty again.
         [Fact]
         public void LevelUpNoticeInLeftBox()
         {
@@ -120,9 +120,9 @@ namespace Tests
                 game.Run("click GUI/MainUI/ChatTable");
                 game.Run("type GUI/MainUI/ChatUI/input /GM 2 150 0");   // 150 experience: level 2
                 game.Run("click GUI/MainUI/ChatUI/Send");
-                game.WaitFor("GUI/MainUI/DisplayerLeftMsgBox", "A new hero can join you at the barrack.");
+                game.WaitFor("GUI/MainUI/DisplayerLeftMsgBox", "A new hero can join you from your gang's barrack.");
                 game.Run("click GUI/MainUI/DisplayerLeftMsgBox/Root/Button");
-                game.WaitFor("GUI/MainUI/BarrackUI", "Brom");
+                Assert.DoesNotContain("Root", game.Run("show GUI/MainUI/DisplayerLeftMsgBox"));
             }
         }
     }
