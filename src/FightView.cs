@@ -95,8 +95,8 @@ public class FightView : MonoBehaviour
 	}
 	
     /// <summary>
-    /// The result sound is stopped before the battle module is disposed and the state popped, so it
-    /// does not keep playing in the previous state.
+    /// The result sound is stopped before the battle module is disposed and the state popped (or, for the
+    /// temporary role, the main city warped to), so it does not keep playing in the previous state.
     /// </summary>
     public void OnFightOver()
     {
@@ -105,6 +105,14 @@ public class FightView : MonoBehaviour
 			AudioManager.Instance.Terminate(_resultEffect);
 			_resultEffect = null;
 		}
+        // The temporary role's battle ends in the main city, as a story's warp does: on the way the server ends the
+        // temporary role (12015 and the role's data reach this battle), and the city takes the battle's place.
+        Player player = Assets.Core.Module<CharacterManager>.Instance.MasterPlayer();
+        if (player != null && player.GetAttribute(CONSTANT.LIFEATT_IS_TEMP_ROLE) == 1)
+        {
+            Assets.Core.Module<Assets.GameLogic.GameModules.Worldmap.WorldmapModule>.Instance.WarpMainCity();
+            return;
+        }
         Assets.Core.Module<BattleModule >.Instance.Dispose();
         StateManager.Instance.PopState();
     }

@@ -12,65 +12,92 @@ namespace Tests
     {
         const string Fight = "GUI/MainUI/FightUI";
 
-        /// <summary>
-        /// A temporary role (LIFEATT_IS_TEMP_ROLE = 1, the new player's first role) signs in and enters the game: the
-        /// world map's answer sends it into its first battle (group 1002) behind the cut-scene, which the player skips.
-        /// </summary>
-        static void EnterFirstBattle(GameSession game, uint hpMax)
-        {
-            game.Server.WithWorld(w =>
-            {
-                Account a = w.GetOrCreateAccount("tyro@mail.test");
-                a.Password = "secret1";
-                Role r = w.CreateRole(a, 2, "Tyro");
-                r.Attr[World.AttrIsTempRole] = 1;
-                r.Attr[World.AttrHp] = r.Attr[World.AttrHpMax] = hpMax;
-                return r;
-            });
-            game.SignIn("tyro@mail.test");
-            game.WaitFor("GUI/CG", "Skip");
-            game.Run("click GUI/CG/CGScene/skipBtn");
-            game.WaitFor(Fight, "Rebel Vanguard (Lv. 1)");
-        }
-
-        // Job 41: the first battle plays its rounds through the attack graphs to the win page; OK leaves the battle.
+        // Jobs 41 and 51: a role created at the create-role screen starts as the temporary role (LIFEATT_IS_TEMP_ROLE): the
+        // world map's answer sends it into its first battle (group 1002) behind the cut-scene, which the player skips; the
+        // rounds play through the attack graphs to the win page (no skip button for a temporary role). OK warps to the
+        // main city, on the way the server ends the temporary role (12015) and sends the role anew.
         [Fact]
-        public void TempRoleWinsFirstBattle()
+        public void NewRoleWinsFirstBattle()
         {
             using (var game = new GameSession())
             {
-                EnterFirstBattle(game, 100);
-                Assert.True(game.Server.WaitForCommand(13600, TimeSpan.FromSeconds(5)));
-                string won = game.WaitFor(Fight + "/WinContent", "icn_money");
-                Assert.Contains("[icn_money]", won);
+                game.Server.WithWorld(w => w.GetOrCreateAccount("tyro@mail.test").Password = "secret1");
+                game.SignIn("tyro@mail.test");
+                game.WaitFor("GUI/CreateRoleUI/SelectRoleUI", "Random");
+                game.Run("click GUI/CreateRoleUI/Ocupation1");
+                game.Run("type GUI/CreateRoleUI/NameInput Tyro");
+                game.Run("click GUI/CreateRoleUI/SelectRoleUI/Create");
+                game.WaitFor("GUI/CG", "Skip");
+                game.Run("click GUI/CG/CGScene/skipBtn");
+                game.WaitFor(Fight, "Rebel Vanguard (Lv. 1)");
+                string won = game.WaitFor(Fight + "/BattleResult/WinContent", "icn_money");
                 Assert.Contains("\"20\"", won);
+                Assert.DoesNotContain("resultBtn", won);
                 Assert.Equal(3, CountOf(game.Log, "Attack is over"));   // the role, the monster, the role again
-                game.Run("click " + Fight + "/WinContent/btn_OK");
-                game.Run("wait 1");
-                Assert.DoesNotContain("WinContent", game.Run("show " + Fight));
+                game.Run("click " + Fight + "/BattleResult/WinContent/btn_OK");
+                game.WaitFor("MainCity/Logic/NPCs", "Airship");
                 game.WaitFor("GUI/MainUI/MasterInfo/Coin", "1020");
+                Role role = game.Server.WithWorld(w => w.FindRole(w.Accounts["tyro@mail.test"]));
+                Assert.Equal(0u, role.Attr[World.AttrIsTempRole]);
+                Assert.Contains(game.Server.Sent, r => r.Cmd == 12015);
             }
         }
 
-        // A defeat shows the loss advice of the result's FailPromptData row; an advice opens its growth screen.
+        // A new role meets a foe too strong for it at the Old Road (the Bandit Chief, level 5): the defeat shows the loss
+        // advice of the result's FailPromptData row; an advice opens its growth screen.
         [Fact]
         public void DefeatShowsAdvice()
         {
             using (var game = new GameSession())
             {
-                EnterFirstBattle(game, 5);
-                string advice = game.WaitFor(Fight + "/_promptList", "Better equipment");
+                QuestsTests.EnterCity(game);
+                DungeonTests.EnterDungeon(game);
+                game.Run("drag CheckerMap0002/Link/Node/Node1 CheckerMap0002/Link/Node/Node2");
+                string advice = game.WaitFor(Fight + "/BattleResult/LoseContent/_promptList", "Better equipment");
                 Assert.Contains("Forge your equipment", advice);
                 Assert.DoesNotContain("Training", advice);
-                game.Run("click " + Fight + "/_promptList/FailPrompt(Clone)");
+                game.Run("click " + Fight + "/BattleResult/LoseContent/_promptList/FailPrompt(Clone)");
                 game.Run("wait 1");
                 Assert.DoesNotContain("LoseContent", game.Run("show " + Fight));
                 game.WaitFor("GUI/MainUI/ItemBagUI", "BagPages");
             }
         }
 
+        // Job 42 and issue 26: the tower's floor 1 is won; floor 2's Tower Warden (level 5) is too strong for a new role.
+        // Its fight opens without the last fight's win page (the result pages sit in BattleResult, hidden as a fight
+        // opens), the loss leads to the tower's revive panel, and a revival (15105) brings the role back on its floor.
+        [Fact]
+        public void TowerLossAndRevive()
+        {
+            const string Babel = "GUI/MainUI/BabelUI";
+            using (var game = new GameSession())
+            {
+                Role role = QuestsTests.EnterCity(game);
+                game.Run("click GUI/MainUI/btn_activity");
+                game.WaitFor("GUI/MainUI/Activity/ActList", "Tower of Babel");
+                game.Run("click GUI/MainUI/Activity/ActList/ActItem(Clone)");
+                game.WaitFor(Babel + "/NameLabel", "Floor 1");
+                game.Run("click " + Babel + "/FightBtn");
+                game.WaitFor(Fight + "/BattleResult/WinContent", "btn_OK");
+                game.Run("click " + Fight + "/BattleResult/WinContent/btn_OK");
+                game.WaitFor(Babel + "/WinPanelObj", "floor 1 is beaten");
+                game.Run("click " + Babel + "/WinPanelObj/CloseBtn");
+                game.Run("click " + Babel + "/FightBtn");
+                Assert.DoesNotContain("btn_OK", game.WaitFor(Fight, "Tower Warden (Lv. 5)"));
+                game.WaitFor(Fight + "/BattleResult/LoseContent", "Better equipment");
+                game.Run("click " + Fight + "/BattleResult/LoseContent/btn_OK");
+                game.WaitFor(Babel + "/RevivePanelObj", "You fell on floor 2. Revive?");
+                game.Run("click " + Babel + "/RevivePanelObj/ReviveBtn");
+                Assert.True(game.Server.WaitForCommand(15105, TimeSpan.FromSeconds(5)));
+                for (int i = 0; i < 20 && game.Run("show " + Babel).Contains("Heart3"); i++) game.Run("wait 0.5");
+                Assert.DoesNotContain("Heart3", game.WaitFor(Babel, "Heart2"));   // two revivals left
+                Assert.False(game.Server.WithWorld(w => role.TowerDead));
+            }
+        }
+
         // Issue 15: a normal role's arena challenge is fought out (13025-13027) and FightView shows the skip button,
-        // which a temporary role never gets; skip, paid in crystals as the game asks, ends it at once at the result.
+        // which a temporary role never gets; skip, paid in crystals as the game asks, ends it at once at the result, and
+        // the HUD shows the crystal gone.
         [Fact]
         public void ArenaFightSkipEndsAtOnce()
         {
@@ -99,7 +126,8 @@ namespace Tests
                 game.Run("click " + Fight + "/resultBtn");
                 game.WaitFor("UIMsgCenter", "Spend 1 crystal to end the battle now?");
                 game.Run("click UIMsgCenter/MessageBox/BtnYes");
-                game.WaitFor(Fight + "/WinContent", "btn_OK");
+                game.WaitFor(Fight + "/BattleResult/WinContent", "btn_OK");
+                game.WaitFor("GUI/MainUI/MasterInfo/Money", "\"9\"");   // the crystal pushed to the HUD (issue 24)
                 Assert.Contains("Battle result shown.", game.Log);
                 Assert.True(CountOf(game.Log, "Attack is over") < 10, "the rounds were not played to their end");
                 Assert.Equal(9u, game.Server.WithWorld(w => bob.Gold));

@@ -14,7 +14,7 @@ namespace Tests
         static Role EnterCity(GameSession game, uint level = 1, Action<Role> setup = null) { return QuestsTests.EnterCity(game, level, setup); }
 
         /// <summary>City → the airship's world map → the Old Road's tile → enter: the dungeon's node map with its monster.</summary>
-        static void EnterDungeon(GameSession game)
+        internal static void EnterDungeon(GameSession game)
         {
             game.WaitFor("MainCity/Logic/NPCs", "Airship");
             game.Run("click MainCity/Logic/NPCs/Airship");
@@ -27,19 +27,19 @@ namespace Tests
         }
 
         // Job 40: into the Old Road from the world map (12902 → 13016); a swipe right walks the party to node 2 (12910),
-        // whose monster is touched (13017) and fought (13018 → 13023, 13600); after the win the dungeon comes back
-        // without it, and its button takes the party back to the city.
+        // whose monster is touched (13017) and fought (13018 → 13023, 13600): at level 5 the Bandit Chief is beaten; after
+        // the win the dungeon comes back without it, and its button takes the party back to the city.
         [Fact]
         public void WalkFightAndGoBack()
         {
             using (var game = new GameSession())
             {
-                Role role = EnterCity(game);
+                Role role = EnterCity(game, 5);
                 EnterDungeon(game);
                 game.Run("drag " + Dungeon + "/Link/Node/Node1 " + Dungeon + "/Link/Node/Node2");   // a swipe from node 1 to node 2
-                game.WaitFor("GUI/MainUI/FightUI/WinContent", "icn_money");
+                game.WaitFor("GUI/MainUI/FightUI/BattleResult/WinContent", "icn_money");
                 Assert.Equal(2u, game.Server.WithWorld(w => role.NodeId));
-                game.Run("click GUI/MainUI/FightUI/WinContent/btn_OK");
+                game.Run("click GUI/MainUI/FightUI/BattleResult/WinContent/btn_OK");
                 game.WaitFor(Dungeon, "Checker");
                 Assert.DoesNotContain("Event_1_202", game.Run("show " + Dungeon + "/EventRoot"));
                 Assert.True(game.Server.WithWorld(w => role.BeatenEvents.Contains(202u)));
@@ -50,18 +50,19 @@ namespace Tests
             }
         }
 
-        // A lost fight grounds the party with the revive countdown (12951); reviving without the revive item asks to pay
-        // its crystal price, and without the crystals the game says so and sends nothing.
+        // The Bandit Chief is too strong for a new role: the lost fight grounds the party with the revive countdown (12951);
+        // reviving without the revive item asks to pay its crystal price, and without the crystals the game says so and
+        // sends nothing.
         [Fact]
         public void ReviveWithoutCrystals()
         {
             using (var game = new GameSession())
             {
-                Role role = EnterCity(game, 1, r => r.Attr[World.AttrHp] = r.Attr[World.AttrHpMax] = 5);
+                Role role = EnterCity(game);
                 EnterDungeon(game);
                 game.Run("drag " + Dungeon + "/Link/Node/Node1 " + Dungeon + "/Link/Node/Node2");   // a swipe from node 1 to node 2
-                game.WaitFor("GUI/MainUI/FightUI/LoseContent", "btn_OK");
-                game.Run("click GUI/MainUI/FightUI/LoseContent/btn_OK");
+                game.WaitFor("GUI/MainUI/FightUI/BattleResult/LoseContent", "btn_OK");
+                game.Run("click GUI/MainUI/FightUI/BattleResult/LoseContent/btn_OK");
                 Assert.Contains("countdown_revive", game.WaitFor("GUI/MainUI/CountDownUI", "funcQuickRevive"));
                 game.Run("click GUI/MainUI/CountDownUI/funcQuickRevive");
                 game.WaitFor("UIMsgCenter/MessageBox", "No Phoenix Feather in the bag: revive for 5 crystals?");
@@ -120,8 +121,8 @@ namespace Tests
                 game.WaitFor("GUI/MainUI/RecommendBossUI/BossTips", "The pack leader bites hard");
                 game.Run("click GUI/MainUI/RecommendBossUI/CloseBtn");
                 game.Run("drag " + Elite + "/Link/Node/Node1 " + Elite + "/Link/Node/Node2");
-                game.WaitFor("GUI/MainUI/FightUI/WinContent", "icn_money");
-                game.Run("click GUI/MainUI/FightUI/WinContent/btn_OK");
+                game.WaitFor("GUI/MainUI/FightUI/BattleResult/WinContent", "icn_money");
+                game.Run("click GUI/MainUI/FightUI/BattleResult/WinContent/btn_OK");
                 game.WaitFor("GUI/MainUI/WarpCity", "Back to City");
                 game.Run("click GUI/MainUI/WarpCity");
                 game.WaitFor("MainCity/Logic/NPCs", "Airship");

@@ -270,8 +270,8 @@ namespace Tests
                 game.Run("click " + green + "/LowIcon");
                 game.WaitFor(UI + "SnatchingUI/CompetitorList", "Eve");
                 game.Run("click " + UI + "SnatchingUI/CompetitorList/SnatchingCompetitor(Clone)");
-                game.WaitFor(UI + "FightUI/WinContent", "btn_OK");
-                game.Run("click " + UI + "FightUI/WinContent/btn_OK");
+                game.WaitFor(UI + "FightUI/BattleResult/WinContent", "btn_OK");
+                game.Run("click " + UI + "FightUI/BattleResult/WinContent/btn_OK");
                 game.WaitFor("UIMsgCenter", "You won and took 1 fragment(s) of Green gem!");
                 game.WaitFor(UI + "SnatchingUI/RecordList", "You beat Eve and took 1 fragment(s) of Green gem");
                 Assert.Equal(new[] { 3, 2 }, game.Server.WithWorld(w => new[] { role.Pieces[0], eve.Pieces[0] }));

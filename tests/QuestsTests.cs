@@ -137,8 +137,8 @@ namespace Tests
                 game.WaitForLog("Dungeon state entered.");
                 game.WaitFor("GUI/MainUI/PVPWorldBossUI/BossInfo", "Frost Dragon");
                 game.Run("drag " + Peak + "/Link/Node/Node1 " + Peak + "/Link/Node/Node2");
-                game.WaitFor("GUI/MainUI/FightUI/WinContent", "icn_money");
-                game.Run("click GUI/MainUI/FightUI/WinContent/btn_OK");
+                game.WaitFor("GUI/MainUI/FightUI/BattleResult/WinContent", "icn_money");
+                game.Run("click GUI/MainUI/FightUI/BattleResult/WinContent/btn_OK");
                 string row = game.WaitFor(Ranking, "Questa");
                 Assert.Matches("Rank\\s+\"1\"\\s+Hurt\\s+\"40\"\\s+HurtPer\\s+\"100%\"", row);
                 Assert.Equal(40u, game.Server.WithWorld(w => role.BossDamage));
@@ -158,8 +158,8 @@ namespace Tests
                 game.Run("click " + Activities + "/ActItem(Clone)");
                 game.WaitFor(Babel + "/NameLabel", "Floor 1");
                 game.Run("click " + Babel + "/FightBtn");
-                game.WaitFor("GUI/MainUI/FightUI/WinContent", "icn_money");
-                game.Run("click GUI/MainUI/FightUI/WinContent/btn_OK");
+                game.WaitFor("GUI/MainUI/FightUI/BattleResult/WinContent", "icn_money");
+                game.Run("click GUI/MainUI/FightUI/BattleResult/WinContent/btn_OK");
                 game.WaitFor(Babel + "/WinPanelObj", "Tower Guard of floor 1 is beaten!");
                 game.WaitFor(Babel + "/MyRecordLabel", "Best: floor 1");
                 Assert.Equal(2, game.Server.WithWorld(w => role.TowerFloor));

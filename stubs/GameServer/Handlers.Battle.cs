@@ -1,6 +1,8 @@
 // Stand-in for the game server's fights: a monster-group challenge (13600) is fought at once from both
-// sides' stats, and the client gets the members (13025), the actions round by round (13026) and the
-// result (13027); skip (13028). The arena's challenge fights two roles the same way.
+// sides' stats (the role's level, hp and strength, intelligence and skill; the group's level), and the client
+// gets the members (13025), the actions round by round (13026) and the result (13027); skip (13028). The
+// arena's challenge fights two roles the same way. The temporary role a new player starts as (its first
+// battle) ends when it warps to the main city (12015).
 // A plain stand-in: not the real server's rules.
 using System;
 using System.Collections.Generic;
@@ -23,6 +25,8 @@ namespace StandInServer
         {
             s.MainHandlers[ChallengeMonsterGroup] = OnChallengeMonsterGroup;
             s.MainHandlers[FightSkip] = OnFightSkip;
+            Handler warp = s.MainHandlers[Ids.WorldMapWarp];
+            s.MainHandlers[Ids.WorldMapWarp] = (x, m, l) => { OnTempRoleWarp(x, m, l); warp(x, m, l); };
         }
 
         /// <summary>One side's fighter while the fight is computed.</summary>
@@ -81,11 +85,26 @@ namespace StandInServer
             s.Send(FightResult, fin);
         }
 
-        /// <summary>A role's member at a position and its fighter on its side: attack grows with level, hp is its max hp.</summary>
+        /// <summary>12902 of the temporary role to the main city (its first battle is over): the role becomes the player's
+        /// own before the warp's answer. 12015 has the client drop the temporary role (master, quests, barrack), the role's
+        /// data makes its master anew.</summary>
+        static void OnTempRoleWarp(Session s, byte[] msg, int len)
+        {
+            var cs = new CMD_WORLDMAP_WARPCS();
+            cs.Decode(ref msg, 0, len);
+            if (s.Role == null || s.Role.Attr[World.AttrIsTempRole] != 1 || cs.m_dwMapID != s.World.MainCityMapId) return;
+            s.Role.Attr[World.AttrIsTempRole] = 0;
+            s.Send(Ids.DelTmpRole, new CMD_DEL_TMPROLESC { m_RoleID = s.Role.RoleId });
+            Login.SendRoleInfo(s);
+        }
+
+        /// <summary>A role's member at a position and its fighter on its side: attack grows with level and with strength,
+        /// intelligence and skill (LIFEATT 6-8, and 9-11 that training adds), hp is its max hp.</summary>
         static FightObject RoleMember(Role role, byte pos, List<Fighter> side)
         {
             int roleHp = (int)Math.Max(1, role.Attr[World.AttrHpMax]);
-            side.Add(new Fighter { Pos = pos, Hp = roleHp, MaxHp = roleHp, Attack = 20 + 10 * (int)role.Level, Skill = RoleSkill });
+            int attack = 20 + 10 * (int)role.Level + Enumerable.Range(6, 6).Sum(i => (int)role.Attr[i]);
+            side.Add(new Fighter { Pos = pos, Hp = roleHp, MaxHp = roleHp, Attack = attack, Skill = RoleSkill });
             return new FightObject
             {
                 bType = 2,
@@ -160,7 +179,8 @@ namespace StandInServer
             return win;
         }
 
-        /// <summary>Use type 1 spends a skip item (the client checked the bag), 2 spends gold: 2 answers "not enough gold".</summary>
+        /// <summary>Use type 1 spends a skip item (the client checked the bag), 2 spends gold (pushed to the HUD): 2 answers
+        /// "not enough gold".</summary>
         static void OnFightSkip(Session s, byte[] msg, int len)
         {
             var cs = new CMD_FIGHT_SKIPCS();
@@ -168,7 +188,11 @@ namespace StandInServer
             var sc = new CMD_FIGHT_SKIPSC { m_iUsedVal = cs.m_iVal };
             if (s.Role == null) sc.m_iResult = 1;
             else if (cs.m_iUseType == 2 && s.Role.Gold < cs.m_iVal) sc.m_iResult = 2;
-            else if (cs.m_iUseType == 2) s.Role.Gold -= cs.m_iVal;
+            else if (cs.m_iUseType == 2)
+            {
+                s.Role.Gold -= cs.m_iVal;
+                SendAttributes(s, World.AttrGold);
+            }
             s.Send(FightSkip, sc);
         }
 

@@ -83,7 +83,8 @@ namespace StandInServer
             s.Send(Ids.RandomRoleName, sc);
         }
 
-        /// <summary>12004 CMD_NEWROLECS → 0 created, 2 name taken, 3 no account / already has a role / bad name.</summary>
+        /// <summary>12004 CMD_NEWROLECS → 0 created, 2 name taken, 3 no account / already has a role / bad name. A created role
+        /// starts as the temporary role (LIFEATT_IS_TEMP_ROLE): its first entry into the world is the first battle.</summary>
         public static void OnNewRole(Session s, byte[] msg, int len)
         {
             var cs = new CMD_NEWROLECS();
@@ -95,7 +96,10 @@ namespace StandInServer
             else if (s.World.NameTaken(name))
                 sc.m_nResult = 2;
             else
+            {
                 s.Role = s.World.CreateRole(s.Account, cs.m_dwRoleBaseID, name);
+                s.Role.Attr[World.AttrIsTempRole] = 1;
+            }
             s.Send(Ids.NewRole, sc);
         }
 
@@ -119,6 +123,18 @@ namespace StandInServer
         /// <summary>The pushes after a login with a role: the role's data, the feature flags, then "login finished".</summary>
         public static void EnterGame(Session s)
         {
+            SendRoleInfo(s);
+            Handlers.EnterItems(s);
+            var init = new CMD_GAME_INITSC { m_arrInit = s.World.InitData.ToArray() };
+            init.m_arrInit_arraylen = (short)init.m_arrInit.Length;
+            s.Send((ushort)SERVER_CMD.PLAYER_INITDATA, init);
+            Handlers.EnterShops(s);
+            s.Send(Ids.AloginFin, new CMD_ALOGIN_FINSC { m_NPCInfo = new NPCName[0] });
+        }
+
+        /// <summary>The role's data: the master and its heroes (the client makes its master from it).</summary>
+        public static void SendRoleInfo(Session s)
+        {
             s.Send((ushort)CMDDef.RoleInfoSC, new CMD_ROLE_INFOSC
             {
                 m_stMasterData = ToRoleBase(s.Role),
@@ -127,12 +143,6 @@ namespace StandInServer
                 m_astTeamBuddyData_arraylen = (short)Handlers.TeamData(s.Role).Length,
                 m_astBarrackBuddyData_arraylen = (short)s.Role.Buddies.Count,
             });
-            Handlers.EnterItems(s);
-            var init = new CMD_GAME_INITSC { m_arrInit = s.World.InitData.ToArray() };
-            init.m_arrInit_arraylen = (short)init.m_arrInit.Length;
-            s.Send((ushort)SERVER_CMD.PLAYER_INITDATA, init);
-            Handlers.EnterShops(s);
-            s.Send(Ids.AloginFin, new CMD_ALOGIN_FINSC { m_NPCInfo = new NPCName[0] });
         }
 
         public static RoleBase ToRoleBase(Role role)

@@ -22,27 +22,30 @@ namespace Player
 
         static void BattleContent(GameObject root)
         {
-            // FightUI: speed and skip buttons, the result's OK buttons; the result background's slide ends in
+            // FightUI: speed and skip buttons; the result's pages (win, loss with its advice list, prize) sit in
+            // BattleResult, which the screen hides when it opens; their OK buttons. The result background's slide ends in
             // ResultBGShown, the win title's scale in ResultIconShown (the rewards and OK appear).
+            Transform fight = root.transform.Find("FightUI");
+            Transform result = fight.Find("BattleResult");
+            foreach (string page in new[] { "WinContent", "LoseContent", "PrizeContent" }) fight.Find(page).parent = result;
+            fight.Find("_promptList").parent = result.Find("LoseContent");
             Tap(root, "FightUI/accelerateBtn", "FightUI", "OnAccelerate");
             Tap(root, "FightUI/resultBtn", "FightUI", "OnQuickEnd");
-            Tap(root, "FightUI/WinContent/btn_OK", "FightUI", "onWinClose");
-            Tap(root, "FightUI/LoseContent/btn_OK", "FightUI", "OnFightOver");
-            Transform fight = root.transform.Find("FightUI");
-            fight.Find("WinContent").gameObject.SetActive(false);   // the win page is hidden until a result shows
+            Tap(root, "FightUI/BattleResult/WinContent/btn_OK", "FightUI", "onWinClose");
+            Tap(root, "FightUI/BattleResult/LoseContent/btn_OK", "FightUI", "OnFightOver");
             // the win page's three reward slots: an icon with its amount
             var view = fight.GetComponent(FindType("FightView"));
             var icons = new UISprite[3];
             var amounts = new UILabel[3];
             for (int i = 0; i < 3; i++)
             {
-                icons[i] = (UISprite)Child(fight.Find("WinContent").gameObject, "Award" + i, "UISprite").GetComponent(typeof(UISprite));
+                icons[i] = (UISprite)Child(result.Find("WinContent").gameObject, "Award" + i, "UISprite").GetComponent(typeof(UISprite));
                 amounts[i] = (UILabel)Child(icons[i].gameObject, "Amount", "UILabel").GetComponent(typeof(UILabel));
             }
             Set(view, "awardIcons", icons);
             Set(view, "awardLabels", amounts);
             // the loss advice list makes its rows from a prefab (a row is a radio checkbox, unchecked until tapped)
-            var list = fight.Find("_promptList").GetComponent(FindType("PromptList"));
+            var list = result.Find("LoseContent/_promptList").GetComponent(FindType("PromptList"));
             foreach (string field in new[] { "failPromptPrefab", "rankEffectPrefab" })
                 UnityEngine.Object.DestroyImmediate(list.transform.Find(field).gameObject);
             var row = (GameObject)Resources.Load("Prefabs/UI/FailPrompt");
