@@ -80,8 +80,7 @@ namespace Tests
                 game.Run("click " + Babel + "/FightBtn");
                 game.WaitFor(Fight + "/BattleResult/WinContent", "btn_OK");
                 game.Run("click " + Fight + "/BattleResult/WinContent/btn_OK");
-                game.WaitFor(Babel + "/WinPanelObj", "floor 1 is beaten");
-                game.Run("click " + Babel + "/WinPanelObj/CloseBtn");
+                game.WaitFor(Babel + "/NameLabel", "Floor 2");
                 game.Run("click " + Babel + "/FightBtn");
                 Assert.DoesNotContain("btn_OK", game.WaitFor(Fight, "Tower Warden (Lv. 5)"));
                 game.WaitFor(Fight + "/BattleResult/LoseContent", "Better equipment");
