@@ -131,6 +131,26 @@ public class CrystalShopView : MonoBehaviour
         ShopModule.Instance.RequestList();
     }
 
+    /// <summary>
+    /// The gold refresh button: the mystical goods turn over for GoldRefreshCost gold, once confirmed.
+    /// </summary>
+    public void OnGoldRefresh()
+    {
+        _isGoldEnough = ShopModule.Instance.CheckRefreshGold();
+        if (!_isGoldEnough)
+        {
+            SwitchHint(HintType.GoldNotEnough, null);
+        }
+        else if (_isHint)
+        {
+            SwitchHint(HintType.RefreshMystical, null);
+        }
+        else
+        {
+            ShopModule.Instance.RequestManualRefresh((byte)ShopMode.MystiacalShop);
+        }
+    }
+
     public void RefreshBtn(bool para)
     {
         if (para)
@@ -163,6 +183,9 @@ public class CrystalShopView : MonoBehaviour
         {
             switch (CurrentHint)
             {
+                case HintType.RefreshMystical:
+                    ShopModule.Instance.RequestManualRefresh((byte)ShopMode.MystiacalShop);
+                    break;
                 case HintType.GoldNotEnough:
                     MainUI.Instance.ToggleUIBlock("Recharge");
                     break;
@@ -193,6 +216,11 @@ public class CrystalShopView : MonoBehaviour
 
         switch (type)
         {
+            case HintType.RefreshMystical:
+                CurrentHint = HintType.RefreshMystical;
+                UIMsgCenter.MsgBox(string.Format(Localization.instance.Get("shop_refreshnotify"), GoldRefreshCost),
+                    UIMsgBox.ButtonType.YESNO_CHECK, gameObject, null, null, null, null);
+                break;
             case HintType.GoldNotEnough:
                 CurrentHint = HintType.GoldNotEnough;
                 UIMsgCenter.MsgBox(Localization.instance.Get("consume_notifynomoney"),

@@ -3,13 +3,14 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using Assets.GameLogic.Data;
 using CProto;
 
 namespace StandInServer
 {
     public static partial class Handlers
     {
-        public const int SpPerBuy = 40, SpBuyLimit = 10;
+        public const int SpPerBuy = 40;
 
         static partial void RegisterCity(Server s)
         {
@@ -111,15 +112,16 @@ namespace StandInServer
             s.Send(12023, sc);
         }
 
-        /// <summary>Buying stamina: 20 crystals (gold) plus 5 per purchase made, at most 100, for 40 stamina.
-        /// 1 = too little gold, 2 = no purchases left.</summary>
+        /// <summary>Buying stamina: 20 crystals (gold) plus 5 per purchase made today, at most 100, for 40 stamina, as many
+        /// times a day as the VIP level allows (VipData.buySPTimes). 1 = too little gold, 2 = no purchases left.</summary>
         public static void OnBuySP(Session s, byte[] msg, int len)
         {
             if (s.Role == null) return;
             Role role = s.Role;
             var sc = new CMD_BENEFIT_BUYSPSC();
             uint price = Math.Min(5 * role.SpBuys + 20, 100);
-            if (role.SpBuys >= SpBuyLimit) sc.m_bResult = 2;
+            VipData vip = s.World.Table<VipData>("VipData").Find(v => v.ID == role.Attr[(int)CONSTANT.LIFEATT_VIP]);
+            if (vip == null || role.SpBuys >= vip.buySPTimes) sc.m_bResult = 2;
             else if (role.Gold < price) sc.m_bResult = 1;
             else
             {

@@ -56,6 +56,7 @@ namespace StandInServer
                 m_bLoginStatus = r.LoginTaken ? BenefitTaken : BenefitReady,
                 m_bTreasureStatus = r.WelfareLeft > 0 ? BenefitReady : BenefitTaken,
                 m_bTreasureCount = (uint)r.WelfareLeft,
+                m_dwBuySPCount = r.SpBuys,
                 m_bSevendaysStatus = SevenDayDue(r) ? BenefitReady : BenefitTaken,
             });
         }

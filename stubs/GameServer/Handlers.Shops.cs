@@ -152,12 +152,14 @@ namespace StandInServer
             TradeResult(s, result);
         }
 
-        /// <summary>14107: every shop is open (state 0); the mystical shop's stock turns over every hour.</summary>
+        /// <summary>14107: every shop is open (state 0) but the gang shop to a role without a guild (1); the mystical shop's
+        /// stock turns over every hour.</summary>
         static void OnShopStatus(Session s, byte[] msg, int len)
         {
             var cs = new CMD_TRADE_SHOP_STATUSCS();
             cs.Decode(ref msg, 0, len);
-            s.Send(14107, new CMD_TRADE_SHOP_STATUSSC { m_bShopID = cs.m_bShopID, m_bState = 0, m_dwOpenTime = 3600 - (int)(DateTime.Now.TimeOfDay.TotalSeconds % 3600) });
+            byte state = cs.m_bShopID == 4 && s.World.GangOf(s.Role) == null ? (byte)1 : (byte)0;
+            s.Send(14107, new CMD_TRADE_SHOP_STATUSSC { m_bShopID = cs.m_bShopID, m_bState = state, m_dwOpenTime = 3600 - (int)(DateTime.Now.TimeOfDay.TotalSeconds % 3600) });
         }
 
         /// <summary>14108: a manual refresh costs ShopModule.GoldRefreshCost gold and turns the stock.</summary>
@@ -303,26 +305,31 @@ namespace StandInServer
             s.Send((ushort)MSG.BENEFIT_VIP_DAILYCS, sc);
         }
 
-        /// <summary>BENEFIT_GIFTCS: the gift of a VIP level reached (VipData.giftID into the bag) once (0); 1 level not
-        /// reached, 2 taken already.</summary>
+        /// <summary>BENEFIT_GIFTCS: the gift of a VIP level reached (VipData.giftID into the bag) once (0); 1 bag full,
+        /// 2 taken already, 3 level not reached.</summary>
         static void OnVipGift(Session s, byte[] msg, int len)
         {
             var cs = new CMD_BENEFIT_GIFTCS();
             cs.Decode(ref msg, 0, len);
             Role r = s.Role;
             if (r == null) return;
-            var sc = new CMD_BENEFIT_GIFTSC { m_bResult = 1 };
+            var sc = new CMD_BENEFIT_GIFTSC { m_bResult = 3 };
             if (cs.m_dwVipLvl >= 1 && cs.m_dwVipLvl <= r.Attr[(int)CONSTANT.LIFEATT_VIP])
             {
                 sc.m_bResult = 2;
-                if (r.VipGiftsTaken.Add(cs.m_dwVipLvl))
+                if (!r.VipGiftsTaken.Contains(cs.m_dwVipLvl))
                 {
                     VipData row = s.World.Table<VipData>("VipData").Find(v => v.ID == cs.m_dwVipLvl);
-                    List<int> slots = row == null || row.giftID == 0 ? null : s.World.Place(r.Bag, r.BagSize, row.giftID, 1);
-                    if (slots != null) PushBag(s, slots);
-                    s.World.SetVip(r);
-                    PushAttrs(s, (int)CONSTANT.LIFEATT_VIP_GIFT);
-                    sc.m_bResult = 0;
+                    List<int> slots = row == null || row.giftID == 0 ? new List<int>() : s.World.Place(r.Bag, r.BagSize, row.giftID, 1);
+                    sc.m_bResult = 1;
+                    if (slots != null)
+                    {
+                        r.VipGiftsTaken.Add(cs.m_dwVipLvl);
+                        PushBag(s, slots);
+                        s.World.SetVip(r);
+                        PushAttrs(s, (int)CONSTANT.LIFEATT_VIP_GIFT);
+                        sc.m_bResult = 0;
+                    }
                 }
             }
             s.Send((ushort)MSG.BENEFIT_GIFTCS, sc);

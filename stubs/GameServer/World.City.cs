@@ -1,5 +1,6 @@
 // Stand-in for the game's servers: the state the account service and the main city keep (passwords, tickets,
 // who stands in the city, stamina bought today).
+using System;
 using System.Collections.Generic;
 
 namespace StandInServer
@@ -13,8 +14,10 @@ namespace StandInServer
 
     public partial class Role
     {
-        /// <summary>Stamina purchases made (CMD_BENEFIT_BUYSPCS); the price rises with each.</summary>
-        public uint SpBuys;
+        /// <summary>Stamina purchases made today (CMD_BENEFIT_BUYSPCS); the price rises with each.</summary>
+        public uint SpBuys { get { return _spBuyDay == DateTime.Today ? _spBuys : 0; } set { _spBuys = value; _spBuyDay = DateTime.Today; } }
+        private uint _spBuys;
+        private DateTime _spBuyDay;
     }
 
     public partial class World

@@ -19,16 +19,19 @@ namespace Player
             if (blank != null) Object.DestroyImmediate(blank);
         }
 
-        /// <summary>A list's row template, a prefab (Prefabs/UI/&lt;name&gt;) with its script; a tap on a row calls method on it.</summary>
+        /// <summary>A list's row template, a prefab (Prefabs/UI/&lt;name&gt;) with its script; a tap on a row calls method on it (if any).</summary>
         static void RowPrefab(GameObject root, string list, string listType, string field, string rowType, string method)
         {
             var row = (GameObject)Resources.Load("Prefabs/UI/" + rowType);
             if (row.GetComponents(FindType(rowType)).Length == 0)
             {
                 AddComponents(row, new[] { rowType });
-                var button = (UIButtonMessage)row.AddComponent(typeof(UIButtonMessage));
-                button.target = row;
-                button.functionName = method;
+                if (method != null)
+                {
+                    var button = (UIButtonMessage)row.AddComponent(typeof(UIButtonMessage));
+                    button.target = row;
+                    button.functionName = method;
+                }
             }
             var c = root.transform.Find(list).GetComponent(FindType(listType));
             var blank = (GameObject)c.GetType().GetField(field).GetValue(c);
@@ -61,13 +64,17 @@ namespace Player
             // shop: the bag's shop button opens the NPC shop
             Block(root, "ShopUI", true, "ShopView", "UIBlock Opened=False");
             Tap(root, "ItemBagUI/ShopButton", "ItemBagUI", "IsButtonA");
-            // it stands right of the bag; its rows' cells take bag items dropped on them (sold)
+            // it stands right of the bag; its rows (a prefab) have cells that take bag items dropped on them (sold)
             root.transform.Find("ShopUI").localPosition = new Vector3(250f, 0f, 0f);
-            AddComponents(root.transform.Find("ShopUI/List/ShopItem/ShopCell").gameObject, new[] { "UnityEngine.BoxCollider", "ShopDragSlot" });
-            // the city's shop buildings: the crystal shop (the mystical goods, with its money panel), the rune shop, and the
-            // gang shop (opened once its status says it is open)
+            RowPrefab(root, "ShopUI/List", "ShopList", "ShopItem", "ShopItem", null);
+            var shopCell = ((GameObject)Resources.Load("Prefabs/UI/ShopItem")).transform.Find("ShopCell").gameObject;
+            if (shopCell.GetComponents(FindType("ShopDragSlot")).Length == 0) AddComponents(shopCell, new[] { "UnityEngine.BoxCollider", "ShopDragSlot" });
+            // the city's shop buildings: the crystal shop (the mystical goods, with its money panel and gold refresh), the rune
+            // shop, and the gang shop (opened once its status says it is open)
             Block(root, "CrystalShopUI", true, "CrystalShopView", "UIBlock Opened=False");
             AddComponents(root.transform.Find("CrystalShopUI/MoneyInfo").gameObject, new[] { "MoneyInfo" });
+            RowPrefab(root, "CrystalShopUI/List", "ShopList", "ShopItem", "ShopItem", null);
+            Tap(root, "CrystalShopUI/Info/GoldRefreshBtn", "CrystalShopUI", "OnGoldRefresh");
             Block(root, "TattooShopUI", true, "TattooShopView", "UIBlock Opened=False");
             Tap(root, "TattooShopUI/BuyBtn", "TattooShopUI", "DoBuy");
             Block(root, "TransitionShopUI", true, "TransitionShopUIView", "UIBlock Opened=False Stack=MidCenter");   // one pop-up of the
@@ -77,6 +84,12 @@ namespace Player
             var goodsList = root.transform.Find("AGShopUI/List").GetComponent(FindType("AGShopList"));
             Object.DestroyImmediate((GameObject)goodsList.GetType().GetField("AGShopItem").GetValue(goodsList));
             Set(goodsList, "AGShopItem", goodsRow);
+            // the shops' tabs: the goods and the buy-back list
+            foreach (var shop in new[] { "ShopUI", "CrystalShopUI", "AGShopUI" })
+            {
+                Tap(root, shop + "/ShopBtn", shop, shop == "ShopUI" ? "SwitchTwoShop" : "SwitchShop");
+                Tap(root, shop + "/RepurchaseBtn", shop, "SwitchRepurchase");
+            }
             // mall: a page (a prefab) shows four goods
             var page = (GameObject)Resources.Load("Prefabs/UI/MallPanel");
             var panel = page.AddComponent(FindType("MallPanel"));
@@ -157,11 +170,11 @@ namespace Player
             RowPrefab(root, "RechargeActivityUI/List", "RechargeActivityList", "RechargeActivityItem", "RechargeActivityItem", "OnCellClick");
             Tap(root, "RechargeActivityUI/DisBtn", "RechargeActivityUI", "OnReward");
             // treasure hunt (its main button): the three places, and the place's wheel (a picker on its cycler, which tells
-            // the screen when it stops) whose one button draws and stops
+            // the screen when it stops) whose one button draws and stops; the places and the wheel take turns on the full screen
             Toggle(root, "ButtonController/LotteryFunction", "LotteryUI_Main");
-            Block(root, "LotteryUI_Main", false, "LotteryUI_Main", "UIBlock");
+            Block(root, "LotteryUI_Main", false, "LotteryUI_Main", "UIBlock Stack=FullScreen");
             foreach (var place in new[] { "Hero", "Dragon", "God" }) Tap(root, "LotteryUI_Main/BtnPlace_" + place, "LotteryUI_Main", "goToPlace" + place);
-            Block(root, "LotteryUI_Content", false, "LotteryUI_Content", "UIBlock");
+            Block(root, "LotteryUI_Content", false, "LotteryUI_Content", "UIBlock Stack=FullScreen");
             var lottery = root.transform.Find("LotteryUI_Content").GetComponent(FindType("LotteryUI_Content"));
             var cycler = (IPCycler)lottery.GetType().GetField("targetCycler").GetValue(lottery);
             ((IPTextPicker)lottery.GetType().GetField("picker").GetValue(lottery)).cycler = cycler;
@@ -169,6 +182,7 @@ namespace Player
             cycler.stoppedMessage = "LotteryStopedListener";
             Tap(root, "LotteryUI_Content/BtnOne", "LotteryUI_Content", "OnOneTime");
             Tap(root, "LotteryUI_Content/BtnClose", "LotteryUI_Content", "OnClose");
+            Tap(root, "LotteryUI_Content/BtnBack", "LotteryUI_Content", "OnBack");
             Tap(root, "LotteryUI_Content/DialogResult", "LotteryUI_Content", "OnContinue");
             // the notice shown on entering the city (after the seven-day gift)
             Block(root, "ActivityBoardTextUI", true, "ActivityBoardTextUIView", "UIBlock Opened=False");
