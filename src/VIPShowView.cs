@@ -79,14 +79,14 @@ public class VIPShowView : MonoBehaviour
         }
 
         // Opens on the next tier: level + 1, capped at _vipCount. For example, level 3 gives 4,
-        // and level 12 gives 11.
+        // and level 12 gives 11; tier t is child t - 1.
         int showIndex = Module<VIPManager>.Instance.CurrentVipLevel + 1;
         if (showIndex > _vipCount)
         {
             showIndex = _vipCount;
         }
 
-        grid.Reposition(showIndex);
+        grid.Reposition(showIndex - 1);
 
         PageController.ResetPageCount(_vipCount);
 

@@ -99,7 +99,7 @@ namespace StandInServer
                 BenefitData row = LoginRow(s);
                 if (row != null)
                 {
-                    r.Copper += (uint)row.coin;
+                    r.Copper += (uint)(row.coin * r.Level + 20000);   // as LogInRewardItem shows it
                     r.Gold += (uint)row.gold;
                     attrs.Add(World.AttrCopper);
                     attrs.Add(World.AttrGold);

@@ -195,7 +195,7 @@ namespace Player
             var label = Existing<UILabel>(t);
             if (label != null && label.enabled) sb.Append("  \"").Append((label.text ?? "").Replace("\n", "\\n")).Append('"');
             var sprite = Existing<UISprite>(t);
-            if (sprite != null && sprite.enabled) sb.Append("  [").Append(sprite.spriteName).Append(']');
+            if (sprite != null && sprite.enabled && sprite.alpha > 0f) sb.Append("  [").Append(sprite.spriteName).Append(']');
             var input = Existing<UIInput>(t);
             if (input != null) sb.Append("  <input>");
             sb.AppendLine();

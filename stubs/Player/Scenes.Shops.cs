@@ -104,6 +104,21 @@ namespace Player
             Block(root, "Recharge", true, "RechargeView", "UIBlock Opened=False");
             Tap(root, "Recharge/List/RechargeShopItem", "Recharge/List/RechargeShopItem", "BuyProduct");
             if (Object.FindObjectOfType(FindType("IAP")) == null) Child(root, "IAP", "IAP");
+            // VIP (the HUD's VIP button, or the recharge screen's): a page per level (a prefab panel) with its gift and
+            // daily salary buttons, and the arrows that turn the pages
+            Toggle(root, "MasterInfo/VipBtn", "VIPShow");
+            Toggle(root, "Recharge/VipBtn", "VIPShow");
+            Block(root, "VIPShow", false, "VIPShowView", "UIBlock");
+            var vip = root.transform.Find("VIPShow").GetComponent<VIPShowView>();
+            var vipPanel = Prefab("Prefabs/UI/VipPanel", "VipPanel");
+            Tap(vipPanel, "DisableGift", "", "GetGift");
+            Tap(vipPanel, "DisableSalary", "", "GetSalary");
+            Point(vip, "MainInfoPanel", vipPanel);
+            Object.DestroyImmediate(vip.PanelGrid);
+            vip.PanelGrid = Pages(vip.PageController, null);
+            Tap(root, "VIPShow/LeftBtn", "VIPShow", "OnLeft");
+            Tap(root, "VIPShow/RightBtn", "VIPShow", "OnRight");
+            Toggle(root, "VIPShow/CloseBtn", "VIPShow");
             // welfare (its main button): a tap on a reward claims it, the image box confirms
             Toggle(root, "ButtonController/SignInFunction", "SignIn");
             Block(root, "SignIn", true, "SignInView", "UIBlock Opened=False");
@@ -112,6 +127,22 @@ namespace Player
             Field(root, "SignIn/Box", "UIImageMsgBox", "_eventReceiver", "SignIn");
             Tap(root, "SignIn/Box/Button1", "SignIn/Box", "OnButton1Click");
             Tap(root, "SignIn/Box/Button2", "SignIn/Box", "OnButton2Click");
+            // the login rewards (from the welfare list): a row (a prefab) a day with its rewards (icon and count) and its take button
+            Block(root, "LogInRewardUI", false, "LogInRewardView", "UIBlock");
+            RowPrefab(root, "LogInRewardUI/List", "LogInRewardList", "LogInRewardItem", "LogInRewardItem", null);
+            var loginRow = (GameObject)Resources.Load("Prefabs/UI/LogInRewardItem");
+            var loginDay = loginRow.GetComponent<LogInRewardItem>();
+            if (loginDay.Objts[0] == null)
+            {
+                for (int i = 0; i < loginDay.Objts.Length; i++)
+                {
+                    loginDay.Objts[i] = Child(loginRow, "Reward" + i);
+                    Child(loginDay.Objts[i], "Icon", "UISprite");
+                    Child(loginDay.Objts[i], "Count", "UILabel");
+                }
+                Tap(loginRow, "Button", "", "SendGetRequest");
+            }
+            Toggle(root, "LogInRewardUI/CloseBtn", "LogInRewardUI");
             // the seven-day gift (pops up in the city, or from the welfare list)
             Block(root, "SevenDaysGiftUI", false, "SevenDaysGiftUI", "UIBlock");
             root.transform.Find("SevenDaysGiftUI/BuddiesTrans/Buddy");
@@ -138,6 +169,8 @@ namespace Player
                 var checkbox = root.transform.Find("Setting/" + box).GetComponent<UICheckbox>();
                 checkbox.eventReceiver = root.transform.Find("Setting").gameObject;
                 checkbox.functionName = "On" + box;
+                checkbox.checkSprite = Child(checkbox.gameObject, "Checkmark", "UISprite").GetComponent<UISprite>();   // the tick
+                checkbox.checkSprite.spriteName = "setting_check";
             }
             Tap(root, "Setting/BtnLogout", "Setting", "OnLogOut");
             Tap(root, "Setting/BtnRemoveRole", "Setting", "OnRemoveRole");
