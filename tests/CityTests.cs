@@ -131,21 +131,26 @@ namespace Tests
             }
         }
 
-        // Job 7: the HUD shows the role's money and stamina; buying stamina spends crystals and adds 40.
+        // Job 7: the HUD shows the role's money and stamina; buying stamina spends crystals and adds 40. The price counts
+        // the purchases made today (here one, before this login), and VIP 1 buys twice a day.
         [Fact]
         public void HudBuysStamina()
         {
             using (var game = new GameSession())
             {
-                GiveAccount(game, "bob@mail.test", "secret1", "Bobby", gold: 50);
+                Role role = GiveAccount(game, "bob@mail.test", "secret1", "Bobby", gold: 50);
+                game.Server.WithWorld(w => { role.SpBuys = 1; role.Attr[(int)CProto.CONSTANT.LIFEATT_CHARGE_GOLD] = 10; w.SetVip(role); return 0; });
                 LogIn(game, "bob@mail.test", "secret1");
                 EnterGame(game);
                 game.WaitFor("GUI/MainUI/MasterInfo/Strenth", "100");
+                game.WaitForLog("In main city state entered.");   // the benefit info (purchases made) has come by then
                 game.Run("click GUI/MainUI/MasterInfo/AddSP");
-                game.WaitFor("UIMsgCenter/MessageBox", "Spend 20 crystals for 40 stamina?");
+                game.WaitFor("UIMsgCenter/MessageBox", "Spend 25 crystals for 40 stamina?");
                 game.Run("click " + YES);
                 game.WaitFor("GUI/MainUI/MasterInfo/Strenth", "140");
-                game.WaitFor("GUI/MainUI/MasterInfo/Money", "30");
+                game.WaitFor("GUI/MainUI/MasterInfo/Money", "25");
+                game.Run("click GUI/MainUI/MasterInfo/AddSP");
+                game.WaitFor("UIMsgCenter", "No stamina purchases left today.");
             }
         }
     }

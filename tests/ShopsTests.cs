@@ -39,7 +39,7 @@ namespace Tests
             game.Run("click GUI/MainUI/ButtonController/BagFunction");
             game.Run("click GUI/MainUI/ItemBagUI/ShopButton");
             game.WaitFor("GUI/MainUI/ShopUI/List", "Healing Draught");
-            game.Run("click GUI/MainUI/ShopUI/List/ShopItem/ShopCell");
+            game.Run("click GUI/MainUI/ShopUI/List/ShopItem(Clone)/ShopCell");
             game.WaitFor("GUI/MainUI/TextTip", "Buy");
         }
 
@@ -73,8 +73,9 @@ namespace Tests
             }
         }
 
-        // Job 24: a bag item dragged onto the shop is sold: coins paid, the bag slot emptied, and the shop turns to its
-        // buy-back list, where the item is bought back at its price.
+        // Job 24: the shop's tabs turn between the goods and the buy-back list (empty at first); a bag item dragged onto
+        // the shop is sold: coins paid, the bag slot emptied, and the shop turns to its buy-back list, where the item is
+        // bought back at its price.
         [Fact]
         public void ShopSellThenBuyBack()
         {
@@ -86,12 +87,16 @@ namespace Tests
                 game.WaitFor(cell, "[item0002]");
                 game.Run("click GUI/MainUI/ItemBagUI/ShopButton");
                 game.WaitFor("GUI/MainUI/ShopUI/List", "Healing Draught");
-                game.Run("drag " + cell + " GUI/MainUI/ShopUI/List/ShopItem/ShopCell");
+                game.Run("click GUI/MainUI/ShopUI/RepurchaseBtn");
+                game.WaitFor("GUI/MainUI/ShopUI/RepurchaseBtn", "[autobattle_timehl]");
+                game.Run("click GUI/MainUI/ShopUI/ShopBtn");
+                game.WaitFor("GUI/MainUI/ShopUI/List", "Healing Draught");
+                game.Run("drag " + cell + " GUI/MainUI/ShopUI/List/ShopItem(Clone)/ShopCell");
                 game.WaitFor("GUI/MainUI/MasterInfo/Coin", "1015");   // 3 healing potions at 5
                 game.WaitFor("GUI/MainUI/ShopUI/List", "Healing Potion");
                 Assert.DoesNotContain("[item0002]", game.Run("show " + cell));
                 Assert.Equal(0, game.Server.WithWorld(w => World.CountOf(role, 2)));
-                game.Run("click GUI/MainUI/ShopUI/List/ShopItem/ShopCell");
+                game.Run("click GUI/MainUI/ShopUI/List/ShopItem(Clone)/ShopCell");
                 game.WaitFor("GUI/MainUI/TextTip", "Price 15");
                 game.Run("click GUI/MainUI/TextTip/Button");
                 game.WaitFor("GUI/MainUI/MasterInfo/Coin", "\"1000\"");
@@ -116,12 +121,17 @@ namespace Tests
                 Role role = EnterCity(game, gold: 100);
                 Visit(game, "Mystic");
                 game.WaitFor("GUI/MainUI/CrystalShopUI/List", "Mystic Gem");
-                game.Run("click GUI/MainUI/CrystalShopUI/List/ShopItem/ShopCell");
+                game.Run("click GUI/MainUI/CrystalShopUI/List/ShopItem(Clone)/ShopCell");
                 game.WaitFor("GUI/MainUI/TextTip", "Price 20");
                 game.Run("click GUI/MainUI/TextTip/Button");
                 game.WaitFor("UIMsgCenter", "Bought for 20 Gold.");
                 game.WaitFor("GUI/MainUI/CrystalShopUI/MoneyInfo/Money", "80");
                 Assert.Equal(1, game.Server.WithWorld(w => World.CountOf(role, 3003)));
+                game.Run("click GUI/MainUI/CrystalShopUI/Info/GoldRefreshBtn");   // the goods turn over for 50
+                game.WaitFor("UIMsgCenter/MessageBox", "Spend 50 crystals?");
+                game.Run("click " + YES);
+                game.WaitFor("GUI/MainUI/CrystalShopUI/MoneyInfo/Money", "30");
+                Assert.Equal(1, game.Server.WithWorld(w => role.ShopTurns[1]));
             }
         }
 
@@ -143,13 +153,17 @@ namespace Tests
             }
         }
 
-        // Job 24: the gang quartermaster asks whether the gang shop is open, then opens it; its goods cost land coins.
+        // Job 24: the gang quartermaster asks whether the gang shop is open (only to a guild's member), then opens it; its
+        // goods cost land coins.
         [Fact]
         public void GangShopBuyTakesLandCoins()
         {
             using (var game = new GameSession())
             {
                 Role role = EnterCity(game, setup: r => r.Attr[(int)CProto.CONSTANT.LIFEATT_DADI] = 100);
+                Visit(game, "Gang");
+                game.WaitFor("UIMsgCenter", "The gang shop is open to guild members only.");
+                game.Server.WithWorld(w => w.CreateGang(role, "Wolves"));
                 Visit(game, "Gang");
                 game.WaitFor("GUI/MainUI/AGShopUI/List", "Gang Banner");
                 game.Run("click GUI/MainUI/AGShopUI/List/AGShopItem(Clone)/ShopCell");
@@ -221,6 +235,40 @@ namespace Tests
                 Assert.True(game.Server.WithWorld(w => w.PayOrder(order)));
                 game.WaitFor("GUI/MainUI/MasterInfo/Money", "60");
                 Assert.Equal(1u, game.Server.WithWorld(w => role.Attr[(int)CProto.CONSTANT.LIFEATT_VIP]));   // 60 charged: VIP 1
+                game.Run("click GUI/MainUI/Recharge/VipBtn");
+                game.WaitFor("GUI/MainUI/VIPShow/infoPanel", "Recharge 40 more crystals to reach VIP 2.");
+            }
+        }
+
+        // Job 26: the HUD's VIP button opens the VIP screen; at the role's VIP 1, its gift goes into the bag and its daily
+        // salary pays coins and stamina. The gift of a level not reached (VIP 2, the next page) is refused, not shown as a
+        // full bag.
+        [Fact]
+        public void VipGiftAndSalary()
+        {
+            const string panel = "GUI/MainUI/VIPShow/PageController/DragablePanel/PageContainer/VipPanel(Clone)";
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game, setup: r =>   // charged 10 crystals before: VIP 1, its gift waiting
+                {
+                    r.Attr[(int)CProto.CONSTANT.LIFEATT_CHARGE_GOLD] = 10;
+                    r.Attr[(int)CProto.CONSTANT.LIFEATT_VIP] = r.Attr[(int)CProto.CONSTANT.LIFEATT_VIP_GIFT] = 1;
+                });
+                int gifts = game.Server.WithWorld(w => World.CountOf(role, 3));   // the traveller's gift
+                game.Run("click GUI/MainUI/MasterInfo/VipBtn");
+                game.WaitFor("GUI/MainUI/VIPShow/infoPanel/CurrentLevel", "1");
+                game.Run("click " + panel + "/DisableGift");
+                game.WaitFor("UIMsgCenter", "VIP 1 gift taken: it is in your bag.");
+                Assert.Equal(gifts + 1, game.Server.WithWorld(w => World.CountOf(role, 3)));
+                game.Run("click " + panel + "/DisableSalary");
+                game.WaitFor("UIMsgCenter", "VIP 1 daily salary taken.");
+                game.WaitFor("GUI/MainUI/MasterInfo/Coin", "3000");
+                game.WaitFor("GUI/MainUI/MasterInfo/Strenth", "110");
+                game.Run("click GUI/MainUI/VIPShow/RightBtn");
+                game.Run("click " + panel + "#1/DisableGift");
+                for (int i = 0; i < 25 && game.Server.ReceivedCommands.Count(c => c == (ushort)CProto.MSG.BENEFIT_GIFTCS) < 2; i++) game.Run("wait 0.2");
+                game.Run("wait 0.5");
+                Assert.DoesNotContain("The bag is full.", game.Run("show UIMsgCenter"));
             }
         }
 
@@ -232,13 +280,14 @@ namespace Tests
             game.WaitFor("GUI/MainUI/SignIn/List", "Welfare chest");
         }
 
-        // Job 30: the daily salary is taken once a day: coins paid, its row marked taken.
+        // Job 30: the daily salary is taken once a day: coins paid, its row marked taken. The login reward row opens the
+        // week's login rewards, where today's is taken: its coins (as its row shows them) and its item.
         [Fact]
-        public void WelfareSalaryPaysCoinsOnce()
+        public void WelfareSalaryAndLoginRewardPayCoins()
         {
             using (var game = new GameSession())
             {
-                EnterCity(game, copper: 1000);
+                Role role = EnterCity(game, copper: 1000);
                 OpenWelfare(game);
                 game.Run("click GUI/MainUI/SignIn/List/SignInItem");
                 game.WaitFor("GUI/MainUI/SignIn/Box", "Take your daily coins.");
@@ -246,6 +295,13 @@ namespace Tests
                 game.WaitFor("UIMsgCenter", "Salary taken.");
                 game.WaitFor("GUI/MainUI/MasterInfo/Coin", "2000");
                 game.WaitFor("GUI/MainUI/SignIn/List/SignInItem", "Taken");
+                game.Run("click GUI/MainUI/SignIn/List/SignInItem(Clone)#0");
+                const string today = "GUI/MainUI/LogInRewardUI/List/LogInRewardItem(Clone)";   // day 1
+                Assert.Contains("\"20500\"", game.WaitFor(today, "Take it"));   // 500 coins × level 1 + 20000
+                game.Run("click " + today + "/Button");
+                game.WaitFor("UIMsgCenter", "Login reward taken.");
+                game.WaitFor("GUI/MainUI/MasterInfo/Coin", "22500");
+                Assert.Equal(1, game.Server.WithWorld(w => World.CountOf(role, 3001)));
             }
         }
 
@@ -347,7 +403,8 @@ namespace Tests
             game.WaitFor("GUI/MainUI/Setting", "BtnLogout");
         }
 
-        // Job 8: the music switch is kept in PlayerPrefs (setting_on_music), where the game reads it at its next start.
+        // Job 8: the music switch shows its tick and is kept in PlayerPrefs (setting_on_music), where the game reads it at
+        // its next start.
         [Fact]
         public void SettingsMusicSwitchKeptInPlayerPrefs()
         {
@@ -355,7 +412,9 @@ namespace Tests
             {
                 EnterCity(game);
                 OpenSettings(game);
+                Assert.Contains("[setting_check]", game.Run("show GUI/MainUI/Setting/Music"));   // on, ticked
                 game.Run("click GUI/MainUI/Setting/Music");
+                Assert.DoesNotContain("[setting_check]", game.Run("show GUI/MainUI/Setting/Music"));
                 string dir = (string)typeof(GameSession).GetField("_dataDir", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(game);
                 Assert.Contains("i\tsetting_on_music\t0", File.ReadAllText(Path.Combine(dir, "PlayerPrefs.txt")));
             }
@@ -479,6 +538,7 @@ namespace Tests
         }
 
         // Job 29: a hunt at the god's place takes its crystals; the wheel, stopped, shows the prize, which is in the bag.
+        // Closed, the hunt goes back to the places, where another place opens.
         [Fact]
         public void TreasureHuntGivesPrize()
         {
@@ -493,6 +553,9 @@ namespace Tests
                 game.WaitFor("GUI/MainUI/LotteryUI_Content/DialogResult_Name", "Mystic Gem");
                 Assert.Equal(1, game.Server.WithWorld(w => World.CountOf(role, 3003)));
                 Assert.Equal(70u, role.Gold);
+                game.Run("click GUI/MainUI/LotteryUI_Content/BtnClose");   // back to the places, and on to another
+                game.Run("click GUI/MainUI/LotteryUI_Main/BtnPlace_Hero");
+                game.WaitFor("GUI/MainUI/LotteryUI_Content/TipLabel", "10 crystals or 1 key a hunt");
             }
         }
 
