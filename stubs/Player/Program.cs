@@ -1,6 +1,6 @@
 // Stand-in for the Unity player that hosts the game: it builds the boot scene, runs frames at a
 // steady rate and is the screen and the touch. It reads typed commands on standard input, one a line:
-//   show [path]          the active objects under a path, with each label's text and sprite name
+//   show [path]          the active objects under a path, with each label's text and visible sprite's name
 //   click <path>         taps that object (OnPress, OnClick, UIButtonMessage …); "name#2" in a path is
 //                        the third object of that name
 //   type <path> <text>   types text into the input field at path
