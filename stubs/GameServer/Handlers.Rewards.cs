@@ -66,6 +66,7 @@ namespace StandInServer
                 m_bLoginStatus = r.LoginTaken ? BenefitTaken : BenefitReady,
                 m_bTreasureStatus = WelfareLeft(s) > 0 ? BenefitReady : BenefitTaken,
                 m_bTreasureCount = (uint)WelfareLeft(s),
+                m_dwBuySPCount = r.SpBuys,
                 m_bSevendaysStatus = SevenDayDue(r) ? BenefitReady : BenefitTaken,
             });
         }
@@ -109,7 +110,7 @@ namespace StandInServer
                 BenefitData row = LoginRow(s);
                 if (row != null)
                 {
-                    r.Copper += (uint)row.coin;
+                    r.Copper += (uint)(row.coin * r.Level + 20000);   // as LogInRewardItem shows it
                     r.Gold += (uint)row.gold;
                     attrs.Add(World.AttrCopper);
                     attrs.Add(World.AttrGold);
