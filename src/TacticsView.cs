@@ -202,14 +202,14 @@ public class TacticsView : MonoBehaviour
             if (player.GetAttribute(CProto.CONSTANT.LIFEATT_GOLD) < gold)
             {
                 _isGoldEnough = false;
-                UIMsgCenter.MsgBox(Localization.instance.Get("consume_notifynomoney"), UIMsgBox.ButtonType.YESNO, gameObject, "TacticsView", "OnMsgBoxResult");
+                UIMsgCenter.MsgBox(Localization.instance.Get("consume_notifynomoney"), UIMsgBox.ButtonType.YESNO, gameObject);
             }
             else
             {
                 _isGoldEnough = true;
                 if (_isCoolHint)
                 {
-                    UIMsgCenter.MsgBox(string.Format(Localization.GetString("tactics_cooldown"), gold), UIMsgBox.ButtonType.YESNO_CHECK, gameObject, "TacticsView", "OnMsgBoxResult");
+                    UIMsgCenter.MsgBox(string.Format(Localization.GetString("tactics_cooldown"), gold), UIMsgBox.ButtonType.YESNO_CHECK, gameObject);
                     _isCool = true;
                 }
                 else
@@ -243,7 +243,7 @@ public class TacticsView : MonoBehaviour
 
 						if (_isHint) 
 						{
-							UIMsgCenter.MsgBox (string.Format (Localization.instance.Get("tactics_consume"), cost), UIMsgBox.ButtonType.YESNO_CHECK, base.gameObject, typeof(TacticsView).Name, "OnMsgBoxResult", null, null);
+							UIMsgCenter.MsgBox (string.Format (Localization.instance.Get("tactics_consume"), cost), UIMsgBox.ButtonType.YESNO_CHECK, base.gameObject);
 
 						} 
 						else 
@@ -254,7 +254,7 @@ public class TacticsView : MonoBehaviour
                     else//元宝不足，提示充值
                     {
 						_isGoldEnough = false;
-						UIMsgCenter.MsgBox(Localization.instance.Get("consume_notifynomoney"),UIMsgBox.ButtonType.YESNO,gameObject,"TacticsView","OnMsgBoxResult");
+						UIMsgCenter.MsgBox(Localization.instance.Get("consume_notifynomoney"),UIMsgBox.ButtonType.YESNO,gameObject);
                     }
                 }
             }
@@ -290,7 +290,7 @@ public class TacticsView : MonoBehaviour
 					_isGoldEnough = true;
                     if (_isHint)
                     {
-						UIMsgCenter.MsgBox(string.Format(Localization.instance.Get("tactics_consume"), cost), UIMsgBox.ButtonType.YESNO_CHECK, gameObject, "TacticsView", "OnMsgBoxResult");
+						UIMsgCenter.MsgBox(string.Format(Localization.instance.Get("tactics_consume"), cost), UIMsgBox.ButtonType.YESNO_CHECK, gameObject);
                     }
                     else
                     {
@@ -300,7 +300,7 @@ public class TacticsView : MonoBehaviour
                 else//元宝不足，提示充值
                 {
 					_isGoldEnough = false;
-					UIMsgCenter.MsgBox(Localization.instance.Get("consume_notifynomoney"),UIMsgBox.ButtonType.YESNO,gameObject,"TacticsView","OnMsgBoxResult");
+					UIMsgCenter.MsgBox(Localization.instance.Get("consume_notifynomoney"),UIMsgBox.ButtonType.YESNO,gameObject);
                 }
             }
         }

@@ -139,22 +139,23 @@ namespace Tests
             }
         }
 
-        // Job 12: checking another formation and applying it makes it the role's active formation.
+        // Job 12: the second formation is open at level 10 (its formation tactic's); checking it and applying it makes it
+        // the role's active formation.
         [Fact]
         public void FormationApply()
         {
             using (var game = new GameSession())
             {
-                Role role = GiveRole(game, r => { Handlers.OpenFormation(r, 1); Handlers.OpenFormation(r, 2); r.ActiveFormation = 2; });
+                Role role = GiveRole(game);
                 EnterCity(game);
                 game.Run("click " + UI + "btn_formation");
-                game.WaitFor(UI + "FormationUI/formationField/formationName", "Wall");
-                game.Run("click " + UI + "FormationUI/formationList/FormationItem(Clone)");
                 game.WaitFor(UI + "FormationUI/formationField/formationName", "Arrow");
+                game.Run("click " + UI + "FormationUI/formationList/FormationItem(Clone)#1");
+                game.WaitFor(UI + "FormationUI/formationField/formationName", "Wall");
                 game.Run("click " + UI + "FormationUI/applyCollider");
                 Assert.True(game.Server.WaitForCommand(Handlers.FormationApply, TimeSpan.FromSeconds(5)));
                 game.Run("wait 0.5");
-                Assert.Equal((ushort)1, Read(game, w => role.ActiveFormation));
+                Assert.Equal((ushort)2, Read(game, w => role.ActiveFormation));
             }
         }
 

@@ -2,6 +2,7 @@
 // tavern card draw, battle formation (16001–16004), practice (12100/12101), tactics and army rank (17050/17052).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using CProto;
 
@@ -85,6 +86,8 @@ namespace StandInServer
                 var b = new Buddy { RoleId = s.World.NextBuddyId(), BaseId = cs.m_dwRoleBaseID };
                 b.Attr[World.AttrLevel] = 1;
                 b.Attr[World.AttrHp] = b.Attr[World.AttrHpMax] = (uint)World.Field(row, "baseHP");
+                Array.Copy(role.Attr, World.AttrStrengthMax, b.Attr, World.AttrStrengthMax, 3);   // trained as far as its role
+                World.SetBase(b.Attr, b.BaseId);
                 role.Buddies.Add(b);
                 sc.m_bResult = 1;
                 sc.m_stBuddyData = new BarrackBuddyBase { m_dwRoleID = b.RoleId, m_dwBaseID = b.BaseId };
@@ -149,6 +152,7 @@ namespace StandInServer
             Role role = s.Role;
             s.Send((ushort)CMDDef.BuddyRefreshInfoSC, new CMD_BUDDY_REFRESH_INFOSC { m_dwCount = role.TavernFreeCount, m_dwCoolDownTime = TavernCd(role) });
             if (role.Formations.Count == 0) OpenFormation(role, 1);
+            OpenTactics(role);
             SendFormations(s, (ushort)CONSTANT.RESPONSE_SUCCESS);
             s.Send(ArmyRankInfo, RankInfo(role, 0, 0));
         }
@@ -224,7 +228,7 @@ namespace StandInServer
             sc.m_roleFormations_arraylen = (short)sc.m_roleFormations.Length;
             if (changed != null)
             {
-                sc.m_wUpgradeFormationID = changed.Id;
+                sc.m_wOpenFormationID = sc.m_wUpgradeFormationID = changed.Id;
                 sc.m_wLevel = changed.Level;
                 int order = Array.LastIndexOf(changed.Unlocked, true);
                 sc.m_bOpenedLoc = changed.Locs[order];
@@ -269,8 +273,8 @@ namespace StandInServer
 
         // ---- practice ----
 
-        /// <summary>Rolls strength, intelligence and skill gains (0..5, better in the paid modes) and adds them to
-        /// the hero's trained attributes; the gold modes (8, 9) cost GlobalConfig practiceGold1/3 crystal.</summary>
+        /// <summary>Rolls strength, intelligence and skill gains (0..5, better in the paid modes) and trains the hero
+        /// with them; the gold modes (8, 9) cost GlobalConfig practiceGold1/3 crystal.</summary>
         static void OnPracticeRefresh(Session s, byte[] msg, int len)
         {
             var cs = Read<CMD_ROLE_PRACTICE_REFRESHCS>(msg, len);
@@ -287,18 +291,31 @@ namespace StandInServer
             int bonus = cs.m_bOpMode == 9 ? 3 : 0;
             role.PracticeRoll = new uint[3];
             for (int i = 0; i < 3; i++) role.PracticeRoll[i] = (uint)Math.Max(0, s.World.RandomInt(-2, 6) + bonus);
-            Buddy b = FindBuddy(role, cs.m_dwObjectID);
-            uint[] attr = b != null ? b.Attr : role.Attr;
-            for (int i = 0; i < 3; i++) attr[World.AttrStrengthAddV + i] += role.PracticeRoll[i];
             SendAttr(s, role.RoleId, role.Attr, World.AttrGold);
-            SendAttr(s, cs.m_dwObjectID, attr, World.AttrStrengthAddV, World.AttrStrengthAddV + 1, World.AttrStrengthAddV + 2);
+            Train(s, cs.m_dwObjectID, role.PracticeRoll);
             s.Send(PracticeRefresh, new CMD_ROLE_PRACTICE_REFRESHSC
             {
                 m_dwStrength_AddV = role.PracticeRoll[0], m_dwIntelligence_AddV = role.PracticeRoll[1], m_dwSkill_AddV = role.PracticeRoll[2],
             });
         }
 
-        /// <summary>m_bUse 1 adds the last roll to the hero's trained attributes.</summary>
+        /// <summary>Adds the gains to the hero's (or the role's) strength, intelligence and skill, each up to its maximum,
+        /// and to what it gained by training (9–11); its detail values follow.</summary>
+        static void Train(Session s, uint objectId, uint[] gains)
+        {
+            Buddy b = FindBuddy(s.Role, objectId);
+            uint[] attr = b != null ? b.Attr : s.Role.Attr;
+            for (int i = 0; i < 3; i++)
+            {
+                uint gain = Math.Min(gains[i], attr[World.AttrStrengthMax + i] - Math.Min(attr[World.AttrStrength + i], attr[World.AttrStrengthMax + i]));
+                attr[World.AttrStrength + i] += gain;
+                attr[World.AttrStrengthAddV + i] += gain;
+            }
+            World.Grow(attr);
+            SendAttr(s, objectId, attr, Enumerable.Range(World.AttrStrength, World.AttrCombat + 1 - World.AttrStrength).ToArray());
+        }
+
+        /// <summary>m_bUse 1 trains the hero with the last roll.</summary>
         static void OnPracticeChoose(Session s, byte[] msg, int len)
         {
             var cs = Read<CMD_ROLE_PRACTICE_CHOOSECS>(msg, len);
@@ -306,13 +323,7 @@ namespace StandInServer
             var sc = new CMD_ROLE_PRACTICE_CHOOSESC { m_bResult = 1 };
             if (role.PracticeRoll != null)
             {
-                if (cs.m_bUse == 1)
-                {
-                    Buddy b = FindBuddy(role, cs.m_dwObjectID);
-                    uint[] attr = b != null ? b.Attr : role.Attr;
-                    for (int i = 0; i < 3; i++) attr[World.AttrStrengthAddV + i] += role.PracticeRoll[i];
-                    SendAttr(s, cs.m_dwObjectID, attr, World.AttrStrengthAddV, World.AttrStrengthAddV + 1, World.AttrStrengthAddV + 2);
-                }
+                if (cs.m_bUse == 1) Train(s, cs.m_dwObjectID, role.PracticeRoll);
                 role.PracticeRoll = null;
                 sc.m_bResult = 0;
             }
@@ -327,31 +338,54 @@ namespace StandInServer
             return new TacticsBase { m_dwTacticsID = id, m_dwTacticsLevel = level, m_dwNextFeat = (level + 1) * 100, m_dwNextRoleLevel = 1 };
         }
 
-        /// <summary>The role's tactics: those it trained and every one of TacticsData open at its level.</summary>
+        /// <summary>Opens every row of TacticsData the role's level reaches (OpenLevel); a formation tactic opens its
+        /// formation (FormationID). Returns the formations it opened.</summary>
+        static List<FormationState> OpenTactics(Role role)
+        {
+            var opened = new List<FormationState>();
+            foreach (var row in World.TableRows("TacticsData"))
+                if (!role.Tactics.ContainsKey((uint)row.Key) && World.Field(row.Value, "OpenLevel") <= role.Level)
+                {
+                    role.Tactics[(uint)row.Key] = 0;
+                    ushort id = (ushort)World.Field(row.Value, "FormationID");
+                    FormationState f = id == 0 || role.Formations.ContainsKey(id) ? null : OpenFormation(role, id);
+                    if (f != null) opened.Add(f);
+                }
+            return opened;
+        }
+
+        /// <summary>The role's tactics: those it trained and every one open at its level (asked again on each level-up);
+        /// each formation that opens with them is pushed (16004, reason 1, then its seats as reason 4).</summary>
         static void OnTacticsInfo(Session s, byte[] msg, int len)
         {
             var list = new List<TacticsBase>();
-            foreach (var row in World.TableRows("TacticsData"))
-                if (!s.Role.Tactics.ContainsKey((uint)row.Key) && World.Field(row.Value, "OpenLevel") <= s.Role.Level) s.Role.Tactics[(uint)row.Key] = 0;
+            foreach (FormationState f in OpenTactics(s.Role))
+            {
+                SendFormations(s, (ushort)CONSTANT.Version, f);
+                SendFormations(s, (ushort)CONSTANT.OBJNPC, f);   // its seats
+            }
             foreach (var t in s.Role.Tactics) list.Add(ToTactics(t.Key, t.Value));
             s.Send((ushort)COMMAND.CMD_TACTICS_INFO, new CMD_TACTICS_INFOSC { m_astTactics = list.ToArray(), m_astTactics_arraylen = (short)list.Count });
         }
 
+        /// <summary>The next level costs its feats or, lacking them, the crystals the client quotes (feats / 150, rounded up).</summary>
         static void OnTacticsUpgrade(Session s, byte[] msg, int len)
         {
             var cs = Read<CMD_TACTICS_UPGRADECS>(msg, len);
             Role role = s.Role;
             uint level;
             role.Tactics.TryGetValue(cs.m_dwTacticsID, out level);
-            uint feats = (level + 1) * 100;
-            if (role.Attr[World.AttrContribution] < feats)
+            uint feats = (level + 1) * 100, crystals = (feats + 149) / 150;
+            bool paidInFeats = role.Attr[World.AttrContribution] >= feats;
+            if (!paidInFeats && role.Gold < crystals)
             {
                 s.Send((ushort)COMMAND.CMD_TACTICS_UPGRADE, new CMD_TACTICS_UPGRADESC { m_bResutl = 1, m_stNextTactics = ToTactics(cs.m_dwTacticsID, level) });
                 return;
             }
-            role.Attr[World.AttrContribution] -= feats;
+            if (paidInFeats) role.Attr[World.AttrContribution] -= feats;
+            else role.Gold -= crystals;
             role.Tactics[cs.m_dwTacticsID] = level + 1;
-            SendAttr(s, role.RoleId, role.Attr, World.AttrContribution);
+            SendAttr(s, role.RoleId, role.Attr, World.AttrContribution, World.AttrGold);
             s.Send((ushort)COMMAND.CMD_TACTICS_UPGRADE, new CMD_TACTICS_UPGRADESC { m_stNextTactics = ToTactics(cs.m_dwTacticsID, level + 1), m_dwCoolDownTime = 120 });
         }
 

@@ -42,10 +42,39 @@ namespace StandInServer
 
     public partial class World
     {
-        public const int AttrBuddyToken = 36, AttrStrengthAddV = 9, AttrArmyRank = 46;
+        public const int AttrBuddyToken = 36, AttrStrength = 6, AttrStrengthAddV = 9, AttrStrengthMax = 12, AttrDetail = 15,
+            AttrCombat = 30, AttrArmyRank = 46, AttrStrengthBase = 57;
         private uint _nextBuddyId = 50001;
 
         public uint NextBuddyId() { return _nextBuddyId++; }
+
+        /// <summary>Strength, intelligence and skill start at the RoleBaseParam row's base values (kept as the base, 57–59).</summary>
+        public static void SetBase(uint[] attr, uint baseId)
+        {
+            JsonElement row;
+            if (!TableRows("RoleBaseParam").TryGetValue((int)baseId, out row)) return;
+            string[] fields = { "baseStrenth", "baseIntelligence", "baseKillValue" };
+            for (int i = 0; i < 3; i++) attr[AttrStrength + i] = attr[AttrStrengthBase + i] = (uint)Field(row, fields[i]);
+            Grow(attr);
+        }
+
+        /// <summary>The detail values follow strength, intelligence and skill: physical, magic and skill attack twice
+        /// each, their defences once each; critical hits, block and dodge levels skill, strength and intelligence, accuracy
+        /// skill; combat capacity the attacks and defences with the maximum life.</summary>
+        public static void Grow(uint[] attr)
+        {
+            uint strength = attr[AttrStrength], intelligence = attr[AttrStrength + 1], skill = attr[AttrStrength + 2];
+            for (int i = 0; i < 3; i++)
+            {
+                attr[AttrDetail + i] = 2 * attr[AttrStrength + i];
+                attr[AttrDetail + 3 + i] = attr[AttrStrength + i];
+            }
+            attr[22] = skill;
+            attr[24] = strength;
+            attr[26] = intelligence;
+            attr[27] = skill;
+            attr[AttrCombat] = 3 * (strength + intelligence + skill) + attr[AttrHpMax];
+        }
 
         /// <summary>Rows of src/Resources/Data/&lt;table&gt;.json (copied beside the server), by ID.</summary>
         public static Dictionary<int, JsonElement> TableRows(string table)

@@ -88,6 +88,7 @@ namespace StandInServer
             role.Attr[AttrSp] = role.Attr[AttrSpMax] = 100;
             role.Copper = 1000;
             role.Attr[12] = role.Attr[13] = role.Attr[14] = 50;    // LIFEATT_*_MAX: how far tonics raise strength, intelligence, skill
+            SetBase(role.Attr, baseId);
             account.Roles[ServerId] = role;
             return role;
         }
