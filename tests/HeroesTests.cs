@@ -54,6 +54,39 @@ namespace Tests
             }
         }
 
+        // Job 9: a hero recruited and joined has its own page with its row's strength, intelligence and skill; dragging
+        // the role's page turns to it.
+        [Fact]
+        public void CharacterPagesTurnToHero()
+        {
+            using (var game = new GameSession())
+            {
+                GiveRole(game, r => r.Attr[World.AttrBuddyToken] = 200);
+                EnterCity(game);
+                game.Run("click " + UI + "btn_team");
+                game.WaitFor(FirstHero, "Selene");
+                game.Run("click " + FirstHero);
+                game.WaitFor(Barrack + "BuddyInfo/BtnLabel", "Recruit");
+                game.Run("click " + Barrack + "BuddyInfo/_btnOperator");
+                game.WaitFor(Barrack + "BuddyInfo/MyToken", "0");
+                game.Run("click " + Barrack + "RecruitedBtn");
+                game.WaitFor(FirstHero, "Selene");
+                game.Run("click " + FirstHero);
+                game.WaitFor(Barrack + "BuddyInfo/BtnLabel", "Join team");
+                game.Run("click " + Barrack + "BuddyInfo/_btnOperator");
+                game.WaitFor(Barrack + "BuddyInfo/BtnLabel", "Leave team");
+                game.Run("click " + UI + "btn_character");
+                const string Pages = UI + "CharactorInfo/PageController/DragablePanel/PageContainer/";
+                game.WaitFor(Pages + "MainInfoPanel(Clone)", "Selene");
+                Assert.Contains("Strength  \"10\"", game.Run("show " + Pages + "MainInfoPanel(Clone)"));
+                game.Run("drag " + Pages + "MainInfoPanel(Clone) " + Pages + "MainInfoPanel");   // a swipe to the left
+                game.WaitFor(UI + "CharactorInfo/PageController/PageBar/Grid/Dot(Clone)", "[Highlight]");
+                game.Run("click " + Pages + "MainInfoPanel(Clone)/DetailBtn");
+                game.WaitFor(UI + "CharactorDetail/Name", "Selene");
+                Assert.Contains("PhyAtt  \"20\"", game.Run("show " + UI + "CharactorDetail"));
+            }
+        }
+
         // Job 10: picking a hero in the barrack and recruiting it pays its price in hero tokens.
         [Fact]
         public void BarrackRecruitsHero()

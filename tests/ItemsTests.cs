@@ -135,7 +135,7 @@ namespace Tests
                 UseCell(game, 7, "Use");
                 game.WaitFor(UI + "ItemUseUI", "Target: ");
                 game.Run("click " + UI + "ItemUseUI/btn_use");
-                game.WaitFor(UI + "ItemUseUI/lbl_targetInfo", "Strength 5  Intelligence 3  Skill 2");
+                game.WaitFor(UI + "ItemUseUI/lbl_targetInfo", "Strength 15  Intelligence 13  Skill 22");   // an archer's 10, 10, 20 and the tonic's 5, 3, 2
                 Assert.Equal(1, game.Server.WithWorld(w => World.CountOf(role, 10)));
             }
         }

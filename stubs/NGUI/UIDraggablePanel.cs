@@ -1,4 +1,4 @@
-// Stand-in for NGUI 2's UIDraggablePanel, UIDragPanelContents, UIDragObject (its DragEffect) and UICenterOnChild: a clipped panel whose contents are moved by offsetting the panel and its clip rect.
+// Stand-in for NGUI 2's UIDraggablePanel, UIDragPanelContents, UIDragObject (its DragEffect) and UICenterOnChild: a clipped panel whose contents are moved by offsetting the panel and its clip rect, dragged by a finger on contents that hold UIDragPanelContents.
 using UnityEngine;
 
 public class UIDragObject : MonoBehaviour
@@ -70,6 +70,27 @@ public class UIDraggablePanel : MonoBehaviour
         panel.clipRange = cr;
     }
 
+    /// <summary>A finger on the contents: pressed, their motion stops; lifted, the drag is finished (onDragFinished).</summary>
+    public void Press(bool pressed)
+    {
+        if (!enabled || !gameObject.activeInHierarchy) return;
+        if (pressed)
+        {
+            mMomentum = new Vector3(0f, 0f, 0f);
+            DisableSpring();
+        }
+        else if (onDragFinished != null) onDragFinished();
+    }
+
+    /// <summary>The finger moved by delta (screen pixels): the contents follow it along their free axes.</summary>
+    public void Drag(Vector2 delta)
+    {
+        if (!enabled || !gameObject.activeInHierarchy) return;
+        Camera cam = NGUITools.FindCameraForLayer(gameObject.layer);
+        Vector3 from = cam.ScreenToWorldPoint(new Vector3(0f, 0f, 0f)), to = cam.ScreenToWorldPoint(new Vector3(delta.x, delta.y, 0f));
+        MoveRelative(Vector3.Scale(transform.InverseTransformPoint(to) - transform.InverseTransformPoint(from), scale));
+    }
+
     public void DisableSpring()
     {
         SpringPanel sp = GetComponent<SpringPanel>();
@@ -82,6 +103,10 @@ public class UIDragPanelContents : MonoBehaviour
     public UIDraggablePanel draggablePanel;
 
     void Start() { if (draggablePanel == null) draggablePanel = NGUITools.FindInParents<UIDraggablePanel>(gameObject); }
+
+    void OnPress(bool pressed) { if (enabled && draggablePanel != null) draggablePanel.Press(pressed); }
+
+    void OnDrag(Vector2 delta) { if (enabled && draggablePanel != null) draggablePanel.Drag(delta); }
 }
 
 public class UICenterOnChild : MonoBehaviour
@@ -171,3 +196,4 @@ public class UICenterOnChild : MonoBehaviour
         SpringPanel.Begin(mDrag.gameObject, dt.localPosition - offset, 8f).onFinished = onFinished;
     }
 }
+

@@ -26,11 +26,13 @@ namespace Player
         }
 
         /// <summary>A paged list: the pages are the children of the container (a UIGrid centred on one child) inside
-        /// the dragged panel; first holds the first page (the template the code copies).</summary>
+        /// the dragged panel; first holds the first page (the template the code copies). The container is what its
+        /// centring moves (the draggable panel it finds first is its own), so the controller watches that one.</summary>
         static GameObject Pages(ScrollPageController pages, GameObject first)
         {
             GameObject container = pages.PageContainer.gameObject;
             container.transform.parent = pages.DragablePanel.transform;
+            pages.DragablePanel = container.GetComponent<UIDraggablePanel>();
             container.AddComponent<UIGrid>();
             if (first != null) first.transform.parent = container.transform;
             return container;
@@ -54,11 +56,13 @@ namespace Player
             // the advice lines of the growth screens
             if (root.GetComponent<RecommendManager>() == null) root.AddComponent<RecommendManager>();
 
-            // character info: one page per hero, the hero's panel first; the panel's detail button, training
+            // character info: one page per hero, the hero's panel first (a finger on a page drags the pages); the panel's
+            // detail button, training
             var charactor = root.transform.Find("CharactorInfo").GetComponent<CharactorView>();
             Object.DestroyImmediate(charactor.PanelGrid);
             charactor.PanelGrid = Pages(charactor.PageController, charactor.MainInfoPanel);
             charactor.MainInfoPanel.AddComponent<CharactorPanel>();
+            charactor.MainInfoPanel.AddComponent<UIDragPanelContents>().draggablePanel = charactor.PageController.DragablePanel;
             const string panel = "CharactorInfo/PageController/DragablePanel/PageContainer/MainInfoPanel";
             Tap(root, panel + "/DetailBtn", panel, "OnPropertyDetail");
             Tap(root, "CharactorInfo/TrainBtn", panel, "OpenPracticeUI");
