@@ -37,53 +37,40 @@ namespace Tests
 
         static T Read<T>(GameSession game, Func<World, T> f) { return game.Server.WithWorld(f); }
 
-        // Job 9: the character button shows the hero's page; its detail button opens the attribute detail.
+        /// <summary>Taps the button that opens the barrack or its tab, then the first hero there (Selene), and its
+        /// button once it reads label: recruit (200 hero tokens) or join the team.</summary>
+        static void TapFirstHero(GameSession game, string tab, string label)
+        {
+            game.Run("click " + tab);
+            game.WaitFor(FirstHero, "Selene");
+            game.Run("click " + FirstHero);
+            game.WaitFor(Barrack + "BuddyInfo/BtnLabel", label);
+            game.Run("click " + Barrack + "BuddyInfo/_btnOperator");
+        }
+
+        // Job 9: the character button shows the role's page with its row's strength, intelligence and skill; a hero
+        // recruited and joined has the next page with its row's values, reached by a swipe; the detail button opens the
+        // page's attribute detail.
         [Fact]
         public void CharacterInfoShowsHeroAndDetail()
         {
             using (var game = new GameSession())
             {
-                GiveRole(game);
-                EnterCity(game);
-                game.Run("click " + UI + "btn_character");
-                const string Panel = UI + "CharactorInfo/PageController/DragablePanel/PageContainer/MainInfoPanel";
-                string shown = game.WaitFor(Panel, "Bobby");
-                Assert.Contains("\"Warrior\"", shown);
-                game.Run("click " + Panel + "/DetailBtn");
-                game.WaitFor(UI + "CharactorDetail/Name", "Warrior");
-            }
-        }
-
-        // Job 9: a hero recruited and joined has its own page with its row's strength, intelligence and skill; dragging
-        // the role's page turns to it.
-        [Fact]
-        public void CharacterPagesTurnToHero()
-        {
-            using (var game = new GameSession())
-            {
                 GiveRole(game, r => r.Attr[World.AttrBuddyToken] = 200);
                 EnterCity(game);
-                game.Run("click " + UI + "btn_team");
-                game.WaitFor(FirstHero, "Selene");
-                game.Run("click " + FirstHero);
-                game.WaitFor(Barrack + "BuddyInfo/BtnLabel", "Recruit");
-                game.Run("click " + Barrack + "BuddyInfo/_btnOperator");
-                game.WaitFor(Barrack + "BuddyInfo/MyToken", "0");
-                game.Run("click " + Barrack + "RecruitedBtn");
-                game.WaitFor(FirstHero, "Selene");
-                game.Run("click " + FirstHero);
-                game.WaitFor(Barrack + "BuddyInfo/BtnLabel", "Join team");
-                game.Run("click " + Barrack + "BuddyInfo/_btnOperator");
+                TapFirstHero(game, UI + "btn_team", "Recruit");
+                TapFirstHero(game, Barrack + "RecruitedBtn", "Join team");
                 game.WaitFor(Barrack + "BuddyInfo/BtnLabel", "Leave team");
                 game.Run("click " + UI + "btn_character");
                 const string Pages = UI + "CharactorInfo/PageController/DragablePanel/PageContainer/";
-                game.WaitFor(Pages + "MainInfoPanel(Clone)", "Selene");
-                Assert.Contains("Strength  \"10\"", game.Run("show " + Pages + "MainInfoPanel(Clone)"));
+                string shown = game.WaitFor(Pages + "MainInfoPanel", "Bobby");
+                Assert.Contains("OcupationName  \"Warrior\"", shown);
+                Assert.Contains("Strength  \"20\"", shown);
+                Assert.Contains("Strength  \"10\"", game.WaitFor(Pages + "MainInfoPanel(Clone)", "Selene"));
                 game.Run("drag " + Pages + "MainInfoPanel(Clone) " + Pages + "MainInfoPanel");   // a swipe to the left
                 game.WaitFor(UI + "CharactorInfo/PageController/PageBar/Grid/Dot(Clone)", "[Highlight]");
                 game.Run("click " + Pages + "MainInfoPanel(Clone)/DetailBtn");
-                game.WaitFor(UI + "CharactorDetail/Name", "Selene");
-                Assert.Contains("PhyAtt  \"20\"", game.Run("show " + UI + "CharactorDetail"));
+                Assert.Contains("PhyAtt  \"20\"", game.WaitFor(UI + "CharactorDetail", "Selene"));
             }
         }
 
@@ -95,11 +82,7 @@ namespace Tests
             {
                 Role role = GiveRole(game, r => r.Attr[World.AttrBuddyToken] = 250);
                 EnterCity(game);
-                game.Run("click " + UI + "btn_team");
-                game.WaitFor(FirstHero, "Selene");
-                game.Run("click " + FirstHero);
-                game.WaitFor(Barrack + "BuddyInfo/BtnLabel", "Recruit");
-                game.Run("click " + Barrack + "BuddyInfo/_btnOperator");
+                TapFirstHero(game, UI + "btn_team", "Recruit");
                 game.WaitFor(Barrack + "BuddyInfo/MyToken", "50");
                 Assert.Equal(8u, Read(game, w => role.Buddies.Single().BaseId));
             }
@@ -115,11 +98,7 @@ namespace Tests
                 EnterCity(game);
                 game.Run("click " + UI + "btn_team");
                 game.WaitFor(FirstHero, "Gareth");   // the heroes still to recruit
-                game.Run("click " + Barrack + "RecruitedBtn");
-                game.WaitFor(FirstHero, "Selene");
-                game.Run("click " + FirstHero);
-                game.WaitFor(Barrack + "BuddyInfo/BtnLabel", "Join team");
-                game.Run("click " + Barrack + "BuddyInfo/_btnOperator");
+                TapFirstHero(game, Barrack + "RecruitedBtn", "Join team");
                 game.WaitFor(Barrack + "BuddyInfo/BtnLabel", "Leave team");
                 Assert.True(Read(game, w => role.Buddies[0].InTeam));
                 game.Run("click " + Barrack + "BuddyInfo/_btnOperator");
@@ -140,11 +119,7 @@ namespace Tests
             {
                 Role role = GiveRole(game, r => r.Attr[World.AttrBuddyToken] = 120);
                 EnterCity(game);
-                game.Run("click " + UI + "btn_team");
-                game.WaitFor(FirstHero, "Selene");
-                game.Run("click " + FirstHero);
-                game.WaitFor(Barrack + "BuddyInfo/BtnLabel", "Recruit");
-                game.Run("click " + Barrack + "BuddyInfo/_btnOperator");
+                TapFirstHero(game, UI + "btn_team", "Recruit");
                 game.WaitFor(Notice, "Not enough hero tokens. Go to the tavern?");
                 game.Run("click " + YES);
                 game.WaitFor(UI + "TavernUI", "Free draws left: 1");
