@@ -70,7 +70,7 @@ namespace StandInServer
             s.Role.NodeId = node;
             s.Role.DungeonDead = false;
             var events = DungeonEvents(s.Role);
-            s.Send(13016, new CMD_MAPEVENT_LOADSC { m_bType = (byte)(IsElite(s.Role.MapId) ? 2 : IsBossMap(s.Role.MapId) ? 8 : 1), m_events = events, m_events_arraylen = (short)events.Length });
+            s.Send(13016, new CMD_MAPEVENT_LOADSC { m_bType = (byte)(IsElite(s.Role.MapId) ? 2 : IsBossMap(s.Role.MapId) ? 8 : Kind(s.Role.MapId) == RankTestKind ? RankTestKind : 1), m_events = events, m_events_arraylen = (short)events.Length });
             // the map runs: the party may move (state 1, sub-state 0)
             s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 0, m_bState = 1, m_bSubState = 0 });
             if (IsBossMap(s.Role.MapId)) SendBossRanking(s);
@@ -103,8 +103,9 @@ namespace StandInServer
         }
 
         /// <summary>13018 on a monster where the role stands: its battle is forced (13023) and fought with its group; a
-        /// win removes it from the map (13021). An elite's chest opens on its group (13019, result 1): the client goes
-        /// into the fight a second later, so it is fought some seconds after that (room for a busy machine).</summary>
+        /// win removes it from the map (13021). An elite's chest opens on its group (13019, result 1), a rank test's monster
+        /// is taken on (13019, result 0): the client goes into the fight a second later, so it is fought some seconds after
+        /// that (room for a busy machine).</summary>
         static void OnActivateEvent(Session s, byte[] msg, int len)
         {
             var cs = new CMD_MAPEVENT_ACTIVATECS();
@@ -112,13 +113,14 @@ namespace StandInServer
             MapEvent ev = DungeonEvents(s.Role).FirstOrDefault(e => e.m_dwEventID == cs.m_dwEventID && e.m_dwNodeID == s.Role.NodeId);
             if (ev == null) return;
             uint group = (uint)Int(TableRow("DungeonData", (int)s.Role.MapId), "mongrp1");
-            if (ev.m_wEventType != 2)
+            if (ev.m_wEventType != 2 && Kind(s.Role.MapId) != RankTestKind)
             {
                 s.Send(13023, new CMD_MAPEVENT_FORCE_BATTLESC { m_dwEventID = ev.m_dwEventID });
                 FightEvent(s, ev, group);
                 return;
             }
-            s.Send(13019, new CMD_MAPEVENT_RESULTSC { m_dwEventID = ev.m_dwEventID, m_bResult = 1, m_wEventType = 2, m_treasureEventResult = new TreasureEventResult { m_dwMonsterGroupID = group } });
+            s.Send(13019, new CMD_MAPEVENT_RESULTSC { m_dwEventID = ev.m_dwEventID, m_bResult = (byte)(ev.m_wEventType == 2 ? 1 : 0), m_wEventType = ev.m_wEventType,
+                m_treasureEventResult = new TreasureEventResult { m_dwMonsterGroupID = group }, m_monsterEventResult = new MonsterEventResult() });
             System.Threading.Tasks.Task.Delay(5000).ContinueWith(_ => s.Server.WithWorld(w => { FightEvent(s, ev, group); return 0; }));
         }
 
@@ -146,6 +148,7 @@ namespace StandInServer
                 return;
             }
             s.Role.BeatenEvents.Add(ev.m_dwEventID);
+            if (Kind(s.Role.MapId) == RankTestKind) RankTestWon(s);
             s.Send(13021, new CMD_MAPEVENT_REMOVESC { m_events = new[] { ev.m_dwEventID }, m_events_arraylen = 1 });
         }
     

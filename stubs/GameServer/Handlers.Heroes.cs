@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json;
 using System.Text;
 using CProto;
 
@@ -11,7 +12,11 @@ namespace StandInServer
     public static partial class Handlers
     {
         public const ushort FormationUpgrade = 16001, FormationApply = 16002, FormationModify = 16003, FormationInfo = 16004,
-            PracticeRefresh = 12100, PracticeChoose = 12101, AttChange = 12023, ArmyRankInfo = 17050, ArmyRankGift = 17052;
+            PracticeRefresh = 12100, PracticeChoose = 12101, AttChange = 12023, ArmyRankInfo = 17050, ArmyRankUpgrade = 17051,
+            ArmyRankGift = 17052, ArmyRankExam = 17053, ArmyRankTest = 17054;
+        /// <summary>The kind of a rank's test map (DungeonData dungeonType) and its game play, as the client names it
+        /// (DungeonType.ArmyRankDungeon).</summary>
+        public const int RankTestKind = 7;
 
         static partial void RegisterHeroes(Server s)
         {
@@ -30,6 +35,9 @@ namespace StandInServer
             s.MainHandlers[(ushort)COMMAND.CMD_TACTICS_UPGRADE] = OnTacticsUpgrade;
             s.MainHandlers[(ushort)COMMAND.CMD_TACTICS_COOLDOWN] = OnTacticsCoolDown;
             s.MainHandlers[ArmyRankGift] = OnArmyRankGift;
+            s.MainHandlers[ArmyRankExam] = OnArmyRankExam;
+            s.MainHandlers[ArmyRankTest] = OnArmyRankTest;
+            s.MainHandlers[ArmyRankUpgrade] = OnArmyRankUpgrade;
         }
 
         static T Read<T>(byte[] msg, int len) where T : ProtocolHead, new()
@@ -428,6 +436,82 @@ namespace StandInServer
                 result = 1;
             }
             s.Send(ArmyRankInfo, RankInfo(role, 1, result));
+        }
+            /// <summary>The requirements of the next rank (its ArmyRankData row): the stars lit on the star maps (item 2,
+        /// starAtlas) and the highest of strength, intelligence and skill (item 3, mainAttr), those the row names. The
+        /// first item sums them up: how many of them the role meets.</summary>
+        static List<ArmyRankExamItem> ExamItems(Role role, JsonElement? row)
+        {
+            uint stars = 0;
+            foreach (var t in role.Tactics) if (Int(TableRow("TacticsData", (int)t.Key), "type") == 1) stars += t.Value;
+            uint main = Math.Max(role.Attr[World.AttrStrength], Math.Max(role.Attr[World.AttrStrength + 1], role.Attr[World.AttrStrength + 2]));
+            var items = new List<ArmyRankExamItem> { new ArmyRankExamItem() };
+            if (Int(row, "starAtlas") > 0) items.Add(new ArmyRankExamItem { m_nResultItem = 2, m_nNeedCount = (uint)Int(row, "starAtlas"), m_nCurrentCount = stars });
+            if (Int(row, "mainAttr") > 0) items.Add(new ArmyRankExamItem { m_nResultItem = 3, m_nNeedCount = (uint)Int(row, "mainAttr"), m_nCurrentCount = main });
+            items[0].m_nNeedCount = (uint)items.Count - 1;
+            items[0].m_nCurrentCount = (uint)items.Count(i => i != items[0] && i.m_nCurrentCount >= i.m_nNeedCount);
+            return items;
+        }
+
+        /// <summary>17053: the exam of the next rank's requirements, scored by the share met; meeting them all passes it
+        /// (result 1) and, at the exam's step (0), moves the role on to the test (step 1, 17050 reason 2). No next rank
+        /// fails it.</summary>
+        static void OnArmyRankExam(Session s, byte[] msg, int len)
+        {
+            Role role = s.Role;
+            JsonElement? row = TableRow("ArmyRankData", (int)role.Attr[World.AttrArmyRank] + 1);
+            List<ArmyRankExamItem> items = ExamItems(role, row);
+            uint need = items[0].m_nNeedCount, met = items[0].m_nCurrentCount;
+            bool pass = row != null && met == need;
+            s.Send(ArmyRankExam, new CMD_ARMYRANK_EXAMBODYSC
+            {
+                result = (byte)(pass ? 1 : 0), score = (ushort)(row == null ? 0 : need == 0 ? 100 : 100 * met / need),
+                items = items.ToArray(), items_arraylen = (short)items.Count,
+            });
+            if (!pass || role.ArmyRankStep != 0) return;
+            role.ArmyRankStep = 1;
+            s.Send(ArmyRankInfo, RankInfo(role, 2, 1));
+        }
+
+        /// <summary>17054: with the exam passed (step 1) the role goes into the next rank's test map (its mapID: a
+        /// DungeonData row of RankTestKind, entered at its entry node); beating the monster there passes the test.</summary>
+        static void OnArmyRankTest(Session s, byte[] msg, int len)
+        {
+            Role role = s.Role;
+            int map = Int(TableRow("ArmyRankData", (int)role.Attr[World.AttrArmyRank] + 1), "mapID");
+            if (role.ArmyRankStep != 1 || map == 0)
+            {
+                s.Send(ArmyRankInfo, RankInfo(role, 3, 0));
+                return;
+            }
+            role.MapId = (uint)map;
+            s.Send(Ids.WorldMapWarp, new CMD_WORLDMAP_WARPSC { m_dwMapID = role.MapId, m_dwNodeID = World.DungeonEntryNode });
+            EnterDungeonMap(s, World.DungeonEntryNode);
+        }
+
+        /// <summary>A fight won in a rank's test map: at the test's step the role moves on to the promotion (step 2,
+        /// 17050 reason 3).</summary>
+        static void RankTestWon(Session s)
+        {
+            if (s.Role.ArmyRankStep != 1) return;
+            s.Role.ArmyRankStep = 2;
+            s.Send(ArmyRankInfo, RankInfo(s.Role, 3, 1));
+        }
+
+        /// <summary>17051: with the test passed (step 2) the role takes the next rank and starts its exams again
+        /// (step 0); answered as a 17050 info with reason 4.</summary>
+        static void OnArmyRankUpgrade(Session s, byte[] msg, int len)
+        {
+            Role role = s.Role;
+            byte result = 0;
+            if (role.ArmyRankStep == 2 && TableRow("ArmyRankData", (int)role.Attr[World.AttrArmyRank] + 1) != null)
+            {
+                role.Attr[World.AttrArmyRank]++;
+                role.ArmyRankStep = 0;
+                SendAttr(s, role.RoleId, role.Attr, World.AttrArmyRank);
+                result = 1;
+            }
+            s.Send(ArmyRankInfo, RankInfo(role, 4, result));
         }
     }
 }

@@ -133,6 +133,22 @@ namespace Player
             rank.PanelGrid = Pages(rank.PageController, null);
             rank.rankBarItem.AddComponent<RankBarItem>();
             rank.rankBarItem.transform.parent = rank.transform.Find("RankBar");
+            Toggle(root, "ArmyRankUI/upgradeBtn", "UpgradeRankUI");
+
+            // promotion: the steps exam, test and promotion (each takes taps only while it is the current step); the
+            // exam screen's button, its result table (pages of three rows) and the test map
+            foreach (var step in new[] { "btn_exam OnOpenExam", "btn_test OnTestClick", "btn_upgrade OnUpgradeClick" })
+                Tap(root, "UpgradeRankUI/" + step.Split(' ')[0], "UpgradeRankUI", step.Split(' ')[1]);
+            Toggle(root, "UpgradeRankUI/btn_Close", "UpgradeRankUI");
+            Tap(root, "RankTestUI/_btnExam", "RankTestUI", "BeginExamBody");
+            Tap(root, "RankTestUI/btn_Close", "RankTestUI", "OnCloseClick");
+            var table = root.transform.Find("RankTestUI").GetComponent<RankTestView>().table;
+            var examPage = Prefab("Prefabs/UI/RankExamPage", "ItemGrp");
+            for (int i = 0; i < 3; i++) examPage.GetComponent<ItemGrp>().items[i] = (ExamItem)examPage.transform.Find("item" + (i + 1)).gameObject.AddComponent(typeof(ExamItem));
+            Point(table, "examPrefab", examPage);
+            Point(table, "uiGrid", Pages(table.PageController, null).GetComponent<UIGrid>());
+            Table["CheckerMap0031"] = new string[0];
+            Content["CheckerMap0031"] = CheckerMap;
         }
     }
 }
