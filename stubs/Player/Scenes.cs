@@ -46,8 +46,8 @@ namespace Player
             { "MainUI/PracticeUI", new[] { "Practice", "UIBlock Opened=False" } },
             { "MainUI/Tactics/StarManager", new[] { "StarManager" } },   // before its screen: the star map's nodes get their parts
             { "MainUI/Tactics", new[] { "TacticsView", "UIBlock" } },
-            { "MainUI/UpgradeRankUI", new[] { "UpgradeRankView", "UIBlock" } },
-            { "MainUI/RankTestUI", new[] { "RankTestView", "UIBlock" } },
+            { "MainUI/UpgradeRankUI", new[] { "UpgradeRankView", "UIBlock Stack=MidCenter" } },   // one pop-up of the stack gives way
+            { "MainUI/RankTestUI", new[] { "RankTestView", "UIBlock Stack=MidCenter" } },         // to the other (the exam and its steps)
             { "MainUI/ArmyRankUI", new[] { "ArmyRankView", "UIBlock" } },
             // the item screens (issue 11)
             { "MainUI/ItemBagUI", new[] { "ItemBagView", "UIBlock Opened=False" } },
