@@ -27,10 +27,10 @@ namespace Tests
             });
         }
 
-        static void EnterCity(GameSession game)
+        static void EnterCity(GameSession game, int level = 16)
         {
             game.SignIn("bob@mail.test");
-            game.WaitFor(UI + "MasterInfo", "Lv. 16");
+            game.WaitFor(UI + "MasterInfo", "Lv. " + level);
             // the city map is entered after the master shows (the master is made again then); act after that
             game.WaitForLog("In main city state entered.");
         }
@@ -147,15 +147,19 @@ namespace Tests
             }
         }
 
-        // Job 12: the second formation is open at level 10 (its formation tactic's); checking it and applying it makes it
-        // the role's active formation.
+        // Job 12: the second formation opens with its formation tactic at level 10, reached here by the GM's experience
+        // (the level-up asks for the tactics again); checking it and applying it makes it the role's active formation.
         [Fact]
         public void FormationApply()
         {
             using (var game = new GameSession())
             {
-                Role role = GiveRole(game);
-                EnterCity(game);
+                Role role = GiveRole(game, r => r.Level = 9);
+                EnterCity(game, 9);
+                game.Run("click " + UI + "ChatTable");
+                game.Run("type " + UI + "ChatUI/input /GM 2 4500 0");
+                game.Run("click " + UI + "ChatUI/Send");
+                game.WaitFor(UI + "MasterInfo/Level", "Lv. 10");
                 game.Run("click " + UI + "btn_formation");
                 game.WaitFor(UI + "FormationUI/formationField/formationName", "Arrow");
                 game.Run("click " + UI + "FormationUI/formationList/FormationItem(Clone)#1");
@@ -185,6 +189,9 @@ namespace Tests
                 game.Run("click " + YES);
                 game.WaitFor(Notice, "Craftsman training: strength +");
                 Assert.Equal(15u, Read(game, w => role.Gold));
+                uint gained = Read(game, w => role.Attr[World.AttrStrengthAddV]);   // strength is its base and what it gained
+                Assert.Equal(20 + gained, Read(game, w => role.Attr[World.AttrStrength]));
+                game.WaitFor(UI + "PracticeUI/courage/maxLabel", "[FFFFFF]20[-][00FF00]+" + gained);
             }
         }
 
@@ -207,20 +214,31 @@ namespace Tests
             }
         }
 
-        // Job 14: lighting the next star of the first tactics spends feats and lights it.
+        /// <summary>Lights the first star from the tactics screen with the role's 100 feats.</summary>
+        static void LightFirstStar(GameSession game)
+        {
+            game.Run("click " + UI + "btn_skill");
+            game.WaitFor(UI + "Tactics/StarManager/Have", "100");
+            game.Run("click " + UI + "Tactics/StarManager/StarMap1(Clone)/node1");
+            game.WaitFor(Notice, "Star lit");
+        }
+
+        // Job 14: lighting the next star of the first tactics spends feats and lights it; lacking the feats for the
+        // second, the game offers crystals instead (feats / 150) and Yes lights it for them.
         [Fact]
         public void TacticsLightsStar()
         {
             using (var game = new GameSession())
             {
-                Role role = GiveRole(game, r => r.Attr[38] = 500);   // LIFEATT_CONTRIBUTION: feats
+                Role role = GiveRole(game, r => { r.Attr[World.AttrContribution] = 100; r.Gold = 5; });   // feats (GM add_merit)
                 EnterCity(game);
-                game.Run("click " + UI + "btn_skill");
-                game.WaitFor(UI + "Tactics/StarManager/Have", "500");
-                game.Run("click " + UI + "Tactics/StarManager/StarMap1(Clone)/node1");
-                game.WaitFor(Notice, "Star lit");
-                game.WaitFor(UI + "Tactics/StarManager/Have", "400");
-                Assert.Equal(1u, Read(game, w => role.Tactics[1]));
+                LightFirstStar(game);
+                game.WaitFor(UI + "Tactics/StarManager/Have", "0");
+                game.Run("click " + UI + "Tactics/StarManager/StarMap1(Clone)/node2");
+                game.WaitFor(Notice, "Not enough feats. Spend 2 crystal instead?");
+                game.Run("click " + YES);
+                game.WaitFor(UI + "MasterInfo/Money", "3");
+                Assert.Equal(2u, Read(game, w => role.Tactics[1]));
             }
         }
 
@@ -239,6 +257,63 @@ namespace Tests
                 game.WaitFor(Notice, "Rank pay received");
                 game.WaitFor(Rank0 + "/LabelName", "Received");
                 Assert.Equal(100u, Read(game, w => role.Copper));
+            }
+        }
+
+        /// <summary>Opens the army rank screen's promotion steps and takes the exam of the next rank.</summary>
+        static void TakeExam(GameSession game)
+        {
+            game.Run("click " + UI + "btn_armyrank");
+            game.Run("click " + UI + "ArmyRankUI/upgradeBtn");
+            game.Run("click " + UI + "UpgradeRankUI/btn_exam");
+            game.Run("click " + UI + "RankTestUI/_btnExam");
+        }
+
+        // Job 15, promotion: with the next rank's requirements met (a lit star, main attribute 20) the exam passes; the
+        // test is a fight in the rank's test map, and won it brings the role back to the steps, where the promotion makes
+        // it a Corporal.
+        [Fact]
+        public void ArmyRankPromotion()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = GiveRole(game, r => r.Attr[World.AttrContribution] = 100);
+                EnterCity(game);
+                LightFirstStar(game);
+                game.Run("click " + UI + "btn_skill");
+                TakeExam(game);
+                game.WaitFor(UI + "RankTestUI/spritePass", "[armyrank_pass]");
+                game.Run("click " + UI + "RankTestUI/btn_Close");
+                game.Run("click " + UI + "UpgradeRankUI/btn_test");
+                const string Map = "CheckerMap0031";
+                game.WaitFor(Map + "/EventRoot", "Event_1_3102");
+                game.Run("drag " + Map + "/Link/Node/Node1 " + Map + "/Link/Node/Node2");
+                game.WaitFor(UI + "FightUI/WinContent", "icn_money");
+                game.Run("click " + UI + "FightUI/WinContent/btn_OK");
+                game.WaitFor(Notice, "Test passed!");
+                game.WaitFor(UI + "UpgradeRankUI/btn_test/passUI", "[armyrank_pass]");
+                game.Run("click " + UI + "UpgradeRankUI/btn_upgrade");
+                game.WaitFor(UI + "MasterInfo/armyRank", "Corporal");
+                Assert.Equal(1u, Read(game, w => role.Attr[World.AttrArmyRank]));
+            }
+        }
+
+        // The exam scores the share of the requirements met: without the star it fails at 50, shows the missing star,
+        // and the role stays at the exam's step.
+        [Fact]
+        public void ArmyRankExamWithoutStar()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = GiveRole(game);
+                EnterCity(game);
+                TakeExam(game);
+                game.WaitFor(UI + "RankTestUI/spritePass", "[armyrank_failed]");
+                Assert.Contains("score  \"50\"", game.Run("show " + UI + "RankTestUI"));
+                string missing = game.Run("show " + UI + "RankTestUI/table/PageController/DragablePanel/PageContainer/RankExamPage(Clone)/item1");
+                Assert.Contains("\"Stars lit\"", missing);
+                Assert.Contains("[armyrank_unqualified]", missing);
+                Assert.Equal(0, Read(game, w => role.ArmyRankStep));
             }
         }
     }
