@@ -1,5 +1,6 @@
 // Stand-in for the game's servers: heroes and growth — barrack (recruit, join and leave the team, dismiss),
-// tavern card draw, battle formation (16001–16004), practice (12100/12101), tactics and army rank (17050/17052).
+// tavern card draw, battle formation (16001–16004), practice (12100/12101), tactics, and army rank (17050–17054: its
+// gifts, the exam of the next rank's requirements, the test fought in the rank's test map, the promotion).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -363,14 +364,14 @@ namespace StandInServer
         }
 
         /// <summary>The role's tactics: those it trained and every one open at its level (asked again on each level-up);
-        /// each formation that opens with them is pushed (16004, reason 1, then its seats as reason 4).</summary>
+        /// each formation that opens with them is pushed (16004 reason 1, then all of them as reason 0).</summary>
         static void OnTacticsInfo(Session s, byte[] msg, int len)
         {
             var list = new List<TacticsBase>();
             foreach (FormationState f in OpenTactics(s.Role))
             {
                 SendFormations(s, (ushort)CONSTANT.Version, f);
-                SendFormations(s, (ushort)CONSTANT.OBJNPC, f);   // its seats
+                SendFormations(s, (ushort)CONSTANT.RESPONSE_SUCCESS);   // its level and seats, with the others
             }
             foreach (var t in s.Role.Tactics) list.Add(ToTactics(t.Key, t.Value));
             s.Send((ushort)COMMAND.CMD_TACTICS_INFO, new CMD_TACTICS_INFOSC { m_astTactics = list.ToArray(), m_astTactics_arraylen = (short)list.Count });

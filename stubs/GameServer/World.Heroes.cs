@@ -1,5 +1,6 @@
 // Stand-in for the game's servers: the heroes part of a role (recruited heroes and the team, tavern draws,
-// formations, tactics, army rank) and the rows of the client's tables the server reads.
+// formations, tactics, army rank), the attributes a role or hero starts with and grows by, and the rows of the
+// client's tables the server reads.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -35,6 +36,7 @@ namespace StandInServer
         public readonly Dictionary<uint, uint> Tactics = new Dictionary<uint, uint>();
         /// <summary>The last practice roll, kept until the player keeps or drops it.</summary>
         public uint[] PracticeRoll;
+        /// <summary>The promotion's step to the next rank: 0 the exam, 1 the test, 2 the promotion.</summary>
         public byte ArmyRankStep;
         /// <summary>The ranks whose gift the role has taken.</summary>
         public readonly HashSet<int> RankGiftsTaken = new HashSet<int>();
