@@ -27,30 +27,50 @@ namespace Tests
             });
         }
 
-        static void EnterCity(GameSession game)
+        static void EnterCity(GameSession game, int level = 16)
         {
             game.SignIn("bob@mail.test");
-            game.WaitFor(UI + "MasterInfo", "Lv. 16");
+            game.WaitFor(UI + "MasterInfo", "Lv. " + level);
             // the city map is entered after the master shows (the master is made again then); act after that
             game.WaitForLog("In main city state entered.");
         }
 
         static T Read<T>(GameSession game, Func<World, T> f) { return game.Server.WithWorld(f); }
 
-        // Job 9: the character button shows the hero's page; its detail button opens the attribute detail.
+        /// <summary>Taps the button that opens the barrack or its tab, then the first hero there (Selene), and its
+        /// button once it reads label: recruit (200 hero tokens) or join the team.</summary>
+        static void TapFirstHero(GameSession game, string tab, string label)
+        {
+            game.Run("click " + tab);
+            game.WaitFor(FirstHero, "Selene");
+            game.Run("click " + FirstHero);
+            game.WaitFor(Barrack + "BuddyInfo/BtnLabel", label);
+            game.Run("click " + Barrack + "BuddyInfo/_btnOperator");
+        }
+
+        // Job 9: the character button shows the role's page with its row's strength, intelligence and skill; a hero
+        // recruited and joined has the next page with its row's values, reached by a swipe; the detail button opens the
+        // page's attribute detail.
         [Fact]
         public void CharacterInfoShowsHeroAndDetail()
         {
             using (var game = new GameSession())
             {
-                GiveRole(game);
+                GiveRole(game, r => r.Attr[World.AttrBuddyToken] = 200);
                 EnterCity(game);
+                TapFirstHero(game, UI + "btn_team", "Recruit");
+                TapFirstHero(game, Barrack + "RecruitedBtn", "Join team");
+                game.WaitFor(Barrack + "BuddyInfo/BtnLabel", "Leave team");
                 game.Run("click " + UI + "btn_character");
-                const string Panel = UI + "CharactorInfo/PageController/DragablePanel/PageContainer/MainInfoPanel";
-                string shown = game.WaitFor(Panel, "Bobby");
-                Assert.Contains("\"Warrior\"", shown);
-                game.Run("click " + Panel + "/DetailBtn");
-                game.WaitFor(UI + "CharactorDetail/Name", "Warrior");
+                const string Pages = UI + "CharactorInfo/PageController/DragablePanel/PageContainer/";
+                string shown = game.WaitFor(Pages + "MainInfoPanel", "Bobby");
+                Assert.Contains("OcupationName  \"Warrior\"", shown);
+                Assert.Contains("Strength  \"20\"", shown);
+                Assert.Contains("Strength  \"10\"", game.WaitFor(Pages + "MainInfoPanel(Clone)", "Selene"));
+                game.Run("drag " + Pages + "MainInfoPanel(Clone) " + Pages + "MainInfoPanel");   // a swipe to the left
+                game.WaitFor(UI + "CharactorInfo/PageController/PageBar/Grid/Dot(Clone)", "[Highlight]");
+                game.Run("click " + Pages + "MainInfoPanel(Clone)/DetailBtn");
+                Assert.Contains("PhyAtt  \"20\"", game.WaitFor(UI + "CharactorDetail", "Selene"));
             }
         }
 
@@ -62,11 +82,7 @@ namespace Tests
             {
                 Role role = GiveRole(game, r => r.Attr[World.AttrBuddyToken] = 250);
                 EnterCity(game);
-                game.Run("click " + UI + "btn_team");
-                game.WaitFor(FirstHero, "Selene");
-                game.Run("click " + FirstHero);
-                game.WaitFor(Barrack + "BuddyInfo/BtnLabel", "Recruit");
-                game.Run("click " + Barrack + "BuddyInfo/_btnOperator");
+                TapFirstHero(game, UI + "btn_team", "Recruit");
                 game.WaitFor(Barrack + "BuddyInfo/MyToken", "50");
                 Assert.Equal(8u, Read(game, w => role.Buddies.Single().BaseId));
             }
@@ -82,11 +98,7 @@ namespace Tests
                 EnterCity(game);
                 game.Run("click " + UI + "btn_team");
                 game.WaitFor(FirstHero, "Gareth");   // the heroes still to recruit
-                game.Run("click " + Barrack + "RecruitedBtn");
-                game.WaitFor(FirstHero, "Selene");
-                game.Run("click " + FirstHero);
-                game.WaitFor(Barrack + "BuddyInfo/BtnLabel", "Join team");
-                game.Run("click " + Barrack + "BuddyInfo/_btnOperator");
+                TapFirstHero(game, Barrack + "RecruitedBtn", "Join team");
                 game.WaitFor(Barrack + "BuddyInfo/BtnLabel", "Leave team");
                 Assert.True(Read(game, w => role.Buddies[0].InTeam));
                 game.Run("click " + Barrack + "BuddyInfo/_btnOperator");
@@ -107,11 +119,7 @@ namespace Tests
             {
                 Role role = GiveRole(game, r => r.Attr[World.AttrBuddyToken] = 120);
                 EnterCity(game);
-                game.Run("click " + UI + "btn_team");
-                game.WaitFor(FirstHero, "Selene");
-                game.Run("click " + FirstHero);
-                game.WaitFor(Barrack + "BuddyInfo/BtnLabel", "Recruit");
-                game.Run("click " + Barrack + "BuddyInfo/_btnOperator");
+                TapFirstHero(game, UI + "btn_team", "Recruit");
                 game.WaitFor(Notice, "Not enough hero tokens. Go to the tavern?");
                 game.Run("click " + YES);
                 game.WaitFor(UI + "TavernUI", "Free draws left: 1");
@@ -139,22 +147,27 @@ namespace Tests
             }
         }
 
-        // Job 12: checking another formation and applying it makes it the role's active formation.
+        // Job 12: the second formation opens with its formation tactic at level 10, reached here by the GM's experience
+        // (the level-up asks for the tactics again); checking it and applying it makes it the role's active formation.
         [Fact]
         public void FormationApply()
         {
             using (var game = new GameSession())
             {
-                Role role = GiveRole(game, r => { Handlers.OpenFormation(r, 1); Handlers.OpenFormation(r, 2); r.ActiveFormation = 2; });
-                EnterCity(game);
+                Role role = GiveRole(game, r => r.Level = 9);
+                EnterCity(game, 9);
+                game.Run("click " + UI + "ChatTable");
+                game.Run("type " + UI + "ChatUI/input /GM 2 4500 0");
+                game.Run("click " + UI + "ChatUI/Send");
+                game.WaitFor(UI + "MasterInfo/Level", "Lv. 10");
                 game.Run("click " + UI + "btn_formation");
-                game.WaitFor(UI + "FormationUI/formationField/formationName", "Wall");
-                game.Run("click " + UI + "FormationUI/formationList/FormationItem(Clone)");
                 game.WaitFor(UI + "FormationUI/formationField/formationName", "Arrow");
+                game.Run("click " + UI + "FormationUI/formationList/FormationItem(Clone)#1");
+                game.WaitFor(UI + "FormationUI/formationField/formationName", "Wall");
                 game.Run("click " + UI + "FormationUI/applyCollider");
                 Assert.True(game.Server.WaitForCommand(Handlers.FormationApply, TimeSpan.FromSeconds(5)));
                 game.Run("wait 0.5");
-                Assert.Equal((ushort)1, Read(game, w => role.ActiveFormation));
+                Assert.Equal((ushort)2, Read(game, w => role.ActiveFormation));
             }
         }
 
@@ -176,6 +189,9 @@ namespace Tests
                 game.Run("click " + YES);
                 game.WaitFor(Notice, "Craftsman training: strength +");
                 Assert.Equal(15u, Read(game, w => role.Gold));
+                uint gained = Read(game, w => role.Attr[World.AttrStrengthAddV]);   // strength is its base and what it gained
+                Assert.Equal(20 + gained, Read(game, w => role.Attr[World.AttrStrength]));
+                game.WaitFor(UI + "PracticeUI/courage/maxLabel", "[FFFFFF]20[-][00FF00]+" + gained);
             }
         }
 
@@ -198,20 +214,31 @@ namespace Tests
             }
         }
 
-        // Job 14: lighting the next star of the first tactics spends feats and lights it.
+        /// <summary>Lights the first star from the tactics screen with the role's 100 feats.</summary>
+        static void LightFirstStar(GameSession game)
+        {
+            game.Run("click " + UI + "btn_skill");
+            game.WaitFor(UI + "Tactics/StarManager/Have", "100");
+            game.Run("click " + UI + "Tactics/StarManager/StarMap1(Clone)/node1");
+            game.WaitFor(Notice, "Star lit");
+        }
+
+        // Job 14: lighting the next star of the first tactics spends feats and lights it; lacking the feats for the
+        // second, the game offers crystals instead (feats / 150) and Yes lights it for them.
         [Fact]
         public void TacticsLightsStar()
         {
             using (var game = new GameSession())
             {
-                Role role = GiveRole(game, r => r.Attr[38] = 500);   // LIFEATT_CONTRIBUTION: feats
+                Role role = GiveRole(game, r => { r.Attr[World.AttrContribution] = 100; r.Gold = 5; });   // feats (GM add_merit)
                 EnterCity(game);
-                game.Run("click " + UI + "btn_skill");
-                game.WaitFor(UI + "Tactics/StarManager/Have", "500");
-                game.Run("click " + UI + "Tactics/StarManager/StarMap1(Clone)/node1");
-                game.WaitFor(Notice, "Star lit");
-                game.WaitFor(UI + "Tactics/StarManager/Have", "400");
-                Assert.Equal(1u, Read(game, w => role.Tactics[1]));
+                LightFirstStar(game);
+                game.WaitFor(UI + "Tactics/StarManager/Have", "0");
+                game.Run("click " + UI + "Tactics/StarManager/StarMap1(Clone)/node2");
+                game.WaitFor(Notice, "Not enough feats. Spend 2 crystal instead?");
+                game.Run("click " + YES);
+                game.WaitFor(UI + "MasterInfo/Money", "3");
+                Assert.Equal(2u, Read(game, w => role.Tactics[1]));
             }
         }
 
@@ -230,6 +257,63 @@ namespace Tests
                 game.WaitFor(Notice, "Rank pay received");
                 game.WaitFor(Rank0 + "/LabelName", "Received");
                 Assert.Equal(100u, Read(game, w => role.Copper));
+            }
+        }
+
+        /// <summary>Opens the army rank screen's promotion steps and takes the exam of the next rank.</summary>
+        static void TakeExam(GameSession game)
+        {
+            game.Run("click " + UI + "btn_armyrank");
+            game.Run("click " + UI + "ArmyRankUI/upgradeBtn");
+            game.Run("click " + UI + "UpgradeRankUI/btn_exam");
+            game.Run("click " + UI + "RankTestUI/_btnExam");
+        }
+
+        // Job 15, promotion: with the next rank's requirements met (a lit star, main attribute 20) the exam passes; the
+        // test is a fight in the rank's test map, and won it brings the role back to the steps, where the promotion makes
+        // it a Corporal.
+        [Fact]
+        public void ArmyRankPromotion()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = GiveRole(game, r => r.Attr[World.AttrContribution] = 100);
+                EnterCity(game);
+                LightFirstStar(game);
+                game.Run("click " + UI + "btn_skill");
+                TakeExam(game);
+                game.WaitFor(UI + "RankTestUI/spritePass", "[armyrank_pass]");
+                game.Run("click " + UI + "RankTestUI/btn_Close");
+                game.Run("click " + UI + "UpgradeRankUI/btn_test");
+                const string Map = "CheckerMap0031";
+                game.WaitFor(Map + "/EventRoot", "Event_1_3102");
+                game.Run("drag " + Map + "/Link/Node/Node1 " + Map + "/Link/Node/Node2");
+                game.WaitFor(UI + "FightUI/WinContent", "icn_money");
+                game.Run("click " + UI + "FightUI/WinContent/btn_OK");
+                game.WaitFor(Notice, "Test passed!");
+                game.WaitFor(UI + "UpgradeRankUI/btn_test/passUI", "[armyrank_pass]");
+                game.Run("click " + UI + "UpgradeRankUI/btn_upgrade");
+                game.WaitFor(UI + "MasterInfo/armyRank", "Corporal");
+                Assert.Equal(1u, Read(game, w => role.Attr[World.AttrArmyRank]));
+            }
+        }
+
+        // The exam scores the share of the requirements met: without the star it fails at 50, shows the missing star,
+        // and the role stays at the exam's step.
+        [Fact]
+        public void ArmyRankExamWithoutStar()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = GiveRole(game);
+                EnterCity(game);
+                TakeExam(game);
+                game.WaitFor(UI + "RankTestUI/spritePass", "[armyrank_failed]");
+                Assert.Contains("score  \"50\"", game.Run("show " + UI + "RankTestUI"));
+                string missing = game.Run("show " + UI + "RankTestUI/table/PageController/DragablePanel/PageContainer/RankExamPage(Clone)/item1");
+                Assert.Contains("\"Stars lit\"", missing);
+                Assert.Contains("[armyrank_unqualified]", missing);
+                Assert.Equal(0, Read(game, w => role.ArmyRankStep));
             }
         }
     }

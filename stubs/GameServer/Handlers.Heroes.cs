@@ -1,7 +1,10 @@
 // Stand-in for the game's servers: heroes and growth — barrack (recruit, join and leave the team, dismiss),
-// tavern card draw, battle formation (16001–16004), practice (12100/12101), tactics and army rank (17050/17052).
+// tavern card draw, battle formation (16001–16004), practice (12100/12101), tactics, and army rank (17050–17054: its
+// gifts, the exam of the next rank's requirements, the test fought in the rank's test map, the promotion).
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json;
 using System.Text;
 using CProto;
 
@@ -10,7 +13,11 @@ namespace StandInServer
     public static partial class Handlers
     {
         public const ushort FormationUpgrade = 16001, FormationApply = 16002, FormationModify = 16003, FormationInfo = 16004,
-            PracticeRefresh = 12100, PracticeChoose = 12101, AttChange = 12023, ArmyRankInfo = 17050, ArmyRankGift = 17052;
+            PracticeRefresh = 12100, PracticeChoose = 12101, AttChange = 12023, ArmyRankInfo = 17050, ArmyRankUpgrade = 17051,
+            ArmyRankGift = 17052, ArmyRankExam = 17053, ArmyRankTest = 17054;
+        /// <summary>The kind of a rank's test map (DungeonData dungeonType) and its game play, as the client names it
+        /// (DungeonType.ArmyRankDungeon).</summary>
+        public const int RankTestKind = 7;
 
         static partial void RegisterHeroes(Server s)
         {
@@ -29,6 +36,9 @@ namespace StandInServer
             s.MainHandlers[(ushort)COMMAND.CMD_TACTICS_UPGRADE] = OnTacticsUpgrade;
             s.MainHandlers[(ushort)COMMAND.CMD_TACTICS_COOLDOWN] = OnTacticsCoolDown;
             s.MainHandlers[ArmyRankGift] = OnArmyRankGift;
+            s.MainHandlers[ArmyRankExam] = OnArmyRankExam;
+            s.MainHandlers[ArmyRankTest] = OnArmyRankTest;
+            s.MainHandlers[ArmyRankUpgrade] = OnArmyRankUpgrade;
         }
 
         static T Read<T>(byte[] msg, int len) where T : ProtocolHead, new()
@@ -85,6 +95,8 @@ namespace StandInServer
                 var b = new Buddy { RoleId = s.World.NextBuddyId(), BaseId = cs.m_dwRoleBaseID };
                 b.Attr[World.AttrLevel] = 1;
                 b.Attr[World.AttrHp] = b.Attr[World.AttrHpMax] = (uint)World.Field(row, "baseHP");
+                Array.Copy(role.Attr, World.AttrStrengthMax, b.Attr, World.AttrStrengthMax, 3);   // trained as far as its role
+                World.SetBase(b.Attr, b.BaseId);
                 role.Buddies.Add(b);
                 sc.m_bResult = 1;
                 sc.m_stBuddyData = new BarrackBuddyBase { m_dwRoleID = b.RoleId, m_dwBaseID = b.BaseId };
@@ -149,6 +161,7 @@ namespace StandInServer
             Role role = s.Role;
             s.Send((ushort)CMDDef.BuddyRefreshInfoSC, new CMD_BUDDY_REFRESH_INFOSC { m_dwCount = role.TavernFreeCount, m_dwCoolDownTime = TavernCd(role) });
             if (role.Formations.Count == 0) OpenFormation(role, 1);
+            OpenTactics(role);
             SendFormations(s, (ushort)CONSTANT.RESPONSE_SUCCESS);
             s.Send(ArmyRankInfo, RankInfo(role, 0, 0));
         }
@@ -224,7 +237,7 @@ namespace StandInServer
             sc.m_roleFormations_arraylen = (short)sc.m_roleFormations.Length;
             if (changed != null)
             {
-                sc.m_wUpgradeFormationID = changed.Id;
+                sc.m_wOpenFormationID = sc.m_wUpgradeFormationID = changed.Id;
                 sc.m_wLevel = changed.Level;
                 int order = Array.LastIndexOf(changed.Unlocked, true);
                 sc.m_bOpenedLoc = changed.Locs[order];
@@ -269,8 +282,8 @@ namespace StandInServer
 
         // ---- practice ----
 
-        /// <summary>Rolls strength, intelligence and skill gains (0..5, better in the paid modes) and adds them to
-        /// the hero's trained attributes; the gold modes (8, 9) cost GlobalConfig practiceGold1/3 crystal.</summary>
+        /// <summary>Rolls strength, intelligence and skill gains (0..5, better in the paid modes) and trains the hero
+        /// with them; the gold modes (8, 9) cost GlobalConfig practiceGold1/3 crystal.</summary>
         static void OnPracticeRefresh(Session s, byte[] msg, int len)
         {
             var cs = Read<CMD_ROLE_PRACTICE_REFRESHCS>(msg, len);
@@ -287,18 +300,31 @@ namespace StandInServer
             int bonus = cs.m_bOpMode == 9 ? 3 : 0;
             role.PracticeRoll = new uint[3];
             for (int i = 0; i < 3; i++) role.PracticeRoll[i] = (uint)Math.Max(0, s.World.RandomInt(-2, 6) + bonus);
-            Buddy b = FindBuddy(role, cs.m_dwObjectID);
-            uint[] attr = b != null ? b.Attr : role.Attr;
-            for (int i = 0; i < 3; i++) attr[World.AttrStrengthAddV + i] += role.PracticeRoll[i];
             SendAttr(s, role.RoleId, role.Attr, World.AttrGold);
-            SendAttr(s, cs.m_dwObjectID, attr, World.AttrStrengthAddV, World.AttrStrengthAddV + 1, World.AttrStrengthAddV + 2);
+            Train(s, cs.m_dwObjectID, role.PracticeRoll);
             s.Send(PracticeRefresh, new CMD_ROLE_PRACTICE_REFRESHSC
             {
                 m_dwStrength_AddV = role.PracticeRoll[0], m_dwIntelligence_AddV = role.PracticeRoll[1], m_dwSkill_AddV = role.PracticeRoll[2],
             });
         }
 
-        /// <summary>m_bUse 1 adds the last roll to the hero's trained attributes.</summary>
+        /// <summary>Adds the gains to the hero's (or the role's) strength, intelligence and skill, each up to its maximum,
+        /// and to what it gained by training (9–11); its detail values follow.</summary>
+        static void Train(Session s, uint objectId, uint[] gains)
+        {
+            Buddy b = FindBuddy(s.Role, objectId);
+            uint[] attr = b != null ? b.Attr : s.Role.Attr;
+            for (int i = 0; i < 3; i++)
+            {
+                uint gain = Math.Min(gains[i], attr[World.AttrStrengthMax + i] - Math.Min(attr[World.AttrStrength + i], attr[World.AttrStrengthMax + i]));
+                attr[World.AttrStrength + i] += gain;
+                attr[World.AttrStrengthAddV + i] += gain;
+            }
+            World.Grow(attr);
+            SendAttr(s, objectId, attr, Enumerable.Range(World.AttrStrength, World.AttrCombat + 1 - World.AttrStrength).ToArray());
+        }
+
+        /// <summary>m_bUse 1 trains the hero with the last roll.</summary>
         static void OnPracticeChoose(Session s, byte[] msg, int len)
         {
             var cs = Read<CMD_ROLE_PRACTICE_CHOOSECS>(msg, len);
@@ -306,13 +332,7 @@ namespace StandInServer
             var sc = new CMD_ROLE_PRACTICE_CHOOSESC { m_bResult = 1 };
             if (role.PracticeRoll != null)
             {
-                if (cs.m_bUse == 1)
-                {
-                    Buddy b = FindBuddy(role, cs.m_dwObjectID);
-                    uint[] attr = b != null ? b.Attr : role.Attr;
-                    for (int i = 0; i < 3; i++) attr[World.AttrStrengthAddV + i] += role.PracticeRoll[i];
-                    SendAttr(s, cs.m_dwObjectID, attr, World.AttrStrengthAddV, World.AttrStrengthAddV + 1, World.AttrStrengthAddV + 2);
-                }
+                if (cs.m_bUse == 1) Train(s, cs.m_dwObjectID, role.PracticeRoll);
                 role.PracticeRoll = null;
                 sc.m_bResult = 0;
             }
@@ -327,31 +347,54 @@ namespace StandInServer
             return new TacticsBase { m_dwTacticsID = id, m_dwTacticsLevel = level, m_dwNextFeat = (level + 1) * 100, m_dwNextRoleLevel = 1 };
         }
 
-        /// <summary>The role's tactics: those it trained and every one of TacticsData open at its level.</summary>
+        /// <summary>Opens every row of TacticsData the role's level reaches (OpenLevel); a formation tactic opens its
+        /// formation (FormationID). Returns the formations it opened.</summary>
+        static List<FormationState> OpenTactics(Role role)
+        {
+            var opened = new List<FormationState>();
+            foreach (var row in World.TableRows("TacticsData"))
+                if (!role.Tactics.ContainsKey((uint)row.Key) && World.Field(row.Value, "OpenLevel") <= role.Level)
+                {
+                    role.Tactics[(uint)row.Key] = 0;
+                    ushort id = (ushort)World.Field(row.Value, "FormationID");
+                    FormationState f = id == 0 || role.Formations.ContainsKey(id) ? null : OpenFormation(role, id);
+                    if (f != null) opened.Add(f);
+                }
+            return opened;
+        }
+
+        /// <summary>The role's tactics: those it trained and every one open at its level (asked again on each level-up);
+        /// each formation that opens with them is pushed (16004 reason 1, then all of them as reason 0).</summary>
         static void OnTacticsInfo(Session s, byte[] msg, int len)
         {
             var list = new List<TacticsBase>();
-            foreach (var row in World.TableRows("TacticsData"))
-                if (!s.Role.Tactics.ContainsKey((uint)row.Key) && World.Field(row.Value, "OpenLevel") <= s.Role.Level) s.Role.Tactics[(uint)row.Key] = 0;
+            foreach (FormationState f in OpenTactics(s.Role))
+            {
+                SendFormations(s, (ushort)CONSTANT.Version, f);
+                SendFormations(s, (ushort)CONSTANT.RESPONSE_SUCCESS);   // its level and seats, with the others
+            }
             foreach (var t in s.Role.Tactics) list.Add(ToTactics(t.Key, t.Value));
             s.Send((ushort)COMMAND.CMD_TACTICS_INFO, new CMD_TACTICS_INFOSC { m_astTactics = list.ToArray(), m_astTactics_arraylen = (short)list.Count });
         }
 
+        /// <summary>The next level costs its feats or, lacking them, the crystals the client quotes (feats / 150, rounded up).</summary>
         static void OnTacticsUpgrade(Session s, byte[] msg, int len)
         {
             var cs = Read<CMD_TACTICS_UPGRADECS>(msg, len);
             Role role = s.Role;
             uint level;
             role.Tactics.TryGetValue(cs.m_dwTacticsID, out level);
-            uint feats = (level + 1) * 100;
-            if (role.Attr[World.AttrContribution] < feats)
+            uint feats = (level + 1) * 100, crystals = (feats + 149) / 150;
+            bool paidInFeats = role.Attr[World.AttrContribution] >= feats;
+            if (!paidInFeats && role.Gold < crystals)
             {
                 s.Send((ushort)COMMAND.CMD_TACTICS_UPGRADE, new CMD_TACTICS_UPGRADESC { m_bResutl = 1, m_stNextTactics = ToTactics(cs.m_dwTacticsID, level) });
                 return;
             }
-            role.Attr[World.AttrContribution] -= feats;
+            if (paidInFeats) role.Attr[World.AttrContribution] -= feats;
+            else role.Gold -= crystals;
             role.Tactics[cs.m_dwTacticsID] = level + 1;
-            SendAttr(s, role.RoleId, role.Attr, World.AttrContribution);
+            SendAttr(s, role.RoleId, role.Attr, World.AttrContribution, World.AttrGold);
             s.Send((ushort)COMMAND.CMD_TACTICS_UPGRADE, new CMD_TACTICS_UPGRADESC { m_stNextTactics = ToTactics(cs.m_dwTacticsID, level + 1), m_dwCoolDownTime = 120 });
         }
 
@@ -394,6 +437,82 @@ namespace StandInServer
                 result = 1;
             }
             s.Send(ArmyRankInfo, RankInfo(role, 1, result));
+        }
+            /// <summary>The requirements of the next rank (its ArmyRankData row): the stars lit on the star maps (item 2,
+        /// starAtlas) and the highest of strength, intelligence and skill (item 3, mainAttr), those the row names. The
+        /// first item sums them up: how many of them the role meets.</summary>
+        static List<ArmyRankExamItem> ExamItems(Role role, JsonElement? row)
+        {
+            uint stars = 0;
+            foreach (var t in role.Tactics) if (Int(TableRow("TacticsData", (int)t.Key), "type") == 1) stars += t.Value;
+            uint main = Math.Max(role.Attr[World.AttrStrength], Math.Max(role.Attr[World.AttrStrength + 1], role.Attr[World.AttrStrength + 2]));
+            var items = new List<ArmyRankExamItem> { new ArmyRankExamItem() };
+            if (Int(row, "starAtlas") > 0) items.Add(new ArmyRankExamItem { m_nResultItem = 2, m_nNeedCount = (uint)Int(row, "starAtlas"), m_nCurrentCount = stars });
+            if (Int(row, "mainAttr") > 0) items.Add(new ArmyRankExamItem { m_nResultItem = 3, m_nNeedCount = (uint)Int(row, "mainAttr"), m_nCurrentCount = main });
+            items[0].m_nNeedCount = (uint)items.Count - 1;
+            items[0].m_nCurrentCount = (uint)items.Count(i => i != items[0] && i.m_nCurrentCount >= i.m_nNeedCount);
+            return items;
+        }
+
+        /// <summary>17053: the exam of the next rank's requirements, scored by the share met; meeting them all passes it
+        /// (result 1) and, at the exam's step (0), moves the role on to the test (step 1, 17050 reason 2). No next rank
+        /// fails it.</summary>
+        static void OnArmyRankExam(Session s, byte[] msg, int len)
+        {
+            Role role = s.Role;
+            JsonElement? row = TableRow("ArmyRankData", (int)role.Attr[World.AttrArmyRank] + 1);
+            List<ArmyRankExamItem> items = ExamItems(role, row);
+            uint need = items[0].m_nNeedCount, met = items[0].m_nCurrentCount;
+            bool pass = row != null && met == need;
+            s.Send(ArmyRankExam, new CMD_ARMYRANK_EXAMBODYSC
+            {
+                result = (byte)(pass ? 1 : 0), score = (ushort)(row == null ? 0 : need == 0 ? 100 : 100 * met / need),
+                items = items.ToArray(), items_arraylen = (short)items.Count,
+            });
+            if (!pass || role.ArmyRankStep != 0) return;
+            role.ArmyRankStep = 1;
+            s.Send(ArmyRankInfo, RankInfo(role, 2, 1));
+        }
+
+        /// <summary>17054: with the exam passed (step 1) the role goes into the next rank's test map (its mapID: a
+        /// DungeonData row of RankTestKind, entered at its entry node); beating the monster there passes the test.</summary>
+        static void OnArmyRankTest(Session s, byte[] msg, int len)
+        {
+            Role role = s.Role;
+            int map = Int(TableRow("ArmyRankData", (int)role.Attr[World.AttrArmyRank] + 1), "mapID");
+            if (role.ArmyRankStep != 1 || map == 0)
+            {
+                s.Send(ArmyRankInfo, RankInfo(role, 3, 0));
+                return;
+            }
+            role.MapId = (uint)map;
+            s.Send(Ids.WorldMapWarp, new CMD_WORLDMAP_WARPSC { m_dwMapID = role.MapId, m_dwNodeID = World.DungeonEntryNode });
+            EnterDungeonMap(s, World.DungeonEntryNode);
+        }
+
+        /// <summary>A fight won in a rank's test map: at the test's step the role moves on to the promotion (step 2,
+        /// 17050 reason 3).</summary>
+        static void RankTestWon(Session s)
+        {
+            if (s.Role.ArmyRankStep != 1) return;
+            s.Role.ArmyRankStep = 2;
+            s.Send(ArmyRankInfo, RankInfo(s.Role, 3, 1));
+        }
+
+        /// <summary>17051: with the test passed (step 2) the role takes the next rank and starts its exams again
+        /// (step 0); answered as a 17050 info with reason 4.</summary>
+        static void OnArmyRankUpgrade(Session s, byte[] msg, int len)
+        {
+            Role role = s.Role;
+            byte result = 0;
+            if (role.ArmyRankStep == 2 && TableRow("ArmyRankData", (int)role.Attr[World.AttrArmyRank] + 1) != null)
+            {
+                role.Attr[World.AttrArmyRank]++;
+                role.ArmyRankStep = 0;
+                SendAttr(s, role.RoleId, role.Attr, World.AttrArmyRank);
+                result = 1;
+            }
+            s.Send(ArmyRankInfo, RankInfo(role, 4, result));
         }
     }
 }
