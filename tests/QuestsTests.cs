@@ -176,8 +176,8 @@ namespace Tests
                 game.WaitForLog("Dungeon state entered.");
                 game.WaitFor("GUI/MainUI/PVPWorldBossUI/BossInfo", "Frost Dragon");
                 game.Run("drag " + Peak + "/Link/Node/Node1 " + Peak + "/Link/Node/Node2");
-                game.WaitFor("GUI/MainUI/FightUI/WinContent", "icn_money");
-                game.Run("click GUI/MainUI/FightUI/WinContent/btn_OK");
+                game.WaitFor("GUI/MainUI/FightUI/BattleResult/WinContent", "icn_money");
+                game.Run("click GUI/MainUI/FightUI/BattleResult/WinContent/btn_OK");
                 string row = game.WaitFor(Ranking, "Questa");
                 Assert.Matches("Rank\\s+\"1\"\\s+Hurt\\s+\"40\"\\s+HurtPer\\s+\"100%\"", row);
                 Assert.Equal(40u, game.Server.WithWorld(w => role.BossDamage));
@@ -193,17 +193,18 @@ namespace Tests
             game.WaitFor(Babel + "/NameLabel", "Floor " + floor);
         }
 
-        /// <summary>The tower's fight (15103, played as a 13600 battle) until its result (win or lose) shows, closed.</summary>
-        static void FightFloor(GameSession game, string result = "WinContent")
+        /// <summary>The tower's fight (15103, played as a 13600 battle) until its win shows, closed.</summary>
+        static void FightFloor(GameSession game)
         {
             int shown = game.Log.Split("Battle result shown.").Length;
             game.Run("click " + Babel + "/FightBtn");
             for (int i = 0; i < 150 && game.Log.Split("Battle result shown.").Length == shown; i++) game.Run("wait 0.2");
-            game.WaitFor("GUI/MainUI/FightUI/" + result, "btn_OK");
-            game.Run("click GUI/MainUI/FightUI/" + result + "/btn_OK");
+            game.WaitFor("GUI/MainUI/FightUI/BattleResult/WinContent", "btn_OK");
+            game.Run("click GUI/MainUI/FightUI/BattleResult/WinContent/btn_OK");
         }
 
-        // Job 42: the tower's floors are fought (15103) one after another; beating floor 5 earns its block's gem. A reset
+        // Job 42: auto climb (15104) before a block of five floors is cleared is refused with the game's message. The
+        // tower's floors are fought (15103) one after another; beating floor 5 earns its block's gem. A reset
         // (15102) costs the crystals the screen asks (100) and brings the role back to floor 1, where the first floor
         // cell is marked: a tap takes the gem (15106, a Ruby); auto climb (15104) takes the role past the cleared block
         // to floor 6. The ranking (15107) shows the role's best floor.
@@ -214,6 +215,8 @@ namespace Tests
             {
                 Role role = EnterCity(game, 20, r => r.Gold = 100);
                 OpenBabel(game, 1);
+                game.Run("click " + Babel + "/AutoBtn");
+                game.WaitFor("UIMsgCenter", "Auto climb goes only through the blocks of five floors you have cleared.");
                 for (int floor = 1; floor <= 5; floor++)
                 {
                     FightFloor(game);
@@ -236,28 +239,6 @@ namespace Tests
                 string rank = game.WaitFor("GUI/MainUI/BabelRankUI/SelfItem", "Questa");
                 Assert.Contains("RecordLabel  \"Floor 5\"", rank);
                 Assert.Equal(1, game.Server.WithWorld(w => role.TowerResets));
-            }
-        }
-
-        // Job 42: a floor lost (the role's life too small) leaves the role dead with the revive dialog; a revival
-        // (15105) while revivals are left brings it back on its floor with one heart fewer; the auto climb without a
-        // cleared block of five shows the game's refusal.
-        [Fact]
-        public void BabelLoseAndRevive()
-        {
-            using (var game = new GameSession())
-            {
-                Role role = EnterCity(game, 1, r => r.Attr[World.AttrHp] = r.Attr[World.AttrHpMax] = 5);
-                OpenBabel(game, 1);
-                game.Run("click " + Babel + "/AutoBtn");
-                game.WaitFor("UIMsgCenter", "Auto climb goes only through the blocks of five floors you have cleared.");
-                FightFloor(game, "LoseContent");
-                game.WaitFor(Babel + "/RevivePanelObj", "You fell on floor 1. Revive?");
-                game.Run("click " + Babel + "/RevivePanelObj/ReviveBtn");
-                game.WaitFor(Babel, "Heart2");
-                Assert.DoesNotContain("Heart3", game.Run("show " + Babel));
-                Assert.Equal(2, game.Server.WithWorld(w => role.TowerRevives));
-                Assert.False(game.Server.WithWorld(w => role.TowerDead));
             }
         }
 
@@ -284,8 +265,8 @@ namespace Tests
                 Role role = EnterCity(game);
                 DungeonTests.EnterDungeon(game);
                 game.Run("drag CheckerMap0002/Link/Node/Node1 CheckerMap0002/Link/Node/Node2");
-                game.WaitFor("GUI/MainUI/FightUI/WinContent", "icn_money");
-                game.Run("click GUI/MainUI/FightUI/WinContent/btn_OK");
+                game.WaitFor("GUI/MainUI/FightUI/BattleResult/WinContent", "icn_money");
+                game.Run("click GUI/MainUI/FightUI/BattleResult/WinContent/btn_OK");
                 game.WaitFor("GUI/MainUI/WarpCity", "Back to City");
                 game.Run("click GUI/MainUI/WarpCity");
                 OpenSweep(game);

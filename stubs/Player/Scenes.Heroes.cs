@@ -26,11 +26,13 @@ namespace Player
         }
 
         /// <summary>A paged list: the pages are the children of the container (a UIGrid centred on one child) inside
-        /// the dragged panel; first holds the first page (the template the code copies).</summary>
+        /// the dragged panel; first holds the first page (the template the code copies). The container is what its
+        /// centring moves (the draggable panel it finds first is its own), so the controller watches that one.</summary>
         static GameObject Pages(ScrollPageController pages, GameObject first)
         {
             GameObject container = pages.PageContainer.gameObject;
             container.transform.parent = pages.DragablePanel.transform;
+            pages.DragablePanel = container.GetComponent<UIDraggablePanel>();
             container.AddComponent<UIGrid>();
             if (first != null) first.transform.parent = container.transform;
             return container;
@@ -54,11 +56,13 @@ namespace Player
             // the advice lines of the growth screens
             if (root.GetComponent<RecommendManager>() == null) root.AddComponent<RecommendManager>();
 
-            // character info: one page per hero, the hero's panel first; the panel's detail button, training
+            // character info: one page per hero, the hero's panel first (a finger on a page drags the pages); the panel's
+            // detail button, training
             var charactor = root.transform.Find("CharactorInfo").GetComponent<CharactorView>();
             Object.DestroyImmediate(charactor.PanelGrid);
             charactor.PanelGrid = Pages(charactor.PageController, charactor.MainInfoPanel);
             charactor.MainInfoPanel.AddComponent<CharactorPanel>();
+            charactor.MainInfoPanel.AddComponent<UIDragPanelContents>().draggablePanel = charactor.PageController.DragablePanel;
             const string panel = "CharactorInfo/PageController/DragablePanel/PageContainer/MainInfoPanel";
             Tap(root, panel + "/DetailBtn", panel, "OnPropertyDetail");
             Tap(root, "CharactorInfo/TrainBtn", panel, "OpenPracticeUI");
@@ -129,6 +133,22 @@ namespace Player
             rank.PanelGrid = Pages(rank.PageController, null);
             rank.rankBarItem.AddComponent<RankBarItem>();
             rank.rankBarItem.transform.parent = rank.transform.Find("RankBar");
+            Toggle(root, "ArmyRankUI/upgradeBtn", "UpgradeRankUI");
+
+            // promotion: the steps exam, test and promotion (each takes taps only while it is the current step); the
+            // exam screen's button, its result table (pages of three rows) and the test map
+            foreach (var step in new[] { "btn_exam OnOpenExam", "btn_test OnTestClick", "btn_upgrade OnUpgradeClick" })
+                Tap(root, "UpgradeRankUI/" + step.Split(' ')[0], "UpgradeRankUI", step.Split(' ')[1]);
+            Toggle(root, "UpgradeRankUI/btn_Close", "UpgradeRankUI");
+            Tap(root, "RankTestUI/_btnExam", "RankTestUI", "BeginExamBody");
+            Tap(root, "RankTestUI/btn_Close", "RankTestUI", "OnCloseClick");
+            var table = root.transform.Find("RankTestUI").GetComponent<RankTestView>().table;
+            var examPage = Prefab("Prefabs/UI/RankExamPage", "ItemGrp");
+            for (int i = 0; i < 3; i++) examPage.GetComponent<ItemGrp>().items[i] = (ExamItem)examPage.transform.Find("item" + (i + 1)).gameObject.AddComponent(typeof(ExamItem));
+            Point(table, "examPrefab", examPage);
+            Point(table, "uiGrid", Pages(table.PageController, null).GetComponent<UIGrid>());
+            Table["CheckerMap0031"] = new string[0];
+            Content["CheckerMap0031"] = CheckerMap;
         }
     }
 }

@@ -19,16 +19,19 @@ namespace Player
             if (blank != null) Object.DestroyImmediate(blank);
         }
 
-        /// <summary>A list's row template, a prefab (Prefabs/UI/&lt;name&gt;) with its script; a tap on a row calls method on it.</summary>
+        /// <summary>A list's row template, a prefab (Prefabs/UI/&lt;name&gt;) with its script; a tap on a row calls method on it (if any).</summary>
         static void RowPrefab(GameObject root, string list, string listType, string field, string rowType, string method)
         {
             var row = (GameObject)Resources.Load("Prefabs/UI/" + rowType);
             if (row.GetComponents(FindType(rowType)).Length == 0)
             {
                 AddComponents(row, new[] { rowType });
-                var button = (UIButtonMessage)row.AddComponent(typeof(UIButtonMessage));
-                button.target = row;
-                button.functionName = method;
+                if (method != null)
+                {
+                    var button = (UIButtonMessage)row.AddComponent(typeof(UIButtonMessage));
+                    button.target = row;
+                    button.functionName = method;
+                }
             }
             var c = root.transform.Find(list).GetComponent(FindType(listType));
             var blank = (GameObject)c.GetType().GetField(field).GetValue(c);
@@ -61,13 +64,17 @@ namespace Player
             // shop: the bag's shop button opens the NPC shop
             Block(root, "ShopUI", true, "ShopView", "UIBlock Opened=False");
             Tap(root, "ItemBagUI/ShopButton", "ItemBagUI", "IsButtonA");
-            // it stands right of the bag; its rows' cells take bag items dropped on them (sold)
+            // it stands right of the bag; its rows (a prefab) have cells that take bag items dropped on them (sold)
             root.transform.Find("ShopUI").localPosition = new Vector3(250f, 0f, 0f);
-            AddComponents(root.transform.Find("ShopUI/List/ShopItem/ShopCell").gameObject, new[] { "UnityEngine.BoxCollider", "ShopDragSlot" });
-            // the city's shop buildings: the crystal shop (the mystical goods, with its money panel), the rune shop, and the
-            // gang shop (opened once its status says it is open)
+            RowPrefab(root, "ShopUI/List", "ShopList", "ShopItem", "ShopItem", null);
+            var shopCell = ((GameObject)Resources.Load("Prefabs/UI/ShopItem")).transform.Find("ShopCell").gameObject;
+            if (shopCell.GetComponents(FindType("ShopDragSlot")).Length == 0) AddComponents(shopCell, new[] { "UnityEngine.BoxCollider", "ShopDragSlot" });
+            // the city's shop buildings: the crystal shop (the mystical goods, with its money panel and gold refresh), the rune
+            // shop, and the gang shop (opened once its status says it is open)
             Block(root, "CrystalShopUI", true, "CrystalShopView", "UIBlock Opened=False");
             AddComponents(root.transform.Find("CrystalShopUI/MoneyInfo").gameObject, new[] { "MoneyInfo" });
+            RowPrefab(root, "CrystalShopUI/List", "ShopList", "ShopItem", "ShopItem", null);
+            Tap(root, "CrystalShopUI/Info/GoldRefreshBtn", "CrystalShopUI", "OnGoldRefresh");
             Block(root, "TattooShopUI", true, "TattooShopView", "UIBlock Opened=False");
             Tap(root, "TattooShopUI/BuyBtn", "TattooShopUI", "DoBuy");
             Block(root, "TransitionShopUI", true, "TransitionShopUIView", "UIBlock Opened=False Stack=MidCenter");   // one pop-up of the
@@ -77,6 +84,12 @@ namespace Player
             var goodsList = root.transform.Find("AGShopUI/List").GetComponent(FindType("AGShopList"));
             Object.DestroyImmediate((GameObject)goodsList.GetType().GetField("AGShopItem").GetValue(goodsList));
             Set(goodsList, "AGShopItem", goodsRow);
+            // the shops' tabs: the goods and the buy-back list
+            foreach (var shop in new[] { "ShopUI", "CrystalShopUI", "AGShopUI" })
+            {
+                Tap(root, shop + "/ShopBtn", shop, shop == "ShopUI" ? "SwitchTwoShop" : "SwitchShop");
+                Tap(root, shop + "/RepurchaseBtn", shop, "SwitchRepurchase");
+            }
             // mall: a page (a prefab) shows four goods
             var page = (GameObject)Resources.Load("Prefabs/UI/MallPanel");
             var panel = page.AddComponent(FindType("MallPanel"));
@@ -91,6 +104,21 @@ namespace Player
             Block(root, "Recharge", true, "RechargeView", "UIBlock Opened=False");
             Tap(root, "Recharge/List/RechargeShopItem", "Recharge/List/RechargeShopItem", "BuyProduct");
             if (Object.FindObjectOfType(FindType("IAP")) == null) Child(root, "IAP", "IAP");
+            // VIP (the HUD's VIP button, or the recharge screen's): a page per level (a prefab panel) with its gift and
+            // daily salary buttons, and the arrows that turn the pages
+            Toggle(root, "MasterInfo/VipBtn", "VIPShow");
+            Toggle(root, "Recharge/VipBtn", "VIPShow");
+            Block(root, "VIPShow", false, "VIPShowView", "UIBlock");
+            var vip = root.transform.Find("VIPShow").GetComponent<VIPShowView>();
+            var vipPanel = Prefab("Prefabs/UI/VipPanel", "VipPanel");
+            Tap(vipPanel, "DisableGift", "", "GetGift");
+            Tap(vipPanel, "DisableSalary", "", "GetSalary");
+            Point(vip, "MainInfoPanel", vipPanel);
+            Object.DestroyImmediate(vip.PanelGrid);
+            vip.PanelGrid = Pages(vip.PageController, null);
+            Tap(root, "VIPShow/LeftBtn", "VIPShow", "OnLeft");
+            Tap(root, "VIPShow/RightBtn", "VIPShow", "OnRight");
+            Toggle(root, "VIPShow/CloseBtn", "VIPShow");
             // welfare (its main button): a tap on a reward claims it, the image box confirms
             Toggle(root, "ButtonController/SignInFunction", "SignIn");
             Block(root, "SignIn", true, "SignInView", "UIBlock Opened=False");
@@ -99,6 +127,22 @@ namespace Player
             Field(root, "SignIn/Box", "UIImageMsgBox", "_eventReceiver", "SignIn");
             Tap(root, "SignIn/Box/Button1", "SignIn/Box", "OnButton1Click");
             Tap(root, "SignIn/Box/Button2", "SignIn/Box", "OnButton2Click");
+            // the login rewards (from the welfare list): a row (a prefab) a day with its rewards (icon and count) and its take button
+            Block(root, "LogInRewardUI", false, "LogInRewardView", "UIBlock");
+            RowPrefab(root, "LogInRewardUI/List", "LogInRewardList", "LogInRewardItem", "LogInRewardItem", null);
+            var loginRow = (GameObject)Resources.Load("Prefabs/UI/LogInRewardItem");
+            var loginDay = loginRow.GetComponent<LogInRewardItem>();
+            if (loginDay.Objts[0] == null)
+            {
+                for (int i = 0; i < loginDay.Objts.Length; i++)
+                {
+                    loginDay.Objts[i] = Child(loginRow, "Reward" + i);
+                    Child(loginDay.Objts[i], "Icon", "UISprite");
+                    Child(loginDay.Objts[i], "Count", "UILabel");
+                }
+                Tap(loginRow, "Button", "", "SendGetRequest");
+            }
+            Toggle(root, "LogInRewardUI/CloseBtn", "LogInRewardUI");
             // the seven-day gift (pops up in the city, or from the welfare list)
             Block(root, "SevenDaysGiftUI", false, "SevenDaysGiftUI", "UIBlock");
             root.transform.Find("SevenDaysGiftUI/BuddiesTrans/Buddy");
@@ -125,6 +169,8 @@ namespace Player
                 var checkbox = root.transform.Find("Setting/" + box).GetComponent<UICheckbox>();
                 checkbox.eventReceiver = root.transform.Find("Setting").gameObject;
                 checkbox.functionName = "On" + box;
+                checkbox.checkSprite = Child(checkbox.gameObject, "Checkmark", "UISprite").GetComponent<UISprite>();   // the tick
+                checkbox.checkSprite.spriteName = "setting_check";
             }
             Tap(root, "Setting/BtnLogout", "Setting", "OnLogOut");
             Tap(root, "Setting/BtnRemoveRole", "Setting", "OnRemoveRole");
@@ -157,11 +203,11 @@ namespace Player
             RowPrefab(root, "RechargeActivityUI/List", "RechargeActivityList", "RechargeActivityItem", "RechargeActivityItem", "OnCellClick");
             Tap(root, "RechargeActivityUI/DisBtn", "RechargeActivityUI", "OnReward");
             // treasure hunt (its main button): the three places, and the place's wheel (a picker on its cycler, which tells
-            // the screen when it stops) whose one button draws and stops
+            // the screen when it stops) whose one button draws and stops; the places and the wheel take turns on the full screen
             Toggle(root, "ButtonController/LotteryFunction", "LotteryUI_Main");
-            Block(root, "LotteryUI_Main", false, "LotteryUI_Main", "UIBlock");
+            Block(root, "LotteryUI_Main", false, "LotteryUI_Main", "UIBlock Stack=FullScreen");
             foreach (var place in new[] { "Hero", "Dragon", "God" }) Tap(root, "LotteryUI_Main/BtnPlace_" + place, "LotteryUI_Main", "goToPlace" + place);
-            Block(root, "LotteryUI_Content", false, "LotteryUI_Content", "UIBlock");
+            Block(root, "LotteryUI_Content", false, "LotteryUI_Content", "UIBlock Stack=FullScreen");
             var lottery = root.transform.Find("LotteryUI_Content").GetComponent(FindType("LotteryUI_Content"));
             var cycler = (IPCycler)lottery.GetType().GetField("targetCycler").GetValue(lottery);
             ((IPTextPicker)lottery.GetType().GetField("picker").GetValue(lottery)).cycler = cycler;
@@ -169,6 +215,7 @@ namespace Player
             cycler.stoppedMessage = "LotteryStopedListener";
             Tap(root, "LotteryUI_Content/BtnOne", "LotteryUI_Content", "OnOneTime");
             Tap(root, "LotteryUI_Content/BtnClose", "LotteryUI_Content", "OnClose");
+            Tap(root, "LotteryUI_Content/BtnBack", "LotteryUI_Content", "OnBack");
             Tap(root, "LotteryUI_Content/DialogResult", "LotteryUI_Content", "OnContinue");
             // the notice shown on entering the city (after the seven-day gift)
             Block(root, "ActivityBoardTextUI", true, "ActivityBoardTextUIView", "UIBlock Opened=False");
