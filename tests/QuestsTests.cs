@@ -95,18 +95,21 @@ namespace Tests
             }
         }
 
-        // Job 43: the activity list from its main button (14600) shows each activity's state and hours; entering one
-        // the role's level is below (12902 with the activity → 14601 result 5) shows the game's level message.
+        // Job 43: the activity list from its main button (14600) shows each activity's state and hours: the timed ones run
+        // every hour (at 19:10 the world boss next runs 19:30 - 20:00, the lord boss 19:15 - 19:30); entering one the
+        // role's level is below (12902 with the activity → 14601 result 5) shows the game's level message.
         [Fact]
         public void ActivityListAndTooLowLevel()
         {
             using (var game = new GameSession())
             {
+                game.Server.WithWorld(w => w.Now = DateTime.Today.AddHours(19).AddMinutes(10));
                 EnterCity(game);
                 game.Run("click GUI/MainUI/btn_activity");
-                string list = game.WaitFor(Activities, "World Boss");
+                string list = game.WaitFor(Activities, "Lord Boss");
                 Assert.Contains("All day", list);
                 Assert.Contains("19:30 - 20:00", list);
+                Assert.Contains("19:15 - 19:30", list);
                 game.Run("click " + Activities + "/ActItem(Clone)#1");
                 game.WaitFor("UIMsgCenter", "Reach level 10 to join this activity.");
             }
@@ -119,6 +122,7 @@ namespace Tests
         {
             using (var game = new GameSession())
             {
+                game.Server.WithWorld(w => w.Now = DateTime.Today.AddHours(20).AddMinutes(10));
                 Role role = EnterCity(game);
                 game.Run("click GUI/MainUI/btn_activity");
                 game.WaitFor("GUI/MainUI/Activity", "DelayedRewardBtn");   // shown once the list of missed ones is back
@@ -141,11 +145,12 @@ namespace Tests
         {
             using (var game = new GameSession())
             {
-                EnterCity(game, 10, r => r.BossDamage = 5000);
+                EnterCity(game, 10, r => { r.BossDamage = 5000; r.BossMap = 21; });
                 game.Server.WithWorld(w =>
                 {
                     Role rival = w.CreateRole(w.GetOrCreateAccount("rival@mail.test"), 1, "Rivala");
                     rival.BossDamage = 8000;
+                    rival.BossMap = 21;
                     return rival;
                 });
                 game.Run("click GUI/MainUI/btn_activity");
@@ -184,13 +189,61 @@ namespace Tests
             }
         }
 
-        /// <summary>City → the activity list → the Babel tower (15101) on the given floor.</summary>
-        static void OpenBabel(GameSession game, int floor)
+        /// <summary>At the given minute of the stand-in's clock: city → the activity list → the activity of that row entered
+        /// (12902 → 14601) with its map's screen (that part shown); its map's monster on node 2 is fought and won.</summary>
+        static Role PlayActivity(GameSession game, uint level, int minute, int row, string map, string ui, string part)
+        {
+            game.Server.WithWorld(w => w.Now = DateTime.Today.AddHours(12).AddMinutes(minute));
+            Role role = EnterCity(game, level);
+            game.Run("click GUI/MainUI/btn_activity");
+            game.WaitFor(Activities, "Lord Boss");
+            game.Run("click " + Activities + "/ActItem(Clone)#" + row);
+            game.WaitFor(map + "/EventRoot", "Event_1_");
+            game.WaitFor("GUI/MainUI/" + ui, part);
+            game.Run("drag " + map + "/Link/Node/Node1 " + map + "/Link/Node/Node2");
+            game.WaitFor("GUI/MainUI/FightUI/BattleResult/WinContent", "icn_money");
+            game.Run("click GUI/MainUI/FightUI/BattleResult/WinContent/btn_OK");
+            return role;
+        }
+
+        // Job 43: the crystal war (the stand-in runs it at :00 - :15 each hour) shows its ranking on entering (12953, the
+        // role not in it yet); its guardian beaten, the crystals are the role's mine coins and the ranking shows them.
+        [Fact]
+        public void CrystalWar()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = PlayActivity(game, 20, 5, 2, "CheckerMap0023", "PVPCrystalUI", "selfRank");
+                string ranking = game.WaitFor("GUI/MainUI/PVPCrystalUI/Rank1", "Questa");
+                Assert.Matches("name\\s+\"Questa\"\\s+rank\\s+\"1\"\\s+minecoin\\s+\"10\"\\s+streak\\s+\"1\"", ranking);
+                Assert.Equal(10u, game.Server.WithWorld(w => role.Attr[(int)CProto.CONSTANT.LIFEATT_MINECOIN]));
+            }
+        }
+
+        // Job 43: the lord boss (at :15 - :30) shows its map's screen with the rest of its run (12956: 10 minutes at :20);
+        // the lord beaten, the kill's screen (12951 reason 11) leads back to the city. The gang boss asks for a gang.
+        [Fact]
+        public void LordBossAndGangBoss()
+        {
+            using (var game = new GameSession())
+            {
+                PlayActivity(game, 15, 20, 6, "CheckerMap0022", "PVPLordBossUI", "TimeLabel  \"00:");   // the countdown (10 minutes at most)
+                game.WaitFor("GUI/MainUI/KillLordBossUI", "WarpCityBtn");
+                game.Run("click GUI/MainUI/KillLordBossUI/WarpCityBtn");
+                game.WaitFor("MainCity/Logic/NPCs", "Airship");
+                game.Run("click GUI/MainUI/btn_activity");
+                game.Run("click " + Activities + "/ActItem(Clone)#5");
+                game.WaitFor("UIMsgCenter", "Join a gang first.");
+            }
+        }
+
+        /// <summary>City → the activity list → the Babel tower (15101) on its first floor.</summary>
+        static void OpenBabel(GameSession game)
         {
             game.Run("click GUI/MainUI/btn_activity");
             game.WaitFor(Activities, "Tower of Babel");
             game.Run("click " + Activities + "/ActItem(Clone)");
-            game.WaitFor(Babel + "/NameLabel", "Floor " + floor);
+            game.WaitFor(Babel + "/NameLabel", "Floor 1");
         }
 
         /// <summary>The tower's fight (15103, played as a 13600 battle) until its win shows, closed.</summary>
@@ -214,7 +267,7 @@ namespace Tests
             using (var game = new GameSession())
             {
                 Role role = EnterCity(game, 20, r => r.Gold = 100);
-                OpenBabel(game, 1);
+                OpenBabel(game);
                 game.Run("click " + Babel + "/AutoBtn");
                 game.WaitFor("UIMsgCenter", "Auto climb goes only through the blocks of five floors you have cleared.");
                 for (int floor = 1; floor <= 5; floor++)

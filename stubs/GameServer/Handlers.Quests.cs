@@ -34,6 +34,9 @@ namespace StandInServer
             s.MainHandlers[15106] = OnTowerAward;
             s.MainHandlers[15107] = OnTowerRank;
             s.MainHandlers[14600] = OnActivityList;
+            // the client's heartbeat (every 30 s) also brings the activities whose run began or ended (14602)
+            Handler ping = s.MainHandlers[Ids.Ping];
+            s.MainHandlers[Ids.Ping] = (x, m, l) => { ping(x, m, l); SendActivityChanges(x); };
             s.MainHandlers[14605] = OnBossSettle;
             s.MainHandlers[18016] = OnGangBossSettle;
             s.MainHandlers[14606] = (x, m, l) => { var list = MissedActivities(x.World, x.Role); x.Send(14606, new CMD_QUERY_ACTIVITY_REWARD_RECOVERYSC { m_activityRewardRecoveryInfo = list, m_activityRewardRecoveryInfo_arraylen = (short)list.Length }); };
@@ -471,17 +474,37 @@ namespace StandInServer
             return play;
         }
 
-        /// <summary>14600: the activities of ActivityData with their run under way or next, open or not; a boss activity
-        /// whose boss was hit in its run starts in state 2 (its results).</summary>
-        public static void OnActivityList(Session s, byte[] msg, int len)
+        /// <summary>An activity of ActivityData as the role is told it (kept in Role.ActivitiesOpen): its run under way or
+        /// next, open or not; a boss activity whose boss was hit in its run starts in state 2 (its results).</summary>
+        static ActivityInfo ActivityInfoOf(Session s, JsonElement r)
         {
-            var list = World.TableRows("ActivityData").Values.Select(r => new ActivityInfo
+            bool open = ActivityOpen(s.World, r);
+            s.Role.ActivitiesOpen[World.Field(r, "ID")] = open;
+            return new ActivityInfo
             {
-                m_BaseID = (uint)World.Field(r, "ID"), m_cOpen = (byte)(ActivityOpen(s.World, r) ? 1 : 0), m_cAllDay = (byte)World.Field(r, "allDay"),
+                m_BaseID = (uint)World.Field(r, "ID"), m_cOpen = (byte)(open ? 1 : 0), m_cAllDay = (byte)World.Field(r, "allDay"),
                 m_cStart = (byte)(BossRanking(s.World, (uint)World.Field(r, "MapId"), s.Role).Count > 0 ? 2 : 0),
                 m_dwStartTime = DayTime(ActivityRun(s.World, r)[0]), m_dwEndTime = DayTime(ActivityRun(s.World, r)[1]),
-            }).ToArray();
+            };
+        }
+
+        /// <summary>14600: the activities of ActivityData.</summary>
+        public static void OnActivityList(Session s, byte[] msg, int len)
+        {
+            var list = World.TableRows("ActivityData").Values.Select(r => ActivityInfoOf(s, r)).ToArray();
             s.Send(14600, new CMD_QUERY_ACTIVITYSC { m_activityInfo = list, m_activityInfo_arraylen = (short)list.Length });
+        }
+
+        /// <summary>14602: each activity whose run began or ended since the role was told.</summary>
+        static void SendActivityChanges(Session s)
+        {
+            if (s.Role == null) return;
+            foreach (JsonElement r in World.TableRows("ActivityData").Values)
+            {
+                bool told;
+                if (s.Role.ActivitiesOpen.TryGetValue(World.Field(r, "ID"), out told) && told != ActivityOpen(s.World, r))
+                    s.Send(14602, new CMD_CHANGE_ACTIVITYSC { m_activityInfo = ActivityInfoOf(s, r) });
+            }
         }
 
         /// <summary>The roles that hit the boss of a map (a DungeonData boss map) in its run, by damage; the gang boss's

@@ -16,6 +16,8 @@ namespace StandInServer
         /// <summary>Maps whose dungeon was cleared (sweepable); the sweep running on one of them.</summary>
         public readonly HashSet<uint> ClearedMaps = new HashSet<uint>();
         public uint SweepMap, SweepRounds;
+        /// <summary>Whether each activity (ActivityData id) was open when the role was last told of it.</summary>
+        public readonly Dictionary<int, bool> ActivitiesOpen = new Dictionary<int, bool>();
         /// <summary>Activities whose delayed reward was taken.</summary>
         public readonly HashSet<uint> DelayedRewardsTaken = new HashSet<uint>();
         /// <summary>Babel tower: floor reached (1 = first), best floor, revivals left, resets made, the gems of beaten blocks of
