@@ -66,8 +66,8 @@ namespace Tests
         }
 
         // Job 38: the quest board (building 5): a quest taken there (14503) shows on the board as taken and is handed in
-        // from its detail (14505); a star draw without crystals shows the game's recharge question; the close button
-        // gives the city back.
+        // from its detail (14505); a star draw without crystals shows the game's recharge question; a reset (14510) draws
+        // the board anew; the close button gives the city back.
         [Fact]
         public void QuestBoard()
         {
@@ -89,6 +89,9 @@ namespace Tests
                 game.Run("click " + Row + "#1/Button");
                 game.WaitFor("UIMsgCenter/MessageBox", "Drawing the stars again costs 10 gold, and you have too little. Recharge?");
                 game.Run("click UIMsgCenter/MessageBox/BtnNo");
+                game.Run("click " + Board + "/ResetBtn");
+                game.WaitFor(Board + "/ResetCountLabel", "Resets left: 8");
+                Assert.DoesNotContain(101u, game.Server.WithWorld(w => role.SubmittedQuests.ToArray()));   // it may be taken again
                 game.Run("click " + Board + "/CloseBtn");
                 game.Run("click MainCity/Logic/NPCs/Elder");
                 game.WaitFor(Talk + "/table", "A Word with the Captain");
