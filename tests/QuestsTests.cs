@@ -100,7 +100,8 @@ namespace Tests
 
         // Job 43: the activity list from its main button (14600) shows each activity's state and hours: the timed ones run
         // every hour (at 19:10 the world boss next runs 19:30 - 20:00, the lord boss 19:15 - 19:30); entering one the
-        // role's level is below (12902 with the activity → 14601 result 5) shows the game's level message.
+        // role's level is below (12902 with the activity → 14601 result 5) shows the game's level message. When a run
+        // begins, the list shows it open.
         [Fact]
         public void ActivityListAndTooLowLevel()
         {
@@ -115,6 +116,8 @@ namespace Tests
                 Assert.Contains("19:15 - 19:30", list);
                 game.Run("click " + Activities + "/ActItem(Clone)#1");
                 game.WaitFor("UIMsgCenter", "Reach level 10 to join this activity.");
+                game.Server.WithWorld(w => w.Now = DateTime.Today.AddHours(19).AddMinutes(16));
+                game.WaitFor(Activities + "/ActItem(Clone)#6", "Open now");   // the lord boss's run began: told on the next heartbeat (14602)
             }
         }
 
