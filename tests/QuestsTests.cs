@@ -321,7 +321,7 @@ namespace Tests
         {
             using (var game = new GameSession())
             {
-                Role role = EnterCity(game);
+                Role role = EnterCity(game, 10);   // strong enough for the Bandit Chief (level 5)
                 DungeonTests.EnterDungeon(game);
                 game.Run("drag CheckerMap0002/Link/Node/Node1 CheckerMap0002/Link/Node/Node2");
                 game.WaitFor("GUI/MainUI/FightUI/BattleResult/WinContent", "icn_money");
@@ -334,7 +334,7 @@ namespace Tests
                 game.WaitFor("GUI/MainUI/MasterInfo/Strenth", "\"95\"");
                 game.WaitFor(Map + "/AutoDoAll", "btnFinish");   // shown once the sweep's countdown has run out
                 game.Run("click " + Map + "/AutoDoAll/btnFinish");
-                game.WaitFor("GUI/MainUI/MasterInfo/Coin", "\"1040\"");   // the boss's 20 and the sweep's
+                game.WaitFor("GUI/MainUI/MasterInfo/Coin", "\"1120\"");   // the boss's 100 and the sweep's 20
                 game.Run("click " + Map + "/MapTile3");
                 game.WaitFor(Map + "/tipsUp", "Misty Vale");
                 Assert.Equal(new uint[] { 2 }, game.Server.WithWorld(w => role.ClearedMaps.ToArray()));
