@@ -100,7 +100,9 @@ public class EliteDungeonView : MonoBehaviour
 
     void OnDestroy()
     {
-        Module<WorldmapModule>.Instance.EliteCopyInst.eliteStateChange -= OnEliteStateChange;
+        // The module is already gone when the screen goes with its scene (logout, quit).
+        if (Module<WorldmapModule>.Instance != null)
+            Module<WorldmapModule>.Instance.EliteCopyInst.eliteStateChange -= OnEliteStateChange;
     }
 
     private void SetCurrentChapter(short curChapterId, EliteDragContainer.ItemPos ePos)

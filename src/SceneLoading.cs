@@ -166,9 +166,7 @@ public class SceneLoading : MonoBehaviour {
 	
 	public void ClearAll()
 	{
-		// Stopping by name only reaches coroutines started by name; LoadScene starts StartLoading
-		// with an IEnumerator.
-		StopCoroutine("StartLoading");
+		StopAllCoroutines();
 		_loading = false;
 	}
 	

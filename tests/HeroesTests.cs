@@ -136,6 +136,7 @@ namespace Tests
                 uint tokens = Read(game, w => role.Attr[World.AttrBuddyToken]);
                 Assert.True(tokens > 0);
                 game.WaitFor(UI + "TavernUI/MyToken", tokens.ToString());
+                game.WaitFor(UI + "TavernUI/Card4", "[tavern_card_back]");   // the cards are dealt face down, the last one too
             }
         }
 

@@ -51,11 +51,12 @@ public class UICamera : MonoBehaviour
 
     /// <summary>
     /// The host's touch: a finger tap on <paramref name="go"/>. Sets the current touch, hovered and
-    /// selected object to it and sends OnPress(true), OnPress(false) and OnClick as NGUI does.
+    /// selected object to it and sends OnPress(true), OnPress(false) and OnClick as NGUI does. NGUI's ray hits only an
+    /// enabled collider: an object whose collider is off (a disabled button) takes no tap.
     /// </summary>
     public static void Tap(GameObject go)
     {
-        if (go == null) return;
+        if (go == null || (go.collider != null && !go.collider.enabled)) return;
         currentCamera = NGUITools.FindCameraForLayer(go.layer);
         current = currentCamera != null ? currentCamera.GetComponent<UICamera>() : null;
         MouseOrTouch touch = new MouseOrTouch();

@@ -56,6 +56,7 @@ namespace Player
             var teaching = root.transform.Find("Teaching").gameObject;
             foreach (var guide in new[] { "Teaching", "GuideModalStateManager" })
                 if (teaching.GetComponents(FindType(guide)).Length == 0) AddComponents(teaching, new[] { guide });
+            Point(teaching.GetComponent<GuideModalStateManager>(), "Teach", teaching.GetComponent<Teaching>()._uiObject);   // the mask goes with the hint
 
             // the quest board of building 5: five rows at most, a quest's detail with its accept button
             var board = QuestBlock(root, "BulletinBoardUI", "UIBlock Stack=MidCenter", "BulletinBoard");

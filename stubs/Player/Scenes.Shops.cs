@@ -91,11 +91,12 @@ namespace Player
             Block(root, "Recharge", true, "RechargeView", "UIBlock Opened=False");
             Tap(root, "Recharge/List/RechargeShopItem", "Recharge/List/RechargeShopItem", "BuyProduct");
             if (Object.FindObjectOfType(FindType("IAP")) == null) Child(root, "IAP", "IAP");
-            // welfare (its main button): a tap on a reward claims it, the image box confirms
+            // welfare (its main button): a tap on a reward claims it, the image box confirms; its close button closes it
             Toggle(root, "ButtonController/SignInFunction", "SignIn");
             Block(root, "SignIn", true, "SignInView", "UIBlock Opened=False");
             Field(root, "SignIn/List", "SignInList", "UIClose", "SignIn/UIClose");
             Field(root, "SignIn/List", "SignInList", "BtnClose", "SignIn/BtnClose");
+            Tap(root, "SignIn/BtnClose", "SignIn", "CloseUI");
             Field(root, "SignIn/Box", "UIImageMsgBox", "_eventReceiver", "SignIn");
             Tap(root, "SignIn/Box/Button1", "SignIn/Box", "OnButton1Click");
             Tap(root, "SignIn/Box/Button2", "SignIn/Box", "OnButton2Click");

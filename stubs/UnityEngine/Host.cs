@@ -16,6 +16,7 @@ namespace UnityEngine
         static readonly List<(string scene, bool additive, AsyncOperation op)> pendingLoads = new List<(string, bool, AsyncOperation)>();
         static readonly List<MonoBehaviour> pendingSync = new List<MonoBehaviour>();
         static readonly List<Invocation> invokes = new List<Invocation>();
+        static readonly Dictionary<string, HashSet<(string, Type)>> sceneAssets = new Dictionary<string, HashSet<(string, Type)>>();
         static int building;
 
         class Invocation { public MonoBehaviour target; public string method; public double due; public float repeat; }
@@ -56,7 +57,14 @@ namespace UnityEngine
             if (!additive)
                 foreach (var r in roots.ToList())
                     if (!r.dontDestroyOnLoad) DestroyNow(r);
-            BuildScene(() => SceneBuilder?.Invoke(sceneName));
+            // A scene's content authors the prefabs it loads, which the editor made once: its next load starts from fresh ones.
+            if (sceneAssets.TryGetValue(sceneName, out var authored)) Resources.Forget(authored);
+            BuildScene(() =>
+            {
+                Resources.sceneAssets = sceneAssets[sceneName] = new HashSet<(string, Type)>();
+                try { SceneBuilder?.Invoke(sceneName); }
+                finally { Resources.sceneAssets = null; }
+            });
             if (!additive)
             {
                 Application.loadedLevelName = sceneName;
@@ -275,7 +283,6 @@ namespace UnityEngine
                 if (inv.repeat > 0f) inv.due += inv.repeat; else invokes.Remove(inv);
                 var b = inv.target;
                 if (b.destroyed) { invokes.Remove(inv); continue; }
-                if (!b.gameObject.activeInHierarchy) continue;
                 var m = Messages.Find(b.GetType(), inv.method, 0);
                 if (m == null) { Debug.LogError("Trying to Invoke method: " + b.GetType().Name + "." + inv.method + " couldn't be called."); continue; }
                 Messages.Invoke(b, m, null);

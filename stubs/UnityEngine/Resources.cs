@@ -28,6 +28,7 @@ namespace UnityEngine
     {
         static readonly string[] textExtensions = { ".bytes", ".txt", ".json", ".xml" };
         static readonly Dictionary<(string, Type), Object> loaded = new Dictionary<(string, Type), Object>();
+        internal static HashSet<(string, Type)> sceneAssets;   // what the scene being built loads (see Host.LoadScene)
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
@@ -36,6 +37,7 @@ namespace UnityEngine
             if (path == null) return null;
             var type = systemTypeInstance ?? typeof(Object);
             var key = (path, type);
+            sceneAssets?.Add(key);
             if (loaded.TryGetValue(key, out var hit) && !Object.IsNull(hit)) return hit;
             var asset = Find(path, type);
             if (asset != null) loaded[key] = asset;
@@ -76,6 +78,8 @@ namespace UnityEngine
             o.name = name;
             return o;
         }
+
+        internal static void Forget(IEnumerable<(string, Type)> keys) { foreach (var key in keys) loaded.Remove(key); }
 
         public static void UnloadAsset(Object assetToUnload) { }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { done = true }; }
