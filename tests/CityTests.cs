@@ -131,6 +131,30 @@ namespace Tests
             }
         }
 
+        // Logging out (settings) and in again on the same device: nothing of the first session faults the second (the
+        // activity list's rows, the elite screen going with its module), and the log holds no exception.
+        [Fact]
+        public void LogOutAndInAgain()
+        {
+            using (var game = new GameSession())
+            {
+                GiveAccount(game, "bob@mail.test", "secret1", "Bobby");
+                LogIn(game, "bob@mail.test", "secret1");
+                EnterGame(game);
+                game.WaitForLog("In main city state entered.");
+                game.Run("click GUI/MainUI/btn_setting");
+                game.Run("click GUI/MainUI/Setting/BtnLogout");
+                game.Run("click " + YES);
+                game.WaitFor(Main, "Welcome, bob@mail.test");
+                EnterGame(game);
+                game.Run("click GUI/MainUI/btn_activity");
+                game.WaitFor("GUI/MainUI/Activity/ActList", "Tower of Babel");
+                game.Run("click GUI/MainUI/Activity/ActList/ActItem(Clone)");
+                game.WaitFor("GUI/MainUI/BabelUI/NameLabel", "Floor 1");
+                Assert.DoesNotContain("Exception", game.Log);
+            }
+        }
+
         // Job 7: the HUD shows the role's money and stamina; buying stamina spends crystals and adds 40.
         [Fact]
         public void HudBuysStamina()

@@ -510,7 +510,7 @@ namespace Tests
         }
 
         // Job 28: the HUD's gift button opens the recharge promotions the server runs (19017); a tap on one shows its
-        // tips. Before any charge the gift's take button is off.
+        // tips. Before any charge the gift's take button is off and takes no tap.
         [Fact]
         public void RechargePromotionsListed()
         {
@@ -523,6 +523,8 @@ namespace Tests
                 game.WaitFor("GUI/MainUI/TextTip", "A gem of the mystical shop.");
                 Assert.Contains((ushort)19017, game.Server.ReceivedCommands);
                 Assert.DoesNotContain("[main_recharge]", game.Run("show GUI/MainUI/RechargeGiftBtn"));
+                game.Run("click GUI/MainUI/RechargeActivityUI/DisBtn");   // off: the tap is not taken
+                Assert.False(game.Server.WaitForCommand(12307, TimeSpan.FromSeconds(1)));
             }
         }
 

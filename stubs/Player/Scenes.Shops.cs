@@ -118,6 +118,9 @@ namespace Player
             Block(root, "NewRewardUI", false, "NewRewardUI", "UIBlock");
             ItemRow(root, "NewRewardUI/Table", 6);
             Tap(root, "NewRewardUI/Button", "NewRewardUI", "OnGetClick");
+            var reward = root.transform.Find("NewRewardUI").GetComponent<NewRewardUI>();
+            Point(reward, "Disable", reward.Button.gameObject.AddComponent<UIDisableButton>());   // the countdown turns the button itself off
+            Caption(reward.Button.transform);
             // settings (its main button): sound and music switches, logout, delete role, gift code, bind phone, feedback
             Toggle(root, "btn_setting", "Setting");
             Block(root, "Setting", false, "GameSettingView", "UIBlock");
