@@ -102,7 +102,9 @@ namespace Tests
             }
         }
 
-        // Job 5: an account that has a role enters the game at once, without create role.
+        // Job 5: an account that has a role enters the game at once, without create role. Logged out (settings) and in
+        // again on the same device, nothing of the first session faults the second (the activity list's rows, the elite
+        // screen going with its module): the log holds no exception.
         [Fact]
         public void AccountWithRoleEntersGame()
         {
@@ -113,6 +115,17 @@ namespace Tests
                 EnterGame(game);
                 Assert.True(game.Server.WaitForCommand(12901, TimeSpan.FromSeconds(20)));   // the world map is asked for
                 Assert.DoesNotContain((ushort)12004, game.Server.ReceivedCommands);
+                game.WaitForLog("In main city state entered.");
+                game.Run("click GUI/MainUI/btn_setting");
+                game.Run("click GUI/MainUI/Setting/BtnLogout");
+                game.Run("click " + YES);
+                game.WaitFor(Main, "Welcome, bob@mail.test");
+                EnterGame(game);
+                game.Run("click GUI/MainUI/btn_activity");
+                game.WaitFor("GUI/MainUI/Activity/ActList", "Tower of Babel");
+                game.Run("click GUI/MainUI/Activity/ActList/ActItem(Clone)");
+                game.WaitFor("GUI/MainUI/BabelUI/NameLabel", "Floor 1");
+                Assert.DoesNotContain("Exception", game.Log);
             }
         }
 
@@ -128,30 +141,6 @@ namespace Tests
                 EnterGame(game);
                 game.WaitFor("MainCity", "Cidney");
                 Assert.True(game.Server.WaitForCommand(12020, TimeSpan.FromSeconds(5)));
-            }
-        }
-
-        // Logging out (settings) and in again on the same device: nothing of the first session faults the second (the
-        // activity list's rows, the elite screen going with its module), and the log holds no exception.
-        [Fact]
-        public void LogOutAndInAgain()
-        {
-            using (var game = new GameSession())
-            {
-                GiveAccount(game, "bob@mail.test", "secret1", "Bobby");
-                LogIn(game, "bob@mail.test", "secret1");
-                EnterGame(game);
-                game.WaitForLog("In main city state entered.");
-                game.Run("click GUI/MainUI/btn_setting");
-                game.Run("click GUI/MainUI/Setting/BtnLogout");
-                game.Run("click " + YES);
-                game.WaitFor(Main, "Welcome, bob@mail.test");
-                EnterGame(game);
-                game.Run("click GUI/MainUI/btn_activity");
-                game.WaitFor("GUI/MainUI/Activity/ActList", "Tower of Babel");
-                game.Run("click GUI/MainUI/Activity/ActList/ActItem(Clone)");
-                game.WaitFor("GUI/MainUI/BabelUI/NameLabel", "Floor 1");
-                Assert.DoesNotContain("Exception", game.Log);
             }
         }
 
