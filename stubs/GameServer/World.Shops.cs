@@ -10,11 +10,12 @@ namespace StandInServer
 {
     public partial class Role
     {
-        /// <summary>Every role has the welfare features open (LIFEATT_TURNON_FEATURE bits 18 salary, 19 welfare) and its
-        /// first new-player reward to come (LIFEATT_NEW_REWARD_STEP, 0 once all are taken).</summary>
+        /// <summary>Every role has the welfare features open (LIFEATT_TURNON_FEATURE bits 18 salary, 19 welfare) and training
+        /// (bit 9: the character screen's train button), and its first new-player reward to come (LIFEATT_NEW_REWARD_STEP,
+        /// 0 once all are taken).</summary>
         public Role()
         {
-            Attr[(int)CONSTANT.LIFEATT_TURNON_FEATURE] = (1u << 18) | (1u << 19);
+            Attr[(int)CONSTANT.LIFEATT_TURNON_FEATURE] = (1u << 18) | (1u << 19) | (1u << 9);
             Attr[(int)CONSTANT.LIFEATT_NEW_REWARD_STEP] = 1;
         }
 
