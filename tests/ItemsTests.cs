@@ -121,6 +121,7 @@ namespace Tests
                 game.Run("click " + UI + "ButtonController/BagFunction");
                 const string locked = UI + "ItemBagUI/BagPages/ItemBagPage(Clone)#1/Table/ItemBagCell(Clone)#0";   // slot 20
                 game.WaitFor(locked, "[icon_lock]");
+                game.Run("drag " + locked + " " + UI + "ItemBagUI/BagPages/ItemBagPage(Clone)#0/Table/ItemBagCell(Clone)#0");   // a swipe to its page
                 game.Run("click " + locked);
                 game.WaitFor("UIMsgCenter/MessageBox", "Unlock 1 slots for 2 crystals?");
                 game.Run("click " + YES);

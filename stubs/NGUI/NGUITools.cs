@@ -83,14 +83,13 @@ public static class NGUITools
     public static T FindInParents<T>(GameObject go) where T : Component
     {
         if (go == null) return null;
-        T comp = go.GetComponent<T>();
-        Transform t = go.transform.parent;
-        while (t != null && comp == null)
+        // the nearest object up the chain that holds a T (GetComponent would make one up on editor-made content)
+        for (Transform t = go.transform; t != null; t = t.parent)
         {
-            comp = t.gameObject.GetComponent<T>();
-            t = t.parent;
+            T[] found = t.gameObject.GetComponents<T>();
+            if (found.Length > 0) return found[0];
         }
-        return comp;
+        return go.GetComponent<T>();
     }
 
     public static bool GetActive(GameObject go) { return go != null && go.activeInHierarchy; }
