@@ -288,8 +288,8 @@ namespace Tests
                 const string Map = "CheckerMap0031";
                 game.WaitFor(Map + "/EventRoot", "Event_1_3102");
                 game.Run("drag " + Map + "/Link/Node/Node1 " + Map + "/Link/Node/Node2");
-                game.WaitFor(UI + "FightUI/WinContent", "icn_money");
-                game.Run("click " + UI + "FightUI/WinContent/btn_OK");
+                game.WaitFor(UI + "FightUI/BattleResult/WinContent", "icn_money");
+                game.Run("click " + UI + "FightUI/BattleResult/WinContent/btn_OK");
                 game.WaitFor(Notice, "Test passed!");
                 game.WaitFor(UI + "UpgradeRankUI/btn_test/passUI", "[armyrank_pass]");
                 game.Run("click " + UI + "UpgradeRankUI/btn_upgrade");

@@ -99,12 +99,12 @@ namespace StandInServer
             Login.SendRoleInfo(s);
         }
 
-        /// <summary>A role's member at a position and its fighter on its side: attack grows with level and with strength,
-        /// intelligence and skill (LIFEATT 6-8, and 9-11 that training adds), hp is its max hp.</summary>
+        /// <summary>A role's member at a position and its fighter on its side: attack grows with level and with what
+        /// training and tonics add to strength, intelligence and skill (LIFEATT 9-11), hp is its max hp.</summary>
         static FightObject RoleMember(Role role, byte pos, List<Fighter> side)
         {
             int roleHp = (int)Math.Max(1, role.Attr[World.AttrHpMax]);
-            int attack = 20 + 10 * (int)role.Level + Enumerable.Range(6, 6).Sum(i => (int)role.Attr[i]);
+            int attack = 20 + 10 * (int)role.Level + Enumerable.Range(9, 3).Sum(i => (int)role.Attr[i]);
             side.Add(new Fighter { Pos = pos, Hp = roleHp, MaxHp = roleHp, Attack = attack, Skill = RoleSkill });
             return new FightObject
             {
