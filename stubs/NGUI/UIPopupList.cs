@@ -56,12 +56,13 @@ public class UIPopupList : MonoBehaviour
         }
     }
 
-    /// <summary>Chooses a tapped item (if it is available) and closes the list.</summary>
+    /// <summary>Chooses a tapped item (if it is available: asked with the text the entry shows) and closes the list.</summary>
     public void Choose(string item)
     {
-        if (isItemAvilable != null && !isItemAvilable(item))
+        string shown = isLocalized ? Localization.GetString(item) : item;
+        if (isItemAvilable != null && !isItemAvilable(shown))
         {
-            if (unavailableItemClickHandler != null) unavailableItemClickHandler(item);
+            if (unavailableItemClickHandler != null) unavailableItemClickHandler(shown);
         }
         else selection = item;
         Close();

@@ -87,6 +87,7 @@ namespace Player
             Console.WriteLine("> " + line);
             string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
             string verb = parts[0], path = parts.Length > 1 ? parts[1] : null;
+            if (verb == "click" || verb == "show") path = parts.Length > 1 ? line.Substring(verb.Length).Trim() : null;   // a name may hold spaces ("Drop-down List")
             switch (verb)
             {
                 case "quit": return false;

@@ -37,12 +37,48 @@ namespace Player
             var view = root.transform.Find("ChatUI").GetComponent(FindType("ChatView"));
             Object.DestroyImmediate(root.transform.Find("ChatUI/table").gameObject);
             Set(view, "table", root.transform.Find("ChatTable").GetComponent(FindType("ChatUITable")));
+            // the send channel's drop-down (localized keys; the trumpet needs one in the bag) and the channel tabs
+            var popup = root.transform.Find("ChatUI/popupList").GetComponent<UIPopupList>();
+            popup.items.AddRange(new[] { "chat_worldchannel", "chat_teamchannel", "chat_trumpet" });
+            popup.isLocalized = true;
+            popup.textLabel = popup.transform.Find("Label").GetComponent<UILabel>();
+            popup.selection = "chat_worldchannel";
+            foreach (string tab in new[] { "All", "World", "System", "Team", "Person" })
+            {
+                root.transform.Find("ChatUI/AnchorTop/" + tab + "/Background").GetComponent<UISlicedSprite>();
+                Tap(root, "ChatUI/AnchorTop/" + tab, "ChatUI", "OnChannelClick");
+            }
+            Object.DestroyImmediate(root.transform.Find("ChatUI/SelectedSprite").gameObject);
+            var all = root.transform.Find("ChatUI/AnchorTop/All/Background").GetComponent<UISlicedSprite>();
+            all.spriteName = "tactics_itemHL";
+            Set(view, "SelectedSprite", all);
+            // the trumpet: its box (opened by the server's answer to a trumpet used from the bag) and the banner over the city
+            Block(root, "TrumpetUI", false, "UIBlock", "TrumpetUI");
+            Tap(root, "TrumpetUI/Submit", "TrumpetUI", "OnSubmit");
+            Tap(root, "TrumpetUI/Close", "TrumpetUI", "OnClose");
+            AddComponents(root.transform.Find("Trumpet").gameObject, new[] { "Trumpet" });
+            // the menu a tap on a player's row opens: a template button, cloned for each further entry
+            Block(root, "RelationshipTip", true, "UIRelationshipTip");
+            var tip = (UIRelationshipTip)root.transform.Find("RelationshipTip").GetComponent(typeof(UIRelationshipTip));
+            tip.Button.transform.parent = tip.Panel.transform;
+            Object.DestroyImmediate(tip.ButtonText.gameObject);
+            tip.ButtonText = tip.Button.transform.Find("Label").GetComponent<UILabel>();
+            Tap(root, "RelationshipTip/Panel/Button", "RelationshipTip", "OnBtnClick");
             // friends: the add box takes a name
             Toggle(root, "btn_friend", "RelationshipUI");
             Block(root, "RelationshipUI", false, "UIBlock", "RelationshipUI");
             Tap(root, "RelationshipUI/AddBtn", "RelationshipUI", "OnAdd");
             Tap(root, "RelationshipUI/relationshipBox/OK", "RelationshipUI/relationshipBox", "OnOK");
             RowPrefab(root, "RelationshipUI/playerList", "RelationshipList", "RelationshipItem");
+            // its tabs (friends first), the nearby players' button
+            string[] tabs = { "Friends", "RecentContacts", "Enemies", "Blacklist" };
+            foreach (string tab in tabs)
+            {
+                root.transform.Find("RelationshipUI/titleTrans/" + tab + "/Label").GetComponent<UILabel>();
+                Tap(root, "RelationshipUI/titleTrans/" + tab, "RelationshipUI", "Refresh" + tab);
+            }
+            Field(root, "RelationshipUI", "RelationshipUI", "SelectedBtn", "RelationshipUI/titleTrans/Friends");
+            Tap(root, "RelationshipUI/FindBtn", "RelationshipUI", "OnFind");
             // guild: list, create form, donation box
             Toggle(root, "btn_armygroup", "ArmyGroupUI");
             // the list and the create form take turns on the full-screen stack: the list is kept under the form
