@@ -15,6 +15,18 @@ namespace StandInServer
             // chat port
             s.ChatHandlers[IDDefine.CHAT_CHANNEL_REGISTERCS_ID] = OnChatRegister;
             s.ChatHandlers[IDDefine.CHAT_MESSAGECS_ID] = OnChatMessage;
+            // a trumpet used from the bag (ItemData.useEffectType 18) is answered with 12220, which opens its box
+            Handler use = s.MainHandlers[PackUse];
+            s.MainHandlers[PackUse] = (x, m, l) =>
+            {
+                var cs = Read<CMD_PACKOBJ_USECS>(m, l);
+                PackItem it = x.Role != null && cs.m_bPos < x.Role.BagSize ? x.Role.Bag[cs.m_bPos] : null;
+                int before = it != null ? it.Count : 0;
+                use(x, m, l);
+                if (it != null && x.World.Item(it.BaseId) != null && x.World.Item(it.BaseId).useEffectType == 18
+                    && (x.Role.Bag[cs.m_bPos] != it || it.Count < before))
+                    x.Send((ushort)CONSTANT.USE_TRUMPETSC, new CMD_USE_TRUMPETSC { m_dwID = it.BaseId });
+            };
             // friends
             s.MainHandlers[(ushort)GAME_CMD.MSG_RELATION_QUERYALLCS] = OnRelationQueryAll;
             s.MainHandlers[(ushort)GAME_CMD.MSG_RELATION_GETONLINEINFOCS] = OnRelationOnline;
