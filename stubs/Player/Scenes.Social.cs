@@ -74,11 +74,13 @@ namespace Player
             string[] tabs = { "Friends", "RecentContacts", "Enemies", "Blacklist" };
             foreach (string tab in tabs)
             {
-                root.transform.Find("RelationshipUI/titleTrans/" + tab + "/Label").GetComponent<UILabel>();
+                root.transform.Find("RelationshipUI/titleTrans/" + tab + "/Label").GetComponent<UILabel>().text = tab;
                 Tap(root, "RelationshipUI/titleTrans/" + tab, "RelationshipUI", "Refresh" + tab);
             }
             Field(root, "RelationshipUI", "RelationshipUI", "SelectedBtn", "RelationshipUI/titleTrans/Friends");
             Tap(root, "RelationshipUI/FindBtn", "RelationshipUI", "OnFind");
+            Block(root, "PlayersNearby", false, "UIBlock", "PlayersNearbyView");
+            RowPrefab(root, "PlayersNearby", "PlayersNearbyView", "PlayersNearbyItem");
             // guild: list, create form, donation box
             Toggle(root, "btn_armygroup", "ArmyGroupUI");
             // the list and the create form take turns on the full-screen stack: the list is kept under the form
