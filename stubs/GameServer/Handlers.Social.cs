@@ -42,6 +42,12 @@ namespace StandInServer
             s.MainHandlers[(ushort)CON_SSIDDEF.CMD_SSID_GANG_LEAVECS] = OnGangLeave;
             s.MainHandlers[(ushort)CON_SSIDDEF.CMD_SSID_GANG_DONATECS] = OnGangDonate;
             s.MainHandlers[(ushort)CON_SSIDDEF.CMD_SSID_GANG_INFOCS] = OnGangInfo;
+            s.MainHandlers[(ushort)CON_SSIDDEF.CMD_SSID_GANG_TRANSFERCS] = OnGangTransfer;
+            s.MainHandlers[(ushort)CON_SSIDDEF.CMD_SSID_GANG_PROMOTECS] = OnGangPromote;
+            s.MainHandlers[(ushort)CON_SSIDDEF.CMD_SSID_GANG_MODIFYCS] = OnGangModify;
+            s.MainHandlers[(ushort)CON_SSIDDEF.CMD_SSID_GANG_DISTRIBUTIONCS] = OnGangDistribute;
+            s.MainHandlers[(ushort)CON_SSIDDEF.CMD_SSID_GANG_INVITECS] = OnGangInvite;
+            s.MainHandlers[(ushort)CON_SSIDDEF.CMD_SSID_GANG_INVITE_RSPCS] = OnGangInviteAnswer;
             // territory war (in place of the login's empty answer)
             s.MainHandlers[Ids.GangBidMap] = OnTerritories;
             s.MainHandlers[18013] = OnTerritoryBid;
@@ -306,7 +312,7 @@ namespace StandInServer
             var gr = new GangRole
             {
                 m_dwRoleId = r.RoleId, m_dwRoleLvl = (int)r.Level, m_dwContribution = contribution, m_dwRank = (int)r.Attr[46],
-                m_dwRoleProfession = (int)r.BaseId, m_dwRoleType = r.RoleId == g.LeaderId ? 2 : 0, m_szRoleName = Utf8(r.Name),
+                m_dwRoleProfession = (int)r.BaseId, m_dwRoleType = r.RoleId == g.LeaderId ? 2 : g.Officers.Contains(r.RoleId) ? 1 : 0, m_szRoleName = Utf8(r.Name),
             };
             gr.m_szRoleName_arraylen = (short)gr.m_szRoleName.Length;
             return gr;
@@ -330,7 +336,7 @@ namespace StandInServer
             {
                 m_dwFounderId = (int)g.Id, m_dwFlagId = g.FlagId, m_dwFlagColor = g.FlagColor, m_szGangName = Utf8(g.Name),
                 m_dwLvl = g.Level, m_dwReputation = g.Reputation, m_szLeaderName = Utf8(leader != null ? leader.Name : null),
-                m_szDeclaration = Utf8(g.Declaration), m_szAnnouncement = Utf8(g.Notice), m_dwJulong = g.Julong,
+                m_szDeclaration = Utf8(g.Declaration), m_szAnnouncement = Utf8(g.Notice), m_dwJulong = g.Julong, m_dwDaDi = g.Dadi,
                 m_dwJoinList = ToGangRoles(w, g, g.Applicants), m_dwRoleList = ToGangRoles(w, g, g.Members),
             };
             b.m_szGangName_arraylen = (short)b.m_szGangName.Length;
@@ -378,15 +384,41 @@ namespace StandInServer
             s.Send((ushort)CON_SSIDDEF.CMD_SSID_GANG_CREATESC, sc);
         }
 
-        /// <summary>An application: the role waits in the guild's join list for the leader's answer.</summary>
+        /// <summary>
+        /// An application: the role waits in the guild's join list for the leader's answer. A role the guild invited
+        /// joins at once; the answer (CMD_SSID_GANG_JOIN_ACCEPTSC, accepted) tells it so, or that it has a guild (result 1)
+        /// or the guild is full (2).
+        /// </summary>
         static void OnGangJoin(Session s, byte[] msg, int len)
         {
             var cs = new CMD_SSID_GANG_JOINCS();
             cs.Decode(ref msg, 0, len);
             Gang g;
-            if (s.Role != null && s.Role.Attr[World.AttrGangId] == 0 && s.World.Gangs.TryGetValue(cs.m_dwGangId, out g)
-                && !g.Applicants.Contains(s.Role.RoleId))
-                g.Applicants.Add(s.Role.RoleId);
+            if (s.Role == null || !s.World.Gangs.TryGetValue(cs.m_dwGangId, out g)) return;
+            int result = s.Role.Attr[World.AttrGangId] != 0 ? 1 : g.Members.Count >= World.GangSize ? 2 : 0;
+            if (result == 0 && !g.Invited.Remove(s.Role.RoleId))
+            {
+                if (!g.Applicants.Contains(s.Role.RoleId)) g.Applicants.Add(s.Role.RoleId);
+                return;
+            }
+            if (result == 0) Admit(s.Server, g, s.Role);
+            SendJoinAnswer(s, g, s.Role.RoleId, 1, result);
+        }
+
+        static void Admit(Server server, Gang g, Role r)
+        {
+            g.Applicants.Remove(r.RoleId);
+            g.Members.Add(r.RoleId);
+            r.Attr[World.AttrGangId] = g.Id;
+            Session other = MainSession(server, r);
+            if (other != null) SendAttributes(other, World.AttrGangId);
+        }
+
+        static void SendJoinAnswer(Session to, Gang g, uint roleId, uint accept, int result)
+        {
+            var sc = new CMD_SSID_GANG_JOIN_ACCEPTSC { m_dwResult = result, m_dwAccept = accept, m_dwGangId = g.Id, m_dwRoleId = roleId, m_szGangName = Utf8(g.Name) };
+            sc.m_szGangName_arraylen = (short)sc.m_szGangName.Length;
+            to.Send((ushort)CON_SSIDDEF.CMD_SSID_GANG_JOIN_ACCEPTSC, sc);
         }
 
         /// <summary>The leader's answer; the applicant joins on accept (result 2 when it has found a guild meanwhile).</summary>
@@ -398,18 +430,115 @@ namespace StandInServer
             if (!s.World.Gangs.TryGetValue(cs.m_dwGangId, out g) || s.Role == null || g.LeaderId != s.Role.RoleId) return;
             Role applicant = s.World.FindRole(cs.m_dwRoleId);
             g.Applicants.Remove(cs.m_dwRoleId);
-            var sc = new CMD_SSID_GANG_JOIN_ACCEPTSC { m_dwAccept = cs.m_dwAccept, m_dwGangId = g.Id, m_dwRoleId = cs.m_dwRoleId, m_szGangName = Utf8(g.Name) };
-            sc.m_szGangName_arraylen = (short)sc.m_szGangName.Length;
-            if (applicant == null) sc.m_dwResult = 1;
-            else if (cs.m_dwAccept == 1 && applicant.Attr[World.AttrGangId] != 0) sc.m_dwResult = 2;
-            else if (cs.m_dwAccept == 1)
+            int result = applicant == null || cs.m_dwAccept == 1 && applicant.Attr[World.AttrGangId] != 0 ? 1
+                : cs.m_dwAccept == 1 && g.Members.Count >= World.GangSize ? 2 : 0;
+            if (result == 0 && cs.m_dwAccept == 1) Admit(s.Server, g, applicant);
+            SendJoinAnswer(s, g, cs.m_dwRoleId, cs.m_dwAccept, result);
+            Session other = applicant != null ? MainSession(s.Server, applicant) : null;
+            if (result == 0 && other != null) SendJoinAnswer(other, g, cs.m_dwRoleId, cs.m_dwAccept, 0);
+        }
+
+        /// <summary>The leader of the guild the role leads, or null.</summary>
+        static Gang Led(Session s, uint gangId)
+        {
+            Gang g;
+            return s.Role != null && s.World.Gangs.TryGetValue(gangId, out g) && g.LeaderId == s.Role.RoleId ? g : null;
+        }
+
+        /// <summary>The leader hands the guild to a member and becomes a plain member; result 1 when not allowed.</summary>
+        static void OnGangTransfer(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_SSID_GANG_TRANSFERCS>(msg, len);
+            Gang g = Led(s, cs.m_dwGangId);
+            var sc = new CMD_SSID_GANG_TRANSFERSC { m_dwRoleId = cs.m_dwNewRoleId, m_dwGangId = cs.m_dwGangId, m_szGangName = new byte[0] };
+            if (g == null || !g.Members.Contains(cs.m_dwNewRoleId) || cs.m_dwNewRoleId == g.LeaderId) sc.m_dwResult = 1;
+            else
             {
-                g.Members.Add(applicant.RoleId);
-                applicant.Attr[World.AttrGangId] = g.Id;
-                Session other = MainSession(s.Server, applicant);
-                if (other != null) SendAttributes(other, World.AttrGangId);
+                g.LeaderId = cs.m_dwNewRoleId;
+                g.Officers.Remove(cs.m_dwNewRoleId);
+                sc.m_szGangName = Utf8(g.Name);
             }
-            s.Send((ushort)CON_SSIDDEF.CMD_SSID_GANG_JOIN_ACCEPTSC, sc);
+            sc.m_szGangName_arraylen = (short)sc.m_szGangName.Length;
+            s.Send((ushort)CON_SSIDDEF.CMD_SSID_GANG_TRANSFERSC, sc);
+        }
+
+        /// <summary>The leader makes a member an officer (role type 1) or a plain member again (0); result 1 when not allowed.</summary>
+        static void OnGangPromote(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_SSID_GANG_PROMOTECS>(msg, len);
+            Gang g = Led(s, cs.m_dwGangId);
+            var sc = new CMD_SSID_GANG_PROMOTESC { m_dwRoleId = cs.m_dwRoleId, m_dwGangId = cs.m_dwGangId, m_szGangName = new byte[0] };
+            if (g == null || !g.Members.Contains(cs.m_dwRoleId) || cs.m_dwRoleId == g.LeaderId || cs.m_dwRoleType < 0 || cs.m_dwRoleType > 1) sc.m_dwResult = 1;
+            else
+            {
+                g.Officers.Remove(cs.m_dwRoleId);
+                if (cs.m_dwRoleType == 1) g.Officers.Add(cs.m_dwRoleId);
+                sc.m_szGangName = Utf8(g.Name);
+            }
+            sc.m_szGangName_arraylen = (short)sc.m_szGangName.Length;
+            s.Send((ushort)CON_SSIDDEF.CMD_SSID_GANG_PROMOTESC, sc);
+        }
+
+        /// <summary>The leader changes the badge, the declaration and the notice; result 1 when not allowed.</summary>
+        static void OnGangModify(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_SSID_GANG_MODIFYCS>(msg, len);
+            Gang g = Led(s, cs.m_dwGangId);
+            if (g != null)
+            {
+                g.FlagId = cs.m_dwFlagId;
+                g.FlagColor = cs.m_dwFlagColor;
+                g.Declaration = Text(cs.m_szDeclaration);
+                g.Notice = Text(cs.m_szAnnouncement);
+            }
+            s.Send((ushort)CON_SSIDDEF.CMD_SSID_GANG_MODIFYSC, new CMD_SSID_GANG_MODIFYSC { m_dwResult = g != null ? 0 : 1 });
+        }
+
+        /// <summary>The guild bag's hand-out: the leader gives a member land coins (LIFEATT_DADI) from the guild's.</summary>
+        static void OnGangDistribute(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_SSID_GANG_DISTRIBUTIONCS>(msg, len);
+            Gang g = Led(s, cs.m_dwGangId);
+            Role to = s.World.FindRole(cs.m_dwDstRoleId);
+            var sc = new CMD_SSID_GANG_DISTRIBUTIONSC { m_dwResult = 1, m_dwDstRoleId = cs.m_dwDstRoleId, m_dwDadi = cs.m_dwDadi };
+            if (g != null && to != null && g.Members.Contains(to.RoleId) && cs.m_dwDadi > 0 && cs.m_dwDadi <= g.Dadi)
+            {
+                g.Dadi -= cs.m_dwDadi;
+                to.Attr[(int)CONSTANT.LIFEATT_DADI] += (uint)cs.m_dwDadi;
+                Session other = MainSession(s.Server, to);
+                if (other != null) SendAttributes(other, (int)CONSTANT.LIFEATT_DADI);
+                sc.m_dwResult = 0;
+            }
+            s.Send((ushort)CON_SSIDDEF.CMD_SSID_GANG_DISTRIBUTIONSC, sc);
+        }
+
+        /// <summary>A member invites an online role without a guild: the invitation goes to it, and it may then join.</summary>
+        static void OnGangInvite(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_SSID_GANG_INVITECS>(msg, len);
+            Gang g = s.World.GangOf(s.Role);
+            Role target = s.World.FindRole(cs.m_dwTargetRoleId);
+            Session other = target != null ? MainSession(s.Server, target) : null;
+            if (g == null || other == null || target.Attr[World.AttrGangId] != 0) return;
+            if (!g.Invited.Contains(target.RoleId)) g.Invited.Add(target.RoleId);
+            byte[] gang = Utf8(g.Name), name = Utf8(s.Role.Name);
+            other.Send((ushort)CON_SSIDDEF.CMD_SSID_GANG_INVITESC, new CMD_SSID_GANG_INVITESC { m_dwGangId = g.Id, m_szGangName = gang,
+                m_szGangName_arraylen = (short)gang.Length, m_szInviteName = name, m_szInviteName_arraylen = (short)name.Length,
+                m_dwRoleId = s.Role.RoleId, m_dwTargetRoleId = target.RoleId });
+        }
+
+        /// <summary>The invited role's answer (0 yes, 1 no) goes to the member who invited it, with the invited role's name.</summary>
+        static void OnGangInviteAnswer(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_SSID_GANG_INVITE_RSPCS>(msg, len);
+            Role inviter = s.World.FindRole(cs.m_dwInviteRoleId);
+            Gang g = s.World.GangOf(inviter);
+            if (g != null && cs.m_dwAgree != 0) g.Invited.Remove(s.Role.RoleId);
+            Session other = inviter != null ? MainSession(s.Server, inviter) : null;
+            if (other == null) return;
+            byte[] name = Utf8(s.Role.Name);
+            other.Send((ushort)CON_SSIDDEF.CMD_SSID_GANG_INVITE_RSPSC, new CMD_SSID_GANG_INVITE_RSPSC { m_dwAgree = cs.m_dwAgree,
+                m_dwInviteRoleId = cs.m_dwInviteRoleId, m_szInviteName = name, m_szInviteName_arraylen = (short)name.Length });
         }
 
         /// <summary>Leaving (or the leader expelling a member); a guild left empty is gone, a leader leaving hands it on.</summary>
@@ -426,6 +555,7 @@ namespace StandInServer
             else
             {
                 g.Members.Remove(who.RoleId);
+                g.Officers.Remove(who.RoleId);
                 who.Attr[World.AttrGangId] = 0;
                 if (g.Members.Count == 0) s.World.Gangs.Remove(g.Id);
                 else if (g.LeaderId == who.RoleId) g.LeaderId = g.Members[0];

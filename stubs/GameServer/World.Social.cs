@@ -29,10 +29,12 @@ namespace StandInServer
     {
         public uint Id;
         public string Name, Declaration = string.Empty, Notice = string.Empty;
-        public int FlagId, FlagColor, Level = 1, Reputation, Julong;
+        public int FlagId, FlagColor, Level = 1, Reputation, Julong, Dadi;
         public uint LeaderId;
         public readonly List<uint> Members = new List<uint>();
         public readonly List<uint> Applicants = new List<uint>();
+        /// <summary>Members the leader made officers (ArmyGroupPosition.ELITE), and roles invited who have not answered.</summary>
+        public readonly List<uint> Officers = new List<uint>(), Invited = new List<uint>();
         public readonly Dictionary<uint, int> Contribution = new Dictionary<uint, int>();
     }
 
@@ -60,6 +62,8 @@ namespace StandInServer
         public const uint CastleNode = 2;
         /// <summary>Copper a guild costs to found (AGInfoView.CreateCondition asks for as much).</summary>
         public const uint GangPrice = 1000000;
+        /// <summary>Members a guild holds at most (ArmyGroupManager.CheckInvite asks for fewer).</summary>
+        public const int GangSize = 30;
         public const int ArenaCoolSeconds = 60;
 
         public readonly Dictionary<uint, Gang> Gangs = new Dictionary<uint, Gang>();

@@ -97,6 +97,45 @@ namespace Player
             Transform info = root.transform.Find("ArmyGroupInfo");
             ((UIInput)info.Find("NameBox").gameObject.AddComponent(typeof(UIInput))).label = info.Find("NameLabel").GetComponent<UILabel>();
             Tap(root, "ContributionUI/OK", "ContributionUI", "OnOK");
+            // a guild's row: its join button applies; the own guild's pages: the tabs along the top (list, members, welfare,
+            // bag, record), the applications, the guild's info (the leader edits it) and leaving
+            Tap(Prefab("Prefabs/UI/ArmyGroupItem", "ArmyGroupItem"), "disBtn", "", "ApplyAG");
+            string[] guildTabs = { "ListTab", "MemberTab", "WelfareTab", "BagTab", "RecordTab" }, methods = { "OnAGList", "OnMemberList", "OpenAGWelfare", "OpenAGBag", "OpenAGRecord" };
+            Block(root, "AGWelfareUI", false, "UIBlock Stack=FullScreen", "AGWelfareView");
+            Block(root, "ArmyGroupBag", false, "UIBlock Stack=FullScreen", "ArmyGroupBagView");
+            Block(root, "ArmyGroupActivity", false, "UIBlock Stack=FullScreen", "ArmyGroupActivityView");
+            foreach (string page in new[] { "ArmyGroupUI/Top2", "AGWelfareUI", "ArmyGroupBag", "ArmyGroupActivity" })
+                for (int i = 0; i < guildTabs.Length; i++)
+                    Tap(root, page + "/" + guildTabs[i], page.Split('/')[0], page != "ArmyGroupUI/Top2" || i > 1 ? methods[i] : i == 0 ? "OpenAGList" : "OpenAGMemberInfo");
+            Tap(root, "ArmyGroupUI/DisableApplyBtn", "ArmyGroupUI", "OpenApplyInfo");
+            Tap(root, "ArmyGroupUI/DisableCancleBtn", "ArmyGroupUI", "CancelAG");
+            Tap(root, "ArmyGroupUI/State2/InfoBtn", "ArmyGroupUI", "OpenAGInfo");
+            foreach (string box in new[] { "Declaration", "Notice" })
+                ((UIInput)info.Find(box + "Box").gameObject.AddComponent(typeof(UIInput))).label = info.Find(box + "Label").GetComponent<UILabel>();
+            // welfare: a cell for each of the ten guild buffs
+            var welfare = root.transform.Find("AGWelfareUI").GetComponent(FindType("AGWelfareView"));
+            var cells = System.Array.CreateInstance(FindType("AGWelfareCell"), 10);
+            for (int i = 0; i < 10; i++) cells.SetValue(Child(welfare.gameObject, "Cell" + (i + 1), "AGWelfareCell").GetComponent(FindType("AGWelfareCell")), i);
+            Set(welfare, "Cells", cells);
+            // the bag: a member's row hands out land coins; the amount is typed, OK gives it
+            Tap(Prefab("Prefabs/UI/AGNameItem", "AGNameItem"), "DisableBtn", "", "DistributeGoods");
+            RowPrefab(root, "ArmyGroupBag/List", "AGNameList", "AGNameItem");
+            ((UIInput)root.transform.Find("ArmyGroupBag/State2/CountBox").gameObject.AddComponent(typeof(UIInput))).label =
+                root.transform.Find("ArmyGroupBag/DistributeLabel").GetComponent<UILabel>();
+            Tap(root, "ArmyGroupBag/State2/OK", "ArmyGroupBag", "Verify");
+            Tap(root, "ArmyGroupBag/State2/Cancel", "ArmyGroupBag", "Cancel");
+            RowPrefab(root, "ArmyGroupActivity/ActList", "ArmyGroupActivityList", "ActItemObj");
+            // the applications: a row's buttons accept or refuse
+            Block(root, "ApplyForIUI", false, "UIBlock", "ApplyForView");
+            var applicant = Prefab("Prefabs/UI/ApplyForItem", "ApplyForItem");
+            Tap(applicant, "AgreeBtn", "", "AgreeApplyFor");
+            Tap(applicant, "RefuseBtn", "", "RefuseApplyFor");
+            RowPrefab(root, "ApplyForIUI/List", "ApplyForList", "ApplyForItem");
+            Tap(root, "ApplyForIUI/RejectAllBtn", "ApplyForIUI", "RejectAll");
+            // an invitation (its notice in the right-hand box opens it): join or decline
+            Block(root, "AGInviteUI", false, "UIBlock", "AGInviteUIView");
+            Tap(root, "AGInviteUI/OK", "AGInviteUI", "EnJoin");
+            Tap(root, "AGInviteUI/Cancel", "AGInviteUI", "CloseUI");
             // arena: the rank list (TopUI) and the player's place and records (ArenaUI) share the block
             Toggle(root, "btn_arena", "ArenaUI");
             Block(root, "ArenaUI", false, "UIBlock", "ArenaUI", "TopUI");
