@@ -85,6 +85,9 @@ public class UIStack : MonoBehaviour
             if(_stack.Count > 0)
             {
                 UIBlock top = _stack.Peek();
+                // A KeepInStack block opened again while it is still the top stays open and is not pushed twice.
+                if(top == ui)
+                    return;
                 if(top != null)
                 {
                     top.Close(false);

@@ -15,13 +15,14 @@ namespace Player
         }
 
         /// <summary>A list's row template: a prefab in the editor (Resources), not a row left under the list.</summary>
-        static void RowPrefab(GameObject root, string path, string component, string field)
+        static GameObject RowPrefab(GameObject root, string path, string component, string field)
         {
             var list = root.transform.Find(path).GetComponent(FindType(component));
             var f = list.GetType().GetField(field);
             var filled = f.GetValue(list);
             if (filled is GameObject) Object.DestroyImmediate((GameObject)filled);
             f.SetValue(list, Resources.Load("Prefabs/UI/" + field, f.FieldType));
+            return f.GetValue(list) as GameObject;
         }
 
         static void SocialContent(GameObject root)
@@ -99,7 +100,9 @@ namespace Player
             Tap(root, "ContributionUI/OK", "ContributionUI", "OnOK");
             // a guild's row: its join button applies; the own guild's pages: the tabs along the top (list, members, welfare,
             // bag, record), the applications, the guild's info (the leader edits it) and leaving
-            Tap(Prefab("Prefabs/UI/ArmyGroupItem", "ArmyGroupItem"), "disBtn", "", "ApplyAG");
+            var guildRow = (GameObject)Resources.Load("Prefabs/UI/ArmyGroupItem", typeof(GameObject));
+            AddComponents(guildRow, new[] { "ArmyGroupItem" });
+            Tap(guildRow, "disBtn", "", "ApplyAG");
             string[] guildTabs = { "ListTab", "MemberTab", "WelfareTab", "BagTab", "RecordTab" }, methods = { "OnAGList", "OnMemberList", "OpenAGWelfare", "OpenAGBag", "OpenAGRecord" };
             Block(root, "AGWelfareUI", false, "UIBlock Stack=FullScreen", "AGWelfareView");
             Block(root, "ArmyGroupBag", false, "UIBlock Stack=FullScreen", "ArmyGroupBagView");
@@ -118,8 +121,9 @@ namespace Player
             for (int i = 0; i < 10; i++) cells.SetValue(Child(welfare.gameObject, "Cell" + (i + 1), "AGWelfareCell").GetComponent(FindType("AGWelfareCell")), i);
             Set(welfare, "Cells", cells);
             // the bag: a member's row hands out land coins; the amount is typed, OK gives it
-            Tap(Prefab("Prefabs/UI/AGNameItem", "AGNameItem"), "DisableBtn", "", "DistributeGoods");
-            RowPrefab(root, "ArmyGroupBag/List", "AGNameList", "AGNameItem");
+            var nameRow = RowPrefab(root, "ArmyGroupBag/List", "AGNameList", "AGNameItem");
+            AddComponents(nameRow, new[] { "AGNameItem" });
+            Tap(nameRow, "DisableBtn", "", "DistributeGoods");
             ((UIInput)root.transform.Find("ArmyGroupBag/State2/CountBox").gameObject.AddComponent(typeof(UIInput))).label =
                 root.transform.Find("ArmyGroupBag/DistributeLabel").GetComponent<UILabel>();
             Tap(root, "ArmyGroupBag/State2/OK", "ArmyGroupBag", "Verify");
@@ -127,11 +131,12 @@ namespace Player
             RowPrefab(root, "ArmyGroupActivity/ActList", "ArmyGroupActivityList", "ActItemObj");
             // the applications: a row's buttons accept or refuse
             Block(root, "ApplyForIUI", false, "UIBlock", "ApplyForView");
-            var applicant = Prefab("Prefabs/UI/ApplyForItem", "ApplyForItem");
+            var applicant = RowPrefab(root, "ApplyForIUI/List", "ApplyForList", "ApplyForItem");
+            AddComponents(applicant, new[] { "ApplyForItem" });
             Tap(applicant, "AgreeBtn", "", "AgreeApplyFor");
             Tap(applicant, "RefuseBtn", "", "RefuseApplyFor");
-            RowPrefab(root, "ApplyForIUI/List", "ApplyForList", "ApplyForItem");
             Tap(root, "ApplyForIUI/RejectAllBtn", "ApplyForIUI", "RejectAll");
+            Tap(root, "ApplyForIUI/CloseBtn", "ApplyForIUI", "Close");
             // an invitation (its notice in the right-hand box opens it): join or decline
             Block(root, "AGInviteUI", false, "UIBlock", "AGInviteUIView");
             Tap(root, "AGInviteUI/OK", "AGInviteUI", "EnJoin");
