@@ -15,7 +15,8 @@ namespace StandInServer
             // chat port
             s.ChatHandlers[IDDefine.CHAT_CHANNEL_REGISTERCS_ID] = OnChatRegister;
             s.ChatHandlers[IDDefine.CHAT_MESSAGECS_ID] = OnChatMessage;
-            // a trumpet used from the bag (ItemData.useEffectType 18) is answered with 12220, which opens its box
+            // items used from the bag (ItemData.useEffectType): a trumpet (18) is answered with 12220, which opens its box;
+            // a julong token (11) gives the role its julong, which it may donate to its guild
             Handler use = s.MainHandlers[PackUse];
             s.MainHandlers[PackUse] = (x, m, l) =>
             {
@@ -23,9 +24,14 @@ namespace StandInServer
                 PackItem it = x.Role != null && cs.m_bPos < x.Role.BagSize ? x.Role.Bag[cs.m_bPos] : null;
                 int before = it != null ? it.Count : 0;
                 use(x, m, l);
-                if (it != null && x.World.Item(it.BaseId) != null && x.World.Item(it.BaseId).useEffectType == 18
-                    && (x.Role.Bag[cs.m_bPos] != it || it.Count < before))
+                var row = it != null && (x.Role.Bag[cs.m_bPos] != it || it.Count < before) ? x.World.Item(it.BaseId) : null;
+                if (row != null && row.useEffectType == 18)
                     x.Send((ushort)CONSTANT.USE_TRUMPETSC, new CMD_USE_TRUMPETSC { m_dwID = it.BaseId });
+                if (row != null && row.useEffectType == 11)
+                {
+                    x.Role.Attr[World.AttrJulong] += (uint)row.useEffect;
+                    SendAttributes(x, World.AttrJulong);
+                }
             };
             // friends
             s.MainHandlers[(ushort)GAME_CMD.MSG_RELATION_QUERYALLCS] = OnRelationQueryAll;
@@ -331,6 +337,7 @@ namespace StandInServer
 
         static GangBriefData ToBrief(World w, Gang g)
         {
+            w.AdvanceTerritory();   // the land coins of a fight just ended
             Role leader = w.FindRole(g.LeaderId);
             var b = new GangBriefData
             {
@@ -616,7 +623,7 @@ namespace StandInServer
 
         /// <summary>
         /// 18013: a guild's bid for a map, paid from its julong; the guild it outbids gets its bid back. Results (the
-        /// client's notices): 4 no bidding now (fighting, not the leader in the bidding stage, its own map), 1 the guild
+        /// client's notices): 4 no bidding now (not the bidding stage, not the leader, its own map), 1 the guild
         /// bids for another map already, 2 too few julong or not above the standing bid.
         /// </summary>
         static void OnTerritoryBid(Session s, byte[] msg, int len)
@@ -628,7 +635,7 @@ namespace StandInServer
             Territory t;
             w.Territories.TryGetValue(cs.m_dwMapID, out t);
             var sc = new CMD_SSID_GANG_BIDSC();
-            if (t == null || g == null || w.TerritoryState == 1 || (w.TerritoryState == 0 && g.LeaderId != s.Role.RoleId) || t.Owner == g.Id)
+            if (t == null || g == null || w.TerritoryState != 0 || g.LeaderId != s.Role.RoleId || t.Owner == g.Id)
                 sc.m_dwResult = 4;
             else if (w.Territories.Values.Any(x => x != t && x.Challenger == g.Id))
                 sc.m_dwResult = 1;

@@ -47,8 +47,37 @@ namespace StandInServer
 
     public partial class World
     {
-        /// <summary>The war's stage (0 bidding, ARMYGROUP_STATE 1 fighting, 2 rest) and its maps (GangbidData ids, base bids).</summary>
-        public int TerritoryState;
+        /// <summary>
+        /// The war's stage (0 bidding, ARMYGROUP_STATE 1 fighting, 2 rest) follows the server's clock in rounds from
+        /// TerritoryStart: bidding for BidSeconds, the fight for FightSeconds, rest for RestSeconds. When a fight ends each
+        /// map's holder gets the map's land coins (GangbidData.daDi) into its guild's bag; a new round's bidding starts with
+        /// no challengers. A test may pin the stage.
+        /// </summary>
+        public int TerritoryState
+        {
+            get { return _pinnedStage >= 0 ? _pinnedStage : (int)(AdvanceTerritory() % 3); }
+            set { _pinnedStage = value; }
+        }
+
+        /// <summary>Brings the war to the server's clock (the stages passed since it was last asked); the step now.</summary>
+        public long AdvanceTerritory()
+        {
+            long now = (long)(DateTime.UtcNow - TerritoryStart).TotalSeconds, round = BidSeconds + FightSeconds + RestSeconds;
+            long step = now / round * 3 + (now % round < BidSeconds ? 0 : now % round < BidSeconds + FightSeconds ? 1 : 2);
+            for (; _territoryStep < step; _territoryStep++)
+                foreach (Territory t in Territories.Values)
+                {
+                    Gang holder;
+                    if (_territoryStep % 3 == 1 && Gangs.TryGetValue(t.Owner, out holder)) holder.Dadi += Field(TableRows("GangbidData")[(int)t.MapId], "daDi");
+                    if (_territoryStep % 3 == 2) { t.Challenger = 0; t.Bid = 0; }
+                }
+            return step;
+        }
+        public DateTime TerritoryStart = DateTime.UtcNow;
+        public int BidSeconds = 180, FightSeconds = 180, RestSeconds = 60;
+        private int _pinnedStage = -1;
+        private long _territoryStep;
+        /// <summary>The maps (GangbidData ids, base bids).</summary>
         public readonly Dictionary<uint, Territory> Territories = new Dictionary<uint, Territory>
         {
             { 10102, new Territory { MapId = 10102, BaseBid = 100 } },

@@ -154,6 +154,7 @@ namespace Player
             AddComponents(root.transform.Find("WorldMap/CompeteBox").gameObject, new[] { "CompeteBiddingBox" });
             Tap(root, "WorldMap/CompeteBox/OK", "WorldMap/CompeteBox", "OnOK");
             Toggle(root, "WorldMap/BiddingBtn", "BiddingUI");
+            Tap(root, "WorldMap/CloseBtn", "WorldMap", "CloseWorldMap");
             Block(root, "BiddingUI", false, "UIBlock", "BiddingView");
             Tap(root, "BiddingUI/Tab1", "BiddingUI", "SwitchState1");
             RowPrefab(root, "BiddingUI/List", "BiddingList", "BiddingItem");
