@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Chat, friends, guilds and the arena (issue 16), each opened from the main city.</summary>
+    /// <summary>Chat, friends, guilds, the territory war and the arena (issues 16, 23, 24, 26), each opened from the main city.</summary>
     public class SocialTests
     {
         const string UI = "GUI/MainUI/", Notice = "UIMsgCenter";
@@ -24,6 +24,28 @@ namespace Tests
             });
         }
 
+        /// <summary>Bobby (level 30) leads the guild Dragons, set up further by setup, and opens its pages from the city.</summary>
+        static Gang OpenOwnGuild(GameSession game, Action<World, Gang> setup)
+        {
+            Role bob = GiveRole(game, "bob@mail.test", "Bobby", level: 30);
+            Gang dragons = game.Server.WithWorld(w =>
+            {
+                Gang g = w.CreateGang(bob, "Dragons");
+                setup(w, g);
+                return g;
+            });
+            EnterCity(game, "bob@mail.test", "30");
+            game.Run("click " + UI + "btn_armygroup");
+            return dragons;
+        }
+
+        /// <summary>Taps path and lets the game run until waitPath shows what.</summary>
+        static string Tap(GameSession game, string path, string waitPath, string what)
+        {
+            game.Run("click " + path);
+            return game.WaitFor(waitPath, what);
+        }
+
         /// <summary>Signs in at the login screen and enters the main city.</summary>
         static void EnterCity(GameSession game, string account, string level = "1")
         {
@@ -33,7 +55,7 @@ namespace Tests
         }
 
         // Job 47: a line said on the world channel comes back from the chat port to everyone on it; an empty
-        // line is refused with the chat's own notice.
+        // line is refused with the chat's own notice; the guild channel (the drop-down) is refused outside a guild.
         [Fact]
         public void ChatWorldChannel()
         {
@@ -48,6 +70,32 @@ namespace Tests
                 game.Run("click " + UI + "ChatUI/Send");
                 game.WaitFor(UI + "ChatUI/textList", "Bobby: hello all");
                 Assert.Contains(game.Server.Sent, r => r.Channel == Channel.Chat && r.Cmd == IDDefine.CHAT_MESSAGESC_ID);
+                game.Run("click " + UI + "ChatUI/popupList");
+                game.Run("click " + UI + "ChatUI/popupList/Drop-down List/chat_teamchannel");
+                game.Run("wait 3");   // the chat's own pause between lines
+                game.Run("type " + UI + "ChatUI/input hello guild");
+                game.Run("click " + UI + "ChatUI/Send");
+                game.WaitFor(UI + "ChatUI/textList", "You are not in a guild.");
+            }
+        }
+
+        // Job 47, the trumpet: one used from the bag opens its box (12220); what is typed there shows on the banner.
+        [Fact]
+        public void TrumpetFromBag()
+        {
+            using (var game = new GameSession())
+            {
+                Role bob = GiveRole(game, "bob@mail.test", "Bobby");
+                int slot = game.Server.WithWorld(w => w.Place(bob.Bag, bob.BagSize, 3201, 1)[0]);   // as /GM 12 3201 1 gives it
+                string Cell = UI + "ItemBagUI/BagPages/ItemBagPage(Clone)#0/Table/ItemBagCell(Clone)#" + slot;
+                EnterCity(game, "bob@mail.test");
+                Tap(game, UI + "ButtonController/BagFunction", Cell, "item3201");
+                Tap(game, Cell, UI + "TextTip", "Trumpet");
+                Tap(game, UI + "TextTip/Button", UI + "TrumpetUI", "input");
+                game.Run("type " + UI + "TrumpetUI/input Hear me");
+                Tap(game, UI + "TrumpetUI/Submit", UI + "Trumpet", "[Bobby]:[FEFA92]Hear me");
+                Assert.Contains((ushort)CONSTANT.USE_TRUMPETSC, game.Server.Sent.Select(r => r.Cmd));
+                Assert.Equal(0, game.Server.WithWorld(w => World.CountOf(bob, 3201)));
             }
         }
 
@@ -74,6 +122,39 @@ namespace Tests
                 game.Run("click " + UI + "RelationshipUI/relationshipBox/OK");
                 game.WaitFor(UI + "RelationshipUI/playerList", "Cidney");
                 Assert.Single(game.Server.WithWorld(w => bob.Relations[0].ToList()));
+                // the enemies tab: an enemy added there leaves the friends; its row's menu removes it
+                game.Run("click " + UI + "RelationshipUI/titleTrans/Enemies");
+                game.Run("click " + UI + "RelationshipUI/AddBtn");
+                game.Run("type " + UI + "RelationshipUI/relationshipBox/NameInput Cidney");
+                Tap(game, UI + "RelationshipUI/relationshipBox/OK", UI + "RelationshipUI/playerList", "Cidney");
+                Tap(game, UI + "RelationshipUI/playerList/RelationshipItem(Clone)", UI + "RelationshipTip/Panel", "Remove");
+                game.Run("click " + UI + "RelationshipTip/Panel/Button(Clone)");
+                Assert.True(game.Server.WaitForCommand((ushort)GAME_CMD.MSG_RELATION_OPCS, TimeSpan.FromSeconds(10)));
+                game.Run("wait 1");
+                Assert.DoesNotContain("Cidney", game.Run("show " + UI + "RelationshipUI/playerList"));
+                Assert.True(game.Server.WithWorld(w => bob.Relations[0].Count == 0 && bob.Relations[1].Count == 0));
+            }
+        }
+
+        // Job 45: the leader accepts an application from the applications screen; the member's row menu makes the new
+        // member an officer.
+        [Fact]
+        public void GuildAcceptAndPromote()
+        {
+            using (var game = new GameSession())
+            {
+                Role cid = GiveRole(game, "cid@mail.test", "Cidney");
+                Gang dragons = OpenOwnGuild(game, (w, g) => g.Applicants.Add(cid.RoleId));   // Cidney's application (her tap on its join button)
+                game.WaitFor(UI + "ArmyGroupUI/ApplyLabel", "Applications(1)");
+                Tap(game, UI + "ArmyGroupUI/DisableApplyBtn", UI + "ApplyForIUI", "Cidney");
+                Tap(game, UI + "ApplyForIUI/List/ApplyForItem(Clone)/AgreeBtn", Notice, "The application is accepted.");
+                game.Run("click " + UI + "ApplyForIUI/CloseBtn");
+                Tap(game, UI + "ArmyGroupUI/Top2/MemberTab", UI + "ArmyGroupUI/ManagerList", "Cidney");
+                Tap(game, UI + "ArmyGroupUI/ManagerList/AGManagerItem(Clone)#1", UI + "RelationshipTip/Panel", "Make officer");
+                Tap(game, UI + "RelationshipTip/Panel/Button(Clone)", Notice + "/MessageBox", "Make Cidney an officer?");
+                Tap(game, Notice + "/MessageBox/BtnYes", UI + "ArmyGroupUI/ManagerList", "Officer");
+                Assert.Equal(new[] { cid.RoleId }, game.Server.WithWorld(w => dragons.Officers.ToArray()));
+                Assert.Equal(dragons.Id, game.Server.WithWorld(w => cid.Attr[World.AttrGangId]));
             }
         }
 
@@ -154,6 +235,32 @@ namespace Tests
                 string row = game.WaitFor(UI + "BiddingUI/List", "Defend  \"Wolves\"");
                 Assert.Contains("Attack  \"Dragons\"", row);
                 Assert.Equal(250, game.Server.WithWorld(w => dragons.Julong));
+            }
+        }
+
+        // Job 46 on the server's clock: when a round's fight is over the holder's guild bag has the map's land coins
+        // (GangbidData.daDi); the leader hands some to a member from the bag screen (Job 45).
+        [Fact]
+        public void TerritoryPaysHolderAndBagHandsOut()
+        {
+            using (var game = new GameSession())
+            {
+                Gang dragons = OpenOwnGuild(game, (w, g) =>
+                {
+                    w.Territories[10103].Owner = g.Id;
+                    w.TerritoryStart = DateTime.UtcNow.AddSeconds(-(w.BidSeconds + w.FightSeconds + 1));   // the round now rests
+                });
+                Role bob = game.Server.WithWorld(w => w.FindRole("Bobby"));
+                game.WaitFor(UI + "ArmyGroupUI/Top2", "BagTab");
+                Tap(game, UI + "ArmyGroupUI/Top2/BagTab", UI + "ArmyGroupBag/AGDistributeLabel", "20");
+                game.Run("click " + UI + "ArmyGroupBag/List/AGNameItem(Clone)/DisableBtn");
+                game.Run("type " + UI + "ArmyGroupBag/State2/CountBox 25");
+                Tap(game, UI + "ArmyGroupBag/State2/OK", Notice, "The guild does not hold that many land coins.");
+                game.Run("type " + UI + "ArmyGroupBag/State2/CountBox 5");
+                Tap(game, UI + "ArmyGroupBag/State2/OK", Notice, "5 land coins handed to Bobby.");
+                game.WaitFor(UI + "ArmyGroupBag/AGDistributeLabel", "15");
+                Assert.Equal(5u, game.Server.WithWorld(w => bob.Attr[(int)CONSTANT.LIFEATT_DADI]));
+                Assert.Equal(2, game.Server.WithWorld(w => w.TerritoryState));
             }
         }
 
