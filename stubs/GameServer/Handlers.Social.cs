@@ -486,11 +486,20 @@ namespace StandInServer
             s.Send((ushort)CON_SSIDDEF.CMD_SSID_GANG_PROMOTESC, sc);
         }
 
-        /// <summary>The leader changes the badge, the declaration and the notice; result 1 when not allowed.</summary>
+        /// <summary>
+        /// The leader changes the declaration and the notice, and the badge (change flag 1) for the 100 crystals
+        /// AGInfoView asks; result 1 when not allowed.
+        /// </summary>
         static void OnGangModify(Session s, byte[] msg, int len)
         {
             var cs = Read<CMD_SSID_GANG_MODIFYCS>(msg, len);
             Gang g = Led(s, cs.m_dwGangId);
+            if (g != null && cs.m_dwChangeFlag == 1 && s.Role.Gold < 100) g = null;
+            else if (g != null && cs.m_dwChangeFlag == 1)
+            {
+                s.Role.Gold -= 100;
+                SendAttributes(s, World.AttrGold);
+            }
             if (g != null)
             {
                 g.FlagId = cs.m_dwFlagId;

@@ -72,11 +72,11 @@ namespace Player
             Tap(root, "RelationshipUI/relationshipBox/OK", "RelationshipUI/relationshipBox", "OnOK");
             RowPrefab(root, "RelationshipUI/playerList", "RelationshipList", "RelationshipItem");
             // its tabs (friends first), the nearby players' button
-            string[] tabs = { "Friends", "RecentContacts", "Enemies", "Blacklist" };
-            foreach (string tab in tabs)
+            string[] tabs = { "Friends", "RecentContacts", "Enemies", "Blacklist" }, titles = { "Friends", "Recent", "Enemies", "Blacklist" };
+            for (int i = 0; i < tabs.Length; i++)
             {
-                root.transform.Find("RelationshipUI/titleTrans/" + tab + "/Label").GetComponent<UILabel>().text = tab;
-                Tap(root, "RelationshipUI/titleTrans/" + tab, "RelationshipUI", "Refresh" + tab);
+                root.transform.Find("RelationshipUI/titleTrans/" + tabs[i] + "/Label").GetComponent<UILabel>().text = titles[i];
+                Tap(root, "RelationshipUI/titleTrans/" + tabs[i], "RelationshipUI", "Refresh" + tabs[i]);
             }
             Field(root, "RelationshipUI", "RelationshipUI", "SelectedBtn", "RelationshipUI/titleTrans/Friends");
             Tap(root, "RelationshipUI/FindBtn", "RelationshipUI", "OnFind");
@@ -104,7 +104,11 @@ namespace Player
             AddComponents(guildRow, new[] { "ArmyGroupItem" });
             Tap(guildRow, "disBtn", "", "ApplyAG");
             string[] guildTabs = { "ListTab", "MemberTab", "WelfareTab", "BagTab", "RecordTab" }, methods = { "OnAGList", "OnMemberList", "OpenAGWelfare", "OpenAGBag", "OpenAGRecord" };
-            Block(root, "AGWelfareUI", false, "UIBlock Stack=FullScreen", "AGWelfareView");
+            // welfare: a cell for each of the ten guild buffs; awake at load, so the cells have started before it first opens
+            var cells = System.Array.CreateInstance(FindType("AGWelfareCell"), 10);
+            for (int i = 0; i < 10; i++) cells.SetValue(Child(root.transform.Find("AGWelfareUI").gameObject, "Cell" + (i + 1), "AGWelfareCell").GetComponent(FindType("AGWelfareCell")), i);
+            Block(root, "AGWelfareUI", true, "UIBlock Stack=FullScreen Opened=False", "AGWelfareView");
+            Set(root.transform.Find("AGWelfareUI").GetComponent(FindType("AGWelfareView")), "Cells", cells);
             Block(root, "ArmyGroupBag", false, "UIBlock Stack=FullScreen", "ArmyGroupBagView");
             Block(root, "ArmyGroupActivity", false, "UIBlock Stack=FullScreen", "ArmyGroupActivityView");
             foreach (string page in new[] { "ArmyGroupUI/Top2", "AGWelfareUI", "ArmyGroupBag", "ArmyGroupActivity" })
@@ -115,11 +119,6 @@ namespace Player
             Tap(root, "ArmyGroupUI/State2/InfoBtn", "ArmyGroupUI", "OpenAGInfo");
             foreach (string box in new[] { "Declaration", "Notice" })
                 ((UIInput)info.Find(box + "Box").gameObject.AddComponent(typeof(UIInput))).label = info.Find(box + "Label").GetComponent<UILabel>();
-            // welfare: a cell for each of the ten guild buffs
-            var welfare = root.transform.Find("AGWelfareUI").GetComponent(FindType("AGWelfareView"));
-            var cells = System.Array.CreateInstance(FindType("AGWelfareCell"), 10);
-            for (int i = 0; i < 10; i++) cells.SetValue(Child(welfare.gameObject, "Cell" + (i + 1), "AGWelfareCell").GetComponent(FindType("AGWelfareCell")), i);
-            Set(welfare, "Cells", cells);
             // the bag: a member's row hands out land coins; the amount is typed, OK gives it
             var nameRow = RowPrefab(root, "ArmyGroupBag/List", "AGNameList", "AGNameItem");
             AddComponents(nameRow, new[] { "AGNameItem" });
