@@ -157,7 +157,7 @@ namespace Tests
                 UseCell(game, 7, "Use");
                 game.WaitFor(UI + "ItemUseUI", "Target: ");
                 game.Run("click " + UI + "ItemUseUI/btn_use");
-                game.WaitFor(UI + "ItemUseUI/lbl_targetInfo", "Strength 5  Intelligence 3  Skill 2");
+                game.WaitFor(UI + "ItemUseUI/lbl_targetInfo", "Strength 15  Intelligence 13  Skill 22");   // an archer's 10, 10, 20 and the tonic's 5, 3, 2
                 Assert.Equal(1, game.Server.WithWorld(w => World.CountOf(role, 10)));
             }
         }
@@ -307,8 +307,8 @@ namespace Tests
                 game.Run("click " + green + "/LowIcon");
                 game.WaitFor(UI + "SnatchingUI/CompetitorList", "Eve");
                 game.Run("click " + UI + "SnatchingUI/CompetitorList/SnatchingCompetitor(Clone)");
-                game.WaitFor(UI + "FightUI/WinContent", "btn_OK");
-                game.Run("click " + UI + "FightUI/WinContent/btn_OK");
+                game.WaitFor(UI + "FightUI/BattleResult/WinContent", "btn_OK");
+                game.Run("click " + UI + "FightUI/BattleResult/WinContent/btn_OK");
                 game.WaitFor("UIMsgCenter", "You won and took 1 fragment(s) of Green gem!");
                 game.WaitFor(UI + "SnatchingUI/RecordList", "You beat Eve and took 1 fragment(s) of Green gem");
                 Assert.Equal(new[] { 3, 2 }, game.Server.WithWorld(w => new[] { role.Pieces[0], eve.Pieces[0] }));

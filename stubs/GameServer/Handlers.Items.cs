@@ -510,6 +510,7 @@ namespace StandInServer
                 socket.Gem = gem.BaseId;
                 socket.Attack = RefineField(socket.Gem, "physicAttackMin");
                 sc.m_cResult = 1;
+                CountGoal(s, GoalInlay);
                 SendChange(s, World.ContainerWear, cs.m_dwObjectID, worn, new[] { (int)cs.m_bWearConPos });
                 SendChange(s, World.ContainerBag, 0, role.Bag, bagChanged);
             }
