@@ -119,11 +119,12 @@ namespace Player
             Tap(root, "VIPShow/LeftBtn", "VIPShow", "OnLeft");
             Tap(root, "VIPShow/RightBtn", "VIPShow", "OnRight");
             Toggle(root, "VIPShow/CloseBtn", "VIPShow");
-            // welfare (its main button): a tap on a reward claims it, the image box confirms
+            // welfare (its main button): a tap on a reward claims it, the image box confirms; its close button closes it
             Toggle(root, "ButtonController/SignInFunction", "SignIn");
             Block(root, "SignIn", true, "SignInView", "UIBlock Opened=False");
             Field(root, "SignIn/List", "SignInList", "UIClose", "SignIn/UIClose");
             Field(root, "SignIn/List", "SignInList", "BtnClose", "SignIn/BtnClose");
+            Tap(root, "SignIn/BtnClose", "SignIn", "CloseUI");
             Field(root, "SignIn/Box", "UIImageMsgBox", "_eventReceiver", "SignIn");
             Tap(root, "SignIn/Box/Button1", "SignIn/Box", "OnButton1Click");
             Tap(root, "SignIn/Box/Button2", "SignIn/Box", "OnButton2Click");
@@ -161,6 +162,9 @@ namespace Player
             Block(root, "NewRewardUI", false, "NewRewardUI", "UIBlock");
             ItemRow(root, "NewRewardUI/Table", 6);
             Tap(root, "NewRewardUI/Button", "NewRewardUI", "OnGetClick");
+            var reward = root.transform.Find("NewRewardUI").GetComponent<NewRewardUI>();
+            Point(reward, "Disable", reward.Button.gameObject.AddComponent<UIDisableButton>());   // the countdown turns the button itself off
+            Caption(reward.Button.transform);
             // settings (its main button): sound and music switches, logout, delete role, gift code, bind phone, feedback
             Toggle(root, "btn_setting", "Setting");
             Block(root, "Setting", false, "GameSettingView", "UIBlock");

@@ -15,13 +15,14 @@ namespace Player
         }
 
         /// <summary>A list's row template: a prefab in the editor (Resources), not a row left under the list.</summary>
-        static void RowPrefab(GameObject root, string path, string component, string field)
+        static GameObject RowPrefab(GameObject root, string path, string component, string field)
         {
             var list = root.transform.Find(path).GetComponent(FindType(component));
             var f = list.GetType().GetField(field);
             var filled = f.GetValue(list);
             if (filled is GameObject) Object.DestroyImmediate((GameObject)filled);
             f.SetValue(list, Resources.Load("Prefabs/UI/" + field, f.FieldType));
+            return f.GetValue(list) as GameObject;
         }
 
         static void SocialContent(GameObject root)
@@ -37,12 +38,50 @@ namespace Player
             var view = root.transform.Find("ChatUI").GetComponent(FindType("ChatView"));
             Object.DestroyImmediate(root.transform.Find("ChatUI/table").gameObject);
             Set(view, "table", root.transform.Find("ChatTable").GetComponent(FindType("ChatUITable")));
+            // the send channel's drop-down (localized keys; the trumpet needs one in the bag) and the channel tabs
+            var popup = root.transform.Find("ChatUI/popupList").GetComponent<UIPopupList>();
+            popup.items.AddRange(new[] { "chat_worldchannel", "chat_teamchannel", "chat_trumpet" });
+            popup.isLocalized = true;
+            popup.textLabel = popup.transform.Find("Label").GetComponent<UILabel>();
+            popup.selection = "chat_worldchannel";
+            foreach (string tab in new[] { "All", "World", "System", "Team", "Person" })
+            {
+                root.transform.Find("ChatUI/AnchorTop/" + tab + "/Background").GetComponent<UISlicedSprite>();
+                Tap(root, "ChatUI/AnchorTop/" + tab, "ChatUI", "OnChannelClick");
+            }
+            Object.DestroyImmediate(root.transform.Find("ChatUI/SelectedSprite").gameObject);
+            var all = root.transform.Find("ChatUI/AnchorTop/All/Background").GetComponent<UISlicedSprite>();
+            all.spriteName = "tactics_itemHL";
+            Set(view, "SelectedSprite", all);
+            // the trumpet: its box (opened by the server's answer to a trumpet used from the bag) and the banner over the city
+            Block(root, "TrumpetUI", false, "UIBlock", "TrumpetUI");
+            Tap(root, "TrumpetUI/Submit", "TrumpetUI", "OnSubmit");
+            Tap(root, "TrumpetUI/Close", "TrumpetUI", "OnClose");
+            AddComponents(root.transform.Find("Trumpet").gameObject, new[] { "Trumpet" });
+            // the menu a tap on a player's row opens: a template button, cloned for each further entry
+            Block(root, "RelationshipTip", true, "UIRelationshipTip");
+            var tip = (UIRelationshipTip)root.transform.Find("RelationshipTip").GetComponent(typeof(UIRelationshipTip));
+            tip.Button.transform.parent = tip.Panel.transform;
+            Object.DestroyImmediate(tip.ButtonText.gameObject);
+            tip.ButtonText = tip.Button.transform.Find("Label").GetComponent<UILabel>();
+            Tap(root, "RelationshipTip/Panel/Button", "RelationshipTip", "OnBtnClick");
             // friends: the add box takes a name
             Toggle(root, "btn_friend", "RelationshipUI");
             Block(root, "RelationshipUI", false, "UIBlock", "RelationshipUI");
             Tap(root, "RelationshipUI/AddBtn", "RelationshipUI", "OnAdd");
             Tap(root, "RelationshipUI/relationshipBox/OK", "RelationshipUI/relationshipBox", "OnOK");
             RowPrefab(root, "RelationshipUI/playerList", "RelationshipList", "RelationshipItem");
+            // its tabs (friends first), the nearby players' button
+            string[] tabs = { "Friends", "RecentContacts", "Enemies", "Blacklist" }, titles = { "Friends", "Recent", "Enemies", "Blacklist" };
+            for (int i = 0; i < tabs.Length; i++)
+            {
+                root.transform.Find("RelationshipUI/titleTrans/" + tabs[i] + "/Label").GetComponent<UILabel>().text = titles[i];
+                Tap(root, "RelationshipUI/titleTrans/" + tabs[i], "RelationshipUI", "Refresh" + tabs[i]);
+            }
+            Field(root, "RelationshipUI", "RelationshipUI", "SelectedBtn", "RelationshipUI/titleTrans/Friends");
+            Tap(root, "RelationshipUI/FindBtn", "RelationshipUI", "OnFind");
+            Block(root, "PlayersNearby", false, "UIBlock", "PlayersNearbyView");
+            RowPrefab(root, "PlayersNearby", "PlayersNearbyView", "PlayersNearbyItem");
             // guild: list, create form, donation box
             Toggle(root, "btn_armygroup", "ArmyGroupUI");
             // the list and the create form take turns on the full-screen stack: the list is kept under the form
@@ -59,6 +98,48 @@ namespace Player
             Transform info = root.transform.Find("ArmyGroupInfo");
             ((UIInput)info.Find("NameBox").gameObject.AddComponent(typeof(UIInput))).label = info.Find("NameLabel").GetComponent<UILabel>();
             Tap(root, "ContributionUI/OK", "ContributionUI", "OnOK");
+            // a guild's row: its join button applies; the own guild's pages: the tabs along the top (list, members, welfare,
+            // bag, record), the applications, the guild's info (the leader edits it) and leaving
+            var guildRow = (GameObject)Resources.Load("Prefabs/UI/ArmyGroupItem", typeof(GameObject));
+            AddComponents(guildRow, new[] { "ArmyGroupItem" });
+            Tap(guildRow, "disBtn", "", "ApplyAG");
+            string[] guildTabs = { "ListTab", "MemberTab", "WelfareTab", "BagTab", "RecordTab" }, methods = { "OnAGList", "OnMemberList", "OpenAGWelfare", "OpenAGBag", "OpenAGRecord" };
+            // welfare: a cell for each of the ten guild buffs; awake at load, so the cells have started before it first opens
+            var cells = System.Array.CreateInstance(FindType("AGWelfareCell"), 10);
+            for (int i = 0; i < 10; i++) cells.SetValue(Child(root.transform.Find("AGWelfareUI").gameObject, "Cell" + (i + 1), "AGWelfareCell").GetComponent(FindType("AGWelfareCell")), i);
+            Block(root, "AGWelfareUI", true, "UIBlock Stack=FullScreen Opened=False", "AGWelfareView");
+            Set(root.transform.Find("AGWelfareUI").GetComponent(FindType("AGWelfareView")), "Cells", cells);
+            Block(root, "ArmyGroupBag", false, "UIBlock Stack=FullScreen", "ArmyGroupBagView");
+            Block(root, "ArmyGroupActivity", false, "UIBlock Stack=FullScreen", "ArmyGroupActivityView");
+            foreach (string page in new[] { "ArmyGroupUI/Top2", "AGWelfareUI", "ArmyGroupBag", "ArmyGroupActivity" })
+                for (int i = 0; i < guildTabs.Length; i++)
+                    Tap(root, page + "/" + guildTabs[i], page.Split('/')[0], page != "ArmyGroupUI/Top2" || i > 1 ? methods[i] : i == 0 ? "OpenAGList" : "OpenAGMemberInfo");
+            Tap(root, "ArmyGroupUI/DisableApplyBtn", "ArmyGroupUI", "OpenApplyInfo");
+            Tap(root, "ArmyGroupUI/DisableCancleBtn", "ArmyGroupUI", "CancelAG");
+            Tap(root, "ArmyGroupUI/State2/InfoBtn", "ArmyGroupUI", "OpenAGInfo");
+            foreach (string box in new[] { "Declaration", "Notice" })
+                ((UIInput)info.Find(box + "Box").gameObject.AddComponent(typeof(UIInput))).label = info.Find(box + "Label").GetComponent<UILabel>();
+            // the bag: a member's row hands out land coins; the amount is typed, OK gives it
+            var nameRow = RowPrefab(root, "ArmyGroupBag/List", "AGNameList", "AGNameItem");
+            AddComponents(nameRow, new[] { "AGNameItem" });
+            Tap(nameRow, "DisableBtn", "", "DistributeGoods");
+            ((UIInput)root.transform.Find("ArmyGroupBag/State2/CountBox").gameObject.AddComponent(typeof(UIInput))).label =
+                root.transform.Find("ArmyGroupBag/DistributeLabel").GetComponent<UILabel>();
+            Tap(root, "ArmyGroupBag/State2/OK", "ArmyGroupBag", "Verify");
+            Tap(root, "ArmyGroupBag/State2/Cancel", "ArmyGroupBag", "Cancel");
+            RowPrefab(root, "ArmyGroupActivity/ActList", "ArmyGroupActivityList", "ActItemObj");
+            // the applications: a row's buttons accept or refuse
+            Block(root, "ApplyForIUI", false, "UIBlock", "ApplyForView");
+            var applicant = RowPrefab(root, "ApplyForIUI/List", "ApplyForList", "ApplyForItem");
+            AddComponents(applicant, new[] { "ApplyForItem" });
+            Tap(applicant, "AgreeBtn", "", "AgreeApplyFor");
+            Tap(applicant, "RefuseBtn", "", "RefuseApplyFor");
+            Tap(root, "ApplyForIUI/RejectAllBtn", "ApplyForIUI", "RejectAll");
+            Tap(root, "ApplyForIUI/CloseBtn", "ApplyForIUI", "Close");
+            // an invitation (its notice in the right-hand box opens it): join or decline
+            Block(root, "AGInviteUI", false, "UIBlock", "AGInviteUIView");
+            Tap(root, "AGInviteUI/OK", "AGInviteUI", "EnJoin");
+            Tap(root, "AGInviteUI/Cancel", "AGInviteUI", "CloseUI");
             // arena: the rank list (TopUI) and the player's place and records (ArenaUI) share the block
             Toggle(root, "btn_arena", "ArenaUI");
             Block(root, "ArenaUI", false, "UIBlock", "ArenaUI", "TopUI");
@@ -72,6 +153,7 @@ namespace Player
             AddComponents(root.transform.Find("WorldMap/CompeteBox").gameObject, new[] { "CompeteBiddingBox" });
             Tap(root, "WorldMap/CompeteBox/OK", "WorldMap/CompeteBox", "OnOK");
             Toggle(root, "WorldMap/BiddingBtn", "BiddingUI");
+            Tap(root, "WorldMap/CloseBtn", "WorldMap", "CloseWorldMap");
             Block(root, "BiddingUI", false, "UIBlock", "BiddingView");
             Tap(root, "BiddingUI/Tab1", "BiddingUI", "SwitchState1");
             RowPrefab(root, "BiddingUI/List", "BiddingList", "BiddingItem");
