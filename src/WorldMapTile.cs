@@ -671,8 +671,10 @@ public class WorldMapTile : MonoBehaviour
 		} else if(Module<WorldmapModule>.Instance.CurrentPVPState == 1){
 			// Can change scene
 			if(_pvpInfo.MapData.m_dwChallengeGangID != 0){
-				// A PVP scene ID is the tile's mapID plus 10100. For example, mapID 3 gives 10103.
+				// A PVP scene ID is the tile's mapID plus 10100. For example, mapID 3 gives 10103. The map
+				// closes on the way, as it does after the warp to a PVE map.
 				Module<WorldmapModule>.Instance.Warp((uint)(mapID + 10100), 0, 100, 0);
+				WorldMapView.Instance.CloseWorldMap();
 			} else {
 				 UIMsgCenter.Notify(Localization.GetString("armygroup_nobattle"));
 			}

@@ -40,9 +40,9 @@ namespace Tests
                 Role role = EnterCity(game);
                 game.WaitFor("MainCity/Logic/NPCs", "Elder");
                 game.Run("click MainCity/Logic/NPCs/Airship");
-                game.WaitFor(Map, "MsgBtnClose");
+                game.WaitFor(Map, "CloseBtn");
                 game.Run("wait 1");   // the camera turns to the airship first
-                game.Run("click " + Map + "/MsgBtnClose");
+                game.Run("click " + Map + "/CloseBtn");
                 game.Run("click MainCity/Logic/NPCs/Elder");
                 game.WaitFor(Talk + "/table", "A Word with the Captain");
                 game.Run("wait 1");   // the camera turns to the NPC first
@@ -272,7 +272,7 @@ namespace Tests
         {
             using (var game = new GameSession())
             {
-                Role role = EnterCity(game, 20, r => r.Gold = 100);
+                Role role = EnterCity(game, 30, r => r.Gold = 100);
                 OpenBabel(game);
                 game.Run("click " + Babel + "/AutoBtn");
                 game.WaitFor("UIMsgCenter", "Auto climb goes only through the blocks of five floors you have cleared.");
@@ -301,15 +301,16 @@ namespace Tests
             }
         }
 
-        /// <summary>City → the airship opens the world map → the Old Road's tile → its sweep panel.</summary>
-        static void OpenSweep(GameSession game)
+        /// <summary>City → the airship opens the world map → a map's tile with its tips (the Old Road's: then its sweep panel).</summary>
+        static void OpenSweep(GameSession game, string tile = "MapTile2", string name = "Old Road")
         {
             game.WaitFor("MainCity/Logic/NPCs", "Airship");
             game.Run("click MainCity/Logic/NPCs/Airship");
-            game.WaitFor(Map, "MapTile2");
+            game.WaitFor(Map, tile);
             game.Run("wait 1");   // the map sets its tiles up
-            game.Run("click " + Map + "/MapTile2");
-            game.WaitFor(Map + "/tipsUp", "Old Road");
+            game.Run("click " + Map + "/" + tile);
+            game.WaitFor(Map + "/tipsUp", name);
+            if (tile != "MapTile2") return;
             game.Run("click " + Map + "/AutoDoAllUpBtn");
             game.WaitFor(Map + "/AutoDoAll", "btnStart");
         }
@@ -335,8 +336,8 @@ namespace Tests
                 game.WaitFor(Map + "/AutoDoAll", "btnFinish");   // shown once the sweep's countdown has run out
                 game.Run("click " + Map + "/AutoDoAll/btnFinish");
                 game.WaitFor("GUI/MainUI/MasterInfo/Coin", "\"1120\"");   // the boss's 100 and the sweep's 20
-                game.Run("click " + Map + "/MapTile3");
-                game.WaitFor(Map + "/tipsUp", "Misty Vale");
+                game.Run("click " + Map + "/CloseBtn");
+                OpenSweep(game, "MapTile3", "Misty Vale");   // open now
                 Assert.Equal(new uint[] { 2 }, game.Server.WithWorld(w => role.ClearedMaps.ToArray()));
             }
         }

@@ -205,7 +205,6 @@ namespace Player
             foreach (var tex in new[] { page.tex1, page.tex2, page.tex3, page.tex4, page.tex5 }) tex.material = new Material(Shader.Find("Unlit/Transparent Colored (SoftClip)"));
             foreach (var button in new[] { eliteView._AutoBtn, eliteView._ResetBtn }) button.AddComponent<BoxCollider>();
             Tap(root, "WorldMap/EnterBtn", "WorldMap", "OnEnterMap");
-            Tap(root, "WorldMap/MsgBtnClose", "WorldMap", "CloseWorldMap");
             Tap(root, "WorldMap/AutoDoAllUpBtn", "WorldMap", "OnAutoDoAll");
             Tap(root, "WorldMap/AutoDoAllDownBtn", "WorldMap", "OnAutoDoAll");
             Tap(root, "WorldMap/AutoDoAll/btnStart", "WorldMap", "AutoBattleStart");
