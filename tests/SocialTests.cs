@@ -251,7 +251,7 @@ namespace Tests
                     w.TerritoryStart = DateTime.UtcNow.AddSeconds(-(w.BidSeconds + w.FightSeconds + 1));   // the round now rests
                 });
                 Role bob = game.Server.WithWorld(w => w.FindRole("Bobby"));
-                game.WaitFor(UI + "ArmyGroupUI/Top2", "BagTab");
+                game.WaitFor(UI + "ArmyGroupUI/ManagerList", "Bobby");   // the guild's own page, once the server's list is in
                 Tap(game, UI + "ArmyGroupUI/Top2/BagTab", UI + "ArmyGroupBag/AGDistributeLabel", "20");
                 game.Run("click " + UI + "ArmyGroupBag/List/AGNameItem(Clone)/DisableBtn");
                 game.Run("type " + UI + "ArmyGroupBag/State2/CountBox 25");
