@@ -78,6 +78,7 @@ namespace Tests
                 game.Run("click GUI/MainUI/Activity/ActList/ActItem(Clone)");
                 game.WaitFor(Babel + "/NameLabel", "Floor 1");
                 game.Run("click " + Babel + "/FightBtn");
+                game.WaitFor(Fight, "Tower Guard (Lv. 1)");
                 game.WaitFor(Fight + "/BattleResult/WinContent", "btn_OK");
                 game.Run("click " + Fight + "/BattleResult/WinContent/btn_OK");
                 game.WaitFor(Babel + "/NameLabel", "Floor 2");

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using CProto;
 using StandInServer;
 using Xunit;
 
@@ -157,10 +158,14 @@ namespace Tests
             {
                 Role role = GiveRole(game, r => r.Level = 9);
                 EnterCity(game, 9);
+                Func<int> asked = () => game.Server.ReceivedCommands.Count(c => c == (ushort)COMMAND.CMD_TACTICS_INFO);
+                int before = asked();
                 game.Run("click " + UI + "ChatTable");
                 game.Run("type " + UI + "ChatUI/input /GM 2 4500 0");
                 game.Run("click " + UI + "ChatUI/Send");
                 game.WaitFor(UI + "MasterInfo/Level", "Lv. 10");
+                for (int i = 0; i < 50 && asked() == before; i++) game.Run("wait 0.2");   // the level-up's tactics answer opens it
+                game.Run("wait 0.2");
                 game.Run("click " + UI + "btn_formation");
                 game.WaitFor(UI + "FormationUI/formationField/formationName", "Arrow");
                 game.Run("click " + UI + "FormationUI/formationList/FormationItem(Clone)#1");
