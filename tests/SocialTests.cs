@@ -159,14 +159,22 @@ namespace Tests
         }
 
         // Job 45: founding a guild from the guild panel costs its copper; without a name the form's own
-        // warning shows and nothing is sent.
+        // warning shows and nothing is sent. The role plays its first battle first, as a new role does (the
+        // master it started with is replaced then), and its guild page shows it.
         [Fact]
         public void GuildCreate()
         {
             using (var game = new GameSession())
             {
                 Role bob = GiveRole(game, "bob@mail.test", "Bobby", level: 30, copper: 1500000);
-                EnterCity(game, "bob@mail.test", "30");
+                game.Server.WithWorld(w => bob.Attr[World.AttrIsTempRole] = 1);
+                game.SignIn("bob@mail.test");
+                game.WaitFor("GUI/CG", "Skip");
+                game.Run("click GUI/CG/CGScene/skipBtn");
+                game.WaitFor(UI + "FightUI/BattleResult/WinContent", "btn_OK");
+                game.Run("click " + UI + "FightUI/BattleResult/WinContent/btn_OK");
+                game.WaitFor("MainCity/Logic/NPCs", "Airship");
+                game.WaitFor(UI + "MasterInfo/Coin", "1500k");
                 game.Run("click " + UI + "btn_armygroup");
                 game.Run("click " + UI + "ArmyGroupUI/CreateBtn");
                 game.Run("click " + UI + "ArmyGroupInfo/OK");
@@ -177,7 +185,7 @@ namespace Tests
                 game.WaitFor(Notice, "Your guild is founded.");
                 game.WaitFor(UI + "ArmyGroupUI/ManagerList", "Bobby");
                 Assert.Equal("Dragons", game.Server.WithWorld(w => w.GangOf(bob).Name));
-                Assert.Equal(500000u, game.Server.WithWorld(w => bob.Copper));
+                Assert.Equal(500020u, game.Server.WithWorld(w => bob.Copper));
             }
         }
 

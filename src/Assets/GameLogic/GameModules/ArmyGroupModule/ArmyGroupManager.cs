@@ -21,10 +21,10 @@ namespace Assets.GameLogic.GameModules.ArmyGroupModule
         public static ArmyGroupManager Instance { get { return Assets.Core.Module<ArmyGroupManager>.Instance; } }
         #region MemberVariables
         /// <summary>
-        /// Player whose gang ID, role ID, name and attributes fill every outgoing request. It is
-        /// set in the constructor before the first list request.
+        /// Player whose gang ID, role ID, name and attributes fill every outgoing request: the master of
+        /// the moment, as the temporary role's first battle replaces the master this module was made with.
         /// </summary>
-        private Player _master;                    //玩家实体
+        private Player _master { get { return Module<CharacterManager>.Instance.MasterPlayer(); } }                    //玩家实体
         /// <summary>
         /// Gang last looked up. GetAGInfo, GetAGRoleData, RemoveRole, InviteRole and the send
         /// methods all overwrite it as a side effect, so it can change under any caller.
@@ -86,8 +86,6 @@ namespace Assets.GameLogic.GameModules.ArmyGroupModule
             // Firing the member-change event re-requests the whole list, so any member change
             // rebuilds the ranked list from the server.
             RefreshAGChangeEvent += new RefreshMemberListEventHandler(SendListRequest);
-            // _master must be set before SendListRequest below, which reads the role ID from it.
-            _master = Module<CharacterManager>.Instance.MasterPlayer();
             this.OpenAGList = false;
             SendListRequest();
         }
