@@ -189,7 +189,8 @@ namespace Tests
             }
         }
 
-        // Job 44: the arena's rank list; tapping a rival challenges them, and the winner takes the higher place.
+        // Job 44: the arena's rank list; tapping a rival challenges them, and the winner takes the higher place, which the
+        // arena shows when the fight's win page is closed.
         [Fact]
         public void ArenaChallenge()
         {
@@ -202,6 +203,9 @@ namespace Tests
                 game.WaitFor(UI + "ArenaUI/topListObj", "Cidney");
                 game.Run("click " + UI + "ArenaUI/topListObj/HeroInfoPrefab(Clone)");
                 Assert.True(game.Server.WaitForCommand((ushort)ARENA_MSG.MSG_DO_ARENA_PK_CS, TimeSpan.FromSeconds(10)));
+                game.WaitFor(UI + "FightUI/BattleResult/WinContent", "btn_OK");
+                Tap(game, UI + "FightUI/BattleResult/WinContent/btn_OK", UI + "ArenaUI/recordList", "You beat Cidney.");
+                Assert.Contains("RankLabel  \"1\"", game.Run("show " + UI + "ArenaUI"));
                 Assert.Equal(1, game.Server.WithWorld(w => (int)bob.ArenaRank));
                 Assert.Equal("Bobby", game.Server.WithWorld(w => cid.ArenaRecords[0].Rival));
             }

@@ -140,9 +140,10 @@ namespace Player
             Block(root, "AGInviteUI", false, "UIBlock", "AGInviteUIView");
             Tap(root, "AGInviteUI/OK", "AGInviteUI", "EnJoin");
             Tap(root, "AGInviteUI/Cancel", "AGInviteUI", "CloseUI");
-            // arena: the rank list (TopUI) and the player's place and records (ArenaUI) share the block
+            // arena: the rank list (TopUI) and the player's place and records (ArenaUI) share the block; full screen:
+            // a challenge's fight closes it and it comes back, refreshed, after the fight
             Toggle(root, "btn_arena", "ArenaUI");
-            Block(root, "ArenaUI", false, "UIBlock", "ArenaUI", "TopUI");
+            Block(root, "ArenaUI", false, "UIBlock Stack=FullScreen", "ArenaUI", "TopUI");
             RowPrefab(root, "ArenaUI/topListObj", "TopList", "HeroInfoPrefab");
             RowPrefab(root, "ArenaUI/recordList", "RecordList", "recordPrefab");
         }
