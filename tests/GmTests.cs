@@ -33,7 +33,8 @@ namespace Tests
         }
 
         // "/help" lists the commands on the client; "/GM 0 n 0" adds copper on the server and the HUD shows it;
-        // "/GM 15 n 0" (crystals) changes nothing, and no GM line goes out as chat.
+        // "/GM 15 n 0" (crystals) changes nothing, and no GM line goes out as chat; "/GM opentest" opens the ping test, whose
+        // start button pings the server (12010/12011) and lists each answer.
         [Fact]
         public void HelpAndCommands()
         {
@@ -48,6 +49,9 @@ namespace Tests
                 Assert.Equal(1001000u, game.Server.WithWorld(w => role.Copper));
                 Assert.Equal(0u, game.Server.WithWorld(w => role.Gold));
                 Assert.DoesNotContain(game.Server.Sent, r => r.Channel == Channel.Chat && r.Cmd == CProto.IDDefine.CHAT_MESSAGESC_ID);
+                Say(game, "/GM opentest");
+                game.Run("click " + UI + "NetWorkTestUI/StartBtn");
+                game.WaitFor(UI + "NetWorkTestUI/ShowLabel", "Ping 1: ");
             }
         }
 

@@ -58,6 +58,10 @@ namespace Player
             Tap(root, "TrumpetUI/Submit", "TrumpetUI", "OnSubmit");
             Tap(root, "TrumpetUI/Close", "TrumpetUI", "OnClose");
             AddComponents(root.transform.Find("Trumpet").gameObject, new[] { "Trumpet" });
+            // the ping test a chat GM command opens: its start and stop buttons
+            Block(root, "NetWorkTestUI", false, "UIBlock", "NetWorkTestUIView");
+            Tap(root, "NetWorkTestUI/StartBtn", "NetWorkTestUI", "StartaTest");
+            Tap(root, "NetWorkTestUI/StopBtn", "NetWorkTestUI", "StopTest");
             // the menu a tap on a player's row opens: a template button, cloned for each further entry
             Block(root, "RelationshipTip", true, "UIRelationshipTip");
             var tip = (UIRelationshipTip)root.transform.Find("RelationshipTip").GetComponent(typeof(UIRelationshipTip));
