@@ -189,6 +189,25 @@ namespace Tests
             }
         }
 
+        // Job 45: a donation of julong (what /GM 12 3202 n's tokens give) raises the guild's reputation; reaching the next
+        // perk's (GangBuffData) raises its level, which the welfare page shows with that perk open.
+        [Fact]
+        public void GuildDonationRaisesLevel()
+        {
+            using (var game = new GameSession())
+            {
+                OpenOwnGuild(game, (w, g) => w.FindRole("Bobby").Attr[World.AttrJulong] = 150);
+                game.WaitFor(UI + "ArmyGroupUI/ManagerList", "Bobby");
+                game.Run("click " + UI + "ArmyGroupUI/DonateBtn");
+                game.Run("type " + UI + "ContributionUI/CountInput 150");
+                Tap(game, UI + "ContributionUI/OK", Notice, "Thank you for your donation.");
+                game.Run("click " + UI + "btn_armygroup");   // opened again, the guild's page is asked for anew
+                Tap(game, UI + "btn_armygroup", UI + "ArmyGroupUI/Top2", "WelfareTab");
+                Tap(game, UI + "ArmyGroupUI/Top2/WelfareTab", UI + "AGWelfareUI/CurrentLevel", "\"2\"");
+                Assert.Contains("Quest Zeal 1", game.Run("show " + UI + "AGWelfareUI/Cell2"));
+            }
+        }
+
         // Job 44: the arena's rank list; tapping a rival challenges them, and the winner takes the higher place, which the
         // arena shows when the fight's win page is closed.
         [Fact]

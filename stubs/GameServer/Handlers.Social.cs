@@ -583,7 +583,8 @@ namespace StandInServer
             s.Send((ushort)CON_SSIDDEF.CMD_SSID_GANG_LEAVESC, sc);
         }
 
-        /// <summary>Gives the role's julong tokens to its guild; result 1 when it has fewer than it offers.</summary>
+        /// <summary>Gives the role's julong tokens to its guild, which rises to the last perk its reputation reaches; result 1
+        /// when it has fewer than it offers.</summary>
         static void OnGangDonate(Session s, byte[] msg, int len)
         {
             var cs = new CMD_SSID_GANG_DONATECS();
@@ -599,6 +600,7 @@ namespace StandInServer
                 me.Attr[World.AttrContribution] += (uint)cs.m_dwJulonglin;
                 g.Julong += cs.m_dwJulonglin;
                 g.Reputation += cs.m_dwJulonglin;
+                g.Level = World.TableRows("GangBuffData").Values.Where(r => World.Field(r, "reputation") <= g.Reputation).Max(r => World.Field(r, "ID"));   // a level a perk (GangBuffData)
                 int c;
                 g.Contribution.TryGetValue(me.RoleId, out c);
                 g.Contribution[me.RoleId] = c + cs.m_dwJulonglin;

@@ -84,6 +84,7 @@ namespace Player
             var goodsList = root.transform.Find("AGShopUI/List").GetComponent(FindType("AGShopList"));
             Object.DestroyImmediate((GameObject)goodsList.GetType().GetField("AGShopItem").GetValue(goodsList));
             Set(goodsList, "AGShopItem", goodsRow);
+            Tap(root, "AGShopUI/BarrackBtn", "AGShopUI", "OnAGBarrack");   // the gang's barrack: its heroes for land coins
             // the shops' tabs: the goods and the buy-back list
             foreach (var shop in new[] { "ShopUI", "CrystalShopUI", "AGShopUI" })
             {
