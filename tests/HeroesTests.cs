@@ -128,7 +128,7 @@ namespace Tests
             }
         }
 
-        // Job 11: the tavern, opened from the barrack, draws for free once and adds the tokens won.
+        // Job 11: the tavern, opened from the barrack, draws for free once and adds the tokens won, which the card turned shows.
         [Fact]
         public void TavernFreeDraw()
         {
@@ -146,6 +146,9 @@ namespace Tests
                 Assert.True(tokens > 0);
                 game.WaitFor(UI + "TavernUI/MyToken", tokens.ToString());
                 game.WaitFor(UI + "TavernUI/Card4", "[tavern_card_back]");   // the cards are dealt face down, the last one too
+                game.Run("wait 1.2");   // their deal's move ends
+                game.Run("click " + UI + "TavernUI/Card2");   // the card turned shows the tokens won
+                Assert.Contains("Label  \"" + tokens + "\"", game.WaitFor(UI + "TavernUI/Card2", "[tavern_card_front]"));
             }
         }
 

@@ -84,6 +84,16 @@ namespace Player
             Tap(root, "BarrackUI/BuddyInfo/_btnOperator", "BarrackUI/BuddyInfo", "OnOperate");
             Tap(root, "BarrackUI/BuddyInfo/_btnDel", "BarrackUI/BuddyInfo", "OnDel");
 
+            // tavern: a card's own move (the deal) and scale (the turn) tell it when they end
+            for (int i = 0; i < Assets.GameLogic.GameModules.BuddyModule.Tavern.MaxCardCount; i++)
+            {
+                var card = root.transform.Find("TavernUI/Card" + i).gameObject.AddComponent<TarotCard>();
+                Tween(card.transform, "", "TweenPosition", "OnTweenPosOver");
+                Tween(card.transform, "", "TweenScale", "OnTweenScaleOver");
+                Point(card, "TweenPosition", card.GetComponent<TweenPosition>());
+                Point(card, "TweenScale", card.GetComponent<TweenScale>());
+            }
+
             // practice: the four modes (cells under the block that tell it which was picked) and the train button
             var practice = root.transform.Find("PracticeUI").GetComponent<Practice>();
             var modes = new[] { Practice.PracticeMode.Dan1, Practice.PracticeMode.Normal, Practice.PracticeMode.Dan2, Practice.PracticeMode.Dream };
