@@ -81,7 +81,7 @@ namespace Tests
             }
         }
 
-        // Job 4: an account without a role goes to create role; the created role enters the game.
+        // Job 4: an account without a role goes to create role; the class picked last is created and enters the game.
         [Fact]
         public void NewAccountCreatesRoleAndEntersGame()
         {
@@ -92,13 +92,14 @@ namespace Tests
                 game.Run("click " + Main + "/StartButton");
                 game.WaitFor("GUI/CreateRoleUI/SelectRoleUI", "Random");
                 game.Run("click GUI/CreateRoleUI/Ocupation1");
+                game.Run("click GUI/CreateRoleUI/Ocupation2");   // another class: the first one's camera clip plays back
                 game.Run("type GUI/CreateRoleUI/NameInput Brave");
                 game.Run("click GUI/CreateRoleUI/SelectRoleUI/Create");
                 game.WaitFor("GUI/MainUI/MasterInfo", "Lv. 1");
                 Role role = game.Server.WithWorld(w => w.Accounts.Values.Select(w.FindRole).Single(r => r != null));
                 Assert.Equal("Brave", role.Name);
                 Assert.InRange(role.Nation, 1u, 5u);
-                Assert.Contains(role.BaseId, new uint[] { 1, 4 });
+                Assert.Contains(role.BaseId, new uint[] { 2, 5 });
             }
         }
 

@@ -1,4 +1,4 @@
-// Stand-in for Unity's legacy Animation, AnimationState and AnimationClip (UnityEngine): keeps clips, states and playing flags; a non-looping clip stops after its length of frame time.
+// Stand-in for Unity's legacy Animation, AnimationState and AnimationClip (UnityEngine): keeps clips, states and playing flags; a non-looping clip stops after its length of frame time (played backwards, at its start).
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -117,7 +117,7 @@ namespace UnityEngine
                 if (!s.playing) continue;
                 s.time += dt * s.speed;
                 var mode = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
-                if ((mode == WrapMode.Default || mode == WrapMode.Once) && s.length >= 0f && s.time >= s.length)
+                if ((mode == WrapMode.Default || mode == WrapMode.Once) && s.length >= 0f && (s.time >= s.length || s.time < 0f))
                 {
                     s.playing = false;
                     s.time = 0f;
