@@ -13,8 +13,9 @@ namespace Tests
         const string UI = "GUI/MainUI/",
             Cell = UI + "ItemBagUI/BagPages/ItemBagPage(Clone)#0/Table/ItemBagCell(Clone)#", YES = "UIMsgCenter/MessageBox/BtnYes";
 
-        /// <summary>Signs in as an account with a role (its starter items given, then set up by prepare) and enters the main city.</summary>
-        static Role EnterWithRole(GameSession game, Action<World, Role> prepare = null)
+        /// <summary>Signs in as an account with a role (its starter items given, then set up by prepare) and enters the main city;
+        /// a new role (firstBattle) plays the temporary role's first battle first, as a player does.</summary>
+        static Role EnterWithRole(GameSession game, Action<World, Role> prepare = null, bool firstBattle = false)
         {
             Role role = game.Server.WithWorld(w =>
             {
@@ -23,9 +24,17 @@ namespace Tests
                 Role r = w.CreateRole(a, 2, "Bobby");
                 w.GiveStarterItems(r);
                 if (prepare != null) prepare(w, r);
+                if (firstBattle) r.Attr[World.AttrIsTempRole] = 1;
                 return r;
             });
             game.SignIn("bob@mail.test");
+            if (firstBattle)
+            {
+                game.WaitFor("GUI/CG", "Skip");
+                game.Run("click GUI/CG/CGScene/skipBtn");
+                game.WaitFor(UI + "FightUI/BattleResult/WinContent", "btn_OK");
+                game.Run("click " + UI + "FightUI/BattleResult/WinContent/btn_OK");
+            }
             game.WaitFor(UI + "MasterInfo", "Lv. 1");
             // the master is made again when the city map is entered (12902); its attributes are read after that
             game.WaitForLog("In main city state entered.");
@@ -76,13 +85,14 @@ namespace Tests
             }
         }
 
-        // Job 16, wear: the sword tapped in the bag goes onto the master's weapon slot and leaves the bag.
+        // Job 16, wear: the sword tapped in the bag goes onto the master's weapon slot and leaves the bag, also for a new
+        // role whose first battle replaced the master it started with (the old master released its containers at once).
         [Fact]
         public void SwordFromBagIsWorn()
         {
             using (var game = new GameSession())
             {
-                Role role = EnterWithRole(game);
+                Role role = EnterWithRole(game, firstBattle: true);
                 WearSword(game);
                 Assert.Equal(1, game.Server.WithWorld(w => (int)role.WornBy(role.RoleId)[0].BaseId));
                 Assert.DoesNotContain("[item0001]", game.Run("show " + Cell + "0"));

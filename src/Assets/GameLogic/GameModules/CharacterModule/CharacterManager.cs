@@ -566,9 +566,10 @@ namespace Assets.GameLogic.GameModules.CharacterModule
 
         public void DestroyMaster()
         {
+            // At once: its containers are released before the role's next master (the same role ID) fetches its own.
             if (null != _master)
             {
-                GameObject.Destroy(_master);
+                GameObject.DestroyImmediate(_master);
             }
 
             _master = null;
