@@ -364,13 +364,14 @@ namespace Tests
         }
 
         // Job 22: the soul works open the tattoo bag; its rune is put on the master from its tip; a second rune of the
-        // same kind is refused with the game's warning and stays in the bag.
+        // same kind is refused with the game's warning and stays in the bag. A new role's master, made anew after its
+        // first battle, is sent its worn tattoos (their slots) again.
         [Fact]
         public void RuneIsPutOnOnce()
         {
             using (var game = new GameSession())
             {
-                Role role = EnterWithRole(game, (w, r) => w.Place(r.TattooBag, r.TattooBagSize, 8, 1));
+                Role role = EnterWithRole(game, (w, r) => w.Place(r.TattooBag, r.TattooBagSize, 8, 1), firstBattle: true);
                 game.Run("click " + UI + "ButtonController/TattooFunction");
                 game.WaitFor(UI + "SoulCatch/catcherView", "\"100\"");
                 game.Run("click " + UI + "SoulCatch/ToTattoo");

@@ -88,7 +88,7 @@ namespace StandInServer
 
         /// <summary>12902 of the temporary role to the main city (its first battle is over): the role becomes the player's
         /// own before the warp's answer. 12015 has the client drop the temporary role (master, quests, barrack), the role's
-        /// data makes its master anew.</summary>
+        /// data and what it wears make its master anew.</summary>
         static void OnTempRoleWarp(Session s, byte[] msg, int len)
         {
             var cs = new CMD_WORLDMAP_WARPCS();
@@ -97,6 +97,7 @@ namespace StandInServer
             s.Role.Attr[World.AttrIsTempRole] = 0;
             s.Send(Ids.DelTmpRole, new CMD_DEL_TMPROLESC { m_RoleID = s.Role.RoleId });
             Login.SendRoleInfo(s);
+            SendWorn(s);
         }
 
         /// <summary>A role's member at a position and its fighter on its side: attack grows with level and with what

@@ -50,16 +50,23 @@ namespace StandInServer
             Role role = s.Role;
             s.World.GiveStarterItems(role);
             SendBag(s);
+            SendWorn(s);
+            var bag = new CMD_ROLE_TATTOOBAGSC { m_stData = BagData(role.TattooBag, role.TattooBagSize) };
+            s.Send(TattooBag, bag);
+            SendWing(s);
+            SendRobInfo(s);
+        }
+
+        /// <summary>The master's worn equipment and tattoos (at enter-game, and to the master made anew after the first battle).</summary>
+        static void SendWorn(Session s)
+        {
+            Role role = s.Role;
             var wear = new CMD_ROLE_WEARSC { m_dwRoleID = role.RoleId, m_astWear = Pack(role.WornBy(role.RoleId), WearSlotsAll) };
             wear.m_astWear_arraylen = (short)wear.m_astWear.Length;
             s.Send((ushort)CMDDef.RoleWearSC, wear);
             var tattoos = new CMD_ROLE_TATTOOSC { m_dwRoleID = role.RoleId, m_bBagSize = World.TattooSlots, m_tattoos = Pack(role.TattoosOf(role.RoleId), TattooSlotsAll) };
             tattoos.m_tattoos_arraylen = (short)tattoos.m_tattoos.Length;
             s.Send((ushort)CMDDef.RoleTattooSC, tattoos);
-            var bag = new CMD_ROLE_TATTOOBAGSC { m_stData = BagData(role.TattooBag, role.TattooBagSize) };
-            s.Send(TattooBag, bag);
-            SendWing(s);
-            SendRobInfo(s);
         }
 
         static readonly int[] WearSlotsAll = { 0, 1, 2, 3, 4, 5 }, TattooSlotsAll = { 0, 1, 2, 3, 4, 5, 6, 7 };
