@@ -301,22 +301,22 @@ namespace Tests
             }
         }
 
-        /// <summary>City → the airship opens the world map → a map's tile with its tips (the Old Road's: then its sweep panel).</summary>
-        static void OpenSweep(GameSession game, string tile = "MapTile2", string name = "Old Road")
+        /// <summary>City → the airship opens the world map → the Old Road's tile with its tips, then its sweep panel.</summary>
+        static void OpenSweep(GameSession game)
         {
             game.WaitFor("MainCity/Logic/NPCs", "Airship");
             game.Run("click MainCity/Logic/NPCs/Airship");
-            game.WaitFor(Map, tile);
+            game.WaitFor(Map, "MapTile2");
             game.Run("wait 1");   // the map sets its tiles up
-            game.Run("click " + Map + "/" + tile);
-            game.WaitFor(Map + "/tipsUp", name);
-            if (tile != "MapTile2") return;
+            game.Run("click " + Map + "/MapTile2");
+            game.WaitFor(Map + "/tipsUp", "Old Road");
             game.Run("click " + Map + "/AutoDoAllUpBtn");
             game.WaitFor(Map + "/AutoDoAll", "btnStart");
         }
 
         // Job 39: beating the Old Road's boss clears it (12905: it can be swept, 12903: the Misty Vale opens); back on the
-        // world map (12901) its sweep (12906) starts for 5 stamina, the gains show and finishing pays them to the role.
+        // world map (12901) its sweep (12906) starts for 5 stamina, the gains show and finishing pays them to the role;
+        // the sweep panel closed, the Misty Vale is entered.
         [Fact]
         public void BeatBossThenSweep()
         {
@@ -336,8 +336,11 @@ namespace Tests
                 game.WaitFor(Map + "/AutoDoAll", "btnFinish");   // shown once the sweep's countdown has run out
                 game.Run("click " + Map + "/AutoDoAll/btnFinish");
                 game.WaitFor("GUI/MainUI/MasterInfo/Coin", "\"1120\"");   // the boss's 100 and the sweep's 20
-                game.Run("click " + Map + "/CloseBtn");
-                OpenSweep(game, "MapTile3", "Misty Vale");   // open now
+                game.Run("click " + Map + "/AutoDoAll/btnClose");   // the sweep panel closed, the map's tiles take taps again
+                game.Run("click " + Map + "/MapTile3");
+                game.WaitFor(Map + "/tipsUp", "Misty Vale");   // open now
+                game.Run("click " + Map + "/EnterBtn");
+                game.WaitFor("CheckerMap0003/EventRoot", "Event_1_302");
                 Assert.Equal(new uint[] { 2 }, game.Server.WithWorld(w => role.ClearedMaps.ToArray()));
             }
         }

@@ -192,7 +192,7 @@ namespace Player
             var sweep = view.AutoDoAll.AddComponent<AutoBattle>();
             Point(sweep, "worldMapView", view);
             Point(sweep, "AutoDoAll", view.AutoDoAll);
-            foreach (var button in new[] { sweep.btnStart, sweep.btnAccelerate, sweep.btnStop, sweep.btnFinish }) button.AddComponent<BoxCollider>();
+            foreach (var button in new[] { sweep.btnStart, sweep.btnAccelerate, sweep.btnStop, sweep.btnFinish, sweep.btnClose }) button.AddComponent<BoxCollider>();
             var monsters = sweep.monster.AddComponent<MonsterTable>();
             for (int i = 0; i < monsters.monsters.Length; i++) monsters.monsters[i] = Child(sweep.monster, "Monster" + i, "UILabel").GetComponent<UILabel>();
             for (int i = 0; i < sweep.ItemObjects.Length; i++) sweep.ItemObjects[i] = Child(view.AutoDoAll, "IconCell" + i, "GainCell").GetComponent<GainCell>();
@@ -209,6 +209,9 @@ namespace Player
             Tap(root, "WorldMap/AutoDoAllDownBtn", "WorldMap", "OnAutoDoAll");
             Tap(root, "WorldMap/AutoDoAll/btnStart", "WorldMap", "AutoBattleStart");
             Tap(root, "WorldMap/AutoDoAll/btnFinish", "WorldMap", "AutoBattleFinish");
+            Tap(root, "WorldMap/AutoDoAll/btnStop", "WorldMap", "AutoBattleEnd");
+            Tap(root, "WorldMap/AutoDoAll/btnAccelerate", "WorldMap", "AutoBattleAccelerate");
+            Tap(root, "WorldMap/AutoDoAll/btnClose", "WorldMap", "CloseAutoBattle");
         }
 
         /// <summary>The main city's NPCs: unit id = building id; a click walks there and opens the unit's block.</summary>
