@@ -31,7 +31,7 @@ namespace Tests
 
         // Job 38: the airship is no NPC (its world map opens and closes, the city takes taps again); talk to the elder
         // (14501), read his quest and accept it (14503): the quest list shows it; its target is the captain: talking to
-        // him offers it to hand in (14505), and the award reaches the role's money.
+        // him offers it to hand in (14505), the award reaches the role's money and his talk offers his next quest.
         [Fact]
         public void AcceptQuestAndHandItIn()
         {
@@ -61,6 +61,7 @@ namespace Tests
                 game.Run("click " + Talk + "/info/AcceptBtn");
                 game.WaitFor("UIMsgCenter", "[questaccomplish]");
                 game.WaitFor("GUI/MainUI/MasterInfo/Coin", "\"1200\"");
+                game.WaitFor(Talk + "/table", "Scout the Old Road");   // the captain's next quest, told with the hand-in (14502)
                 Assert.True(game.Server.WithWorld(w => role.SubmittedQuests.Contains(1u) && !role.Quests.ContainsKey(1u)));
             }
         }

@@ -188,7 +188,8 @@ namespace StandInServer
         }
 
         /// <summary>14505: hands a quest in at its submit building; the award goes to the role's experience and
-        /// money. 1 with the reason when it is not done or handed in at the wrong place.</summary>
+        /// money, and the NPC's talk gets its quests anew (14502). 1 with the reason when it is not done or handed in
+        /// at the wrong place.</summary>
         public static void OnSubmitQuest(Session s, byte[] msg, int len)
         {
             var cs = new CMD_SUBMIT_QUESTCS();
@@ -221,6 +222,9 @@ namespace StandInServer
             {
                 SendAttributes(s, (int)CONSTANT.LIFEATT_EXP, (int)CONSTANT.LIFEATT_COPPER, World.AttrLevel);
                 SendQuestMarks(s);
+                if (cs.m_dwBuildingID == World.BoardBuilding) return;
+                var list = BuildingQuests(role, cs.m_dwBuildingID);   // the NPC's quests now (14502), an empty list closes its talk
+                s.Send(14502, new CMD_QUERY_QUESTLISTSC { m_SimpleQuestInfoList = list.ToArray(), m_SimpleQuestInfoList_arraylen = (short)list.Count });
             }
         }
 
