@@ -31,7 +31,7 @@ namespace Tests
 
         // Job 38: the airship is no NPC (its world map opens and closes, the city takes taps again); talk to the elder
         // (14501), read his quest and accept it (14503): the quest list shows it; its target is the captain: talking to
-        // him offers it to hand in (14505), and the award reaches the role's money.
+        // him offers it to hand in (14505), the award reaches the role's money and his talk offers his next quest.
         [Fact]
         public void AcceptQuestAndHandItIn()
         {
@@ -61,6 +61,7 @@ namespace Tests
                 game.Run("click " + Talk + "/info/AcceptBtn");
                 game.WaitFor("UIMsgCenter", "[questaccomplish]");
                 game.WaitFor("GUI/MainUI/MasterInfo/Coin", "\"1200\"");
+                game.WaitFor(Talk + "/table", "Scout the Old Road");   // the captain's next quest, told with the hand-in (14502)
                 Assert.True(game.Server.WithWorld(w => role.SubmittedQuests.Contains(1u) && !role.Quests.ContainsKey(1u)));
             }
         }
@@ -301,22 +302,22 @@ namespace Tests
             }
         }
 
-        /// <summary>City → the airship opens the world map → a map's tile with its tips (the Old Road's: then its sweep panel).</summary>
-        static void OpenSweep(GameSession game, string tile = "MapTile2", string name = "Old Road")
+        /// <summary>City → the airship opens the world map → the Old Road's tile with its tips, then its sweep panel.</summary>
+        static void OpenSweep(GameSession game)
         {
             game.WaitFor("MainCity/Logic/NPCs", "Airship");
             game.Run("click MainCity/Logic/NPCs/Airship");
-            game.WaitFor(Map, tile);
+            game.WaitFor(Map, "MapTile2");
             game.Run("wait 1");   // the map sets its tiles up
-            game.Run("click " + Map + "/" + tile);
-            game.WaitFor(Map + "/tipsUp", name);
-            if (tile != "MapTile2") return;
+            game.Run("click " + Map + "/MapTile2");
+            game.WaitFor(Map + "/tipsUp", "Old Road");
             game.Run("click " + Map + "/AutoDoAllUpBtn");
             game.WaitFor(Map + "/AutoDoAll", "btnStart");
         }
 
         // Job 39: beating the Old Road's boss clears it (12905: it can be swept, 12903: the Misty Vale opens); back on the
-        // world map (12901) its sweep (12906) starts for 5 stamina, the gains show and finishing pays them to the role.
+        // world map (12901) its sweep (12906) starts for 5 stamina, the gains show and finishing pays them to the role;
+        // the sweep panel closed, the Misty Vale is entered.
         [Fact]
         public void BeatBossThenSweep()
         {
@@ -336,8 +337,11 @@ namespace Tests
                 game.WaitFor(Map + "/AutoDoAll", "btnFinish");   // shown once the sweep's countdown has run out
                 game.Run("click " + Map + "/AutoDoAll/btnFinish");
                 game.WaitFor("GUI/MainUI/MasterInfo/Coin", "\"1120\"");   // the boss's 100 and the sweep's 20
-                game.Run("click " + Map + "/CloseBtn");
-                OpenSweep(game, "MapTile3", "Misty Vale");   // open now
+                game.Run("click " + Map + "/AutoDoAll/btnClose");   // the sweep panel closed, the map's tiles take taps again
+                game.Run("click " + Map + "/MapTile3");
+                game.WaitFor(Map + "/tipsUp", "Misty Vale");   // open now
+                game.Run("click " + Map + "/EnterBtn");
+                game.WaitFor("CheckerMap0003/EventRoot", "Event_1_302");
                 Assert.Equal(new uint[] { 2 }, game.Server.WithWorld(w => role.ClearedMaps.ToArray()));
             }
         }
