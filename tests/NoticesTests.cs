@@ -26,8 +26,8 @@ namespace Tests
         }
 
         // Job 51: a new role's first guide step points at the elder's accept button; accepted (14503) and handed in (14505, the
-        // server keeps it and with it the step), the next step points at the bag; in the opened bag (its first page centred)
-        // it points at the usable sword, and once the sword is used, at the bag's close button.
+        // server keeps it and with it the step), the talk closed, the next step points at the bag; in the opened bag (its first
+        // page centred) it points at the usable sword, and once the sword is used, at the bag's close button.
         [Fact]
         public void GuideStepsLeadToTheBag()
         {
@@ -48,6 +48,8 @@ namespace Tests
                 game.Run("click " + Talk + "/table/Quest(Clone)");
                 game.WaitFor("GUI/MainUI/Teaching", "Tap to hand in the quest");
                 game.Run("click " + Talk + "/info/AcceptBtn");
+                game.WaitFor(Talk + "/table", "Scout the Old Road");   // the captain's next quest: the talk stays open
+                game.Run("click " + Talk + "/btn_Close");
                 game.WaitFor("GUI/MainUI/Teaching", "Open your bag");
                 game.Run("click GUI/MainUI/ButtonController/BagFunction");
                 game.WaitFor("GUI/MainUI/Teaching", "Tap the item to use it");
