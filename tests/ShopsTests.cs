@@ -134,7 +134,8 @@ namespace Tests
             }
         }
 
-        // Job 24: the rune carver's tattoo shop sells a rune for soul coins, once confirmed; it goes to the tattoo bag.
+        // Job 24: the rune carver's tattoo shop sells a rune for soul coins, once confirmed; it goes to the tattoo bag. Its
+        // close button ends the visit: the city takes taps again (the mystic merchant's shop opens).
         [Fact]
         public void TattooShopBuyTakesSoulCoins()
         {
@@ -149,6 +150,9 @@ namespace Tests
                 game.WaitFor("UIMsgCenter", "Rune of Guarding is in your tattoo bag.");
                 game.WaitFor("GUI/MainUI/TattooShopUI/TattooInfo/Have", "30");
                 Assert.Equal(1, game.Server.WithWorld(w => role.TattooBag.Count(t => t != null && t.BaseId == 3011)));
+                game.Run("click GUI/MainUI/TattooShopUI/CloseBtn");
+                Visit(game, "Mystic");
+                game.WaitFor("GUI/MainUI/CrystalShopUI/List", "Mystic Gem");
             }
         }
 

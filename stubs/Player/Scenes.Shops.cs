@@ -71,11 +71,14 @@ namespace Player
             if (shopCell.GetComponents(FindType("ShopDragSlot")).Length == 0) AddComponents(shopCell, new[] { "UnityEngine.BoxCollider", "ShopDragSlot" });
             // the city's shop buildings: the crystal shop (the mystical goods, with its money panel and gold refresh), the rune
             // shop, and the gang shop (opened once its status says it is open)
-            Block(root, "CrystalShopUI", true, "CrystalShopView", "UIBlock Opened=False");
+            // the city units' shops are pop-ups (the city takes taps again once they close) with their close buttons
+            Block(root, "CrystalShopUI", true, "CrystalShopView", "UIBlock Opened=False Stack=MidCenter");
+            Child(root.transform.Find("CrystalShopUI").gameObject, "CloseBtn", "UIToggleButton ToggleUIName=CrystalShopUI");
             AddComponents(root.transform.Find("CrystalShopUI/MoneyInfo").gameObject, new[] { "MoneyInfo" });
             RowPrefab(root, "CrystalShopUI/List", "ShopList", "ShopItem", "ShopItem", null);
             Tap(root, "CrystalShopUI/Info/GoldRefreshBtn", "CrystalShopUI", "OnGoldRefresh");
-            Block(root, "TattooShopUI", true, "TattooShopView", "UIBlock Opened=False");
+            Block(root, "TattooShopUI", true, "TattooShopView", "UIBlock Opened=False Stack=MidCenter");
+            Child(root.transform.Find("TattooShopUI").gameObject, "CloseBtn", "UIToggleButton ToggleUIName=TattooShopUI");
             Tap(root, "TattooShopUI/BuyBtn", "TattooShopUI", "DoBuy");
             Block(root, "TransitionShopUI", true, "TransitionShopUIView", "UIBlock Opened=False Stack=MidCenter");   // one pop-up of the
             Block(root, "AGShopUI", true, "AGShopView", "UIBlock Opened=False Stack=MidCenter");                     // stack gives way to the other
