@@ -27,18 +27,24 @@ namespace Tests
         }
 
         // Job 36: taking the salary in the welfare screen counts the goal "Sign in today" (CMD_ENLIVEN_QUEST_COMPLETESC);
-        // its points reach the first activity reward, which goes to the bag.
+        // its points reach the first activity reward, which goes to the bag. Job 30: a gang member's salary (12305) is
+        // listed with the day's rewards and taken once.
         [Fact]
         public void DailyGoalRewardGoesToBag()
         {
             using (var game = new GameSession())
             {
-                Role role = EnterCity(game);
+                Role role = EnterCity(game, (w, r) => w.CreateGang(r, "Wolves"));
                 game.Run("click GUI/MainUI/ButtonController/SignInFunction");
                 game.WaitFor("GUI/MainUI/SignIn/List", "Daily salary");
                 game.Run("click GUI/MainUI/SignIn/List/SignInItem");
                 game.Run("click GUI/MainUI/SignIn/Box/Button1");
                 game.WaitFor("UIMsgCenter", "Salary taken.");
+                game.WaitFor("GUI/MainUI/SignIn/List/SignInItem(Clone)#5", "Take it");
+                game.Run("click GUI/MainUI/SignIn/List/SignInItem(Clone)#5");
+                game.Run("click GUI/MainUI/SignIn/Box/Button1");
+                game.WaitFor("GUI/MainUI/SignIn/List/SignInItem(Clone)#5", "Taken");
+                game.WaitFor("GUI/MainUI/MasterInfo/Coin", "\"3000\"");
                 game.Run("click GUI/MainUI/SignIn/BtnClose");
                 game.Run("click GUI/MainUI/ButtonController/DailyGoalFunction");
                 game.WaitFor("GUI/MainUI/DailyGoalUI/EnlivenLabel", "10/100");

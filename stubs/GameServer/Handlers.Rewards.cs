@@ -44,7 +44,7 @@ namespace StandInServer
             if (r.BenefitDay == today) return;
             r.LoginDays = r.BenefitDay == today - 1 ? Math.Min(r.LoginDays + 1, 7) : 1;
             r.BenefitDay = today;
-            r.LoginTaken = r.SalaryTaken = false;
+            r.LoginTaken = r.SalaryTaken = r.GangSalaryTaken = false;
             r.WelfareUsed = 0;
         }
 
@@ -69,6 +69,8 @@ namespace StandInServer
                 m_dwBuySPCount = r.SpBuys,
                 m_bSevendaysStatus = SevenDayDue(r) ? BenefitReady : BenefitTaken,
             });
+            if (r.Attr[World.AttrGangId] != 0)   // a gang member's salary (12305), after the list it fills in
+                s.Send((ushort)MsgCode.MSG_BENEFIT_GANG_SALARYSC, new CMD_BENEFIT_GANG_SALARYSC { m_bSalaryStatus = r.GangSalaryTaken ? BenefitTaken : BenefitReady, m_dwSalary = SalaryCoin });
         }
 
         /// <summary>The login table: the streak so far and today's row of BenefitData (row = day of the streak).</summary>
@@ -122,9 +124,9 @@ namespace StandInServer
                 }
                 sc.m_bResult = 0;
             }
-            else if (cs.m_bType == 1 && !r.SalaryTaken)
+            else if ((cs.m_bType == 1 && !r.SalaryTaken) || (cs.m_bType == 5 && r.Attr[World.AttrGangId] != 0 && !r.GangSalaryTaken))
             {
-                r.SalaryTaken = true;
+                if (cs.m_bType == 1) r.SalaryTaken = true; else r.GangSalaryTaken = true;
                 r.Copper += SalaryCoin;
                 attrs.Add(World.AttrCopper);
                 sc.m_bResult = 0;
@@ -604,7 +606,7 @@ namespace StandInServer
         public readonly HashSet<string> GiftCodesUsed = new HashSet<string>();
         /// <summary>Day (days since 2000-01-01) the benefit state was last rolled over, and the login streak.</summary>
         public int BenefitDay = -10, LoginDays;
-        public bool LoginTaken, SalaryTaken;
+        public bool LoginTaken, SalaryTaken, GangSalaryTaken;
         /// <summary>Welfare chests opened today.</summary>
         public int WelfareUsed;
     }
