@@ -32,6 +32,7 @@ namespace Tests
             {
                 game.WaitFor("GUI/CG", "Skip");
                 game.Run("click GUI/CG/CGScene/skipBtn");
+                game.WaitForLog("Battle result shown.");   // the page as the fight ends, not the one a just-opened fight screen shows for a frame
                 game.WaitFor(UI + "FightUI/BattleResult/WinContent", "btn_OK");
                 game.Run("click " + UI + "FightUI/BattleResult/WinContent/btn_OK");
             }
@@ -318,6 +319,7 @@ namespace Tests
                 game.Run("click " + green + "/LowIcon");
                 game.WaitFor(UI + "SnatchingUI/CompetitorList", "Eve");
                 game.Run("click " + UI + "SnatchingUI/CompetitorList/SnatchingCompetitor(Clone)");
+                game.WaitForLog("Battle result shown.");   // the page as the fight ends, not the one a just-opened fight screen shows for a frame
                 game.WaitFor(UI + "FightUI/BattleResult/WinContent", "btn_OK");
                 game.Run("click " + UI + "FightUI/BattleResult/WinContent/btn_OK");
                 game.WaitFor("UIMsgCenter", "You won and took 1 fragment(s) of Green gem!");

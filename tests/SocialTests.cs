@@ -171,6 +171,7 @@ namespace Tests
                 game.SignIn("bob@mail.test");
                 game.WaitFor("GUI/CG", "Skip");
                 game.Run("click GUI/CG/CGScene/skipBtn");
+                game.WaitForLog("Battle result shown.");   // the page as the fight ends, not the one a just-opened fight screen shows for a frame
                 game.WaitFor(UI + "FightUI/BattleResult/WinContent", "btn_OK");
                 game.Run("click " + UI + "FightUI/BattleResult/WinContent/btn_OK");
                 game.WaitFor("MainCity/Logic/NPCs", "Airship");
@@ -222,6 +223,7 @@ namespace Tests
                 game.WaitFor(UI + "ArenaUI/topListObj", "Cidney");
                 game.Run("click " + UI + "ArenaUI/topListObj/HeroInfoPrefab(Clone)");
                 Assert.True(game.Server.WaitForCommand((ushort)ARENA_MSG.MSG_DO_ARENA_PK_CS, TimeSpan.FromSeconds(10)));
+                game.WaitForLog("Battle result shown.");   // the page as the fight ends, not the one a just-opened fight screen shows for a frame
                 game.WaitFor(UI + "FightUI/BattleResult/WinContent", "btn_OK");
                 Tap(game, UI + "FightUI/BattleResult/WinContent/btn_OK", UI + "ArenaUI/recordList", "You beat Cidney.");
                 Assert.Contains("RankLabel  \"1\"", game.Run("show " + UI + "ArenaUI"));
