@@ -105,6 +105,17 @@ namespace Tests
             Run("click " + Main + "/StartButton");
         }
 
+        /// <summary>A new role's first battle, as its player plays it: the cut-scene skipped, the win page's OK once the fight
+        /// has ended (not the pages a just-opened fight screen shows for a frame).</summary>
+        public void PlayFirstBattle()
+        {
+            WaitFor("GUI/CG", "Skip");
+            Run("click GUI/CG/CGScene/skipBtn");
+            WaitForLog("Battle result shown.");
+            WaitFor("GUI/MainUI/FightUI/BattleResult/WinContent", "btn_OK");
+            Run("click GUI/MainUI/FightUI/BattleResult/WinContent/btn_OK");
+        }
+
         /// <summary>Lets the game run until its log holds the text (e.g. "In main city state entered."), at most the timeout.</summary>
         public void WaitForLog(string text, int timeoutSeconds = 30)
         {

@@ -28,14 +28,7 @@ namespace Tests
                 return r;
             });
             game.SignIn("bob@mail.test");
-            if (firstBattle)
-            {
-                game.WaitFor("GUI/CG", "Skip");
-                game.Run("click GUI/CG/CGScene/skipBtn");
-                game.WaitForLog("Battle result shown.");   // the page as the fight ends, not the one a just-opened fight screen shows for a frame
-                game.WaitFor(UI + "FightUI/BattleResult/WinContent", "btn_OK");
-                game.Run("click " + UI + "FightUI/BattleResult/WinContent/btn_OK");
-            }
+            if (firstBattle) game.PlayFirstBattle();
             game.WaitFor(UI + "MasterInfo", "Lv. 1");
             // the master is made again when the city map is entered (12902); its attributes are read after that
             game.WaitForLog("In main city state entered.");

@@ -169,11 +169,7 @@ namespace Tests
                 Role bob = GiveRole(game, "bob@mail.test", "Bobby", level: 30, copper: 1500000);
                 game.Server.WithWorld(w => bob.Attr[World.AttrIsTempRole] = 1);
                 game.SignIn("bob@mail.test");
-                game.WaitFor("GUI/CG", "Skip");
-                game.Run("click GUI/CG/CGScene/skipBtn");
-                game.WaitForLog("Battle result shown.");   // the page as the fight ends, not the one a just-opened fight screen shows for a frame
-                game.WaitFor(UI + "FightUI/BattleResult/WinContent", "btn_OK");
-                game.Run("click " + UI + "FightUI/BattleResult/WinContent/btn_OK");
+                game.PlayFirstBattle();
                 game.WaitFor("MainCity/Logic/NPCs", "Airship");
                 game.WaitFor(UI + "MasterInfo/Coin", "1500k");
                 game.Run("click " + UI + "btn_armygroup");
