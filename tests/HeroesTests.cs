@@ -204,7 +204,8 @@ namespace Tests
             }
         }
 
-        // The Dan mode's check: without Dans in the bag nothing is sent and the game says so.
+        // The Dan mode's check: without Dans in the bag nothing is sent and the game says so; with the GM's two Dans it
+        // trains for one.
         [Fact]
         public void PracticeWithoutDans()
         {
@@ -220,6 +221,14 @@ namespace Tests
                 game.Run("click " + UI + "PracticeUI/btnTrain");
                 game.WaitFor(Notice, "Not enough Dans to train");
                 Assert.DoesNotContain(Handlers.PracticeRefresh, game.Server.ReceivedCommands);
+                game.Run("click " + UI + "ChatTable");
+                game.Run("type " + UI + "ChatUI/input /GM 12 4003 2");
+                game.Run("click " + UI + "ChatUI/Send");
+                Assert.True(game.Server.WaitForCommand(IDDefine.CMD_GMCS_ID, TimeSpan.FromSeconds(5)));
+                game.Run("wait 0.5");
+                game.Run("click " + UI + "PracticeUI/btnTrain");
+                game.WaitFor(Notice, "Civilian training: strength +");
+                game.WaitFor(UI + "PracticeUI/DanCount", "Dans: 1");
             }
         }
 

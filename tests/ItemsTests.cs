@@ -215,13 +215,15 @@ namespace Tests
             }
         }
 
-        // Job 19: the worn sword and its drawing open crafting from the forge; crafting turns it into the steel sword.
+        // Job 19: the worn sword and its drawing open crafting from the forge; crafting turns it into the steel sword. A
+        // second sword (GM) for the second drawing: crafting, closed and opened again, lists it and pays its two missing
+        // ore in crystals.
         [Fact]
         public void DrawingCraftsWornSword()
         {
             using (var game = new GameSession())
             {
-                Role role = EnterWithRole(game);
+                Role role = EnterWithRole(game, (w, r) => { w.Place(r.Bag, r.BagSize, 6, 1); r.Gold = 20; });
                 WearSword(game);
                 game.Run("click " + UI + "ButtonController/ForgeFunction");
                 game.Run("click " + UI + "EquipForge/AssembleButton");
@@ -229,6 +231,19 @@ namespace Tests
                 game.Run("click " + UI + "EquipAssemble/AssembleView/table/AssembleBtn");
                 game.WaitFor("UIMsgCenter", "Crafted!");
                 Assert.Equal(7, game.Server.WithWorld(w => (int)role.WornBy(role.RoleId)[0].BaseId));
+                game.Run("click " + UI + "ChatTable");
+                game.Run("type " + UI + "ChatUI/input /GM 12 1 1");
+                game.Run("click " + UI + "ChatUI/Send");
+                game.Run("click " + UI + "ButtonController/BagFunction");
+                game.WaitFor(Cell + "0", "[item0001]");
+                game.Run("click " + UI + "EquipAssemble/btn_Close");
+                game.Run("click " + UI + "EquipForge/AssembleButton");
+                game.WaitFor(UI + "EquipAssemble/AssembleView/table/IconCell1", "0/2");
+                game.Run("click " + UI + "EquipAssemble/AssembleView/table/AssembleBtn");
+                game.WaitFor("UIMsgCenter/MessageBox", "Pay 20 crystals for the missing materials?");
+                game.Run("click " + YES);
+                game.WaitFor(UI + "MasterInfo/Money", "\"0\"");
+                Assert.Equal(7, game.Server.WithWorld(w => (int)role.Bag[0].BaseId));
             }
         }
 

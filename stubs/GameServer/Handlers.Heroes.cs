@@ -283,7 +283,8 @@ namespace StandInServer
         // ---- practice ----
 
         /// <summary>Rolls strength, intelligence and skill gains (0..5, better in the paid modes) and trains the hero
-        /// with them; the gold modes (8, 9) cost GlobalConfig practiceGold1/3 crystal.</summary>
+        /// with them; the gold modes (8, 9) cost GlobalConfig practiceGold1/3 crystal, the Dan modes (6, 7) 1 and 10 Dans
+        /// (item 4003, the counts the client checks).</summary>
         static void OnPracticeRefresh(Session s, byte[] msg, int len)
         {
             var cs = Read<CMD_ROLE_PRACTICE_REFRESHCS>(msg, len);
@@ -291,12 +292,14 @@ namespace StandInServer
             System.Text.Json.JsonElement config;
             World.TableRows("GlobalConf").TryGetValue(0, out config);
             uint cost = cs.m_bOpMode == 8 ? (uint)World.Field(config, "practiceGold1") : cs.m_bOpMode == 9 ? (uint)World.Field(config, "practiceGold3") : 0;
-            if (role.Gold < cost)
+            int dans = cs.m_bOpMode == 6 ? 1 : cs.m_bOpMode == 7 ? 10 : 0;
+            if (role.Gold < cost || World.CountOf(role, 4003) < dans)
             {
                 s.Send(PracticeRefresh, new CMD_ROLE_PRACTICE_REFRESHSC { m_bResult = 1 });
                 return;
             }
             role.Gold -= cost;
+            if (dans > 0) PushBag(s, World.Take(role, 4003, dans));
             int bonus = cs.m_bOpMode == 9 ? 3 : 0;
             role.PracticeRoll = new uint[3];
             for (int i = 0; i < 3; i++) role.PracticeRoll[i] = (uint)Math.Max(0, s.World.RandomInt(-2, 6) + bonus);

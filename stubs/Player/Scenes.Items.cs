@@ -86,7 +86,7 @@ namespace Player
             Tap(root, "EquipForge/btn_Close", "EquipForge", "CloseUI");
 
             // Crafting: the role list's cells and the equipment row template (prefabs); the crafting panel's six material
-            // cells and its button; the forge screen's crafting button.
+            // cells and its button; the close button; the forge screen's crafting button.
             CellTemplate(root.transform.Find("EquipAssemble/RoleList/CellTable"), "AssembleRoleCell", "IconCell", 1, 6);
             RowTemplate(root, "EquipAssemble/EquipList", "AssembleEquipList", "equipItem", "AssembleEquipItem");
             var assembleTable = root.transform.Find("EquipAssemble/AssembleView/table").GetComponent(FindType("EquipAssembleTable"));
@@ -94,6 +94,7 @@ namespace Player
             for (int i = 0; i < 6; i++) materials.SetValue(assembleTable.transform.Find("IconCell" + (i + 1)).GetComponent(FindType("EquipAssembleCell")), i);
             Set(assembleTable, "Cells", materials);
             Tap(root, "EquipAssemble/AssembleView/table/AssembleBtn", "EquipAssemble/AssembleView", "OnAssembleEquip");
+            Toggle(root, "EquipAssemble/btn_Close", "EquipAssemble");
             Tap(root, "EquipForge/AssembleButton", "EquipForge", "OpenAssembleUI");
 
             // Inlay: the role list's cells and the equipment row template (prefabs); the panel's four gem sockets (their
