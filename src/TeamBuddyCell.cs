@@ -10,7 +10,7 @@ public class TeamBuddyCell : IconCell
     public UISprite QualityBG;
 
     /// <summary>
-    /// Whether the member may be dragged out of the cell.
+    /// Whether the member's icon follows the finger while he is dragged (off in the formation screen).
     /// </summary>
     public bool DragIcon = true;
 
@@ -22,7 +22,12 @@ public class TeamBuddyCell : IconCell
 
     public override bool IsDragable()
     {
-        return DragIcon && _roleID != 0 && base.IsDragable();
+        return _roleID != 0 && base.IsDragable();
+    }
+
+    public override void ShowDragCursor(bool show)
+    {
+        if (DragIcon) base.ShowDragCursor(show);
     }
 
     public void Reset(Player player)

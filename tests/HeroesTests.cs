@@ -153,13 +153,14 @@ namespace Tests
         }
 
         // Job 12: the second formation opens with its formation tactic at level 10, reached here by the GM's experience
-        // (the level-up asks for the tactics again); checking it and applying it makes it the role's active formation.
+        // (the level-up asks for the tactics again); checking it and applying it makes it the role's active formation. The
+        // team's hero dragged onto its second seat sits there, also when the screen is opened again.
         [Fact]
         public void FormationApply()
         {
             using (var game = new GameSession())
             {
-                Role role = GiveRole(game, r => r.Level = 9);
+                Role role = GiveRole(game, r => { r.Level = 9; r.Buddies.Add(new Buddy { RoleId = 50001, BaseId = 8, InTeam = true }); });
                 EnterCity(game, 9);
                 Func<int> asked = () => game.Server.ReceivedCommands.Count(c => c == (ushort)COMMAND.CMD_TACTICS_INFO);
                 int before = asked();
@@ -177,6 +178,13 @@ namespace Tests
                 Assert.True(game.Server.WaitForCommand(Handlers.FormationApply, TimeSpan.FromSeconds(5)));
                 game.Run("wait 0.5");
                 Assert.Equal((ushort)2, Read(game, w => role.ActiveFormation));
+                const string Seat = UI + "FormationUI/formationField/CellTable/FormationIconCell(Clone)#3";   // cell 3: the second seat
+                game.Run("drag " + UI + "BuddyTeamUI/TeamTable/TeamBuddyCell(Clone) " + Seat);
+                Assert.True(game.Server.WaitForCommand(Handlers.FormationModify, TimeSpan.FromSeconds(5)));
+                game.Run("click " + UI + "FormationUI/btn_Close");
+                game.Run("click " + UI + "btn_formation");
+                game.WaitFor(Seat, "buddy_008(Clone)");   // Selene's figure
+                Assert.Equal(50001u, Read(game, w => role.Formations[2].RoleIds[1]));
             }
         }
 
@@ -233,7 +241,8 @@ namespace Tests
         }
 
         // Job 14: lighting the next star of the first tactics spends feats and lights it; lacking the feats for the
-        // second, the game offers crystals instead (feats / 150) and Yes lights it for them.
+        // second, the game offers crystals instead (feats / 150) and Yes lights it for them. On the formation tactics' tab
+        // the upgrade button, still in the cooldown the upgrades started, offers to end it for a crystal.
         [Fact]
         public void TacticsLightsStar()
         {
@@ -248,6 +257,13 @@ namespace Tests
                 game.Run("click " + YES);
                 game.WaitFor(UI + "MasterInfo/Money", "3");
                 Assert.Equal(2u, Read(game, w => role.Tactics[1]));
+                game.Run("click " + UI + "Tactics/typeBBg");
+                game.WaitFor(UI + "Tactics/TacticsInfo/TacticsName", "Formation tactic 1");
+                game.Run("click " + UI + "Tactics/TacticsInfo/UpdateBtn");
+                game.WaitFor(Notice, "Still cooling down. Spend 1 crystal to finish now?");
+                game.Run("click " + YES);
+                game.WaitFor(Notice, "Cooldown cleared");
+                game.WaitFor(UI + "MasterInfo/Money", "2");
             }
         }
 

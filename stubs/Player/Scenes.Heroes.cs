@@ -114,9 +114,25 @@ namespace Player
             Point(formation.formationList, "FormationItemPrefab", Prefab("Prefabs/UI/FormationItem", "UICheckbox startsChecked=False"));
             Tap(root, "FormationUI/applyCollider", "FormationUI/formationList", "ApplyFormation");
             Toggle(root, "FormationUI/btn_Close", "FormationUI");
+            // the team's list (left of the field): a cell per team place, a finger drags its hero onto a seat of the
+            // field's 3 × 3 cells (each takes a hero dropped on it; its sheet and band have their materials)
+            root.transform.Find("BuddyTeamUI").localPosition = new Vector3(-400f, 0f, 0f);
+            var team = Cells(root.transform.Find("BuddyTeamUI/TeamTable").gameObject, Prefab("Prefabs/UI/TeamBuddyCell", "UnityEngine.BoxCollider", "TeamBuddyCell"), 1, Assets.GameLogic.GameModules.BuddyModule.BuddyTeam.MaxTeamBuddyCount);
+            team.ShowEmptySlot = true;
+            team.CellSizeY = 100;
+            var seat = Prefab("Prefabs/UI/FormationIconCell", "UnityEngine.BoxCollider", "FormationIconCell", "FormationIconDropSlot").GetComponent<FormationIconCell>();
+            foreach (var part in new[] { seat.sheet, seat.band }) part.AddComponent<MeshRenderer>();
+            foreach (var m in new[] { "sheetNormal", "sheetHili", "bandNormal", "bandHili" }) Set(seat, m, new Material { name = m });
+            var field = Cells(formation.formationField.transform.Find("CellTable").gameObject, seat.gameObject, 3, 3);
+            field.CellSizeX = field.CellSizeY = 100;
+            field.SetCellCount(9);
 
-            // tactics: the list's item prefab, one star map prefab per tactics (ten nodes, node1 first)
+            // tactics: the list's item prefab, one star map prefab per tactics (ten nodes, node1 first); the tabs of the
+            // star tactics (A) and the formation tactics (B), the info panel's upgrade button
             var tactics = root.transform.Find("Tactics").GetComponent<TacticsView>();
+            Tap(root, "Tactics/typeABg", "Tactics", "ChangeTypeAList");
+            Tap(root, "Tactics/typeBBg", "Tactics", "ChangeTypeBList");
+            Tap(root, "Tactics/TacticsInfo/UpdateBtn", "Tactics", "OnUpgradeClick");
             Point(tactics.TacticsList, "TacticsItem", Prefab("Prefabs/UI/TacticsItem", "TacticsItem"));
             StarManager stars = tactics.StarManager;
             Object.DestroyImmediate(stars.CurrentStarNode.gameObject);

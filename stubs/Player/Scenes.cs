@@ -40,7 +40,7 @@ namespace Player
             { "MainUI/btn_armyrank", new[] { "UIToggleButton ToggleUIName=ArmyRankUI" } },
             { "MainUI/CharactorDetail", new[] { "CharactorDetail", "UIBlock Opened=False" } },
             { "MainUI/BarrackUI", new[] { "BarrackView", "UIBlock" } },
-            { "MainUI/BuddyTeamUI", new[] { "BuddyTeamView", "UIBlock" } },
+            { "MainUI/BuddyTeamUI", new[] { "BuddyTeamView", "UIBlock Opened=False" } },
             { "MainUI/TavernUI", new[] { "TavernView", "UIBlock" } },
             { "MainUI/FormationUI", new[] { "FormationView", "UIBlock" } },
             { "MainUI/PracticeUI", new[] { "Practice", "UIBlock Opened=False" } },
@@ -76,6 +76,7 @@ namespace Player
             "MainUI/CharactorInfo", // awake and closed: the bag opens it first and reads its current role
             "MainUI/SoulCatch",     // awake and closed: its views find their cell tables in Start
             "MainUI/MiracleUI",     // awake and closed: its change handler is made in Start
+            "MainUI/BuddyTeamUI",   // awake and closed: the formation screen opens it and reads its cells at once
         };
 
         // What the editor authored inside a scene beyond its root's components: wired buttons, the values set on
