@@ -123,7 +123,7 @@ namespace Tests
         }
 
         // Job 43: the rewards of missed activities from the activity list's button (14606): the world boss's last run is
-        // over; its free reward (14607) pays money and experience and the row shows it taken.
+        // over; its free reward (14607) pays money and experience and the row shows it taken; its close button closes it.
         [Fact]
         public void DelayedActivityReward()
         {
@@ -142,6 +142,8 @@ namespace Tests
                 game.WaitFor("GUI/MainUI/ActivityDelayedReward", "Reward taken");
                 game.WaitFor("GUI/MainUI/MasterInfo/Coin", "\"1100\"");
                 Assert.True(game.Server.WithWorld(w => role.DelayedRewardsTaken.Contains(2u)));
+                game.Run("click GUI/MainUI/ActivityDelayedReward/btn_Close");
+                game.WaitFor("GUI/MainUI/ActivityDelayedReward", "no active object");
             }
         }
 

@@ -479,8 +479,8 @@ namespace Tests
         }
 
         // Jobs 31 and 50: entering the city, the seven-day gift pops up; closed, it gives way to the server's newest
-        // bulletin (19003), one of the two a new world has. The bulletin list itself is fetched from the web server's
-        // bulletin.php.
+        // bulletin (19003), one of the two a new world has, until its close button. The bulletin list itself is fetched from
+        // the web server's bulletin.php.
         [Fact]
         public void CityEntryShowsSevenDayGiftThenBulletin()
         {
@@ -491,11 +491,14 @@ namespace Tests
                 game.Run("click GUI/MainUI/SevenDaysGiftUI/Close");
                 game.WaitFor("GUI/MainUI/ActivityBoardTextUI", "holds a gift for every newcomer");
                 Assert.Contains(game.Server.HttpRequests, p => p.Contains("bulletin.php"));
+                game.Run("click GUI/MainUI/ActivityBoardTextUI/btn_Close");
+                game.WaitFor("GUI/MainUI/ActivityBoardTextUI", "no active object");
             }
         }
 
         // Job 49: the welcome notice waiting for a new role (CMD_MESSAGE_SYNSC at enter) shows as the corner button of the
-        // right notice box; opened and read, the server deletes it (CMD_MESSAGE_DEL) and its text is shown.
+        // right notice box; opened and read, the server deletes it (CMD_MESSAGE_DEL) and its text is shown. A guild
+        // invitation (GM sys_message, a control-1 notice the device drops itself) is sent once: not again at the next login.
         [Fact]
         public void NoticeReadAndDeleted()
         {
@@ -509,6 +512,22 @@ namespace Tests
                 game.Run("click GUI/MainUI/DisplayerRightMsgBox/Root/Button");
                 game.WaitFor("UIMsgCenter", "Welcome, adventurer!");
                 Assert.Empty(game.Server.WithWorld(w => role.Messages.ToList()));
+                game.Run("click GUI/MainUI/ChatTable");
+                game.Run("type GUI/MainUI/ChatUI/input /GM 16 6 0");
+                game.Run("click GUI/MainUI/ChatUI/Send");
+                game.WaitFor("GUI/MainUI/DisplayerRightMsgBox", "RightBtn");
+                game.Run("click GUI/MainUI/DisplayerRightMsgBox/RightBtn");
+                game.WaitFor("GUI/MainUI/DisplayerRightMsgBox/Describe", "A guild invites you.");
+                game.Run("click GUI/MainUI/DisplayerRightMsgBox/Root/Button");
+                game.Run("click GUI/MainUI/AGInviteUI/Cancel");
+                OpenSettings(game);
+                game.Run("click GUI/MainUI/Setting/BtnLogout");
+                game.Run("click " + YES);
+                game.WaitFor(Main, "Welcome, bob@mail.test");
+                game.Run("click " + Main + "/StartButton");
+                game.WaitFor("GUI/MainUI/MasterInfo", "Lv. 1");
+                game.Run("wait 2");
+                Assert.DoesNotContain("RightBtn", game.Run("show GUI/MainUI/DisplayerRightMsgBox"));
             }
         }
 

@@ -79,9 +79,10 @@ namespace StandInServer
                 Request(s, Ids.WorldMapWarp, new CMD_WORLDMAP_WARPCS { m_dwMapID = n1, m_dwNodeID = n2 });
             else if (cmd == "sys_message")
             {
-                // a notice of DisplayerMessageData row n1 for the role
+                // a notice of DisplayerMessageData row n1 for the role; one of control 1 the device drops itself once read
+                // (MessageModule.DelRightMessage), so it is sent once and not kept for the next entering
                 var notice = new Notice { Id = role.Messages.Select(m => m.Id).DefaultIfEmpty(0).Max() + 1, Type = (short)n1, Text = "" };
-                role.Messages.Add(notice);
+                if (World.Field(World.TableRows("DisplayerMessageData")[(int)n1], "control") != 1) role.Messages.Add(notice);
                 s.Send(CProto.Protocol.CMD_MESSAGE_SYNSC, new CMD_MESSAGE_SYNSC
                 {
                     m_MessageList = new[] { new MessageInfo { m_dwID = notice.Id, m_sType = notice.Type, m_szContent = new byte[0] } }, m_MessageList_arraylen = 1,

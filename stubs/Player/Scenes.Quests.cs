@@ -103,7 +103,7 @@ namespace Player
             Child(root, "btn_activity", "ActivityButton IsActivity=True");
             var activity = QuestBlock(root, "Activity", "ActivityView", "UIBlock");
             Point(activity.GetComponent<ActivityView>().ActList, "ActItemObj", Prefab("Prefabs/UI/ActItem", "ActItem"));
-            // the rewards of missed activities, from the list's button: a row per activity, the free reward for all
+            // the rewards of missed activities, from the list's button: a row per activity, the free reward for all, the close
             Tap(root, "Activity/DelayedRewardBtn", "Activity", "OnDelayedRewardClick");
             var delayed = QuestBlock(root, "ActivityDelayedReward", "DelayedRewardView", "UIBlock Stack=FullScreen");
             var rewardRow = Prefab("Prefabs/UI/DelayedRewardActivityItem", "DelayedRewardActivityItem");
@@ -111,6 +111,7 @@ namespace Player
             for (int i = 0; i < rewards.Length; i++) rewards[i] = Child(rewardRow, "Reward" + (i + 1), "UILabel").GetComponent<UILabel>();
             Point(delayed.GetComponent<DelayedRewardView>().DelayedRewardList, "ActItemObj", rewardRow);
             Tap(root, "ActivityDelayedReward/FreeBtn", "ActivityDelayedReward", "OnFreeClick");
+            Child(delayed, "btn_Close", "UIToggleButton ToggleUIName=ActivityDelayedReward");
             // a boss activity's results once it is over: the top five, the role's own row, the final strike
             var bossRank = QuestBlock(root, "KillBossRankUI", "KillBossRankUIView", "UIBlock Stack=FullScreen").GetComponent<KillBossRankUIView>();
             for (int i = 0; i < bossRank.Top5.Length; i++) bossRank.Top5[i] = Child(bossRank.gameObject, "Top" + (i + 1), "KillBossRankItem").GetComponent<KillBossRankItem>();

@@ -225,8 +225,9 @@ namespace Player
             Tap(root, "LotteryUI_Content/BtnClose", "LotteryUI_Content", "OnClose");
             Tap(root, "LotteryUI_Content/BtnBack", "LotteryUI_Content", "OnBack");
             Tap(root, "LotteryUI_Content/DialogResult", "LotteryUI_Content", "OnContinue");
-            // the notice shown on entering the city (after the seven-day gift)
+            // the notice shown on entering the city (after the seven-day gift), closed by its button
             Block(root, "ActivityBoardTextUI", true, "ActivityBoardTextUIView", "UIBlock Opened=False");
+            Toggle(root, "ActivityBoardTextUI/btn_Close", "ActivityBoardTextUI");
         }
     }
 }
