@@ -19,20 +19,23 @@ namespace Tests
     /// </summary>
     public sealed class GameSession : IDisposable
     {
-        public readonly Server Server = new Server();
+        public readonly Server Server;
         readonly Process _player;
         readonly string _dataDir;
-        readonly bool _newDevice;
+        readonly bool _newDevice, _ownServer;
         readonly List<string> _out = new List<string>();
         readonly StringBuilder _log = new StringBuilder();
         int _read;
 
-        /// <summary>The Player on a new device, or on the device whose settings folder is given (kept afterwards).</summary>
-        public GameSession(string device = null)
+        /// <summary>The Player on a new device, or on the device whose settings folder is given (kept afterwards); against its
+        /// own server, or another session's (a second player in the same world).</summary>
+        public GameSession(string device = null, Server server = null)
         {
+            Server = server ?? new Server();
+            _ownServer = server == null;
             _newDevice = device == null;
             _dataDir = device ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-            var ports = Server.Start();
+            var ports = _ownServer ? Server.Start() : Server.Ports;
             Directory.CreateDirectory(_dataDir);
             var psi = new ProcessStartInfo("dotnet", "exec \"" + Path.Combine(AppContext.BaseDirectory, "Player.dll") + "\"")
             {
@@ -126,7 +129,7 @@ namespace Tests
         {
             try { _player.StandardInput.WriteLine("quit"); _player.StandardInput.Close(); } catch { }
             if (!_player.WaitForExit(5000)) _player.Kill(true);
-            Server.Stop();
+            if (_ownServer) Server.Stop();
             if (_newDevice) try { Directory.Delete(_dataDir, true); } catch { }
         }
     }

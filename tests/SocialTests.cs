@@ -76,6 +76,8 @@ namespace Tests
                 game.Run("type " + UI + "ChatUI/input hello guild");
                 game.Run("click " + UI + "ChatUI/Send");
                 game.WaitFor(UI + "ChatUI/textList", "You are not in a guild.");
+                game.Run("click " + UI + "ChatUI/btn_Close");   // closed by its own button, the chat button opens it again
+                Tap(game, UI + "ChatTable", UI + "ChatUI", "Send");
             }
         }
 
@@ -133,6 +135,15 @@ namespace Tests
                 game.Run("wait 1");
                 Assert.DoesNotContain("Cidney", game.Run("show " + UI + "RelationshipUI/playerList"));
                 Assert.True(game.Server.WithWorld(w => bob.Relations[0].Count == 0 && bob.Relations[1].Count == 0));
+                // Cidney, online and in none of the lists: her row among the nearby players opens her window with its captions
+                using (var cid = new GameSession(server: game.Server))
+                {
+                    EnterCity(cid, "cid@mail.test");
+                    game.Run("click " + UI + "RelationshipUI/titleTrans/Friends");   // the find button is the friends tab's
+                    Tap(game, UI + "RelationshipUI/FindBtn", UI + "PlayersNearby", "Cidney");
+                    Tap(game, UI + "PlayersNearby/PlayersNearbyItem(Clone)", UI + "CharactorInfo/BtnLeaveTeam", "Add friend");
+                    Assert.Contains("Whisper", game.Run("show " + UI + "CharactorInfo/TrainBtn"));
+                }
             }
         }
 
@@ -225,6 +236,7 @@ namespace Tests
                 Assert.Contains("RankLabel  \"1\"", game.Run("show " + UI + "ArenaUI"));
                 Assert.Equal(1, game.Server.WithWorld(w => (int)bob.ArenaRank));
                 Assert.Equal("Bobby", game.Server.WithWorld(w => cid.ArenaRecords[0].Rival));
+                game.WaitFor("MainCity/ArenaPlayerRoot", "Bobby");   // the city's statue, the arena's first
             }
         }
 

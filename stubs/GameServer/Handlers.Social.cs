@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: chat (chat port), friends, guilds and the arena (main port), answered
+// Stand-in for the game's servers: chat (chat port), friends, guilds, the arena and the city's statue of its first (main port), answered
 // from the in-memory world with the client's own CProto classes.
 using System;
 using System.Collections.Generic;
@@ -61,6 +61,7 @@ namespace StandInServer
             s.MainHandlers[(ushort)theDungeonMannager.DUNGEON_MSG.MSG_GETTOPRANK_INFO_CS] = OnArenaTop;
             s.MainHandlers[(ushort)ARENA_MSG.MSG_GETMYARENA_INFO_CS] = OnArenaMine;
             s.MainHandlers[(ushort)ARENA_MSG.MSG_DO_ARENA_PK_CS] = OnArenaPK;
+            s.MainHandlers[(ushort)COMMAND.CMD_STATUE_INFO] = OnStatueInfo;
         }
 
         /// <summary>The main-port session of a role that is online, or null.</summary>
@@ -830,6 +831,14 @@ namespace StandInServer
             s.Send(13506, new CMD_ARENA_COOLDOWN_TIMESC { m_dwCoolTime = World.ArenaCoolSeconds });
             s.Send((ushort)ARENA_MSG.MSG_DO_ARENA_PK_SC, new CMD_DO_ARENA_PKSC { m_wCoolSeconds = World.ArenaCoolSeconds, m_bIsNeedCool = 1, m_bLeftCount = me.ArenaLeft });
             SendRoleFight(s, me, rival);   // after the answer that puts the client into its battle state
+        }
+
+        /// <summary>18020: the city's statue, the arena's first-ranked role.</summary>
+        static void OnStatueInfo(Session s, byte[] msg, int len)
+        {
+            if (s.Role == null) return;
+            var statue = new StatueInfo { m_dwType = (int)Assets.GameLogic.GameModules.StatueModule.StatuePos.StatueOpponentOrArena, m_info = ToSimpleRole(s.World.ArenaLadder()[0]) };
+            s.Send((ushort)COMMAND.CMD_STATUE_INFO, new CMD_STATUE_INFOSC { m_infos = new[] { statue }, m_infos_arraylen = 1 });
         }
     }
 }

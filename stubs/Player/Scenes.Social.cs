@@ -32,6 +32,7 @@ namespace Player
             Tap(root, "ChatTable", "ChatTable", "OpenChatWindow");
             Block(root, "ChatUI", true, "UIBlock Opened=False", "ChatView");
             Tap(root, "ChatUI/Send", "ChatUI", "SendMsg");
+            Tap(root, "ChatUI/btn_Close", "ChatUI", "CloseUI");
             RowPrefab(root, "ChatTable", "ChatUITable", "ChatTextItem");
             RowPrefab(root, "ChatUI/textList", "ChatUIList", "ChatTextItem");
             // the ticker ChatView names is the main screen's, not a second one inside the chat block
@@ -86,6 +87,9 @@ namespace Player
             Tap(root, "RelationshipUI/FindBtn", "RelationshipUI", "OnFind");
             Block(root, "PlayersNearby", false, "UIBlock", "PlayersNearbyView");
             RowPrefab(root, "PlayersNearby", "PlayersNearbyView", "PlayersNearbyItem");
+            // the player window a nearby player's row opens: its add-friend and whisper buttons (the character view's) show captions
+            Caption(root.transform.Find("CharactorInfo/BtnLeaveTeam"));
+            Caption(root.transform.Find("CharactorInfo/TrainBtn"));
             // guild: list, create form, donation box
             Toggle(root, "btn_armygroup", "ArmyGroupUI");
             // the list and the create form take turns on the full-screen stack: the list is kept under the form

@@ -26,7 +26,7 @@ namespace Player
             { "LoginUI", new[] { "LoginUI", "UILoadTriggle" } },
             { "CreateRoleUI", new[] { "CreateRoleUI", "UILoadTriggle" } },
             { "MainUI", new[] { "MainUI", "FunctionView", "UILoadTriggle" } },
-            { "MainCity", new[] { "ScenePlayerRoot" } },
+            { "MainCity", new[] { "ScenePlayerRoot", "MainCityManager" } },   // the manager builds the arena champion's statue under its ArenaPlayerRoot
             // city: the player's panel (top left) and the newcomer's guide arrow
             { "MainUI/MasterInfo", new[] { "MasterInfoView" } },
             { "MainUI/TyroUI", new[] { "TyroUI" } },
