@@ -103,9 +103,9 @@ namespace Tests
             }
         }
 
-        // Job 5: an account that has a role enters the game at once, without create role. Logged out (settings) and in
-        // again on the same device, nothing of the first session faults the second (the activity list's rows, the elite
-        // screen going with its module): the log holds no exception.
+        // Job 5: an account that has a role enters the game at once, without create role. Logged out (settings, with the
+        // chat open) and in again on the same device, nothing of the first session faults the second (the activity list's
+        // rows, the elite screen going with its module, the chat going with its main UI): the log holds no exception.
         [Fact]
         public void AccountWithRoleEntersGame()
         {
@@ -117,6 +117,7 @@ namespace Tests
                 Assert.True(game.Server.WaitForCommand(12901, TimeSpan.FromSeconds(20)));   // the world map is asked for
                 Assert.DoesNotContain((ushort)12004, game.Server.ReceivedCommands);
                 game.WaitForLog("In main city state entered.");
+                game.Run("click GUI/MainUI/ChatTable");
                 game.Run("click GUI/MainUI/btn_setting");
                 game.Run("click GUI/MainUI/Setting/BtnLogout");
                 game.Run("click " + YES);

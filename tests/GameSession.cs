@@ -126,6 +126,7 @@ namespace Tests
         {
             try { _player.StandardInput.WriteLine("quit"); _player.StandardInput.Close(); } catch { }
             if (!_player.WaitForExit(5000)) _player.Kill(true);
+            else _player.WaitForExit();   // its log read to the end
             Server.Stop();
             if (_newDevice) try { Directory.Delete(_dataDir, true); } catch { }
         }

@@ -177,6 +177,8 @@ namespace Tests
                 Assert.True(game.Server.WaitForCommand(Handlers.FormationApply, TimeSpan.FromSeconds(5)));
                 game.Run("wait 0.5");
                 Assert.Equal((ushort)2, Read(game, w => role.ActiveFormation));
+                game.Dispose();   // quit with the formation screen open: its view goes before the UI camera
+                Assert.DoesNotContain("Exception", game.Log);
             }
         }
 

@@ -164,7 +164,7 @@ namespace Assets.Core
 				Transform ui = _guiRoot.FindChild(uiRoot);
 				if (ui != null)
 				{
-					UnityEngine.Object.Destroy(ui.gameObject);
+					UnityEngine.Object.DestroyImmediate(ui.gameObject);   // at once: the UI goes before the state's modules it reads (and, at quit, before the GUI's camera)
 					bFind = true;
 				}
 				else

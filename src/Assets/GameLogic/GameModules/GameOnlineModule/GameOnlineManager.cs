@@ -109,6 +109,7 @@ namespace Assets.GameLogic.GameModules.GameOnlineModule
                 ChatConnection.UnregisterMsg(GameOnlineCmd.CHATPING, OnChatPing);
             }
             CloseConnections();
+            UIMsgCenter.Instance.ModalState.CancelInvoke();   // the waiting icon's delayed show reads this module's state
             Debug.Log("Game online manager destroyed.");
         }
 
