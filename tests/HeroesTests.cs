@@ -185,6 +185,8 @@ namespace Tests
                 game.Run("click " + UI + "btn_formation");
                 game.WaitFor(Seat, "buddy_008(Clone)");   // Selene's figure
                 Assert.Equal(50001u, Read(game, w => role.Formations[2].RoleIds[1]));
+                game.Dispose();   // quit with the formation screen open: its view goes before the UI camera
+                Assert.DoesNotContain("Exception", game.Log);
             }
         }
 
