@@ -374,8 +374,9 @@ namespace StandInServer
 
         /// <summary>
         /// 14012: the drawing (bag slot m_dwAssemblePos) turns the equipment (EquipAssembleData.preID, in the bag or
-        /// on a wearer) into postID, keeping its level; it takes the materials from the bag, or GoldConsume gold when
-        /// m_bIsConsumeGold is 1. Results: 0 done, 2 too little gold, 3 materials missing, 1 anything else.
+        /// on a wearer) into postID, keeping its level; it takes the materials from the bag and, when m_bIsConsumeGold
+        /// is 1, each missing one's ItemData goldReplace in gold (the price the client quotes). Results: 0 done, 2 too
+        /// little gold, 3 materials missing, 1 anything else.
         /// </summary>
         static void OnEquipAssemble(Session s, byte[] msg, int len)
         {
@@ -393,26 +394,19 @@ namespace StandInServer
                 return;
             }
             var bagChanged = new List<int>();
-            if (cs.m_bIsConsumeGold == 1)
+            int gold = 0;
+            for (int k = 1; k <= 6; k++)
             {
-                int gold = World.Field(data, "GoldConsume");
-                if (role.Gold < gold) { sc.m_bResult = 2; s.Send(EquipAssemble, sc); return; }
-                role.Gold -= (uint)gold;
-                SendAttributes(s, World.AttrGold);
+                int id = World.Field(data, "material" + k + "ID"), missing = World.Field(data, "material" + k + "Count") - World.CountOf(role, id);
+                if (id <= 0 || missing <= 0) continue;
+                if (cs.m_bIsConsumeGold != 1) { sc.m_bResult = 3; s.Send(EquipAssemble, sc); return; }
+                gold += missing * World.Field(World.TableRows("ItemData")[id], "goldReplace");
             }
-            else
-            {
-                for (int k = 1; k <= 6; k++)
-                    if (World.Field(data, "material" + k + "ID") > 0 && World.CountOf(role, World.Field(data, "material" + k + "ID")) < World.Field(data, "material" + k + "Count"))
-                    {
-                        sc.m_bResult = 3;
-                        s.Send(EquipAssemble, sc);
-                        return;
-                    }
-                for (int k = 1; k <= 6; k++)
-                    if (World.Field(data, "material" + k + "ID") > 0)
-                        bagChanged.AddRange(World.Take(role, World.Field(data, "material" + k + "ID"), World.Field(data, "material" + k + "Count")));
-            }
+            if (role.Gold < gold) { sc.m_bResult = 2; s.Send(EquipAssemble, sc); return; }
+            if (gold > 0) { role.Gold -= (uint)gold; SendAttributes(s, World.AttrGold); }
+            for (int k = 1; k <= 6; k++)
+                if (World.Field(data, "material" + k + "ID") > 0)
+                    bagChanged.AddRange(World.Take(role, World.Field(data, "material" + k + "ID"), World.Field(data, "material" + k + "Count")));
             bagChanged.AddRange(World.Take(role, drawing.BaseId, 1));
             equip.BaseId = (ushort)World.Field(data, "postID");
             sc.m_bResult = 0;
