@@ -27,7 +27,7 @@ namespace Tests
         }
 
         // Job 40: into the Old Road from the world map (12902 → 13016); a swipe right walks the party to node 2 (12910),
-        // whose monster is touched (13017) and fought (13018 → 13023, 13600): at level 5 the Bandit Chief is beaten; after
+        // whose monster is touched (13017) and fought (13018 → 13019, 13600): at level 5 the Bandit Chief is beaten; after
         // the win the dungeon comes back without it, and its button takes the party back to the city.
         [Fact]
         public void WalkFightAndGoBack()
@@ -52,7 +52,7 @@ namespace Tests
 
         // The Bandit Chief is too strong for a new role: the lost fight grounds the party with the revive countdown (12951);
         // reviving without the revive item asks to pay its crystal price, and without the crystals the game says so and
-        // sends nothing.
+        // sends nothing. When the countdown ends (12951 state 1, sub-state 0) the party walks again.
         [Fact]
         public void ReviveWithoutCrystals()
         {
@@ -69,6 +69,10 @@ namespace Tests
                 game.Run("click UIMsgCenter/MessageBox/BtnYes");
                 game.WaitFor("UIMsgCenter", "Not enough crystals to buy a Phoenix Feather.");
                 Assert.True(game.Server.WithWorld(w => role.DungeonDead));
+                game.WaitFor("GUI/MainUI/CountDownUI", "no active object");
+                game.Run("drag " + Dungeon + "/Link/Node/Node2 " + Dungeon + "/Link/Node/Node1");
+                game.WaitForLog("Current Node: 1");
+                Assert.Equal(1u, game.Server.WithWorld(w => role.NodeId));
             }
         }
 

@@ -171,8 +171,8 @@ namespace Tests
         }
 
         // Job 43: the world boss entered from the activity list while it runs (12902 → 14601, its map's boss event, the
-        // ranking 12954) shows the boss (BossInfo); it is fought on its node (13018 → 13600) and the ranking shows the
-        // role's damage live.
+        // ranking 12954) shows the boss (BossInfo); it is fought on its node (13018 → 13019, 13600) and the ranking shows the
+        // role's damage live. The boss stays: the party walks back a node and on to it again for a second fight.
         [Fact]
         public void WorldBossFight()
         {
@@ -193,6 +193,13 @@ namespace Tests
                 string row = game.WaitFor(Ranking, "Questa");
                 Assert.Matches("Rank\\s+\"1\"\\s+Hurt\\s+\"40\"\\s+HurtPer\\s+\"100%\"", row);
                 Assert.Equal(40u, game.Server.WithWorld(w => role.BossDamage));
+                game.Run("drag " + Peak + "/Link/Node/Node2 " + Peak + "/Link/Node/Node1");
+                game.WaitForLog("Current Node: 1");
+                game.Run("drag " + Peak + "/Link/Node/Node1 " + Peak + "/Link/Node/Node2");
+                game.WaitFor("GUI/MainUI/FightUI/BattleResult/WinContent", "icn_money");
+                game.Run("click GUI/MainUI/FightUI/BattleResult/WinContent/btn_OK");
+                game.WaitFor(Ranking, "\"80\"");
+                Assert.Equal(80u, game.Server.WithWorld(w => role.BossDamage));
             }
         }
 

@@ -1,10 +1,10 @@
 // Stand-in for the game's servers: dungeon exploration. A warp into a map of DungeonData enters its node map at the
 // entry node with the map's events (13016): a monster event (type 1) of the map's first monster group, until it is
-// beaten. A move (12910) touches the events on the node (13017); activating the monster (13018) forces its battle
-// (13023) and fights it out (13600); a won fight removes the event (13021), a lost one grounds the party with the
-// revive countdown (12951) until it is revived (12952: the GlobalConf revive item, or its price in crystals). An elite
-// map (DungeonData kind 4) is game play 2 and its monster waits in a chest (type 2): activated, the chest opens on the
-// group (13019) and the fight follows once the client is in it; a beaten elite is done (12907 stat 0). A quest
+// beaten. A move (12910) touches the events on the node (13017); activating the monster (13018) takes it on (13019)
+// and fights it out once the client is in the fight (13600); a won fight removes the event (13021), a lost one grounds
+// the party with the revive countdown (12951) until it is revived (12952: the GlobalConf revive item, or its price in
+// crystals) or the countdown ends (12951). An elite map (DungeonData kind 4) is game play 2 and its monster waits in a
+// chest (type 2): activated, the chest opens on the group (13019); a beaten elite is done (12907 stat 0). A quest
 // done on entering the dungeon earns the level-up chest (14520): three chests of gold, the server draws one; opening
 // pays it (14520), changing it for the gold chest costs the QuestLotteryData row's crystals (14521, 4 when too few).
 using System;
@@ -102,10 +102,10 @@ namespace StandInServer
                 s.Send(13017, new CMD_MAPEVENT_TOUCHSC { m_dwNodeID = cs.m_dwNodeID, m_updatedEvents = new MapEventUpdate[0], m_touchedEvents = touched, m_touchedEvents_arraylen = (short)touched.Length });
         }
 
-        /// <summary>13018 on a monster where the role stands: its battle is forced (13023) and fought with its group; a
-        /// win removes it from the map (13021). An elite's chest opens on its group (13019, result 1), a rank test's monster
-        /// is taken on (13019, result 0): the client goes into the fight a second later, so it is fought some seconds after
-        /// that (room for a busy machine).</summary>
+        /// <summary>13018 on an event where the role stands: the event answers (13019): a monster is taken on (result 0,
+        /// MER_SUCCESS), an elite's chest opens on its group and a boss that stays on its map is fought (result 1, MER_DEFEAT);
+        /// the client goes into the fight a second later, so it is fought with the group some seconds after that (room for a
+        /// busy machine), and a win removes a monster (13021).</summary>
         static void OnActivateEvent(Session s, byte[] msg, int len)
         {
             var cs = new CMD_MAPEVENT_ACTIVATECS();
@@ -113,13 +113,7 @@ namespace StandInServer
             MapEvent ev = DungeonEvents(s.Role).FirstOrDefault(e => e.m_dwEventID == cs.m_dwEventID && e.m_dwNodeID == s.Role.NodeId);
             if (ev == null) return;
             uint group = (uint)Int(TableRow("DungeonData", (int)s.Role.MapId), "mongrp1");
-            if (ev.m_wEventType != 2 && Kind(s.Role.MapId) != RankTestKind)
-            {
-                s.Send(13023, new CMD_MAPEVENT_FORCE_BATTLESC { m_dwEventID = ev.m_dwEventID });
-                FightEvent(s, ev, group);
-                return;
-            }
-            s.Send(13019, new CMD_MAPEVENT_RESULTSC { m_dwEventID = ev.m_dwEventID, m_bResult = (byte)(ev.m_wEventType == 2 ? 1 : 0), m_wEventType = ev.m_wEventType,
+            s.Send(13019, new CMD_MAPEVENT_RESULTSC { m_dwEventID = ev.m_dwEventID, m_bResult = (byte)(ev.m_wEventType == 2 || IsBossMap(s.Role.MapId) ? 1 : 0), m_wEventType = ev.m_wEventType,
                 m_treasureEventResult = new TreasureEventResult { m_dwMonsterGroupID = group }, m_monsterEventResult = new MonsterEventResult() });
             System.Threading.Tasks.Task.Delay(5000).ContinueWith(_ => s.Server.WithWorld(w => { FightEvent(s, ev, group); return 0; }));
         }
@@ -138,6 +132,15 @@ namespace StandInServer
                 s.Role.DungeonDead = true;
                 s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 0, m_bState = 1, m_bSubState = 1 });
                 s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 2, m_bCoundownType = 3, m_dwCoundown = 30 });
+                // the countdown over, a party still fallen on this map stands up and may move (state 1, sub-state 0)
+                uint map = s.Role.MapId;
+                System.Threading.Tasks.Task.Delay(30000).ContinueWith(_ => s.Server.WithWorld(w =>
+                {
+                    if (!s.Role.DungeonDead || s.Role.MapId != map) return 0;
+                    s.Role.DungeonDead = false;
+                    s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 0, m_bState = 1, m_bSubState = 0 });
+                    return 0;
+                }));
                 return;
             }
             if (IsBossMap(s.Role.MapId))

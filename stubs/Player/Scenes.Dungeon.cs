@@ -27,9 +27,11 @@ namespace Player
             Child(root, "VirtualPadIndicator", "VirtualPadIndicator");
             Child(root, "VirtualPad", "VirtualPad");
             // a monster event's figure on the map and its mark under the party
-            // (the figure is made from the monster group's model: the widget holds no appearance of its own)
+            // (the figure is made from the monster group's model: the widget holds no appearance of its own);
+            // event figures lie on their own layer, which a tap on the map looks for (not the UI's)
             var widget = (GameObject)Resources.Load("Prefabs/Template/Events/MonsterWidget");
             AddComponents(widget, new[] { "UnityEngine.CharacterController", "MotionControl", "CharacterBarHUD", "MonsterEvent" });
+            widget.layer = LayerMask.NameToLayer("EventWidget");
             Host.Authored(widget);
             AddComponents((GameObject)Resources.Load("Prefabs/Template/Events/MonsterGizmo"), new[] { "SurfaceEvent" });
             // a treasure chest event (an elite map's monster waits in one) and its mark
