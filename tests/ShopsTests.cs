@@ -178,12 +178,12 @@ namespace Tests
             }
         }
 
-        /// <summary>The mall's first page; its first goods are the healing draught, on sale at 4 of its 5 gold.</summary>
+        /// <summary>The mall's first page; its second goods (after the iron ore) are the healing draught, on sale at 4 of its 5 gold.</summary>
         static void BuyInMall(GameSession game)
         {
             game.Run("click GUI/MainUI/btn_mall");
             game.WaitFor("GUI/MainUI/MallUI/PanelGrid", "Healing Draught");
-            game.Run("click GUI/MainUI/MallUI/PanelGrid/MallPanel(Clone)/Goods0");
+            game.Run("click GUI/MainUI/MallUI/PanelGrid/MallPanel(Clone)/Goods1");
             game.WaitFor("UIMsgCenter/MessageBox", "Buy Healing Draught?");
             game.Run("click " + YES);
         }
