@@ -84,7 +84,7 @@ namespace Tests
                 Role role = GiveRole(game, r => r.Attr[World.AttrBuddyToken] = 250);
                 EnterCity(game);
                 TapFirstHero(game, UI + "btn_team", "Recruit");
-                game.WaitFor(Barrack + "BuddyInfo/MyToken", "50");
+                game.WaitFor(Barrack + "BuddyInfo/MyToken", "\"50\"");   // not the 250 it showed before
                 Assert.Equal(8u, Read(game, w => role.Buddies.Single().BaseId));
             }
         }
