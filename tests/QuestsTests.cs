@@ -228,19 +228,51 @@ namespace Tests
         }
 
         // Job 43: the lord boss (at :15 - :30) shows its map's screen with the rest of its run (12956: 10 minutes at :20);
-        // the lord beaten, the kill's screen (12951 reason 11) leads back to the city. The gang boss asks for a gang.
+        // the lord beaten, the kill's screen (12951 reason 11) leads back to the city. The gang boss asks for a gang; with
+        // the guild founded after that fight (its perks are there), the gang boss's win pays money; then its row in the
+        // guild's activity page shows the results and the game's "already beaten" (14601 result 6), with no warp.
         [Fact]
         public void LordBossAndGangBoss()
         {
+            const string Win = "GUI/MainUI/FightUI/BattleResult/WinContent";
             using (var game = new GameSession())
             {
-                PlayActivity(game, 15, 20, 6, "CheckerMap0022", "PVPLordBossUI", "TimeLabel  \"00:");   // the countdown (10 minutes at most)
+                Role role = PlayActivity(game, 30, 20, 6, "CheckerMap0022", "PVPLordBossUI", "TimeLabel  \"00:");   // the countdown (10 minutes at most)
                 game.WaitFor("GUI/MainUI/KillLordBossUI", "WarpCityBtn");
                 game.Run("click GUI/MainUI/KillLordBossUI/WarpCityBtn");
                 game.WaitFor("MainCity/Logic/NPCs", "Airship");
                 game.Run("click GUI/MainUI/btn_activity");
                 game.Run("click " + Activities + "/ActItem(Clone)#5");
                 game.WaitFor("UIMsgCenter", "Join a gang first.");
+                game.Run("click GUI/MainUI/ChatTable");
+                game.Run("type GUI/MainUI/ChatUI/input /GM 0 1000000 0");
+                game.Run("click GUI/MainUI/ChatUI/Send");
+                game.WaitFor("GUI/MainUI/MasterInfo/Coin", "1000k");
+                game.Run("click GUI/MainUI/btn_armygroup");
+                game.Run("click GUI/MainUI/ArmyGroupUI/CreateBtn");
+                game.Run("type GUI/MainUI/ArmyGroupInfo/NameBox Dragons");
+                game.Run("click GUI/MainUI/ArmyGroupInfo/OK");
+                game.WaitFor("GUI/MainUI/ArmyGroupUI/ManagerList", "Questa");
+                game.Run("click GUI/MainUI/btn_armygroup");   // closed, the activity list is back
+                game.Run("click " + Activities + "/ActItem(Clone)#5");
+                game.WaitFor("CheckerMap0025/EventRoot", "Event_1_");
+                game.WaitForLog("Dungeon state entered.");
+                uint copper = game.Server.WithWorld(w => role.Copper);
+                game.Run("drag CheckerMap0025/Link/Node/Node1 CheckerMap0025/Link/Node/Node2");
+                game.WaitFor(Win, "icn_money");
+                Assert.Contains("Amount  \"20\"", game.Run("show " + Win));
+                Assert.Equal(copper + 20, game.Server.WithWorld(w => role.Copper));
+                game.Run("click " + Win + "/btn_OK");
+                game.WaitFor("GUI/MainUI/WarpCity", "Back to City");
+                game.Run("click GUI/MainUI/WarpCity");
+                game.WaitFor("MainCity/Logic/NPCs", "Airship");
+                game.WaitFor("GUI/MainUI/ArmyGroupUI/Top2", "RecordTab");   // the guild's page, opened before the fight, is back
+                game.Run("click GUI/MainUI/ArmyGroupUI/Top2/RecordTab");
+                game.WaitFor("GUI/MainUI/ArmyGroupActivity/ActList", "Boss beaten");
+                game.Run("click GUI/MainUI/ArmyGroupActivity/ActList/ActItemObj(Clone)");
+                game.WaitFor("UIMsgCenter", "The boss is already beaten.");
+                game.WaitFor("GUI/MainUI/KillBossRankUI", "Questa");
+                Assert.Equal(game.Server.WithWorld(w => w.MainCityMapId), game.Server.WithWorld(w => role.MapId));
             }
         }
 

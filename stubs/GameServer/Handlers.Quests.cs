@@ -600,8 +600,9 @@ namespace StandInServer
         }
 
         /// <summary>12902 naming an activity → 14601: 5 when the role's level is outside the activity's, 8 for the gang boss
-        /// without a gang, 1 when it is not running, else 0: entered; an activity with a map warps the role there, anew (its
-        /// monster back); the lord boss's countdown is the rest of its run (12956), the crystal war's ranking follows (12953).</summary>
+        /// without a gang, 1 when it is not running, 6 for the gang boss its gang has beaten (its results show instead), else
+        /// 0: entered; an activity with a map warps the role there, anew (its monster back); the lord boss's countdown is the
+        /// rest of its run (12956), the crystal war's ranking follows (12953).</summary>
         static bool OnEnterActivity(Session s, byte[] msg, int len)
         {
             var cs = new CMD_WORLDMAP_WARPCS();
@@ -613,6 +614,7 @@ namespace StandInServer
             else if (s.Role.Level < World.Field(row, "minLevel") || s.Role.Level > World.Field(row, "maxLevel")) result = 5;
             else if (cs.m_dwActivityID == World.GangBossActivity && s.World.GangOf(s.Role) == null) result = 8;
             else if (!ActivityOpen(s.World, row)) result = 1;
+            else if (cs.m_dwActivityID == World.GangBossActivity && BossRanking(s.World, (uint)World.Field(row, "MapId"), s.Role).Count > 0) result = 6;
             s.Send(14601, new CMD_ENTER_ACTIVITYSC { m_ActivityID = (ushort)cs.m_dwActivityID, m_Result = result });
             uint map = result == 0 ? (uint)World.Field(row, "MapId") : 0;
             if (map == 0) return true;

@@ -166,6 +166,8 @@ namespace Assets.GameLogic.GameModules.ArmyGroupModule
 
             CMD_SSID_GANG_LIST_ENDSC msg = new CMD_SSID_GANG_LIST_ENDSC();
             msg.Decode(ref data, 0, msgLen);
+            // The player's gang is in the full list now (founded, joined or at login), so its buffs are filled.
+            OnWelfareBuff();
             // Views are told once per full list, not once per page.
             FireRefreshAGListEvent();
         }
@@ -223,8 +225,8 @@ namespace Assets.GameLogic.GameModules.ArmyGroupModule
         }
 
         /// <summary>
-        /// Fills BuffDatas only when the player's gang is in the loaded list. Otherwise BuffDatas
-        /// stays empty, and the buff lookups below would index an empty list.
+        /// Fills BuffDatas only when the player's gang is in the loaded list; each full list (OnListEnd)
+        /// calls it, so a role's buffs are there once it is in a gang.
         /// </summary>
         public void OnWelfareBuff()
         {
