@@ -154,12 +154,19 @@ namespace Tests
         {
             using (var game = new GameSession())
             {
-                EnterCity(game, 10, r => { r.BossDamage = 5000; r.BossMap = 21; });
+                game.Server.WithWorld(w => w.Now = DateTime.Today.AddHours(12).AddMinutes(10));   // its last run 11:30 - 12:00
+                DateTime run = DateTime.Today.AddHours(11.5);
+                EnterCity(game, 10, r => { r.BossDamage = 5000; r.BossMap = 21; r.BossRun = run; });
                 game.Server.WithWorld(w =>
                 {
                     Role rival = w.CreateRole(w.GetOrCreateAccount("rival@mail.test"), 1, "Rivala");
                     rival.BossDamage = 8000;
                     rival.BossMap = 21;
+                    rival.BossRun = run;
+                    Role old = w.CreateRole(w.GetOrCreateAccount("old@mail.test"), 1, "Oldie");   // an earlier run's
+                    old.BossDamage = 9000;
+                    old.BossMap = 21;
+                    old.BossRun = run.AddHours(-1);
                     return rival;
                 });
                 game.Run("click GUI/MainUI/btn_activity");
@@ -239,7 +246,8 @@ namespace Tests
         // Job 43: the lord boss (at :15 - :30) shows its map's screen with the rest of its run (12956: 10 minutes at :20);
         // the lord beaten, the kill's screen (12951 reason 11) leads back to the city. The gang boss asks for a gang; with
         // the guild founded after that fight (its perks are there), the gang boss's win pays money; then its row in the
-        // guild's activity page shows the results and the game's "already beaten" (14601 result 6), with no warp.
+        // guild's activity page shows the results and the game's "already beaten" (14601 result 6), with no warp; in the next
+        // hour's run the boss is fought again.
         [Fact]
         public void LordBossAndGangBoss()
         {
@@ -282,6 +290,15 @@ namespace Tests
                 game.WaitFor("UIMsgCenter", "The boss is already beaten.");
                 game.WaitFor("GUI/MainUI/KillBossRankUI", "Questa");
                 Assert.Equal(game.Server.WithWorld(w => w.MainCityMapId), game.Server.WithWorld(w => role.MapId));
+                game.Server.WithWorld(w => w.Now = w.Now.Value.AddHours(1));   // the next hour's run: its boss is back
+                game.Run("click GUI/MainUI/KillBossRankUI/btn_Close");   // the guild's page is back: closed and opened again
+                game.Run("click GUI/MainUI/btn_armygroup");
+                game.Run("click GUI/MainUI/btn_armygroup");
+                game.WaitFor("GUI/MainUI/ArmyGroupUI/Top2", "RecordTab");
+                game.Run("click GUI/MainUI/ArmyGroupUI/Top2/RecordTab");
+                game.WaitFor("GUI/MainUI/ArmyGroupActivity/ActList", "Gang Boss");
+                game.Run("click GUI/MainUI/ArmyGroupActivity/ActList/ActItemObj(Clone)");
+                game.WaitFor("CheckerMap0025/EventRoot", "Event_1_");
             }
         }
 

@@ -511,13 +511,20 @@ namespace StandInServer
             }
         }
 
-        /// <summary>The roles that hit the boss of a map (a DungeonData boss map) in its run, by damage; the gang boss's
-        /// are those of the role's gang.</summary>
+        /// <summary>The roles that hit the boss of a map (a DungeonData boss map) in its run under way, else its last one,
+        /// by damage; the gang boss's are those of the role's gang.</summary>
         static List<Role> BossRanking(World w, uint map, Role me)
         {
             bool gang = map == ActivityMap(World.GangBossActivity);
-            return w.Accounts.Values.SelectMany(a => a.Roles.Values).Where(r => r.BossMap == map && map != 0 && r.BossDamage > 0 && (!gang || r.Attr[World.AttrGangId] == me.Attr[World.AttrGangId]))
-                .OrderByDescending(r => r.BossDamage).ToList();
+            return w.Accounts.Values.SelectMany(a => a.Roles.Values).Where(r => r.BossMap == map && map != 0 && r.BossDamage > 0 && r.BossRun == BossRun(w, map)
+                && (!gang || r.Attr[World.AttrGangId] == me.Attr[World.AttrGangId])).OrderByDescending(r => r.BossDamage).ToList();
+        }
+
+        /// <summary>The start of the run of a boss map's activity that is under way, else of its last one.</summary>
+        static DateTime BossRun(World w, uint map)
+        {
+            JsonElement row = World.TableRows("ActivityData").Values.First(r => World.Field(r, "MapId") == map);
+            return ActivityRun(w, row, !ActivityOpen(w, row))[0];
         }
 
         /// <summary>A boss activity's run: the top five by damage, the one who dealt most (the final strike); money is a
@@ -622,7 +629,7 @@ namespace StandInServer
             s.Send(12902, new CMD_WORLDMAP_WARPSC { m_dwMapID = map, m_dwNodeID = World.DungeonEntryNode });
             if (TableRow("DungeonData", (int)map) == null) return true;
             s.Role.BeatenEvents.Remove(map * 100 + World.DungeonMonsterNode);
-            if (IsBossMap(map) && s.Role.BossMap != map) { s.Role.BossMap = map; s.Role.BossDamage = 0; }
+            if (IsBossMap(map) && (s.Role.BossMap != map || s.Role.BossRun != BossRun(s.World, map))) { s.Role.BossMap = map; s.Role.BossDamage = 0; s.Role.BossRun = BossRun(s.World, map); }
             EnterDungeonMap(s, World.DungeonEntryNode);
             if (cs.m_dwActivityID == World.LordBossActivity)
                 s.Send((ushort)Command.CMD_DUNGEON_LORDBOSS_INFOSC, new CMD_DUNGEON_LORDBOSS_INFOSC { m_dwCountdown = (uint)(ActivityRun(s.World, row)[1] - (s.World.Now ?? DateTime.Now)).TotalSeconds });

@@ -26,8 +26,9 @@ namespace StandInServer
         public bool TowerDead;
         /// <summary>Whether the role's last monster-group battle (13600) was won.</summary>
         public bool LastFightWon;
-        /// <summary>Damage dealt to the boss of BossMap (a boss activity's map) in its last run.</summary>
+        /// <summary>Damage dealt to the boss of BossMap (a boss activity's map) in its run that began at BossRun.</summary>
         public uint BossDamage, BossMap;
+        public DateTime BossRun;
         /// <summary>The crystal war: mine coins taken there, crystals taken in a row.</summary>
         public uint CrystalCoins;
         public ushort CrystalStreak;

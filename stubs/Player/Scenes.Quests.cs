@@ -112,9 +112,10 @@ namespace Player
             Point(delayed.GetComponent<DelayedRewardView>().DelayedRewardList, "ActItemObj", rewardRow);
             Tap(root, "ActivityDelayedReward/FreeBtn", "ActivityDelayedReward", "OnFreeClick");
             Child(delayed, "btn_Close", "UIToggleButton ToggleUIName=ActivityDelayedReward");
-            // a boss activity's results once it is over: the top five, the role's own row, the final strike
+            // a boss activity's results once it is over: the top five, the role's own row, the final strike, the close
             var bossRank = QuestBlock(root, "KillBossRankUI", "KillBossRankUIView", "UIBlock Stack=FullScreen").GetComponent<KillBossRankUIView>();
             for (int i = 0; i < bossRank.Top5.Length; i++) bossRank.Top5[i] = Child(bossRank.gameObject, "Top" + (i + 1), "KillBossRankItem").GetComponent<KillBossRankItem>();
+            Child(bossRank.gameObject, "btn_Close", "UIToggleButton ToggleUIName=KillBossRankUI");
             // the lord boss's map: its icon and countdown (awake: its Start listens for the countdown), the way to the boss
             // and the call for help; the kill's screen leads back to the city
             Child(root, "PVPLordBossUI", "PVPLordBossUIView", "UIBlock Opened=False");
