@@ -87,7 +87,7 @@ namespace Tests
                 game.Run("click GUI/MainUI/ItemBagUI/ShopButton");
                 game.WaitFor("GUI/MainUI/ShopUI/List", "Healing Draught");
                 game.Run("click GUI/MainUI/ShopUI/RepurchaseBtn");
-                game.WaitFor("GUI/MainUI/ShopUI/RepurchaseBtn", "[autobattle_timehl]");
+                game.WaitFor("GUI/MainUI/ShopUI/List/ShopItem(Clone)", "no active object");   // the empty buy-back list is back
                 game.Run("click GUI/MainUI/ShopUI/ShopBtn");
                 game.WaitFor("GUI/MainUI/ShopUI/List", "Healing Draught");
                 game.Run("drag " + cell + " GUI/MainUI/ShopUI/List/ShopItem(Clone)/ShopCell");
