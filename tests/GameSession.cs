@@ -119,6 +119,14 @@ namespace Tests
             Run("click GUI/MainUI/FightUI/BattleResult/WinContent/btn_OK");
         }
 
+        /// <summary>Opens the chat and says a line there (a GM command: `/GM 12 4003 2`).</summary>
+        public void ChatLine(string line)
+        {
+            Run("click GUI/MainUI/ChatTable");
+            Run("type GUI/MainUI/ChatUI/input " + line);
+            Run("click GUI/MainUI/ChatUI/Send");
+        }
+
         /// <summary>Lets the game run until its log holds the text (e.g. "In main city state entered."), at most the timeout.</summary>
         public void WaitForLog(string text, int timeoutSeconds = 30)
         {

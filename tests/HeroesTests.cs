@@ -164,9 +164,7 @@ namespace Tests
                 EnterCity(game, 9);
                 Func<int> asked = () => game.Server.ReceivedCommands.Count(c => c == (ushort)COMMAND.CMD_TACTICS_INFO);
                 int before = asked();
-                game.Run("click " + UI + "ChatTable");
-                game.Run("type " + UI + "ChatUI/input /GM 2 4500 0");
-                game.Run("click " + UI + "ChatUI/Send");
+                game.ChatLine("/GM 2 4500 0");
                 game.WaitFor(UI + "MasterInfo/Level", "Lv. 10");
                 for (int i = 0; i < 50 && asked() == before; i++) game.Run("wait 0.2");   // the level-up's tactics answer opens it
                 game.Run("wait 0.2");
@@ -231,9 +229,7 @@ namespace Tests
                 game.Run("click " + UI + "PracticeUI/btnTrain");
                 game.WaitFor(Notice, "Not enough Dans to train");
                 Assert.DoesNotContain(Handlers.PracticeRefresh, game.Server.ReceivedCommands);
-                game.Run("click " + UI + "ChatTable");
-                game.Run("type " + UI + "ChatUI/input /GM 12 4003 2");
-                game.Run("click " + UI + "ChatUI/Send");
+                game.ChatLine("/GM 12 4003 2");
                 Assert.True(game.Server.WaitForCommand(IDDefine.CMD_GMCS_ID, TimeSpan.FromSeconds(5)));
                 game.Run("wait 0.5");
                 game.Run("click " + UI + "PracticeUI/btnTrain");

@@ -231,9 +231,7 @@ namespace Tests
                 game.Run("click " + UI + "EquipAssemble/AssembleView/table/AssembleBtn");
                 game.WaitFor("UIMsgCenter", "Crafted!");
                 Assert.Equal(7, game.Server.WithWorld(w => (int)role.WornBy(role.RoleId)[0].BaseId));
-                game.Run("click " + UI + "ChatTable");
-                game.Run("type " + UI + "ChatUI/input /GM 12 1 1");
-                game.Run("click " + UI + "ChatUI/Send");
+                game.ChatLine("/GM 12 1 1");
                 game.Run("click " + UI + "ButtonController/BagFunction");
                 game.WaitFor(Cell + "0", "[item0001]");
                 game.Run("click " + UI + "EquipAssemble/btn_Close");

@@ -119,9 +119,7 @@ namespace Tests
             using (var game = new GameSession())
             {
                 EnterCity(game);
-                game.Run("click GUI/MainUI/ChatTable");
-                game.Run("type GUI/MainUI/ChatUI/input /GM 2 150 0");   // 150 experience: level 2
-                game.Run("click GUI/MainUI/ChatUI/Send");
+                game.ChatLine("/GM 2 150 0");   // 150 experience: level 2
                 game.WaitFor("GUI/MainUI/DisplayerLeftMsgBox", "A new hero can join you from your gang's barrack.");
                 game.Run("click GUI/MainUI/DisplayerLeftMsgBox/Root/Button");
                 Assert.DoesNotContain("Root", game.Run("show GUI/MainUI/DisplayerLeftMsgBox"));

@@ -261,9 +261,7 @@ namespace Tests
                 game.Run("click GUI/MainUI/btn_activity");
                 game.Run("click " + Activities + "/ActItem(Clone)#5");
                 game.WaitFor("UIMsgCenter", "Join a gang first.");
-                game.Run("click GUI/MainUI/ChatTable");
-                game.Run("type GUI/MainUI/ChatUI/input /GM 0 1000000 0");
-                game.Run("click GUI/MainUI/ChatUI/Send");
+                game.ChatLine("/GM 0 1000000 0");
                 game.WaitFor("GUI/MainUI/MasterInfo/Coin", "1000k");
                 game.Run("click GUI/MainUI/btn_armygroup");
                 game.Run("click GUI/MainUI/ArmyGroupUI/CreateBtn");

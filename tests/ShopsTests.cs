@@ -512,9 +512,7 @@ namespace Tests
                 game.Run("click GUI/MainUI/DisplayerRightMsgBox/Root/Button");
                 game.WaitFor("UIMsgCenter", "Welcome, adventurer!");
                 Assert.Empty(game.Server.WithWorld(w => role.Messages.ToList()));
-                game.Run("click GUI/MainUI/ChatTable");
-                game.Run("type GUI/MainUI/ChatUI/input /GM 16 6 0");
-                game.Run("click GUI/MainUI/ChatUI/Send");
+                game.ChatLine("/GM 16 6 0");
                 game.WaitFor("GUI/MainUI/DisplayerRightMsgBox", "RightBtn");
                 game.Run("click GUI/MainUI/DisplayerRightMsgBox/RightBtn");
                 game.WaitFor("GUI/MainUI/DisplayerRightMsgBox/Describe", "A guild invites you.");
