@@ -132,7 +132,8 @@ namespace Tests
                 game.Server.WithWorld(w => w.Now = DateTime.Today.AddHours(20).AddMinutes(10));
                 Role role = EnterCity(game);
                 game.Run("click GUI/MainUI/btn_activity");
-                game.WaitFor("GUI/MainUI/Activity", "DelayedRewardBtn");   // shown once the list of missed ones is back
+                game.WaitFor("GUI/MainUI/Activity", "World Boss");   // opened (its button is hidden until the list of missed ones is back)
+                game.WaitFor("GUI/MainUI/Activity", "DelayedRewardBtn");
                 game.Run("click GUI/MainUI/Activity/DelayedRewardBtn");
                 string row = game.WaitFor("GUI/MainUI/ActivityDelayedReward", "World Boss(19:30 - 20:00)");
                 Assert.Contains("Ended", row);
