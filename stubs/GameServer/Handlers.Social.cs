@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: chat (chat port), friends, guilds, the arena and the city's statue of its first (main port), answered
+// Stand-in for the game's servers: chat (chat port), friends, guilds, the arena and the city's statue of the arena's first (main port), answered
 // from the in-memory world with the client's own CProto classes.
 using System;
 using System.Collections.Generic;
