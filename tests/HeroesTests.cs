@@ -188,7 +188,8 @@ namespace Tests
             }
         }
 
-        // Job 13: training from the character screen in the crystal mode: asked first, then trained and paid.
+        // Job 13: training from the character screen in the crystal mode: asked first, then trained and paid. The training
+        // screen outlives the character screen and closes by its own button.
         [Fact]
         public void PracticeTrainsForCrystal()
         {
@@ -209,6 +210,9 @@ namespace Tests
                 uint gained = Read(game, w => role.Attr[World.AttrStrengthAddV]);   // strength is its base and what it gained
                 Assert.Equal(20 + gained, Read(game, w => role.Attr[World.AttrStrength]));
                 game.WaitFor(UI + "PracticeUI/courage/maxLabel", "[FFFFFF]20[-][00FF00]+" + gained);
+                game.Run("click " + UI + "btn_character");
+                game.Run("click " + UI + "PracticeUI/btn_Close");
+                game.WaitFor(UI + "PracticeUI", "no active object");
             }
         }
 
@@ -249,7 +253,8 @@ namespace Tests
 
         // Job 14: lighting the next star of the first tactics spends feats and lights it; lacking the feats for the
         // second, the game offers crystals instead (feats / 150) and Yes lights it for them. On the formation tactics' tab
-        // the upgrade button, still in the cooldown the upgrades started, offers to end it for a crystal.
+        // the star map gives way to the info panel, whose upgrade button, still in the cooldown the upgrades started,
+        // offers to end it for a crystal and then upgrades the formation tactic; tab A brings the star map back.
         [Fact]
         public void TacticsLightsStar()
         {
@@ -266,11 +271,19 @@ namespace Tests
                 Assert.Equal(2u, Read(game, w => role.Tactics[1]));
                 game.Run("click " + UI + "Tactics/typeBBg");
                 game.WaitFor(UI + "Tactics/TacticsInfo/TacticsName", "Formation tactic 1");
+                Assert.DoesNotContain("StarManager", game.Run("show " + UI + "Tactics"));
                 game.Run("click " + UI + "Tactics/TacticsInfo/UpdateBtn");
                 game.WaitFor(Notice, "Still cooling down. Spend 1 crystal to finish now?");
                 game.Run("click " + YES);
                 game.WaitFor(Notice, "Cooldown cleared");
                 game.WaitFor(UI + "MasterInfo/Money", "2");
+                game.Run("click " + UI + "Tactics/TacticsInfo/UpdateBtn");
+                game.WaitFor(Notice, "Not enough feats. Spend 1 crystal instead?");
+                game.Run("click " + YES);
+                game.WaitFor(UI + "Tactics/TacticsInfo/TacticsLevel", "Lv.1");
+                Assert.Equal(1u, Read(game, w => role.Tactics[11]));
+                game.Run("click " + UI + "Tactics/typeABg");
+                game.WaitFor(UI + "Tactics/StarManager/StarMap1(Clone)/node3", "star_point");
             }
         }
 

@@ -94,7 +94,7 @@ namespace Player
                 Point(card, "TweenScale", card.GetComponent<TweenScale>());
             }
 
-            // practice: the four modes (cells under the block that tell it which was picked) and the train button
+            // practice: the four modes (cells under the block that tell it which was picked), the train and close buttons
             var practice = root.transform.Find("PracticeUI").GetComponent<Practice>();
             var modes = new[] { Practice.PracticeMode.Dan1, Practice.PracticeMode.Normal, Practice.PracticeMode.Dan2, Practice.PracticeMode.Dream };
             for (int i = 0; i < modes.Length; i++)
@@ -105,6 +105,7 @@ namespace Player
                 practice.AllMode[i] = mode;
             }
             Tap(root, "PracticeUI/btnTrain", "PracticeUI", "PracticeRole");
+            Child(practice.gameObject, "btn_Close", "UIToggleButton ToggleUIName=PracticeUI");
 
             // formation: it opens and closes with the team's list beside it; the list's item prefab (a radio checkbox),
             // the apply button
@@ -128,8 +129,10 @@ namespace Player
             field.SetCellCount(9);
 
             // tactics: the list's item prefab, one star map prefab per tactics (ten nodes, node1 first); the tabs of the
-            // star tactics (A) and the formation tactics (B), the info panel's upgrade button
+            // star tactics (A, the star map) and the formation tactics (B, the info panel), the info panel's upgrade button
             var tactics = root.transform.Find("Tactics").GetComponent<TacticsView>();
+            Point(tactics, "Star", tactics.StarManager.gameObject);
+            Point(tactics, "TacticsInfoObj", tactics.TacticsInfo.gameObject);
             Tap(root, "Tactics/typeABg", "Tactics", "ChangeTypeAList");
             Tap(root, "Tactics/typeBBg", "Tactics", "ChangeTypeBList");
             Tap(root, "Tactics/TacticsInfo/UpdateBtn", "Tactics", "OnUpgradeClick");
