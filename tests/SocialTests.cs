@@ -217,7 +217,7 @@ namespace Tests
         }
 
         // Job 44: the arena's rank list; tapping a rival challenges them, and the winner takes the higher place, which the
-        // arena shows when the fight's win page is closed.
+        // arena shows when the fight's win page is closed. Tapping the record replays that fight (13507).
         [Fact]
         public void ArenaChallenge()
         {
@@ -237,6 +237,14 @@ namespace Tests
                 Assert.Equal(1, game.Server.WithWorld(w => (int)bob.ArenaRank));
                 Assert.Equal("Bobby", game.Server.WithWorld(w => cid.ArenaRecords[0].Rival));
                 game.WaitFor("MainCity/ArenaPlayerRoot", "Bobby");   // the city's statue, the arena's first
+                // a record asks for its fight's replay when tapped, not when listed; the replay changes no place, challenge or record
+                Assert.DoesNotContain((ushort)ARENA_MSG.MSG_ARENA_LOOKUP_RECORD_CS, game.Server.ReceivedCommands);
+                game.Run("click " + UI + "ArenaUI/recordList/recordPrefab(Clone)");
+                for (int i = 0; i < 150 && game.Log.Split("Battle result shown.").Length < 3; i++) game.Run("wait 0.2");
+                game.WaitFor(UI + "FightUI/BattleResult/WinContent", "btn_OK");
+                string arena = Tap(game, UI + "FightUI/BattleResult/WinContent/btn_OK", UI + "ArenaUI", "You beat Cidney.");
+                Assert.Contains("CountLabel  \"4\"", arena);
+                Assert.Equal("1 4 1", game.Server.WithWorld(w => bob.ArenaRank + " " + bob.ArenaLeft + " " + bob.ArenaRecords.Count));
             }
         }
 

@@ -61,6 +61,7 @@ namespace StandInServer
             s.MainHandlers[(ushort)theDungeonMannager.DUNGEON_MSG.MSG_GETTOPRANK_INFO_CS] = OnArenaTop;
             s.MainHandlers[(ushort)ARENA_MSG.MSG_GETMYARENA_INFO_CS] = OnArenaMine;
             s.MainHandlers[(ushort)ARENA_MSG.MSG_DO_ARENA_PK_CS] = OnArenaPK;
+            s.MainHandlers[(ushort)ARENA_MSG.MSG_ARENA_LOOKUP_RECORD_CS] = OnArenaReplay;
             s.MainHandlers[(ushort)COMMAND.CMD_STATUE_INFO] = OnStatueInfo;
         }
 
@@ -831,6 +832,22 @@ namespace StandInServer
             s.Send(13506, new CMD_ARENA_COOLDOWN_TIMESC { m_dwCoolTime = World.ArenaCoolSeconds });
             s.Send((ushort)ARENA_MSG.MSG_DO_ARENA_PK_SC, new CMD_DO_ARENA_PKSC { m_wCoolSeconds = World.ArenaCoolSeconds, m_bIsNeedCool = 1, m_bLeftCount = me.ArenaLeft });
             SendRoleFight(s, me, rival);   // after the answer that puts the client into its battle state
+        }
+
+        /// <summary>
+        /// A record's replay: the fight answer with the role's cool-down and challenges left as they are, then the recorded
+        /// attacker's role against the defender's; ranks, records and cool-down stay.
+        /// </summary>
+        static void OnArenaReplay(Session s, byte[] msg, int len)
+        {
+            var cs = Read<CMD_ARENA_LOOKUP_RECORDCS>(msg, len);
+            Role me = s.Role;
+            ArenaRecord a = me == null ? null : me.ArenaRecords.Find(x => x.ReplayId == Text(cs.m_RecordUUID));
+            Role rival = a == null ? null : s.World.FindRole(a.Rival);
+            if (rival == null) return;
+            ushort cool = CoolSeconds(me);
+            s.Send((ushort)ARENA_MSG.MSG_DO_ARENA_PK_SC, new CMD_DO_ARENA_PKSC { m_wCoolSeconds = cool, m_bIsNeedCool = (byte)(cool > 0 ? 1 : 0), m_bLeftCount = me.ArenaLeft });
+            SendRoleFight(s, a.Attacker ? me : rival, a.Attacker ? rival : me);
         }
 
         /// <summary>18020: the city's statue, the arena's first-ranked role.</summary>

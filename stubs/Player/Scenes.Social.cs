@@ -149,11 +149,12 @@ namespace Player
             Tap(root, "AGInviteUI/OK", "AGInviteUI", "EnJoin");
             Tap(root, "AGInviteUI/Cancel", "AGInviteUI", "CloseUI");
             // arena: the rank list (TopUI) and the player's place and records (ArenaUI) share the block; full screen:
-            // a challenge's fight closes it and it comes back, refreshed, after the fight
+            // a challenge's fight closes it and it comes back, refreshed, after the fight; a record row is a radio checkbox,
+            // unchecked until tapped (a tap asks for its fight's replay)
             Toggle(root, "btn_arena", "ArenaUI");
             Block(root, "ArenaUI", false, "UIBlock Stack=FullScreen", "ArenaUI", "TopUI");
             RowPrefab(root, "ArenaUI/topListObj", "TopList", "HeroInfoPrefab");
-            RowPrefab(root, "ArenaUI/recordList", "RecordList", "recordPrefab");
+            AddComponents(RowPrefab(root, "ArenaUI/recordList", "RecordList", "recordPrefab"), new[] { "UICheckbox startsChecked=False" });
         }
 
         /// <summary>The guild territory war on the world map: the bid box over a map, the bidding screen's list and rules.</summary>
