@@ -127,6 +127,14 @@ namespace Tests
             Run("click GUI/MainUI/ChatUI/Send");
         }
 
+        /// <summary>Clicks path and lets the game run until its log holds the text once more than before, at most 30 s.</summary>
+        public void ClickUntilLog(string path, string text)
+        {
+            int seen = Log.Split(text).Length;
+            Run("click " + path);
+            for (var end = DateTime.UtcNow.AddSeconds(30); Log.Split(text).Length == seen && DateTime.UtcNow < end; ) Run("wait 0.2");
+        }
+
         /// <summary>Lets the game run until its log holds the text (e.g. "In main city state entered."), at most the timeout.</summary>
         public void WaitForLog(string text, int timeoutSeconds = 30)
         {

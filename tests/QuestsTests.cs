@@ -313,9 +313,7 @@ namespace Tests
         /// <summary>The tower's fight (15103, played as a 13600 battle) until its win shows, closed.</summary>
         static void FightFloor(GameSession game)
         {
-            int shown = game.Log.Split("Battle result shown.").Length;
-            game.Run("click " + Babel + "/FightBtn");
-            for (int i = 0; i < 150 && game.Log.Split("Battle result shown.").Length == shown; i++) game.Run("wait 0.2");
+            game.ClickUntilLog(Babel + "/FightBtn", "Battle result shown.");
             game.WaitFor("GUI/MainUI/FightUI/BattleResult/WinContent", "btn_OK");
             game.Run("click GUI/MainUI/FightUI/BattleResult/WinContent/btn_OK");
         }

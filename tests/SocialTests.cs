@@ -239,8 +239,7 @@ namespace Tests
                 game.WaitFor("MainCity/ArenaPlayerRoot", "Bobby");   // the city's statue, the arena's first
                 // a record asks for its fight's replay when tapped, not when listed; the replay changes no place, challenge or record
                 Assert.DoesNotContain((ushort)ARENA_MSG.MSG_ARENA_LOOKUP_RECORD_CS, game.Server.ReceivedCommands);
-                game.Run("click " + UI + "ArenaUI/recordList/recordPrefab(Clone)");
-                for (int i = 0; i < 150 && game.Log.Split("Battle result shown.").Length < 3; i++) game.Run("wait 0.2");
+                game.ClickUntilLog(UI + "ArenaUI/recordList/recordPrefab(Clone)", "Battle result shown.");
                 game.WaitFor(UI + "FightUI/BattleResult/WinContent", "btn_OK");
                 string arena = Tap(game, UI + "FightUI/BattleResult/WinContent/btn_OK", UI + "ArenaUI", "You beat Cidney.");
                 Assert.Contains("CountLabel  \"4\"", arena);
