@@ -27,16 +27,36 @@ namespace Tests
         }
 
         // Job 40: into the Old Road from the world map (12902 → 13016); a swipe right walks the party to node 2 (12910),
-        // whose monster is touched (13017) and fought (13018 → 13019, 13600): at level 5 the Bandit Chief is beaten; after
-        // the win the dungeon comes back without it, and its button takes the party back to the city.
+        // whose monster is touched (13017) and fought (13018 → 13019, 13600): a new role loses to the Bandit Chief, who stays
+        // on his node. Revived with a Phoenix Feather (12952) and at level 5 (GM commands), the party meets him again on its
+        // way back from node 3 and beats him; the dungeon comes back without him, and its button takes the party to the city.
         [Fact]
         public void WalkFightAndGoBack()
         {
             using (var game = new GameSession())
             {
-                Role role = EnterCity(game, 5);
+                Role role = EnterCity(game);
                 EnterDungeon(game);
                 game.Run("drag " + Dungeon + "/Link/Node/Node1 " + Dungeon + "/Link/Node/Node2");   // a swipe from node 1 to node 2
+                game.WaitFor("GUI/MainUI/FightUI/BattleResult/LoseContent", "btn_OK");
+                game.Run("click GUI/MainUI/FightUI/BattleResult/LoseContent/btn_OK");
+                game.WaitFor("GUI/MainUI/CountDownUI", "funcQuickRevive");
+                game.ChatLine("/GM 12 3101 1");
+                game.Run("wait 3.5");
+                game.Run("type GUI/MainUI/ChatUI/input /GM 2 2000 0");
+                game.Run("click GUI/MainUI/ChatUI/Send");
+                game.WaitFor("GUI/MainUI/MasterInfo/Level", "Lv. 5");
+                game.Run("click GUI/MainUI/CountDownUI/funcQuickRevive");
+                game.WaitFor("GUI/MainUI/CountDownUI", "no active object");
+                game.Run("drag " + Dungeon + "/Link/Node/Node2 " + Dungeon + "/Link/Node/Node3");
+                game.WaitForLog("Current Node: 3");
+                // the swipe back is taken once the party has stood on node 3 a moment (it logs node 2 as it sets off)
+                int back = game.Log.Split("Current Node: 2").Length;
+                for (int i = 0; i < 15 && game.Log.Split("Current Node: 2").Length == back; i++)
+                {
+                    game.Run("drag " + Dungeon + "/Link/Node/Node3 " + Dungeon + "/Link/Node/Node2");
+                    game.Run("wait 1");
+                }
                 game.WaitFor("GUI/MainUI/FightUI/BattleResult/WinContent", "icn_money");
                 Assert.Equal(2u, game.Server.WithWorld(w => role.NodeId));
                 game.Run("click GUI/MainUI/FightUI/BattleResult/WinContent/btn_OK");
@@ -52,7 +72,7 @@ namespace Tests
 
         // The Bandit Chief is too strong for a new role: the lost fight grounds the party with the revive countdown (12951);
         // reviving without the revive item asks to pay its crystal price, and without the crystals the game says so and
-        // sends nothing. When the countdown ends (12951 state 1, sub-state 0) the party walks again.
+        // sends nothing. When the countdown ends (12951 state 1, sub-state 0) the party walks again, the monster still on its node.
         [Fact]
         public void ReviveWithoutCrystals()
         {
@@ -70,6 +90,7 @@ namespace Tests
                 game.WaitFor("UIMsgCenter", "Not enough crystals to buy a Phoenix Feather.");
                 Assert.True(game.Server.WithWorld(w => role.DungeonDead));
                 game.WaitFor("GUI/MainUI/CountDownUI", "no active object");
+                Assert.Contains("Event_1_202", game.Run("show " + Dungeon + "/EventRoot"));
                 game.Run("drag " + Dungeon + "/Link/Node/Node2 " + Dungeon + "/Link/Node/Node1");
                 game.WaitForLog("Current Node: 1");
                 Assert.Equal(1u, game.Server.WithWorld(w => role.NodeId));

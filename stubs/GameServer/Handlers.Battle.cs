@@ -41,13 +41,21 @@ namespace StandInServer
         {
             var cs = new CMD_CHALLENGE_MONSTERGROUPCS();
             cs.Decode(ref msg, 0, len);
-            Role role = s.Role;
             var group = TableRow("MonsterGroupData", (int)cs.m_monsterGrpID);
-            if (role == null || group == null)
+            if (s.Role == null || group == null)
             {
                 s.Send(ChallengeMonsterGroup, new CMD_CHALLENGE_MONSTERGROUPSC { m_bResult = 1 });
                 return;
             }
+            bool win;
+            MonsterGroupFight(s, group, out win)();
+        }
+
+        /// <summary>The role's fight against the monster group, fought out now (win: whether the role wins); what it
+        /// returns sends it (13025, 13026) and its result (13027), paying a win's awards.</summary>
+        static Action MonsterGroupFight(Session s, JsonElement? group, out bool win)
+        {
+            Role role = s.Role;
             int groupLevel = Math.Max(1, Int(group, "level"));
 
             // the role stands in the middle of the attacking side (0-8), the monsters on 9-17
@@ -71,19 +79,23 @@ namespace StandInServer
                 };
             }
 
-            bool win = SendFight(s, role.Name, (int)role.Level, Str(group, "name"), groupLevel, members, attackers, defenders);
-            role.LastFightWon = win;
-
-            var fin = new CMD_FIGHT_FINSC { m_bResult = (byte)(win ? 1 : 0), m_dwAwardItem = new Item[0], m_failPrompt = (ushort)(win ? 0 : 1) };
-            if (win)
+            var actions = FightOut(attackers, defenders);
+            bool won = win = defenders.All(f => f.Hp <= 0);
+            return () =>
             {
-                fin.m_dwAwardMoney = (uint)(20 * groupLevel);
-                fin.m_dwAwardExp = (uint)(10 * groupLevel);
-                role.Copper += fin.m_dwAwardMoney;
-                role.AddExp(fin.m_dwAwardExp);
-                SendAttributes(s, World.AttrCopper, World.AttrExp, World.AttrLevel);
-            }
-            s.Send(FightResult, fin);
+                SendFight(s, role.Name, (int)role.Level, Str(group, "name"), groupLevel, members, actions);
+                role.LastFightWon = won;
+                var fin = new CMD_FIGHT_FINSC { m_bResult = (byte)(won ? 1 : 0), m_dwAwardItem = new Item[0], m_failPrompt = (ushort)(won ? 0 : 1) };
+                if (won)
+                {
+                    fin.m_dwAwardMoney = (uint)(20 * groupLevel);
+                    fin.m_dwAwardExp = (uint)(10 * groupLevel);
+                    role.Copper += fin.m_dwAwardMoney;
+                    role.AddExp(fin.m_dwAwardExp);
+                    SendAttributes(s, World.AttrCopper, World.AttrExp, World.AttrLevel);
+                }
+                s.Send(FightResult, fin);
+            };
         }
 
         /// <summary>12902 of the temporary role to the main city (its first battle is over): the role becomes the player's
@@ -123,9 +135,8 @@ namespace StandInServer
             };
         }
 
-        /// <summary>Fights it out turn by turn and sends the members (13025) and the actions (13026); true when the attackers win.</summary>
-        static bool SendFight(Session s, string attackName, int attackLevel, string defenceName, int defenceLevel,
-            FightObject[] members, List<Fighter> attackers, List<Fighter> defenders)
+        /// <summary>Fights it out turn by turn: the actions; the attackers win when no defender is left standing.</summary>
+        static List<FightAction> FightOut(List<Fighter> attackers, List<Fighter> defenders)
         {
             // turns alternate: each living fighter of a side hits the first living enemy
             var actions = new List<FightAction>();
@@ -156,6 +167,13 @@ namespace StandInServer
                     }
                 }
             }
+            return actions;
+        }
+
+        /// <summary>Sends the fight's members (13025) and its actions (13026).</summary>
+        static void SendFight(Session s, string attackName, int attackLevel, string defenceName, int defenceLevel,
+            FightObject[] members, List<FightAction> actions)
+        {
             s.Send(FightMembers, new CMD_FIGHT_MEMBERSC
             {
                 m_szAttackName = Encoding.UTF8.GetBytes(attackName), m_szAttackName_arraylen = (short)Encoding.UTF8.GetByteCount(attackName),
@@ -164,7 +182,6 @@ namespace StandInServer
                 astMemberList = members, astMemberList_arraylen = (short)members.Length,
             });
             s.Send(FightActions, new CMD_FIGHT_ACTIONSC { astActionList = actions.ToArray(), astActionList_arraylen = (short)actions.Count });
-            return defenders.All(f => f.Hp <= 0);
         }
 
         /// <summary>The arena's fight: the challenger's role against the rival's role (no awards); true when the challenger wins.</summary>
@@ -176,7 +193,8 @@ namespace StandInServer
             var defenders = new List<Fighter>();
             members[4] = RoleMember(me, 4, attackers);
             members[13] = RoleMember(rival, 13, defenders);
-            bool win = SendFight(s, me.Name, (int)me.Level, rival.Name, (int)rival.Level, members, attackers, defenders);
+            SendFight(s, me.Name, (int)me.Level, rival.Name, (int)rival.Level, members, FightOut(attackers, defenders));
+            bool win = defenders.All(f => f.Hp <= 0);
             s.Send(FightResult, new CMD_FIGHT_FINSC { m_bResult = (byte)(win ? 1 : 0), m_dwAwardItem = new Item[0], m_failPrompt = (ushort)(win ? 0 : 1) });
             return win;
         }

@@ -102,10 +102,10 @@ namespace StandInServer
                 s.Send(13017, new CMD_MAPEVENT_TOUCHSC { m_dwNodeID = cs.m_dwNodeID, m_updatedEvents = new MapEventUpdate[0], m_touchedEvents = touched, m_touchedEvents_arraylen = (short)touched.Length });
         }
 
-        /// <summary>13018 on an event where the role stands: the event answers (13019): a monster is taken on (result 0,
-        /// MER_SUCCESS), an elite's chest opens on its group and a boss that stays on its map is fought (result 1, MER_DEFEAT);
-        /// the client goes into the fight a second later, so it is fought with the group some seconds after that (room for a
-        /// busy machine), and a win removes a monster (13021).</summary>
+        /// <summary>13018 on an event where the role stands: its fight with the group is decided and the event answers (13019):
+        /// a monster with the outcome (result 0, MER_SUCCESS: beaten; 1, MER_DEFEAT: the party beaten), an elite's chest opens
+        /// on its group and a boss that stays on its map is fought (result 1); the client goes into the fight a second later,
+        /// so the fight is sent some seconds after that (room for a busy machine), and a win removes a monster (13021).</summary>
         static void OnActivateEvent(Session s, byte[] msg, int len)
         {
             var cs = new CMD_MAPEVENT_ACTIVATECS();
@@ -113,19 +113,17 @@ namespace StandInServer
             MapEvent ev = DungeonEvents(s.Role).FirstOrDefault(e => e.m_dwEventID == cs.m_dwEventID && e.m_dwNodeID == s.Role.NodeId);
             if (ev == null) return;
             uint group = (uint)Int(TableRow("DungeonData", (int)s.Role.MapId), "mongrp1");
-            s.Send(13019, new CMD_MAPEVENT_RESULTSC { m_dwEventID = ev.m_dwEventID, m_bResult = (byte)(ev.m_wEventType == 2 || IsBossMap(s.Role.MapId) ? 1 : 0), m_wEventType = ev.m_wEventType,
+            bool win;
+            Action fight = MonsterGroupFight(s, TableRow("MonsterGroupData", (int)group), out win);
+            s.Send(13019, new CMD_MAPEVENT_RESULTSC { m_dwEventID = ev.m_dwEventID, m_bResult = (byte)(ev.m_wEventType == 2 || IsBossMap(s.Role.MapId) || !win ? 1 : 0), m_wEventType = ev.m_wEventType,
                 m_treasureEventResult = new TreasureEventResult { m_dwMonsterGroupID = group }, m_monsterEventResult = new MonsterEventResult() });
-            System.Threading.Tasks.Task.Delay(5000).ContinueWith(_ => s.Server.WithWorld(w => { FightEvent(s, ev, group); return 0; }));
+            System.Threading.Tasks.Task.Delay(5000).ContinueWith(_ => s.Server.WithWorld(w => { FightEvent(s, ev, group, fight); return 0; }));
         }
 
-        /// <summary>The event's fight (13600) with the group; a lost one grounds the party.</summary>
-        static void FightEvent(Session s, MapEvent ev, uint group)
+        /// <summary>The event's fight with the group, decided on its activation; a lost one grounds the party.</summary>
+        static void FightEvent(Session s, MapEvent ev, uint group, Action fight)
         {
-            var fight = new CMD_CHALLENGE_MONSTERGROUPCS { Cmd = ChallengeMonsterGroup, m_monsterGrpID = group };
-            byte[] buf = new byte[256];
-            int size = buf.Length;
-            fight.Encode(ref buf, ref size, 0);
-            s.Server.Dispatch(s, ChallengeMonsterGroup, buf, size);
+            fight();
             if (!s.Role.LastFightWon)
             {
                 // the party fell: it stands still (state 1, sub-state 1) and may be revived while the countdown runs
