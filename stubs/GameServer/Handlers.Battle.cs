@@ -84,7 +84,6 @@ namespace StandInServer
             return () =>
             {
                 SendFight(s, role.Name, (int)role.Level, Str(group, "name"), groupLevel, members, actions);
-                role.LastFightWon = won;
                 var fin = new CMD_FIGHT_FINSC { m_bResult = (byte)(won ? 1 : 0), m_dwAwardItem = new Item[0], m_failPrompt = (ushort)(won ? 0 : 1) };
                 if (won)
                 {

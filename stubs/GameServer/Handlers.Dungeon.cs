@@ -117,14 +117,14 @@ namespace StandInServer
             Action fight = MonsterGroupFight(s, TableRow("MonsterGroupData", (int)group), out win);
             s.Send(13019, new CMD_MAPEVENT_RESULTSC { m_dwEventID = ev.m_dwEventID, m_bResult = (byte)(ev.m_wEventType == 2 || IsBossMap(s.Role.MapId) || !win ? 1 : 0), m_wEventType = ev.m_wEventType,
                 m_treasureEventResult = new TreasureEventResult { m_dwMonsterGroupID = group }, m_monsterEventResult = new MonsterEventResult() });
-            System.Threading.Tasks.Task.Delay(5000).ContinueWith(_ => s.Server.WithWorld(w => { FightEvent(s, ev, group, fight); return 0; }));
+            System.Threading.Tasks.Task.Delay(5000).ContinueWith(_ => s.Server.WithWorld(w => { FightEvent(s, ev, group, fight, win); return 0; }));
         }
 
         /// <summary>The event's fight with the group, decided on its activation; a lost one grounds the party.</summary>
-        static void FightEvent(Session s, MapEvent ev, uint group, Action fight)
+        static void FightEvent(Session s, MapEvent ev, uint group, Action fight, bool win)
         {
             fight();
-            if (!s.Role.LastFightWon)
+            if (!win)
             {
                 // the party fell: it stands still (state 1, sub-state 1) and may be revived while the countdown runs
                 s.Role.DungeonDead = true;

@@ -677,12 +677,8 @@ namespace StandInServer
             Role role = s.Role;
             int group = TowerGroup(role.TowerFloor);
             if (role.TowerDead || group < 0 || cs.m_dwCurrentTower != role.TowerFloor) { SendTowerInfo(s); return; }
-            var fight = new CMD_CHALLENGE_MONSTERGROUPCS { Cmd = ChallengeMonsterGroup, m_monsterGrpID = (uint)group };
-            byte[] buf = new byte[256];
-            int size = buf.Length;
-            fight.Encode(ref buf, ref size, 0);
-            s.Server.Dispatch(s, ChallengeMonsterGroup, buf, size);
-            bool win = role.LastFightWon;
+            bool win;
+            MonsterGroupFight(s, TableRow("MonsterGroupData", group), out win)();
             s.Send(15103, new CMD_TOWER_FIGHTSC { m_dwResult = win ? 0 : 1, m_dwEvaluate = win ? 3 : 0 });
             if (win)
             {

@@ -24,8 +24,6 @@ namespace StandInServer
         /// five floors not yet taken (bit k = floors 5k+1 to 5k+5), dead after a lost fight.</summary>
         public int TowerFloor = 1, TowerBest, TowerRevives = 3, TowerResets, TowerGems;
         public bool TowerDead;
-        /// <summary>Whether the role's last monster-group battle (13600) was won.</summary>
-        public bool LastFightWon;
         /// <summary>Damage dealt to the boss of BossMap (a boss activity's map) in its run that began at BossRun.</summary>
         public uint BossDamage, BossMap;
         public DateTime BossRun;
