@@ -50,13 +50,7 @@ namespace Tests
                 game.WaitFor("GUI/MainUI/CountDownUI", "no active object");
                 game.Run("drag " + Dungeon + "/Link/Node/Node2 " + Dungeon + "/Link/Node/Node3");
                 game.WaitForLog("Current Node: 3");
-                // the swipe back is taken once the party has stood on node 3 a moment (it logs node 2 as it sets off)
-                int back = game.Log.Split("Current Node: 2").Length;
-                for (int i = 0; i < 15 && game.Log.Split("Current Node: 2").Length == back; i++)
-                {
-                    game.Run("drag " + Dungeon + "/Link/Node/Node3 " + Dungeon + "/Link/Node/Node2");
-                    game.Run("wait 1");
-                }
+                game.DragUntilLog(Dungeon + "/Link/Node/Node3", Dungeon + "/Link/Node/Node2", "Current Node: 2");
                 game.WaitFor("GUI/MainUI/FightUI/BattleResult/WinContent", "icn_money");
                 Assert.Equal(2u, game.Server.WithWorld(w => role.NodeId));
                 game.Run("click GUI/MainUI/FightUI/BattleResult/WinContent/btn_OK");

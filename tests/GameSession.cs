@@ -135,6 +135,14 @@ namespace Tests
             for (var end = DateTime.UtcNow.AddSeconds(30); Log.Split(text).Length == seen && DateTime.UtcNow < end; ) Run("wait 0.2");
         }
 
+        /// <summary>Swipes from one node to another, again each second until the log holds the text once more: the party
+        /// takes a swipe only once it has stood on its node a moment, and it logs "Current Node: N" as it sets off.</summary>
+        public void DragUntilLog(string from, string to, string text)
+        {
+            int seen = Log.Split(text).Length;
+            for (int i = 0; i < 15 && Log.Split(text).Length == seen; i++) { Run("drag " + from + " " + to); Run("wait 1"); }
+        }
+
         /// <summary>Lets the game run until its log holds the text (e.g. "In main city state entered."), at most the timeout.</summary>
         public void WaitForLog(string text, int timeoutSeconds = 30)
         {

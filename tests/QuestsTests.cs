@@ -203,9 +203,8 @@ namespace Tests
                 string row = game.WaitFor(Ranking, "Questa");
                 Assert.Matches("Rank\\s+\"1\"\\s+Hurt\\s+\"40\"\\s+HurtPer\\s+\"100%\"", row);
                 Assert.Equal(40u, game.Server.WithWorld(w => role.BossDamage));
-                game.Run("drag " + Peak + "/Link/Node/Node2 " + Peak + "/Link/Node/Node1");
-                game.WaitForLog("Current Node: 1");
-                game.Run("drag " + Peak + "/Link/Node/Node1 " + Peak + "/Link/Node/Node2");
+                game.DragUntilLog(Peak + "/Link/Node/Node2", Peak + "/Link/Node/Node1", "Current Node: 1");
+                game.DragUntilLog(Peak + "/Link/Node/Node1", Peak + "/Link/Node/Node2", "Current Node: 2");
                 game.WaitFor("GUI/MainUI/FightUI/BattleResult/WinContent", "icn_money");
                 game.Run("click GUI/MainUI/FightUI/BattleResult/WinContent/btn_OK");
                 game.WaitFor(Ranking, "\"80\"");
