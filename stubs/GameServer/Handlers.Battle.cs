@@ -47,8 +47,7 @@ namespace StandInServer
                 s.Send(ChallengeMonsterGroup, new CMD_CHALLENGE_MONSTERGROUPSC { m_bResult = 1 });
                 return;
             }
-            bool win;
-            MonsterGroupFight(s, group, out win)();
+            MonsterGroupFight(s, group, out _)();
         }
 
         /// <summary>The role's fight against the monster group, fought out now (win: whether the role wins); what it
@@ -79,8 +78,7 @@ namespace StandInServer
                 };
             }
 
-            var actions = FightOut(attackers, defenders);
-            bool won = win = defenders.All(f => f.Hp <= 0);
+            bool won = win = FightOut(attackers, defenders, out var actions);
             return () =>
             {
                 SendFight(s, role.Name, (int)role.Level, Str(group, "name"), groupLevel, members, actions);
@@ -134,11 +132,11 @@ namespace StandInServer
             };
         }
 
-        /// <summary>Fights it out turn by turn: the actions; the attackers win when no defender is left standing.</summary>
-        static List<FightAction> FightOut(List<Fighter> attackers, List<Fighter> defenders)
+        /// <summary>Fights it out turn by turn (actions: what each did); true when the attackers win, no defender left standing.</summary>
+        static bool FightOut(List<Fighter> attackers, List<Fighter> defenders, out List<FightAction> actions)
         {
             // turns alternate: each living fighter of a side hits the first living enemy
-            var actions = new List<FightAction>();
+            actions = new List<FightAction>();
             for (int round = 0; round < MaxRounds && attackers.Any(f => f.Hp > 0) && defenders.Any(f => f.Hp > 0); round++)
             {
                 foreach (var side in new[] { attackers, defenders })
@@ -166,7 +164,7 @@ namespace StandInServer
                     }
                 }
             }
-            return actions;
+            return defenders.All(f => f.Hp <= 0);
         }
 
         /// <summary>Sends the fight's members (13025) and its actions (13026).</summary>
@@ -192,8 +190,8 @@ namespace StandInServer
             var defenders = new List<Fighter>();
             members[4] = RoleMember(me, 4, attackers);
             members[13] = RoleMember(rival, 13, defenders);
-            SendFight(s, me.Name, (int)me.Level, rival.Name, (int)rival.Level, members, FightOut(attackers, defenders));
-            bool win = defenders.All(f => f.Hp <= 0);
+            bool win = FightOut(attackers, defenders, out var actions);
+            SendFight(s, me.Name, (int)me.Level, rival.Name, (int)rival.Level, members, actions);
             s.Send(FightResult, new CMD_FIGHT_FINSC { m_bResult = (byte)(win ? 1 : 0), m_dwAwardItem = new Item[0], m_failPrompt = (ushort)(win ? 0 : 1) });
             return win;
         }
