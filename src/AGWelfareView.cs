@@ -37,11 +37,11 @@ public class AGWelfareView : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Cells below the guild level show as unlocked, the rest as locked. Indices go past Cells and
-	/// datas when the level or count is above their length.
+	/// Cells below the guild level show as unlocked, the rest as locked. Indices go past Cells
+	/// when the level or count is above its length.
 	/// </summary>
 	private void RefreshLines(List<GangBuffData> datas){
-		for (int i = 0; i < Module<ArmyGroupManager>.Instance.CurrentAGInfo.AGLevel; i ++) {
+		for (int i = 0; i < Module<ArmyGroupManager>.Instance.CurrentAGInfo.AGLevel && i < datas.Count; i ++) {
 			if (Cells[i] != null && datas[i] != null) {
 				Cells[i].ResetCell(datas[i], true);
 			}
