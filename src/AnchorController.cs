@@ -16,6 +16,9 @@ public class AnchorController : MonoBehaviour {
 	/// camera.
 	/// </summary>
 	void OnEnable() {
+		if (Anchor == null){
+			Anchor = gameObject.GetComponent<UIAnchor>();
+		}
 		GameObject tmpCamera = GameObject.Find(CameraName);
 		if(tmpCamera != null) {
 			Camera tmpCam = tmpCamera.GetComponent<Camera>();
