@@ -32,12 +32,13 @@ public class ApplyForView : MonoBehaviour {
 	public void RefreshList(){
 		Player player = Module<CharacterManager>.Instance.MasterPlayer();
 		int agID = (int)player.GetAttribute(CONSTANT.LIFEATT_GANG_ID);
-		// With no guild ID the info from the last refresh is kept; if there never was one, the
-		// JoinList read fails.
+		// With no guild ID there is no guild info and the list is emptied.
 		if (agID > 0) {
 			CurrentAGInfo = Module<ArmyGroupManager>.Instance.GetAGInfo((int)player.GetAttribute(CONSTANT.LIFEATT_GANG_ID));
+		} else {
+			CurrentAGInfo = null;
 		}
-		List.InitialList(CurrentAGInfo.JoinList);
+		List.InitialList(CurrentAGInfo != null ? CurrentAGInfo.JoinList : new List<GangRole>());
 	}
 
 	public bool Opened(){
