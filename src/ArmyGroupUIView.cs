@@ -129,7 +129,7 @@ public class ArmyGroupUIView : MonoBehaviour
         bool isMaster = false;
         Player pPlayer = Module<CharacterManager>.Instance.MasterPlayer();
         GangRole data = Module<ArmyGroupManager>.Instance.GetAGRoleData((int)pPlayer.GetRoleDBID());
-        if (data.m_dwRoleType == 2)
+        if (data != null && data.m_dwRoleType == 2)
         {
             isMaster = true;
         }
