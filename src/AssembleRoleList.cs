@@ -108,8 +108,15 @@ public class AssembleRoleList : MonoBehaviour
             }
             fychim = this.CellTable.GetCell(pc);
             fychim.Select(true);
-            playerfy = _players[pc];
-            bagfy = false;
+            if (_players.Count > 0)
+            {
+                playerfy = _players[pc];
+                bagfy = false;
+            }
+            else
+            {
+                bagfy = true;
+            }
         }
         else if (type == Assets.GameLogic.GameModules.EquipModule.EquipManager.EntranceType.Bag)
         {
@@ -135,7 +142,7 @@ public class AssembleRoleList : MonoBehaviour
                 int pc = 0;
                 for (int i = 0; i < _players.Count; i++)
                 {
-                    if (selectPlayer.GetRoleID() == _players[i].GetRoleID())
+                    if (selectPlayer != null && selectPlayer.GetRoleID() == _players[i].GetRoleID())
                     {
                         pc = i;
                     }
