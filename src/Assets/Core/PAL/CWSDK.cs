@@ -241,8 +241,8 @@ namespace Assets.Core.PAL
 
 
         /// <summary>
-        /// NO only returns to the main login screen and does not log out. Any other result re-shows
-        /// the login.
+        /// NO only returns to the main login screen and does not log out. Any other result logs out
+        /// and re-shows the login.
         /// </summary>
         private void OnSwitchAcc(UIMsgBox.Result result)
         {
@@ -252,6 +252,7 @@ namespace Assets.Core.PAL
             }
             else
             {
+                this.OnLogout();
                 this.ShowSDKLogin();
             }
         }
