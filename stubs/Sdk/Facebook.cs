@@ -1,5 +1,5 @@
 // Stand-in for the Facebook SDK for Unity (FB, FBResult, Facebook.IFacebook, FB.CompiledFacebookLoader,
-// Facebook.IOSFacebook, Facebook.FBComponentFactory): Init runs and reports back, nothing reaches a
+// Facebook.IOSFacebook, Facebook.FBComponentFactory, FB.Login): Init runs and reports back, nothing reaches a
 // network, and sign-in is never granted here (IsLoggedIn stays false, UserId and AccessToken empty).
 using Facebook;
 using UnityEngine;
@@ -8,6 +8,7 @@ namespace Facebook
 {
     public delegate void InitDelegate();
     public delegate void HideUnityDelegate(bool isGameShown);
+    public delegate void FacebookDelegate(FBResult result);
 
     /// <summary>The platform side FB hands its calls to.</summary>
     public interface IFacebook
@@ -89,5 +90,11 @@ public static class FB
     {
         if (facebook == null) facebook = FBComponentFactory.GetComponent<IOSFacebook>();
         facebook.Init(onInitComplete, authResponse, onHideUnity);
+    }
+
+    /// <summary>Sign-in is never granted here: the callback always gets an error.</summary>
+    public static void Login(string scope, FacebookDelegate callback)
+    {
+        if (callback != null) callback(new FBResult("", "Facebook stand-in: sign-in is not available"));
     }
 }

@@ -153,7 +153,17 @@ namespace Assets.Core.PAL
 
         public void LoginSDKAccount(SDKLoginBack loginCallBack)
         {
-            loginCallBack(true, string.Empty);
+            if (FB.IsLoggedIn)
+            {
+                loginCallBack(true, string.Empty);
+                return;
+            }
+            FB.Login("", delegate(FBResult result)
+            {
+                bool ok = FB.IsLoggedIn;
+                if (ok) OnLogin(result);
+                loginCallBack(ok, ok ? string.Empty : (result != null && result.Error != null ? result.Error : string.Empty));
+            });
         }
 
         public byte[] GetTicketBytes(string ticket)
