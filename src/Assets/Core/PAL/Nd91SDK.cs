@@ -237,6 +237,10 @@ namespace Assets.Core.PAL
 					break;
 				}
 			default:
+				if (_initCallBack != null) {
+					_initCallBack (false, Localization.GetString ("preload_retry"));
+				}
+				_initCallBack = null;
 				break;
 			}
 		}
