@@ -26,9 +26,8 @@ namespace Assets.Core.ResMgr
                 if (mapData != null)
                 {
                     Assets.GameLogic.Data.DungeonData dungeonData = Assets.GameLogic.GameModules.Worldmap.DungeonDataMgr.Instance._dungeonDataMgr.GetData(mapData.serverID) as Assets.GameLogic.Data.DungeonData;
-                    // dungeonData is not null-checked, so a missing dungeon record throws from the
-                    // constructor.
-                    if ((int)Assets.GameLogic.Data.DungeonType.Treasure == dungeonData.dungeonType)
+                    // A missing dungeon record leaves the map flagged as non-treasure.
+                    if (dungeonData != null && (int)Assets.GameLogic.Data.DungeonType.Treasure == dungeonData.dungeonType)
                         bTreasure = true;
                 }
             }
