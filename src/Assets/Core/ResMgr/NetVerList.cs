@@ -34,8 +34,7 @@ namespace Assets.Core.ResMgr
 
         public bool InitOK
         {
-            // True only after a download that completed without error, even if parsing later
-            // failed.
+            // True only after a download that completed without error and parsed successfully.
             get { return (_www != null && _www.error == null && _www.isDone); }
         }
 
@@ -82,8 +81,14 @@ namespace Assets.Core.ResMgr
             if (_www.isDone && _www.error == null)
             {
                 string content = _www.text;
-                // Parse failures are logged inside LoadVerList; Init itself reports nothing.
-                LoadVerList(content);
+                // Parse failures are logged inside LoadVerList; Init then clears the lists and drops the download.
+                if (!LoadVerList(content))
+                {
+                    DoClearAfterLoading();
+                    _www.Dispose();
+                    _www = null;
+                    yield break;
+                }
                 Debug.Log("NetVerList Init: down");
             }
         }
