@@ -243,7 +243,7 @@ namespace Assets.Core
 		
 		public void Update()
 		{
-			foreach (IState state in _currentState)
+			foreach (IState state in _currentState.ToArray())
 			{
 				state.Update();
 			}
