@@ -130,6 +130,7 @@ namespace Assets.GameLogic.GameModules.ActivityModule
             info.m_dwStartTime = 1650;
             info.m_dwEndTime = 1700;
             _delayedRewardActivities[3] = info;
+            _delayedRewardActivities = null;
 
         }
 
