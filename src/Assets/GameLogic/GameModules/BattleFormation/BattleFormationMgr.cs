@@ -226,6 +226,7 @@ namespace Assets.GameLogic.GameModules.BattleFormation
         public uint getEquipCountbyQuality(int quality)
         {
             uint total = 0;
+            if (_activeFormation == null) return total;
             uint[] members = _activeFormation.GetTeamMembers();
             for (int i = 0; i < members.GetLength(0); i++)
             {
@@ -258,6 +259,7 @@ namespace Assets.GameLogic.GameModules.BattleFormation
         public uint getAllEquipForgeLevel()
         {
             uint result = 0;
+            if (_activeFormation == null) return result;
             uint[] members = _activeFormation.GetTeamMembers();
             for (int i = 0; i < members.GetLength(0); i++)
             {
@@ -286,6 +288,7 @@ namespace Assets.GameLogic.GameModules.BattleFormation
         public uint getAllTrainingPoint()
         {
             uint result = 0;
+            if (_activeFormation == null) return result;
             uint[] members = _activeFormation.GetTeamMembers();
             for (int i = 0; i < members.GetLength(0); i++)
             {
