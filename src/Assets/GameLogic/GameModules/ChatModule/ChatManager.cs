@@ -898,6 +898,11 @@ namespace Assets.GameLogic.GameModules.ChatModule
 			{
 				str = str.Remove(150);
 			}
+			while(Encoding.UTF8.GetByteCount(str)>255)
+			{
+				int cut = (str.Length>1 && char.IsLowSurrogate(str[str.Length-1])) ? 2 : 1;
+				str = str.Remove(str.Length-cut);
+			}
 
 			return str;
 		}
