@@ -196,9 +196,11 @@ namespace Assets.GameLogic.GameModules.DailyGoalModule
                 // claimed.
                 CProto.SDailyAward a = FindAwardByID(awardid);
                 a.m_uiAcceptFlag = 1;
+                DailyEnlivenAwardData awardData = _awardData.GetData((short)awardid) as DailyEnlivenAwardData;
+                uint itemid = awardData != null? (uint)awardData.itemID : awardid;
                 if (RefreshGetAwardCellEventHandler != null)
                 {
-                    RefreshGetAwardCellEventHandler(awardid);
+                    RefreshGetAwardCellEventHandler(itemid);
                 }
                 UIMsgCenter.Notify(Localization.GetString("dailygoal_repeat"), false);
             }
