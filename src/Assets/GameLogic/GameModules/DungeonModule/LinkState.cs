@@ -92,6 +92,7 @@ namespace Assets.GameLogic.GameModules.DungeonModule
             _outputDict.Clear();
 
             _eventDict.Clear();
+            _playerEvents.Clear();
             _eventsProcessing.Clear();
             _eventsTouching.Clear();
             _eventsTouched.Clear();
@@ -1373,7 +1374,10 @@ namespace Assets.GameLogic.GameModules.DungeonModule
                                 // Re-issues the target so auto-drive replans toward the event's
                                 // new node.
                                 if (_targetEvent == linkEvent)
+                                {
+                                    _targetEvent = null;
                                     ExecuteEvent(linkEvent);
+                                }
                             }
                         }
 
