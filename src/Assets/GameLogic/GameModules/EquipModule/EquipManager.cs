@@ -229,10 +229,9 @@ namespace Assets.GameLogic.GameModules.EquipModule
             }
             else
             {
-                // Unlike the success path, this branch and line 229 dereference
-                // EquipForge.Instance without a null check, so the forge view must exist when a
-                // failed reply arrives.
-                if (EquipForge.Instance.ForgePanel.IsOneKey)
+                // As on the success path, the forge view is only touched when
+                // EquipForge.Instance exists, so a failed reply may arrive while it is closed.
+                if (EquipForge.Instance != null && EquipForge.Instance.ForgePanel.IsOneKey)
                 {
                     EquipForge.Instance.ForgePanel.ForgeFalse();
                 }
@@ -242,7 +241,10 @@ namespace Assets.GameLogic.GameModules.EquipModule
                 int lostMoney = (int)(GetForeMoney(equip.Level, (byte)equip.EquipBaseData.rank) * 0.7f);
                 UIMsgCenter.Warning(equip.Data.name + Localization.GetString("equip_forgefail") + WelnoRio.ShortenNumberString((uint)lostMoney));
                 AudioManager.Instance.PlayEffect("E5", false, 1f, 1f);
-                EquipForge.Instance.RefreshEquip(equip);
+                if (EquipForge.Instance != null)
+                {
+                    EquipForge.Instance.RefreshEquip(equip);
+                }
             }
         }
 
