@@ -803,12 +803,12 @@ namespace Assets.GameLogic.GameModules.GameSettingModule
 
 
         /// <summary>
-        /// Returns null for a null or empty string. The result is UTF-8, so its length can be
+        /// Returns an empty array for a null or empty string. The result is UTF-8, so its length can be
         /// greater than str.Length for non-ASCII text.
         /// </summary>
         private byte[] ConvertToBytes(string str)
         {
-            byte[] bytes = null;
+            byte[] bytes = new byte[0];
             if (!string.IsNullOrEmpty(str))
             {
                 bytes = new byte[str.Length];
