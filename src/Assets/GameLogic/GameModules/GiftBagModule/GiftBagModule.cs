@@ -81,13 +81,14 @@ namespace Assets.GameLogic.GameModules.GiftBagModule
 
 		#region 请求
 		/// <summary>
-		/// Adds to the existing list without clearing it, so a repeated sync adds duplicate entries
-		/// for the same ids. Null packages are skipped.
+		/// Replaces the existing list with the synced packages, so a repeated sync does not add
+		/// duplicate entries for the same ids. Null packages are skipped.
 		/// </summary>
 		public void OnServerGift(ref byte[] data, int msgLen)
 		{
 			CMD_OFFLINE_BAG_SYNSC msg = new CMD_OFFLINE_BAG_SYNSC();
 			msg.Decode(ref data, 0, msgLen);
+			_giftList.Clear();
 			foreach(OfflineBagPkg offlineBagPkg in msg.m_OfflineBagList)
 			{
 				if (offlineBagPkg != null)
