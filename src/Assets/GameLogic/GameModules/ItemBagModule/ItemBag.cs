@@ -37,6 +37,7 @@ namespace Assets.GameLogic.GameModules.ItemBagModule
             GameOnlineManager.MainConnection.RegisterMsg((UInt16)CMDID.CMD_ROLE_BAGEXTENDSC, OnPackEnlarge);
             GameOnlineManager.MainConnection.RegisterMsg((UInt16)CMDID.CMD_PACKOBJ_DESTROYSC, OnItemDestroy);
           
+#if ITEMBAG_SAMPLE_DATA
             // Reset must run before the sample objects below are placed, or SetObject may target
             // slots that do not exist yet.
             Container.Reset(InitBagCapacity);
@@ -64,6 +65,7 @@ namespace Assets.GameLogic.GameModules.ItemBagModule
                 PackObject testItem = Module<PackObjManager>.Instance.CreatePackObj(item);
                 Container.SetObject(testItem);
             }
+#endif
          }
 
         public void Dispose()
