@@ -189,6 +189,7 @@ namespace Assets.GameLogic.GameModules.MainCityModule
                 GameObject go = _scenePlayers[0];
                 if (go != null) UnityEngine.Object.Destroy(go);
                 _scenePlayers.RemoveAt(0);
+                if (_showPlayerCount > 0) --_showPlayerCount;
             }
             else if (_rawPlayerPool.Count > 0)
             {
