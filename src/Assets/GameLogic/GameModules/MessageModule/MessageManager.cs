@@ -79,14 +79,21 @@ namespace Assets.GameLogic.GameModules.MessageModule
 			{
 				try
 				{
-					// A story id that fails to parse raises a format error, which this catch does
-					// not handle.
+					// A story id that fails to parse raises a format error, which is logged below.
 					short num = Convert.ToInt16 (notifyInfo.notifyString);
 					OperaManager operaManager = Module<Assets.GameLogic.GameModules.OperaModule.OperaModule>.Instance.operaMgr;
 					operaManager.loadDrama (num);
 					operaManager.showDrama ();
 				}
 				catch (GameException ex)
+				{
+					Debug.LogError (ex.Message);
+				}
+				catch (FormatException ex)
+				{
+					Debug.LogError (ex.Message);
+				}
+				catch (OverflowException ex)
 				{
 					Debug.LogError (ex.Message);
 				}
