@@ -268,9 +268,9 @@ namespace Assets.GameLogic.GameModules.MessageModule
             message.Decode(ref data, 0, msgLen);
 
 
-            // Only a zero result drops the front right notice; RightList[0] throws if the list is
+            // Only a zero result drops the front right notice; nothing happens if the list is
             // already empty.
-            if (message.m_dwResult == 0 && RightList[0] != null)
+            if (message.m_dwResult == 0 && RightList.Count > 0 && RightList[0] != null)
             {
                 lock(RightList[0])
                 {
@@ -324,11 +324,15 @@ namespace Assets.GameLogic.GameModules.MessageModule
         }
 
         /// <summary>
-        /// Drops entries from the front up to and including the one with this ID; the index throws
-        /// if the ID is not in the list.
+        /// Drops entries from the front up to and including the one with this ID; nothing is
+        /// dropped if the ID is not in the list.
         /// </summary>
         void HandleError(List<DisplayerMessage> str, int id)
         {
+            if (!str.Exists(m => m.ID == id))
+            {
+                return;
+            }
             while (str[0].ID != id)
             {
                 lock (str[0])
