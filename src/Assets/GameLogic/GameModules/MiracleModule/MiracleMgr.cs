@@ -220,9 +220,9 @@ namespace Assets.GameLogic.GameModules.MiracleModule
             CProto.CMD_MIRACLE_WING_STRENGTHENSC cs = new CProto.CMD_MIRACLE_WING_STRENGTHENSC();
             cs.Decode(ref data, 0, msgLen);
 
-            // A reply is applied only when it is for the current wing and carries a star different
-            // from the local one; otherwise only the state flag is cleared.
-            if (cs.m_bWingID == (byte)WingId && cs.m_bWingStar != (byte)_wingStar)
+            // A reply is applied only when it is for the current wing; otherwise only the state
+            // flag is cleared.
+            if (cs.m_bWingID == (byte)WingId)
             {
                 if (_changeEvent != null)
                     _changeEvent(MiracleChangeReason.WingPreStrengthen);
@@ -250,7 +250,7 @@ namespace Assets.GameLogic.GameModules.MiracleModule
                     UIMsgCenter.Notify(Localization.GetString("generic_lack_item_confirm"), false);
                 }
 
-                if (_strengthenState == 1)
+                if (_strengthenState == 1 && (cs.m_bResult == (byte)MessageId.MessageMiracleWingStrengthenSucc || cs.m_bResult == (byte)MessageId.MessageMiracleWingStrengthenLucky))
                 {
                     // Dereferences _wingData, which is null when no wing is equipped.
                     UIMsgCenter.Notify(string.Format(Localization.GetString("miracle_wing_strengthen_bycrystal"), _wingData.strengthenGoldNum), false);
@@ -269,7 +269,7 @@ namespace Assets.GameLogic.GameModules.MiracleModule
             CProto.CMD_MIRACLE_WING_UPGRADESC cs = new CProto.CMD_MIRACLE_WING_UPGRADESC();
             cs.Decode(ref data, 0, msgLen);
 
-            if (cs.m_bWingID == (byte)WingId && cs.m_wWingMerit != (ushort)_wingMerit)
+            if (cs.m_bWingID == (byte)WingId)
             {
                 if (_changeEvent != null)
                     _changeEvent(MiracleChangeReason.WingPreUpgrade);
@@ -295,7 +295,7 @@ namespace Assets.GameLogic.GameModules.MiracleModule
                     UIMsgCenter.Notify(Localization.GetString("generic_lack_item_confirm"), false);
                 }
 
-                if (_upgradeState == 1)
+                if (_upgradeState == 1 && gain != 0)
                 {
                     UIMsgCenter.Notify(string.Format(Localization.GetString("miracle_wing_upgrade_bycrystal"), _wingData.upgradeGoldNum), false);
                 }
