@@ -92,6 +92,7 @@ namespace Assets.GameLogic.GameModules.OperaModule
                 // is made current but not executed here.
                 if (instruction is WarpInstruction)
                 {
+                    _instructionList.RemoveRange(0, _instructionList.Count - 1);
                     _currentInstruct = instruction;
                     state = ExeState._autoContinue;
                 }
