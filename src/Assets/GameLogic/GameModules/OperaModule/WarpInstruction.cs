@@ -57,9 +57,9 @@ namespace Assets.GameLogic.GameModules.OperaModule
                 else
                     Module<WorldmapModule>.Instance.Warp((uint)param, (uint)param2, 0u, 0u);
                 
-                // data is used without a null check, so a drama id with no table row throws here
-                // after the warp has started.
-                MainUI.Instance.ShowUIBlock(data.stageName, false);
+                // The stage block is hidden only when the drama id has a row in the table.
+                if (data != null)
+                    MainUI.Instance.ShowUIBlock(data.stageName, false);
             }
             
             // _waitWarp makes the host ignore every later state change.
