@@ -327,11 +327,11 @@ namespace Assets.GameLogic.GameModules.RelationshipModule
         /// </summary>
         private void HandleNearbyInfo(CMD_RELATION_GETNEARBYSC nearby)
         {
+            // Reopens the request gate that RequestPlayersNearby closed. Any reply reopens it,
+            // so a failed reply does not block further page requests.
+            _requestNearbyList = true;
             if (nearby.m_cResult == 0)
             {
-                // Reopens the request gate that RequestPlayersNearby closed. Only a reply with
-                // result 0 reopens it, so after a failed reply further page requests are not sent.
-                _requestNearbyList = true;
                 CurNearbyPage = nearby.m_cCurPage;
 
                 bool clear = false;
@@ -652,7 +652,7 @@ namespace Assets.GameLogic.GameModules.RelationshipModule
             CMD_RELATION_OPCS op = new CMD_RELATION_OPCS();
             op.Cmd = (int)GAME_CMD.MSG_RELATION_OPCS;
             op.m_bType = funType;
-            op.m_szName = ConvertToBytes(name);
+            op.m_szName = ConvertToBytes(name) ?? new byte[0];
             op.m_szName_arraylen = (short)op.m_szName.Length;
             op.m_dwGUID = GUID;
             op.m_dwFlag = 0; // normal
@@ -682,8 +682,8 @@ namespace Assets.GameLogic.GameModules.RelationshipModule
         }
 
         /// <summary>
-        /// At most one nearby request is in flight. The gate closes here and opens again only in
-        /// HandleNearbyInfo on success. The page number is cast to a byte, so values above 255
+        /// At most one nearby request is in flight. The gate closes here and opens again when
+        /// HandleNearbyInfo receives a reply. The page number is cast to a byte, so values above 255
         /// wrap.
         /// </summary>
         public void RequestPlayersNearby(int page)
