@@ -187,11 +187,11 @@ namespace Assets.GameLogic.GameModules.TeachingModule
 		
 		protected void setVerticalTween(showMode mode,int offset)
 		{
-			if(horizonObject!=null)
+			if(verticalObject!=null)
 			{
-			    Vector3 localPosition = horizonObject.transform.localPosition;
+			    Vector3 localPosition = verticalObject.transform.localPosition;
 				
-				TweenPosition tween = horizonObject.GetComponent<TweenPosition>();
+				TweenPosition tween = verticalObject.GetComponent<TweenPosition>();
 				// Top moves the tween 30 units further down from the offset position, and bottom
 				// moves it 30 up, at z -65.
 				if(mode == showMode._top)
@@ -283,7 +283,7 @@ namespace Assets.GameLogic.GameModules.TeachingModule
 		{
 			if(verticalObject == null )
 			{
-				verticalObject = createPromptObject(true);
+				verticalObject = createPromptObject(false);
 			}
 			
 			initPromptObject(verticalObject,targetObject,offset,mode);
@@ -292,7 +292,7 @@ namespace Assets.GameLogic.GameModules.TeachingModule
 			
 			setVerticalTween(mode,offset);
 			
-			horizonObject.SetActiveRecursively(true);
+			verticalObject.SetActiveRecursively(true);
 			
 			GuideModalStateManager.Instance.Initial(targetObject);
 		}
