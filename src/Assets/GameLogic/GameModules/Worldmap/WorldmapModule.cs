@@ -886,7 +886,8 @@ namespace Assets.GameLogic.GameModules.Worldmap
                 this.CurrentPVPState = (int)cmd_ssid_gang_bid_mapsc.m_stBidMap.m_dwMapStat;
                 this.LeftTime = cmd_ssid_gang_bid_mapsc.m_stBidMap.m_dwStatLastTime;
                 // The reply must hold at most 30 maps, or CopyTo throws ArgumentException. Slots
-                // past the reply's length keep whatever an earlier reply put there.
+                // past the reply's length are cleared to null first.
+                Array.Clear(this._pvpMapData, 0, this._pvpMapData.Length);
                 cmd_ssid_gang_bid_mapsc.m_stBidMap.m_stMaps.CopyTo(this._pvpMapData, 0);
                 this.CreatePVPInfo(this._pvpMapData);
             }
