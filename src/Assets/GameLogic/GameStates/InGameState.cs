@@ -99,6 +99,7 @@ namespace Assets.GameLogic.GameStates
         public void OnExit()
         {
             Debug.Log("In-game state exited.");
+            this.isEntered = false;
             Core.SceneManager.Instance.DestroyUIScene("MainUI");
             // Unsubscribing with a new delegate works because delegate equality compares the
             // target and method.
