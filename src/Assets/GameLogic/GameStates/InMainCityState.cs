@@ -62,7 +62,10 @@ namespace Assets.GameLogic.GameStates
             {
                 if (Module<GameSettingModule>.Instance.OpenFunction[3] == 1)
                 {
-					MainUI.Instance.ShowUIBlock("InviteCode", true);
+					if (MainUI.Instance)
+					{
+						MainUI.Instance.ShowUIBlock("InviteCode", true);
+					}
                 }
             }
             else
