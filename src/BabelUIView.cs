@@ -207,7 +207,7 @@ public class BabelUIView : MonoBehaviour
     {
         // The effect is parented to _temp, so a second effect started before this one finishes
         // overwrites _temp.
-        GameObject.DestroyImmediate(_temp.transform.FindChild("saota_001"));
+        GameObject.DestroyImmediate(_temp.transform.FindChild("saota_001").gameObject);
     }
 
     void OnLose()
