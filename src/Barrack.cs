@@ -67,6 +67,7 @@ public class BuddyInfo : MonoBehaviour
             GameObject child = AppearanceRoot.transform.GetChild(0).gameObject;
             DestroyImmediate(child);
         }
+        _role = null;
     }
 
     private void Update()
