@@ -77,6 +77,7 @@ public class BlackUI : MonoBehaviour {
 			doNextInstruction();
 			setBackground();
 			if (FunctionView.Instance != null){
+				flyinEvent -= FunctionView.Instance.DoOpen;
 				flyinEvent += FunctionView.Instance.DoOpen;
 			}
 		} else {
