@@ -9,17 +9,18 @@ public class CGController : MonoBehaviour {
 	// Use this for initialization
 	void Awake() {
         // The most recently awakened controller replaces any earlier one.
+        CGController previous = Instance;
         Instance = this;
         this.gameObject.AddComponent<cg_Component>(); 
 
         // Captured here because Camera.main and GameObject.Find only find active objects, and
         // Start deactivates them.
-        _mainCamera = Camera.main.gameObject;
-        _uiCamera = GameObject.Find("UICamera");
+        _mainCamera = previous != null ? previous._mainCamera : Camera.main.gameObject;
+        _uiCamera = previous != null ? previous._uiCamera : GameObject.Find("UICamera");
     }
 
     void OnDestroy() {
-        Instance = null;
+        if (Instance == this) Instance = null;
         _mainCamera.SetActiveRecursively(true);
         _uiCamera.SetActiveRecursively(true);
     }
