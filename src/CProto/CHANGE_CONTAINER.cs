@@ -32,7 +32,7 @@ namespace CProto
                 int _var_pos_offset = _TmpPackBuf.GetCurrentPosition();
                 // The nested encoder is limited to the space left in the caller's buffer and
                 // returns its written size in remain.
-                int remain = buffersize - _var_pos_offset;
+                int remain = buffersize - (_var_pos_offset - startIndex);
                 var_obj.Encode(ref buffer, ref remain, _var_pos_offset);
                 _TmpPackBuf.SetPointOffset(remain);
 			}
