@@ -38,6 +38,7 @@ public class CharactorTattooPanel : MonoBehaviour{
 		// Handlers are rebuilt only when the player changes, so the same delegate instances can
 		// later be removed by UnRegisterEventHandler.
 		if( player != this.Player ){
+			UnRegisterEventHandler();
 			DestroyAppearance();
 			
 			Player = player;
