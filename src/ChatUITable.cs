@@ -29,6 +29,7 @@ public class ChatUITable : MonoBehaviour
 	
     public void OnDestroy()
     { 
+        Module<ChatManager>.Instance.refreshChatTableEventHandler -= InitialList;
     }
 
     /// <summary>
