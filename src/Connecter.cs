@@ -23,7 +23,7 @@ internal class Connecter : MonoBehaviour
         /// Set by the connect callback thread and consumed in Update, so that connect events fire
         /// on the main thread.
         /// </summary>
-        private bool _conectOver;
+        private volatile bool _conectOver;
 
         private bool _disposed;
 
@@ -48,8 +48,11 @@ internal class Connecter : MonoBehaviour
                 TcpClient.Close();
             }
 
-            TcpClient = tcpClient;
-            _conectOver = false;
+            lock (this)
+            {
+                TcpClient = tcpClient;
+                _conectOver = false;
+            }
             _connectState = false;
             _disposed = false;
         }
@@ -191,7 +194,10 @@ internal class Connecter : MonoBehaviour
 
             lock (this)
             {
-                _conectOver = true;
+                if (tcpClient == TcpClient)
+                {
+                    _conectOver = true;
+                }
             }
         }
 
