@@ -331,8 +331,8 @@ public class CreateRoleUI : MonoBehaviour
 		
 		CMD_NEWROLECS csNewRole = new CMD_NEWROLECS();
         csNewRole.m_dwRoleBaseID = (uint)_roleID;
-		// The untrimmed label text is what gets sent, not the trimmed name that was validated.
-		csNewRole.m_szName = Encoding.UTF8.GetBytes(NameInput.label.text);
+		// The trimmed name that was validated is what gets sent.
+		csNewRole.m_szName = Encoding.UTF8.GetBytes(name);
 		// The length field is one byte, so a longer encoded name would wrap.
 		csNewRole.m_szName_arraylen = (byte)csNewRole.m_szName.Length;
 		csNewRole.Cmd = 12004;
