@@ -41,7 +41,7 @@ public class DownLoadFile
         }
         catch (Exception)
         {
-
+            bEnCounterErr = true;
         }
 
         while (l > 0)
@@ -89,6 +89,8 @@ public class DownLoadFile
             yield break;
 		}
 
+        bEnCounterErr = false;
+
         if (!InitHttp())
         {
             FStream = null;
@@ -118,6 +120,10 @@ public class DownLoadFile
         if (bEnCounterErr)
         {
             yield return "download error";
+        }
+        else if (nTotalSize < 0)
+        {
+            nTotalSize = nDownBytes;
         }
 		
         FStream = null;
@@ -174,6 +180,10 @@ public class DownLoadFile
                 if (int.TryParse(Response.Headers.Get("Content-Length"), out nTotalSize))
                 {
                     Debug.Log("DownloadFile LEN" + nTotalSize.ToString());
+                }
+                else
+                {
+                    nTotalSize = -1;
                 }
             }
             finally
