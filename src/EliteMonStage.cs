@@ -47,7 +47,7 @@ public class EliteMonStage : MonoBehaviour
 	void Update () 
     {
         // Loading is stepped manually, one MoveNext per frame, instead of as a coroutine. A new
-        // MakeSnapshot replaces any load still in progress.
+        // MakeSnapshot replaces any load still in progress once the site being loaded is finished.
         if(delayLoadFunction != null)
         {
             if(!delayLoadFunction.MoveNext())
@@ -102,12 +102,30 @@ public class EliteMonStage : MonoBehaviour
 
     private IEnumerator delayLoadFunction;
 
+    private IEnumerator currentSiteLoad;
+
     public void MakeSnapshot(List<SMonGrpIdAndMapId> mongrpList)
     {
         // ClearStage only hides the sites. Models whose path stays the same survive and are
         // re-shown without reloading.
         ClearStage();
-        delayLoadFunction = DelayLoadShowData(mongrpList);
+        delayLoadFunction = FinishThenLoad(currentSiteLoad, DelayLoadShowData(mongrpList));
+    }
+
+    private IEnumerator FinishThenLoad(IEnumerator pending, IEnumerator next)
+    {
+        if (pending != null)
+        {
+            while (pending.MoveNext())
+            {
+                yield return pending.Current;
+            }
+            ClearStage();
+        }
+        while (next.MoveNext())
+        {
+            yield return next.Current;
+        }
     }
 
     private IEnumerator DelayLoadShowData(List<SMonGrpIdAndMapId> mongrpList)
@@ -144,6 +162,7 @@ public class EliteMonStage : MonoBehaviour
                 int nSiteIdx = nIdx++;
 
                 IEnumerator itor = SetAppearance(strPath, nSiteIdx);
+                currentSiteLoad = itor;
                 while (itor.MoveNext())
                 {
                     yield return itor.Current;
