@@ -161,9 +161,16 @@ public class FeedbackUI : MonoBehaviour
         mail.BodyEncoding = System.Text.Encoding.UTF8;
         mail.Priority = System.Net.Mail.MailPriority.High;
         mail.IsBodyHtml = false;
-        // SendAsync returns before delivery, so true means only that the send was started, not
-        // that it succeeded.
-        client.SendAsync(mail, null);
+        // Send blocks until the server accepts the mail, so true means it was delivered to the server.
+        try
+        {
+            client.Send(mail);
+        }
+        catch (System.Exception e)
+        {
+            Debug.LogWarning(e);
+            return false;
+        }
         return true;
     }
 }
