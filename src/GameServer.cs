@@ -169,6 +169,7 @@ public class GameServer
             else
             {
                 Debug.Log("Reconnecting " + _reconnectTime);
+                GameOnlineManager.MainConnection.RegisterConnect(OnConnectResponse);
                 DoConnect();
             }
         }
@@ -192,6 +193,7 @@ public class GameServer
             else
             {
                 Debug.Log("Reconnecting " + _chatReconnectTime);
+                GameOnlineManager.ChatConnection.RegisterConnect(OnChatConnectResponse);
                 DoChatConnect();
             }
         }
