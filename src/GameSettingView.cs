@@ -330,6 +330,7 @@ public class GameSettingView : MonoBehaviour
                gameObject, null);
         // The flag tells OnMsgBoxResult which confirmation the YES answer belongs to.
         _isLogOut = true;
+        _isRemoveRole = false;
     }
     void OnRealReg()
     {
@@ -356,6 +357,7 @@ public class GameSettingView : MonoBehaviour
                 UIMsgCenter.MsgBox(Localization.GetString("setting_removerolehint"), UIMsgBox.ButtonType.YESNO,
                        gameObject, null);
                 _isRemoveRole = true;
+                _isLogOut = false;
             }
         }
     }
