@@ -15,7 +15,7 @@ public class GiftBagList : MonoBehaviour {
 	/// </summary>
 	public void InitialList(List<GiftBagItemInfo> list)
     {
-        ResetGiftCount(list.Count);
+        ResetGiftCount(list.FindAll(x => x != null).Count);
 
         int i = 0;
         foreach (var item in list)
