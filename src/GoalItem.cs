@@ -29,9 +29,9 @@ public class GoalItem : MonoBehaviour
 
     public void Reset(SDailyQuest item)
 	{
-        // Static data is loaded on the first Reset only. A cell reused for a different quest ID
-        // keeps its old title and icon.
-        if (_init)
+        // Static data is loaded on the first Reset and again whenever the cell is reused for a
+        // different quest ID.
+        if (_init || _data.ID != (short)item.m_uiID)
         {
             _data = Module<DailyGoalManager>.Instance.GetQuestData((short)item.m_uiID);
             ColoredTitle.text = _data.name;
