@@ -102,11 +102,16 @@ public class InlayPanel : MonoBehaviour
 	{
         // Reloads the item from its slot in the selected role's container before redrawing; _equip
         // must already be set.
-        _equip = Module<PackObjManager>.Instance.GetContainer( 
+        EquipObj equip = Module<PackObjManager>.Instance.GetContainer( 
             InlayUI.Instance.RoleList.SelectedRole() ? PackObjManager.PackType.HERO : PackObjManager.PackType.PLAYER, 
             InlayUI.Instance.RoleList.GetSelectedRoleID(),
             false
         ).GetObject(_equip.Pos) as EquipObj;
+		if (equip == null)
+		{
+			return;
+		}
+		_equip = equip;
 		RefreshEquip(_equip);
     }
 
