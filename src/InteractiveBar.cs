@@ -24,10 +24,18 @@ public class InteractiveBar : MonoBehaviour
     }
     void Awake()
     {
-        // Subscribes only if the world map module exists then; the handler is never removed here.
+        // Subscribes only if the world map module exists then; the handler is removed in OnDestroy.
         if (Module<WorldmapModule>.Instance != null)
         {
             Module<WorldmapModule>.Instance.worldMapOpenEvent += new WorldmapModule.WorldMapOpenEventHandle(OpenBox);
+        }
+    }
+
+    void OnDestroy()
+    {
+        if (Module<WorldmapModule>.Instance != null)
+        {
+            Module<WorldmapModule>.Instance.worldMapOpenEvent -= new WorldmapModule.WorldMapOpenEventHandle(OpenBox);
         }
     }
 
