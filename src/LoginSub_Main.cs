@@ -105,7 +105,7 @@ public class LoginSub_Main : MonoBehaviour
 			return;
 		}
         // A new account must finish the SDK login before a server login can start.
-        if(Module<GameOnlineManager>.Instance.AccountManager.CurrentAccount.nType == GameAccount.Type.New)
+        if(Module<GameOnlineManager>.Instance.AccountManager.CurrentAccount == null || Module<GameOnlineManager>.Instance.AccountManager.CurrentAccount.nType == GameAccount.Type.New)
 		{
             PlatformAbstractLayer.Instance.ShowSDKLogin();
 			return;
