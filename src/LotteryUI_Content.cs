@@ -75,6 +75,8 @@ public class LotteryUI_Content : MonoBehaviour {
 	
 	public IPTextPicker picker;
 
+	private int _insertedRows;
+
 	public IPCycler targetCycler;
 
     public ScrollDirection scrollDirection = ScrollDirection.Increase;
@@ -322,7 +324,7 @@ public class LotteryUI_Content : MonoBehaviour {
 	
 
 	/// <summary>
-	/// Fills the picker from the draw's prize list; the first five rows are edited in place and the
+	/// Fills the picker from the draw's prize list; rows already present are edited in place and the
 	/// rest are inserted.
 	/// </summary>
 	public void getData()
@@ -336,15 +338,20 @@ public class LotteryUI_Content : MonoBehaviour {
 		} else {
 			Using = true;
 		
-			// Assumes the list holds at least five items; fewer would index past the array.
-			for(int i = 0; i<5; ++i) {
+			// Edits at most five rows and never more than the list holds.
+			for(int i = 0; i<5 && i<treasureItemNum; ++i) {
 				ItemData itemData = Assets.Core.Module<PackObjManager>.Instance.GetItemData((short)treasureItem[i].m_dwItemId);
 				picker.EditElement(i ,itemData.name , string.Empty, PackObjManager.GetItemIcon(itemData.iconID) , "tactics_itemHL" , "icon_frame1" , "icon_bg" , Convert.ToString(itemData.quality));
 			}
 			
 			for(int j = 5; j<treasureItemNum; ++j) {			
 				ItemData itemData = Assets.Core.Module<PackObjManager>.Instance.GetItemData((short)treasureItem[j].m_dwItemId);
-				picker.InsertElement(j ,itemData.name , string.Empty, PackObjManager.GetItemIcon(itemData.iconID) , "tactics_itemHL" , "icon_frame1" , "icon_bg" , Convert.ToString(itemData.quality));
+				if(j < 5 + _insertedRows) {
+					picker.EditElement(j ,itemData.name , string.Empty, PackObjManager.GetItemIcon(itemData.iconID) , "tactics_itemHL" , "icon_frame1" , "icon_bg" , Convert.ToString(itemData.quality));
+				} else {
+					picker.InsertElement(j ,itemData.name , string.Empty, PackObjManager.GetItemIcon(itemData.iconID) , "tactics_itemHL" , "icon_frame1" , "icon_bg" , Convert.ToString(itemData.quality));
+					++_insertedRows;
+				}
 			}
 		}
 	}
