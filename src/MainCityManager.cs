@@ -47,6 +47,7 @@ public class MainCityManager : MonoBehaviour
             {
                 return;
             }
+            _currentArenaRole = roleInfo;
         }
         // DestroyImmediate removes children at once, so childCount shrinks and the loop ends; a
         // deferred Destroy would loop forever here.
