@@ -94,6 +94,7 @@ public class MallShowItem : MonoBehaviour
 			OriginPrice.text = "[E05C1D]" + string.Format(Localization.GetString("mall_buycash"), _item.m_dwDaiJinJuan); 
             //现价是以游戏币或钻石结算
             SwitchMoneyType(RealPriceLabel, _item.m_dwBasicValue);
+            DiscountObjt.SetActiveRecursively(false);
 		}
 
         // The icon object is built from the item id cast to short.
