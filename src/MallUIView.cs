@@ -253,6 +253,10 @@ public class MallUIView : MonoBehaviour
 		{
 			CalPageCount(MallManager.Instance.HotItems);
 		}
+		else
+		{
+			_panelCount = 0;
+		}
 		RefreshView(MallManager.Instance.HotItems);
 	}
 
@@ -263,6 +267,10 @@ public class MallUIView : MonoBehaviour
 		if (MallManager.Instance.ItemItems.Count > 0)
 		{
 			CalPageCount(MallManager.Instance.ItemItems);
+		}
+		else
+		{
+			_panelCount = 0;
 		}
 		RefreshView(MallManager.Instance.ItemItems);
 	}
@@ -275,6 +283,10 @@ public class MallUIView : MonoBehaviour
 		{
 			CalPageCount(MallManager.Instance.GiftItems);
 		}
+		else
+		{
+			_panelCount = 0;
+		}
 		RefreshView(MallManager.Instance.GiftItems);
 	}
 
@@ -285,6 +297,10 @@ public class MallUIView : MonoBehaviour
 		if (MallManager.Instance.CashItems.Count > 0)
 		{
 			CalPageCount(MallManager.Instance.CashItems);
+		}
+		else
+		{
+			_panelCount = 0;
 		}
 		RefreshView(MallManager.Instance.CashItems);
 	}
