@@ -82,6 +82,9 @@ public class MasterInfoView : MonoBehaviour
 	
 	private void OnDestroy()
 	{
+		Module<BattleFormationMgr>.Instance.ChangeEvent -= _formationChangeEvent;
+		Module<CharacterManager>.Instance.PlayerInfoChangeEvent -= _playerInfoChange;
+		Module<VIPManager>.Instance.refreshVipLevelHandler -= HintVIP;
 	}
 	
 	private void OnEnable()
