@@ -65,6 +65,11 @@ public class MoneyInfo : MonoBehaviour
 	
 	private void OnDestroy()
 	{
+		if (_playerInfoChange != null)
+		{
+			Module<CharacterManager>.Instance.PlayerInfoChangeEvent -= _playerInfoChange;
+			_playerInfoChange = null;
+		}
 	}
 	
 	public void RefreshView()
