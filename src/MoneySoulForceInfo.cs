@@ -35,6 +35,11 @@ public class MoneySoulForceInfo : MonoBehaviour
 	
 	private void OnDestroy()
 	{
+		if (_playerInfoChange != null)
+		{
+			Module<CharacterManager>.Instance.PlayerInfoChangeEvent -= _playerInfoChange;
+			_playerInfoChange = null;
+		}
 	}
 	
 	private void RefreshView()
