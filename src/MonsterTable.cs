@@ -19,7 +19,8 @@ public class MonsterTable : MonoBehaviour
     {
         foreach (UILabel label in monsters)
         {
-            label.text = string.Empty;
+            if (label != null)
+                label.text = string.Empty;
         }
 
         int index = 0;
