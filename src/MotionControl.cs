@@ -212,10 +212,10 @@ public class MotionControl : MonoBehaviour
             newPos = _moveSpeed * deltaTime;
         }
 
-        if(_autoToward)
+        if(_autoToward && verticalDir != Vector3.zero)
         {
-            // LookRotation of a zero vector logs a warning in Unity; that happens when the
-            // character is already at the target.
+            // LookRotation of a zero vector logs a warning in Unity, so the heading is kept
+            // when the character is already at the target.
             transform.rotation = Quaternion.LookRotation(verticalDir);
         }
 
