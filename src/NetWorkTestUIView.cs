@@ -114,6 +114,10 @@ public class NetWorkTestUIView : MonoBehaviour {
     /// <param name="index"></param>
     private void OnResult(ushort index)
     {
+        if (!_isSend || index != _startIndex)
+        {
+            return;
+        }
         _isSend = false;
         _receiveTime = Time.realtimeSinceStartup;
 
@@ -166,9 +170,9 @@ public class NetWorkTestUIView : MonoBehaviour {
     {
         if (_isStart)
         {
-            // Sends at most one ping per second of real time, whether or not the previous one has
-            // been answered.
-            if (Time.realtimeSinceStartup - _circleStart >= 1.0f)
+            // Sends at most one ping per second of real time, once the previous one has been
+            // answered or has timed out.
+            if (!_isSend && Time.realtimeSinceStartup - _circleStart >= 1.0f)
             {
                 _circleStart = Time.realtimeSinceStartup;
                 SendMessage();
@@ -177,8 +181,8 @@ public class NetWorkTestUIView : MonoBehaviour {
         //添加超时计时
         if (_isSend)
         {
-            // A ping with no reply within one second counts as failed. _isSend stays true, so this
-            // repeats every frame until a reply arrives or the test stops.
+            // A ping with no reply within one second counts as failed once; the next ping may then
+            // be sent.
             if (Time.realtimeSinceStartup - _startTime >= 1.0f)
             {
                 string msg = string.Format(Localization.GetString("networktest_false"), _startIndex);
@@ -188,6 +192,7 @@ public class NetWorkTestUIView : MonoBehaviour {
 
                 falseTime++;
                 FalseLabel.text = falseTime.ToString();
+                _isSend = false;
 
             }
         }
