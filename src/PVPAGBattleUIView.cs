@@ -196,15 +196,14 @@ public class PVPAGBattleUIView : MonoBehaviour {
 		{
 			float timeDown = _currentTime - Time.realtimeSinceStartup;
 			
-			// The countdown is shown from the stored end time; timeDown can go negative once it
-			// expires.
-			if(_currentTime >= 0)
+			// The countdown is shown from the stored end time; once it expires it shows zero.
+			if(timeDown >= 0)
 			{ 
 				TimeCountdown.text = WelnoRio.Time2String((int)timeDown);
 			}
 			else
 			{
-			    Debug.Log("");
+			    TimeCountdown.text = WelnoRio.Time2String(0);
 			}
 		}
 		
