@@ -153,7 +153,7 @@ public class Player : MonoBehaviour
 		NavMeshAgent nav = gameObject.GetComponent<NavMeshAgent>();
 		// Disabling the agent first lets localPosition be set without the NavMeshAgent pulling the
 		// object back.
-		if(!isOutScene && nav != null)
+		if(nav != null)
 		{
 			nav.enabled = false;
 		}
