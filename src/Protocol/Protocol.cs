@@ -275,12 +275,14 @@ namespace Protocol
             }
 
             byte[] bytes = new byte[length];
-            // The position is not advanced past the string bytes, so a field read after it starts
-            // at the string data.
+            // The position is advanced past the string bytes, so a field read after it starts
+            // after the string data.
             for ( int i = 0; i < length; ++i )
             {
                 bytes[i] = m_Buffer[position + i];
             }
+
+            position += length;
             string strRet = Encoding.Default.GetString( bytes );
             return strRet;
         }
