@@ -153,7 +153,7 @@ public class QuickQuestController : MonoBehaviour
 	}
 	
 	/// 如果在mono list下，那么不需要。否则，需要归位指针
-	private void OnDistroy()
+	private void OnDestroy()
 	{
 		Instance = null;
 		
@@ -162,8 +162,10 @@ public class QuickQuestController : MonoBehaviour
 		if(questModule != null)
 		{
 			questModule.QuestMgr.updateQuestEvent -= this._updateQuestHandler;
-			MainUI.Instance.PopedUIEvent -= this._popedUIEvent;
-			MainButtonController.Instance.FinishEvent -= this._FinishEvent;
+			if(MainUI.Instance != null)
+				MainUI.Instance.PopedUIEvent -= this._popedUIEvent;
+			if(MainButtonController.Instance != null)
+				MainButtonController.Instance.FinishEvent -= this._FinishEvent;
 		}
 	}
 	
