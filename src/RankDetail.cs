@@ -105,6 +105,7 @@ public class RankDetail : MonoBehaviour
         int posY = 120;
         for (var i = 0; i < 6; i++)
         {
+            descItems[i].SetActiveRecursively(true);
             UILabel lblTemp = descItems[i].GetComponentInChildren<UILabel>();
 
             if (lblTemp.text == null || lblTemp.text == string.Empty)
