@@ -530,6 +530,17 @@ public class ResourceMgr : MonoBehaviour
                 }
             }
 
+            if (bDownFromNet == true
+                && PlatformAbstractLayer.Instance.GetSDKName() == "xiaomi"
+                && bNoWifiButContiue == false
+                && Application.internetReachability != NetworkReachability.ReachableViaLocalAreaNetwork)
+            {
+                // 非wifi环境，弹框询问是否继续
+                onProgress("wifi", false,
+                           OnWifiContinueClick);
+                yield break;
+            }
+
             for (int nNetCnt = 0; nNetCnt < downFromNetList.Count; )
             {
                 ResBundle res = downFromNetList[nNetCnt];
@@ -548,17 +559,6 @@ public class ResourceMgr : MonoBehaviour
                 // 成功加载
                 _bundleDownAtBegin.Remove(res);
                 nNetCnt++;
-            }
-
-            if (bDownFromNet == true
-                && PlatformAbstractLayer.Instance.GetSDKName() == "xiaomi"
-                && bNoWifiButContiue == false
-                && Application.internetReachability != NetworkReachability.ReachableViaLocalAreaNetwork)
-            {
-                // 非wifi环境，弹框询问是否继续
-                onProgress("wifi", false,
-                           OnWifiContinueClick);
-                yield break;
             }
 
             // 检查起始下载进度是否都已经处理完
@@ -822,7 +822,6 @@ public class ResourceMgr : MonoBehaviour
         if (_dataResDependsPlat.Contains(name))
         {
             string sdkName = PlatformAbstractLayer.Instance.GetSDKName();
-            sdkName = "nd91";
             if (sdkName != "common")
             {
                 strName = name + "_" + sdkName;
