@@ -1,9 +1,13 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public class SceneOptimization : MonoBehaviour
 {
     //不需要显示的根节点
     public GameObject[] NoShows = new GameObject[40];
+
+    private List<GameObject> hiddenLights = new List<GameObject>();
+    private List<GameObject> hiddenParticles = new List<GameObject>();
 
     // Use this for initialization
     void Start()
@@ -53,6 +57,12 @@ public class SceneOptimization : MonoBehaviour
                 {
                     light.gameObject.SetActiveRecursively(true);
                 }
+                foreach (GameObject go in hiddenLights)
+                {
+                    if (go != null)
+                        go.SetActiveRecursively(true);
+                }
+                hiddenLights.Clear();
                 break;
             case 0:
                 foreach (Light light in lights)
@@ -60,7 +70,10 @@ public class SceneOptimization : MonoBehaviour
                     // At level 0 only point lights are hidden; directional and spot lights stay
                     // on.
                     if (light.type == LightType.Point)
+                    {
                         light.gameObject.SetActiveRecursively(false);
+                        hiddenLights.Add(light.gameObject);
+                    }
                 }
                 break;
             default:
@@ -71,8 +84,8 @@ public class SceneOptimization : MonoBehaviour
     //设置粒子特效
     public void OptimizaParticle(int level)
     {
-        // FindObjectsOfType returns active objects only, so particles hidden at level 0 are not
-        // found again when the level is raised.
+        // FindObjectsOfType returns active objects only, so particles hidden at level 0 are kept
+        // in a list and switched back on from it when the level is raised.
         ParticleSystem[] particles = (ParticleSystem[])FindObjectsOfType(typeof(ParticleSystem));
         switch (level)
         {            
@@ -85,11 +98,18 @@ public class SceneOptimization : MonoBehaviour
                 {
                     p.gameObject.SetActiveRecursively(true);
                 }
+                foreach (GameObject go in hiddenParticles)
+                {
+                    if (go != null)
+                        go.SetActiveRecursively(true);
+                }
+                hiddenParticles.Clear();
                 break;
             case 0:
                 foreach (ParticleSystem p in particles)
                 {
                     p.gameObject.SetActiveRecursively(false);
+                    hiddenParticles.Add(p.gameObject);
                 }
                 break; 
             default:
