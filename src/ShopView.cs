@@ -169,6 +169,7 @@ public class ShopView : MonoBehaviour
 	public void SwitchRepurchase()
     {
         ShopModule.Instance.CurrentShopType = 6;
+		ShowMask();
 		
 		RefreshBtn(false);
         RefreshInfo(true);
