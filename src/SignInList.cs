@@ -15,7 +15,13 @@ public class SignInList : MonoBehaviour{
 	public GameObject BtnClose;
 	public void InitialList(List<DailyReward> list)
 	{
-		ResetRewardCount(list.Count);
+		int count=0;
+		foreach(DailyReward r in list)
+		{
+			if(r != null)
+				count++;
+		}
+		ResetRewardCount(count);
 		int index=0;
 		foreach(DailyReward reward in list)
 		{
