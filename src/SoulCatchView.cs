@@ -157,7 +157,8 @@ public class SoulCatchView : MonoBehaviour
 			{
 				_repeatCatch = true;
 				label.text = Localization.GetString("tattoo_soul_catchall_stop");
-				StartCoroutine(CatchSoulRepeat( catchAllInterval ));
+				StopCoroutine("CatchSoulRepeat");
+				StartCoroutine("CatchSoulRepeat", catchAllInterval);
 			}
 			else
 			{
