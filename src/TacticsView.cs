@@ -470,7 +470,7 @@ public class TacticsView : MonoBehaviour
         {
            current=TacticsModule.Instance.CreateNextTactics(TacticsModule.TacticsType.TypeB);
         }
-        return null;
+        return current;
     }
     /// <summary>
     /// 判断界面是否开启
