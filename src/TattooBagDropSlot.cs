@@ -103,5 +103,14 @@ public class TattooBagDropSlot : IconDropSlot
                 }
             }
         }
+        else if (cell is WearTattooCell)
+        {
+            Player player = TattooBagView.Instance.GetCurrentRole();
+            if (player != null)
+            {
+                Module<TattooModule>.Instance.TattooBag.TattooOff(-1, cell.Index, player.RoleDynamicInfo.m_dwRoleID);
+                TattooBagView.Instance.UpdateCell.Reset();
+            }
+        }
     }
 }
