@@ -23,10 +23,16 @@ public class TeachController : MonoBehaviour
         MainButtonController.Instance.FinishEvent += _FinishEvent;
     }
 
-    void OnDistroy()
+    void OnDestroy()
     {
-        MainUI.Instance.PopedUIEvent -= _popedUIEvent;
-        MainButtonController.Instance.FinishEvent -= _FinishEvent;
+        if (MainUI.Instance != null)
+        {
+            MainUI.Instance.PopedUIEvent -= _popedUIEvent;
+        }
+        if (MainButtonController.Instance != null)
+        {
+            MainButtonController.Instance.FinishEvent -= _FinishEvent;
+        }
     }
 
     public virtual void OnUIPoped(bool poped)
