@@ -80,7 +80,7 @@ public class Teaching : MonoBehaviour {
             _lastTargetActive = bActive;
 
             // 改变了任何一项，则进行位置修正
-            if ((_lastTargetActive != this.gameObject.active) || bPosChange)//位置改变也要重新设置
+            if (bActiveChange || bPosChange)//位置改变也要重新设置
             {
                 FollowTarget();
             }
