@@ -259,6 +259,10 @@ public class TeamController : MonoBehaviour
         if (null != formation)
         {
             Player master = CharacterManager.Instance.MasterPlayer();
+            if (null == master)
+            {
+                return;
+            }
             uint masterId = master.RoleDynamicInfo.m_dwRoleID;
 
             BattleFormationCell[] cells = formation.GetCellsByOrder();
