@@ -173,9 +173,16 @@ public class UIMsgBox : MonoBehaviour
             //both buttons
             BtnYes.SetActiveRecursively(true);
             TeachingManager teachManager = Module<TeachingManager>.Instance;
-            // customData must convert to an int here, so a YESNO box with custom data that Convert
-            // cannot turn into an int throws before the No button is set up; null converts to 0.
-            int defineId  = Convert.ToInt32(customData);
+            // customData that Convert cannot turn into an int is treated as 0; null converts to 0.
+            int defineId  = 0;
+            try
+            {
+                defineId = Convert.ToInt32(customData);
+            }
+            catch (Exception)
+            {
+                defineId = 0;
+            }
             // Only custom data equal to 4 triggers the teaching arrow on the Yes button.
             if (teachManager != null && defineId==4)
             {
