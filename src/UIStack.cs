@@ -114,7 +114,7 @@ public class UIStack : MonoBehaviour
         else
         {
             // Only the top block can be popped; any other block is logged and ignored.
-            if(ui != _stack.Peek())
+            if(_stack.Count == 0 || ui != _stack.Peek())
             {
                 Debug.LogError("UIStack pop nontop ui");
                 return;
