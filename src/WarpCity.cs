@@ -73,6 +73,8 @@ public class WarpCity : MonoBehaviour
             else
             {
                 // In any other state the button is hidden and cannot be clicked.
+                EnableParticle(false);
+                LabelBtn.enabled = false;
                 background.enabled = false;
                 label.enabled = false;
                 collider.enabled = false;
