@@ -71,6 +71,7 @@ public class WearTattooCell : IconCell
 			}
 			else
 			{
+				this.CellObject = null;
 				LockCell(_levelLimit);
 			}
 		}
