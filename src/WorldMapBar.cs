@@ -127,6 +127,7 @@ public class WorldMapBar : MonoBehaviour
 			if(_info.MapData.m_dwChallengeGangID != 0)
 			{
 				this.BattleIcon.spriteName = "defend";
+				this.BattleIcon.enabled = true;
 			}
 			else
 			{
@@ -140,11 +141,12 @@ public class WorldMapBar : MonoBehaviour
 			if(_info.MapData.m_dwChallengeGangID == _agID && 0 != _agID)
 			{
 				this.BattleIcon.spriteName = "attack";
+				this.BattleIcon.enabled = true;
 			}
 			else
 			{
 				// Only the enabled flag is cleared here; the attack and defend branches set the
-				// sprite name but do not re-enable the icon.
+				// sprite name and re-enable the icon.
 				this.BattleIcon.enabled = false;
 			}
 		}
