@@ -218,8 +218,8 @@ public class WorldMapTile : MonoBehaviour
 	private void TransitionMethod(GameObject para)
 	{
 		MoveCenterFast(para.transform);
-		// _target can be null when no transmit point is found, for example a tile with no nearby
-		// maps or a missing "Point<id>" object. In that case this line throws.
+		// _target is not null here. EnterLinkmap returns early when no transmit point is found,
+		// for example a tile with no nearby maps or a missing "Point<id>" object.
 		MoveTween(_twPosition, _playerTransform.localPosition, _target.transform.localPosition);
 		DoAction(moveAnimation);
 	}
@@ -363,6 +363,11 @@ public class WorldMapTile : MonoBehaviour
 		_isLoaded = false;
 		_isConfirm = true;
 		_target = TransmitTarget(para);
+		if(_target == null)
+		{
+			ResetMethod();
+			return;
+		}
 		TransitionMethod(_target);
 
 		if(WorldMapView.Instance != null)
