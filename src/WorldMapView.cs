@@ -209,7 +209,19 @@ public class WorldMapView : MonoBehaviour {
 				Module<WorldmapModule>.Instance.refreshPVPMapInfoEvent -= this.RefreshPVPTile;
 				this.DisMapBar();
 			} else {
-				if (AutoDoAll.active) {AutoDoAll.SetActiveRecursively(false);}
+				if (AutoDoAll.active) {
+					// Before the map first opens _autoBattle is null and no handler was added.
+					if (_autoBattle != null) {
+						Module<WorldmapModule>.Instance.autoBattleStartEvent -= this._autoBattle.AutoBattleStart;
+						Module<WorldmapModule>.Instance.autoBattleMonsterEvent -= this._autoBattle.AutoBattleMonster;
+						Module<WorldmapModule>.Instance.autoBattleOpenEvent -= this._autoBattle.AutoBattleOpen;
+						Module<WorldmapModule>.Instance.autoBattleStopEvent -= this._autoBattle.AutoBattleStop;
+						Module<WorldmapModule>.Instance.autoBattleGainEvent -= this._autoBattle.AutoBattleGain;
+						Module<WorldmapModule>.Instance.autoBattleFinishEvent -= this._autoBattle.AutoBattleFinish;
+						Module<WorldmapModule>.Instance.autoBattleAccelerateEvent -= this._autoBattle.AutoBattleAccelerate;
+					}
+					AutoDoAll.SetActiveRecursively(false);
+				}
 				if (Module<TeachingManager>.Instance.Prompt == PromptType._assemble) {
 					Module<TeachingManager>.Instance.UpdatePrompt();
 				}
@@ -799,8 +811,8 @@ public class WorldMapView : MonoBehaviour {
 					askMaterial.SetTexture("_MainTex", tex);
 				}
 				this.EnableEliteQuestion(EliteQuestExists());
-				// quest is not null-checked here, so a Question hint with no current quest throws.
-				if (quest.Accomplish == (int)Quest.QuestState.Accomplish) {
+				// With no current quest, or an accomplished one, the question marker is hidden.
+				if (quest == null || quest.Accomplish == (int)Quest.QuestState.Accomplish) {
 					this.EnableQuestion(false);
 				} else {
 					this.RefreshCurrentQuestion();
