@@ -81,10 +81,10 @@ public class fadeout : MonoBehaviour
             // The rect extends past the screen edges so the overlay leaves no uncovered border.
             GUI.Label(new Rect(-10, -10, Screen.width + 100, Screen.height + 10), m_FadeTexture, m_BackgroundStyle);
         }
-        else
+        else if (stopCallBack == null)
 		{
-            // When the overlay is transparent, the component disables itself; StartFade enables it
-            // again.
+            // When the overlay is transparent and no callback is pending, the component disables
+            // itself; StartFade enables it again.
             enabled = false;     // do not draw anything if the texture is entirely transparent
 		}
     }
@@ -112,10 +112,13 @@ public class fadeout : MonoBehaviour
         // if fadeDuration is 0, then we can't do any fading at all => set the overlay color instantaneously
 		stopCallBack = scb;
         enabled = true;
-		// With zero duration the target color is not updated, so OnGUI compares the new current
-		// color with the old target.
+		// With zero duration the target color is set directly and no fading delta remains.
 		if (fadeDuration <= 0)
+        {
+            m_TargetScreenOverlayColor = newScreenOverlayColor;
+            m_DeltaColor = new Color(0f, 0f, 0f, 0f);
             SetScreenOverlayColor(newScreenOverlayColor);
+        }
         else
         {
 			// calculate the difference between the current overlay color and the desired overlay color and set the color change per
