@@ -329,11 +329,12 @@ public class playEffectByName : uScriptLogic
             list_1.Add(local_2_UnityEngine_GameObject);
             logic_uScriptAct_Destroy_Target_1 = list_1.ToArray();
             logic_uScriptAct_Destroy_uScriptAct_Destroy_1.In(logic_uScriptAct_Destroy_Target_1, logic_uScriptAct_Destroy_DelayTime_1);
-             // After Destroy starts, Update polls WaitOneTick every frame, so Finish can be raised
-             // either right away when Out is true or on a later frame once the wait reports done.
+             // After Destroy starts, Update polls WaitOneTick every frame unless Out is already true,
+             // so Finish is raised either right away or on a later frame once the wait reports done.
              logic_uScriptAct_Destroy_WaitOneTick_1 = true;
             if (logic_uScriptAct_Destroy_uScriptAct_Destroy_1.Out == true)
             {
+                logic_uScriptAct_Destroy_WaitOneTick_1 = false;
                 Relay_Connection_7();
             }
             
