@@ -122,7 +122,7 @@ public class AGWelfareView : MonoBehaviour {
 		bool flag = false;
 		Player player = Module<CharacterManager>.Instance.MasterPlayer();
 		GangRole localRole = Assets.Core.Module<ArmyGroupManager>.Instance.GetAGRoleData((int)player.GetRoleDBID());
-		if(localRole.m_dwRoleType == 2)
+		if(localRole != null && localRole.m_dwRoleType == 2)
 		{flag = true;}
 		return flag;
 	}

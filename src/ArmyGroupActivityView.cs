@@ -123,7 +123,7 @@ public class ArmyGroupActivityView : MonoBehaviour {
 		bool flag = false;
 		Player player = Module<CharacterManager>.Instance.MasterPlayer();
 		GangRole localRole = Assets.Core.Module<ArmyGroupManager>.Instance.GetAGRoleData((int)player.GetRoleDBID());
-		if(localRole.m_dwRoleType == 2)
+		if(localRole != null && localRole.m_dwRoleType == 2)
 		{flag = true;}
 		return flag;
 	}
