@@ -39,8 +39,12 @@ public class InlayEquipItem : MonoBehaviour
 	{
 		// Looks the item up again by its slot in the selected role's container, so the row shows
 		// the current object rather than a stale one; Equip must already be set.
-		Equip = Module<PackObjManager>.Instance.GetContainer(InlayUI.Instance.RoleList.SelectedRole() ? PackObjManager.PackType.HERO : PackObjManager.PackType.PLAYER, InlayUI.Instance.RoleList.GetSelectedRoleID(), false).GetObject(Equip.Pos) as EquipObj;
-		ShowEquip(Equip);
+		EquipObj equip = Module<PackObjManager>.Instance.GetContainer(InlayUI.Instance.RoleList.SelectedRole() ? PackObjManager.PackType.HERO : PackObjManager.PackType.PLAYER, InlayUI.Instance.RoleList.GetSelectedRoleID(), false).GetObject(Equip.Pos) as EquipObj;
+		if (equip == null)
+		{
+			return;
+		}
+		ShowEquip(equip);
 	}
 
 	public void ShowEquip(EquipObj equip)
