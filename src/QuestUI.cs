@@ -334,7 +334,7 @@ public class QuestUI : MonoBehaviour {
         }
     }
 
-    private void OnDistroy()
+    private void OnDestroy()
     {
         Instance = null;
     }
