@@ -384,12 +384,12 @@ local_temp_UnityEngine_GameObject_listT.Add( local_2_UnityEngine_GameObject );
 logic_uScriptAct_Destroy_Target_1 = local_temp_UnityEngine_GameObject_listT.ToArray();
 
             logic_uScriptAct_Destroy_uScriptAct_Destroy_1.In(logic_uScriptAct_Destroy_Target_1, logic_uScriptAct_Destroy_DelayTime_1);
-// Set before Out is read, so Update starts polling on the next frame even when Finish is already
-// sent here.
+// Set before Out is read, so Update polls on the next frame unless Finish is already sent here.
 logic_uScriptAct_Destroy_WaitOneTick_1 = true;
                 bool test_0 = logic_uScriptAct_Destroy_uScriptAct_Destroy_1.Out;
             if ( test_0 == true )
             {
+                logic_uScriptAct_Destroy_WaitOneTick_1 = false;
                 Relay_Connection_12();
             }
 
