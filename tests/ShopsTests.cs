@@ -459,6 +459,25 @@ namespace Tests
             }
         }
 
+        // Logging out declined, the role's deletion confirmed after it deletes the role, and does not log out.
+        [Fact]
+        public void SettingsDeleteRoleAfterDecliningLogout()
+        {
+            using (var game = new GameSession())
+            {
+                Role role = EnterCity(game);
+                OpenSettings(game);
+                game.Run("click GUI/MainUI/Setting/BtnLogout");
+                game.WaitFor("UIMsgCenter/MessageBox", "Log out?");
+                game.Run("click UIMsgCenter/MessageBox/BtnNo");
+                game.Run("click GUI/MainUI/Setting/BtnRemoveRole");
+                game.WaitFor("UIMsgCenter/MessageBox", "Delete this role for good?");
+                game.Run("click " + YES);
+                game.WaitFor(Main, "Welcome, bob@mail.test");
+                Assert.Empty(game.Server.WithWorld(w => role.Account.Roles.Values.ToList()));
+            }
+        }
+
         // Job 2: the MelveRo SDK signs in at start (its native stand-in answers through MelveRoMessageReceiver), and
         // logging out from the settings leaves the server and returns to the login screen. (Its pay: RechargeGivesCrystalsOnlyWhenPaid.)
         [Fact]
