@@ -598,6 +598,22 @@ namespace Tests
             }
         }
 
+        // A hunt with fewer than five prizes: its place opens with them and its price.
+        [Fact]
+        public void TreasureHuntWithThreePrizesOpens()
+        {
+            using (var game = new GameSession())
+            {
+                game.Server.WithWorld(w => { w.Treasures.RemoveRange(3, 2); return 0; });   // the server offers three prizes
+                EnterCity(game, gold: 100);
+                game.Run("click GUI/MainUI/ButtonController/LotteryFunction");
+                game.WaitFor("GUI/MainUI/LotteryUI_Main/CystalLabel", "100");
+                game.Run("click GUI/MainUI/LotteryUI_Main/BtnPlace_God");
+                game.WaitFor("GUI/MainUI/LotteryUI_Content/TipLabel", "30 crystals a hunt");
+                game.WaitFor("GUI/MainUI/LotteryUI_Content/targetCycler", "Stamina Tonic");
+            }
+        }
+
         // Too few crystals: the game offers to recharge, and no hunt is asked of the server.
         [Fact]
         public void TreasureHuntWithTooFewCrystalsOffersRecharge()
