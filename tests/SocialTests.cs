@@ -357,5 +357,38 @@ namespace Tests
                 Assert.Equal(game.Server.WithWorld(w => w.MainCityMapId), game.Server.WithWorld(w => bob.MapId));
             }
         }
+
+        // Job 46, the castle's countdown: taken, the castle's countdown (0) shows zero on the battle screen, never
+        // below.
+        [Fact]
+        public void TerritoryBattleCountdownStopsAtZero()
+        {
+            const string Hud = "GUI/MainUI/PVPAGBattleUI", Map = "CheckerMap0103/Link/Node/Node";
+            using (var game = new GameSession())
+            {
+                Role cid = GiveRole(game, "cid@mail.test", "Cidney", level: 30);
+                Role bob = GiveRole(game, "bob@mail.test", "Bobby", level: 30);
+                game.Server.WithWorld(w =>
+                {
+                    w.TerritoryState = 1;
+                    Territory t = w.Territories[10103];
+                    t.Owner = w.CreateGang(cid, "Wolves").Id;
+                    t.Challenger = w.CreateGang(bob, "Dragons").Id;
+                    t.Bid = 250;
+                    return t;
+                });
+                EnterCity(game, "bob@mail.test", "30");
+                game.Run("click " + UI + "WarpCity");
+                game.WaitFor(UI + "BibleUI/FunctionPanel/Cell8", "Guild Battle");
+                game.Run("click " + UI + "BibleUI/FunctionPanel/Cell8");
+                game.WaitFor("GUI/CharacterHUDRoot", "BattleIcon  [attack]");
+                game.Run("click " + UI + "WorldMap/MapTile3");
+                game.WaitFor("CheckerMap0103/Checker", "Appearance");
+                game.Run("drag " + Map + "1 " + Map + "2");
+                game.WaitFor(Hud + "/CastleLabel", "Castle: Dragons");
+                game.Run("wait 2");
+                Assert.Contains("\"00:00:00\"", game.Run("show " + Hud + "/TimeCountdown"));
+            }
+        }
     }
 }
