@@ -95,6 +95,24 @@ namespace Tests
             }
         }
 
+        // The city's handbook button (WarpCity) hides in a fight begun from the city, its "Handbook" caption with it.
+        [Fact]
+        public void HandbookButtonHidesInFight()
+        {
+            using (var game = new GameSession())
+            {
+                QuestsTests.EnterCity(game);
+                game.WaitFor("GUI/MainUI/WarpCity", "\"Handbook\"");
+                game.Run("click GUI/MainUI/btn_activity");
+                game.WaitFor("GUI/MainUI/Activity/ActList", "Tower of Babel");
+                game.Run("click GUI/MainUI/Activity/ActList/ActItem(Clone)");
+                game.WaitFor("GUI/MainUI/BabelUI/NameLabel", "Floor 1");
+                game.Run("click GUI/MainUI/BabelUI/FightBtn");
+                game.WaitFor(Fight, "Tower Guard (Lv. 1)");
+                Assert.DoesNotContain("Handbook", game.Run("show GUI/MainUI/WarpCity"));
+            }
+        }
+
         // Issue 15: a normal role's arena challenge is fought out (13025-13027) and FightView shows the skip button,
         // which a temporary role never gets; skip, paid in crystals as the game asks, ends it at once at the result, and
         // the HUD shows the crystal gone.
