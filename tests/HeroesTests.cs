@@ -287,6 +287,22 @@ namespace Tests
             }
         }
 
+        // The formation tactics' tab lists the role's formation tactics and, under a lock, the next one to come.
+        [Fact]
+        public void TacticsTabShowsNextFormation()
+        {
+            using (var game = new GameSession())
+            {
+                GiveRole(game);
+                EnterCity(game);
+                game.Run("click " + UI + "btn_skill");
+                game.WaitFor(UI + "Tactics/StarManager/Have", "0");
+                game.Run("click " + UI + "Tactics/typeBBg");
+                string next = game.WaitFor(UI + "Tactics/TacticsList/TacticsItem(Clone)#3", "[tactics_lock]");
+                Assert.Contains("\"Formation tactic 4\"", next);
+            }
+        }
+
         // Job 15: the army rank screen pays the reached rank's gift once.
         [Fact]
         public void ArmyRankGift()
