@@ -181,7 +181,7 @@ public class MyArenaInfo
         // The award is written by its own Encode into the shared buffer at the current position.
         // Its written size then moves this writer past it.
         int offsetm_Award = buff.GetCurrentPosition();
-        int leftSizem_Award = buffersize-offsetm_Award;
+        int leftSizem_Award = buffersize-(offsetm_Award-startIndex);
         m_Award.Encode(ref buffer, ref leftSizem_Award, offsetm_Award);
         buff.SetPointOffset(leftSizem_Award);
         // The loop runs to this count, so the count must not exceed m_CanPKRoleList.Length. With a
@@ -191,7 +191,7 @@ public class MyArenaInfo
         {
             ArenaRole value = (ArenaRole)m_CanPKRoleList[i];
             int offset = buff.GetCurrentPosition();
-            int leftSize = buffersize-offset;
+            int leftSize = buffersize-(offset-startIndex);
             value.Encode(ref buffer, ref leftSize, offset);
             buff.SetPointOffset(leftSize);
         }

@@ -32,7 +32,7 @@ namespace CProto
                 int curpos = buf.GetCurrentPosition();
                 // Nested entries encode in place; the cursor moves by the size each reports, not
                 // by a fixed stride.
-                int opsize = (buffersize - curpos);
+                int opsize = (buffersize - (curpos - startIndex));
                 cur.Encode(ref buffer, ref opsize, curpos);
                 buf.SetPointOffset(opsize);
             }

@@ -28,9 +28,9 @@ namespace CProto
             {
                 FormationCell cur = m_formationCells[i];
                 int curpos = buf.GetCurrentPosition();
-                // Each cell is given the remaining space measured from its absolute position, then
-                // the outer cursor skips the bytes it wrote.
-                int opsize = (buffersize - curpos);
+                // Each cell is given the space left after what is already written, then the outer
+                // cursor skips the bytes it wrote.
+                int opsize = (buffersize - (curpos - startIndex));
                 cur.Encode(ref buffer, ref opsize, curpos);
                 buf.SetPointOffset(opsize);
             }

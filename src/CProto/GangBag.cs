@@ -29,9 +29,9 @@ namespace CProto
             {
                 PackObj var_obj = m_Bag[m_Bag_arrayindex];
                 int _var_pos_offset = _TmpPackBuf.GetCurrentPosition();
-                // Space left for the nested record is the caller's total size minus the current
-                // position.
-                int remain = buffersize - _var_pos_offset;
+                // Space left for the nested record is the caller's size less what is already
+                // written.
+                int remain = buffersize - (_var_pos_offset - startIndex);
                 var_obj.Encode(ref buffer, ref remain, _var_pos_offset);
                 // Skips the cursor past the bytes the nested record reported writing.
                 _TmpPackBuf.SetPointOffset(remain);

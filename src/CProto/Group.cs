@@ -161,7 +161,7 @@ public class GangBriefData
             int offset = buff.GetCurrentPosition();
             // The nested record gets only the room that remains after what this record has already
             // written, measured from the shared buffer's current position.
-            int leftSize = buffersize-offset;
+            int leftSize = buffersize-(offset-startIndex);
             value.Encode(ref buffer, ref leftSize, offset);
             // leftSize now holds the bytes the element wrote. Advancing by that amount puts the
             // next field directly after the element.
@@ -174,7 +174,7 @@ public class GangBriefData
         {
             GangRole value = (GangRole)m_dwRoleList[i];
             int offset = buff.GetCurrentPosition();
-            int leftSize = buffersize-offset;
+            int leftSize = buffersize-(offset-startIndex);
             value.Encode(ref buffer, ref leftSize, offset);
             buff.SetPointOffset(leftSize);
         }

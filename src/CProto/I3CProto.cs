@@ -171,7 +171,7 @@ namespace CProto
 			int curpos = pack.GetCurrentPosition();
 			// The nested struct gets the space left after the current position as its capacity.
 			// Its Encode replaces subsize with the bytes it actually wrote.
-			int subsize = buffersize - curpos;
+			int subsize = buffersize - (curpos - startIndex);
 			m_stRoleInfo.Encode(ref buffer,ref subsize, curpos);
 			// Advance this packer past the bytes the nested Encode wrote straight into the shared
 			// buffer. Without this, the gem list would overwrite the role data.
@@ -231,7 +231,7 @@ namespace CProto
 				int curpos = pack.GetCurrentPosition();
 				// Each element is encoded in place in the shared buffer, with the remaining
 				// capacity as its limit. subsize then comes back as the element's actual size.
-				int subsize = buffersize - curpos;
+				int subsize = buffersize - (curpos - startIndex);
 				stData_i.Encode(ref buffer,ref subsize, curpos);
 				// The element sizes differ because of names and gem lists, so the offset has to
 				// advance by each returned size, not by a fixed stride.
@@ -317,7 +317,7 @@ namespace CProto
 			{
 				MapData stMaps_i = m_stMaps[i];
 				int curpos = pack.GetCurrentPosition();
-				int subsize = buffersize - curpos;
+				int subsize = buffersize - (curpos - startIndex);
 				// MapData is encoded into the shared buffer, and the packer is moved past it by
 				// the size it reports.
 				stMaps_i.Encode(ref buffer,ref subsize, curpos);
@@ -733,7 +733,7 @@ namespace CProto
 			int curpos = pack.GetCurrentPosition();
 			// The nested SimpleRoleBase is written after the type int, using the remaining
 			// capacity. subsize then holds its actual size.
-			int subsize = buffersize - curpos;
+			int subsize = buffersize - (curpos - startIndex);
 			m_info.Encode(ref buffer,ref subsize, curpos);
 			pack.SetPointOffset(subsize);
 			buffersize = pack.GetSize();

@@ -46,7 +46,7 @@ namespace CProto
             if (m_wEventType == 10)
             {
                 int curpos = buf.GetCurrentPosition();
-                int opsize = (buffersize - curpos);
+                int opsize = (buffersize - (curpos - startIndex));
                 m_stRole.Encode(ref buffer, ref opsize, curpos);
                 buf.SetPointOffset(opsize);
             }

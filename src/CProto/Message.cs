@@ -136,7 +136,7 @@ public class OfflineBagPkg
         {
             OfflineBag value = (OfflineBag)m_OfflineBag[i];
             int offset = buff.GetCurrentPosition();
-            int leftSize = buffersize-offset;
+            int leftSize = buffersize-(offset-startIndex);
             value.Encode(ref buffer, ref leftSize, offset);
             buff.SetPointOffset(leftSize);
         }

@@ -29,21 +29,21 @@ namespace CProto
             if (m_bObjectType == 6)
             {
                 int curpos = buf.GetCurrentPosition();
-                int opsize = (buffersize - curpos);
+                int opsize = (buffersize - (curpos - startIndex));
                 m_stItem.Encode(ref buffer, ref opsize, curpos);
                 buf.SetPointOffset(opsize);
             }
             if (m_bObjectType == 7)
             {
                 int curpos = buf.GetCurrentPosition();
-                int opsize = (buffersize - curpos);
+                int opsize = (buffersize - (curpos - startIndex));
                 m_stEquip.Encode(ref buffer, ref opsize, curpos);
                 buf.SetPointOffset(opsize);
             }
             if (m_bObjectType == 8)
             {
                 int curpos = buf.GetCurrentPosition();
-                int opsize = (buffersize - curpos);
+                int opsize = (buffersize - (curpos - startIndex));
                 m_stTattoo.Encode(ref buffer, ref opsize, curpos);
                 buf.SetPointOffset(opsize);
             }

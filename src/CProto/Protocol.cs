@@ -340,7 +340,7 @@ namespace CProto
       Protocol.TPackBuffer pack = new Protocol.TPackBuffer( ref buffer, (int)buffersize, (int)startIndex);
 
       int pos = pack.GetCurrentPosition(); 
-      int remain = buffersize - pos; 
+      int remain = buffersize - (pos - startIndex); 
       simpleRoleBase.Encode( ref buffer, ref remain, (int) pos);
       pack.SetPointOffset(remain);
       pack.PackShort((short)wLevel);
@@ -428,14 +428,14 @@ namespace CProto
       if(bType == 2 || bType == 5)
       {
         int pos = pack.GetCurrentPosition(); 
-        int remain = buffersize - pos; 
+        int remain = buffersize - (pos - startIndex); 
         player.Encode( ref buffer, ref remain, (int) pos);
         pack.SetPointOffset(remain);
       }
       if(bType == 3)
       {
         int pos = pack.GetCurrentPosition(); 
-        int remain = buffersize - pos; 
+        int remain = buffersize - (pos - startIndex); 
         monster.Encode( ref buffer, ref remain, (int) pos);
         pack.SetPointOffset(remain);
       }
@@ -554,14 +554,14 @@ namespace CProto
       if(bResultType == 1)
       {
         int pos = pack.GetCurrentPosition(); 
-        int remain = buffersize - pos; 
+        int remain = buffersize - (pos - startIndex); 
         skillResult.Encode( ref buffer, ref remain, (int) pos);
         pack.SetPointOffset(remain);
       }
       if(bResultType == 2)
       {
         int pos = pack.GetCurrentPosition(); 
-        int remain = buffersize - pos; 
+        int remain = buffersize - (pos - startIndex); 
         BuffResult.Encode( ref buffer, ref remain, (int) pos);
         pack.SetPointOffset(remain);
       }
@@ -619,7 +619,7 @@ namespace CProto
           Protocol.TPackBuffer pa = pack;
           FightResult va = resultList[oi];
           int pos = pa.GetCurrentPosition();
-          int remain = buffersize - pos;
+          int remain = buffersize - (pos - startIndex);
           va.Encode( ref buffer, ref remain, pos);
           pa.SetPointOffset(remain);
         }
@@ -735,21 +735,21 @@ namespace CProto
       if(bActionType == 1)
       {
         int pos = pack.GetCurrentPosition(); 
-        int remain = buffersize - pos; 
+        int remain = buffersize - (pos - startIndex); 
         skillAction.Encode( ref buffer, ref remain, (int) pos);
         pack.SetPointOffset(remain);
       }
       if(bActionType == 2)
       {
         int pos = pack.GetCurrentPosition(); 
-        int remain = buffersize - pos; 
+        int remain = buffersize - (pos - startIndex); 
         delBuffAction.Encode( ref buffer, ref remain, (int) pos);
         pack.SetPointOffset(remain);
       }
       if(bActionType == 3)
       {
         int pos = pack.GetCurrentPosition(); 
-        int remain = buffersize - pos; 
+        int remain = buffersize - (pos - startIndex); 
         buffAction.Encode( ref buffer, ref remain, (int) pos);
         pack.SetPointOffset(remain);
       }

@@ -34,7 +34,7 @@ namespace CProto
                 int _var_pos_offset = _TmpPackBuf.GetCurrentPosition();
                 // Each nested encoder gets only the bytes left after the current position, and
                 // reports back in remain how many it wrote.
-                int remain = buffersize - _var_pos_offset;
+                int remain = buffersize - (_var_pos_offset - startIndex);
                 var_obj.Encode(ref buffer, ref remain, _var_pos_offset);
                 // Advances the outer cursor by the nested record's size so the next element starts
                 // right after it.

@@ -37,21 +37,21 @@ namespace CProto
 				int _var_pos_offset = _TmpPackBuf.GetCurrentPosition();
                 // Each branch gives the sub-record the space left after the type byte and advances
                 // by what it wrote.
-                int remain = buffersize - _var_pos_offset;
+                int remain = buffersize - (_var_pos_offset - startIndex);
                 killMonster.Encode(ref buffer, ref remain, _var_pos_offset);
                 _TmpPackBuf.SetPointOffset(remain);
 			}	
 			if(bTargetType == 1)
 			{
 				int _var_pos_offset = _TmpPackBuf.GetCurrentPosition();
-                int remain = buffersize - _var_pos_offset;
+                int remain = buffersize - (_var_pos_offset - startIndex);
                 useItem.Encode(ref buffer, ref remain, _var_pos_offset);
                 _TmpPackBuf.SetPointOffset(remain);
 			}	
 			if(bTargetType == 2)
 			{
 				int _var_pos_offset = _TmpPackBuf.GetCurrentPosition();
-                int remain = buffersize - _var_pos_offset;
+                int remain = buffersize - (_var_pos_offset - startIndex);
                 gotoMap.Encode(ref buffer, ref remain, _var_pos_offset);
                 _TmpPackBuf.SetPointOffset(remain);
 			}	
@@ -60,14 +60,14 @@ namespace CProto
 			if(bTargetType == 3)
 			{
 				int _var_pos_offset = _TmpPackBuf.GetCurrentPosition();
-                int remain = buffersize - _var_pos_offset;
+                int remain = buffersize - (_var_pos_offset - startIndex);
                 talktoNPC.Encode(ref buffer, ref remain, _var_pos_offset);
                 _TmpPackBuf.SetPointOffset(remain);
 			}	
 			if(bTargetType == 4)
 			{
 				int _var_pos_offset = _TmpPackBuf.GetCurrentPosition();
-                int remain = buffersize - _var_pos_offset;
+                int remain = buffersize - (_var_pos_offset - startIndex);
                 hireServant.Encode(ref buffer, ref remain, _var_pos_offset);
                 _TmpPackBuf.SetPointOffset(remain);
 			}	
@@ -75,21 +75,21 @@ namespace CProto
 			if(bTargetType == 6)
 			{
 				int _var_pos_offset = _TmpPackBuf.GetCurrentPosition();
-                int remain = buffersize - _var_pos_offset;
+                int remain = buffersize - (_var_pos_offset - startIndex);
                 examination.Encode(ref buffer, ref remain, _var_pos_offset);
                 _TmpPackBuf.SetPointOffset(remain);
 			}	
 			if(bTargetType == 7)
 			{
 				int _var_pos_offset = _TmpPackBuf.GetCurrentPosition();
-                int remain = buffersize - _var_pos_offset;
+                int remain = buffersize - (_var_pos_offset - startIndex);
                 rank.Encode(ref buffer, ref remain, _var_pos_offset);
                 _TmpPackBuf.SetPointOffset(remain);
 			}	
 			if(bTargetType == 8)
 			{
 				int _var_pos_offset = _TmpPackBuf.GetCurrentPosition();
-                int remain = buffersize - _var_pos_offset;
+                int remain = buffersize - (_var_pos_offset - startIndex);
                 exchangeItem.Encode(ref buffer, ref remain, _var_pos_offset);
                 _TmpPackBuf.SetPointOffset(remain);
 			}	
@@ -207,7 +207,7 @@ namespace CProto
                 int _var_pos_offset = _TmpPackBuf.GetCurrentPosition();
                 // Each Item is given only the space left and reports its written size back through
                 // remain.
-                int remain = buffersize - _var_pos_offset;
+                int remain = buffersize - (_var_pos_offset - startIndex);
                 var_obj.Encode(ref buffer, ref remain, _var_pos_offset);
                 _TmpPackBuf.SetPointOffset(remain);
 			}
@@ -310,13 +310,13 @@ namespace CProto
 			// The target's size depends on its type, so the cursor is set from what it wrote
 			// rather than a fixed offset.
 			int _var_pos_offset = _TmpPackBuf.GetCurrentPosition();
-            int remain = buffersize - _var_pos_offset;
+            int remain = buffersize - (_var_pos_offset - startIndex);
             m_QuestTarget.Encode(ref buffer, ref remain, _var_pos_offset);
             _TmpPackBuf.SetPointOffset(remain);
 			// _var_pos_offset and remain are reused for the award, measured from the new cursor
 			// after the target.
 			_var_pos_offset = _TmpPackBuf.GetCurrentPosition();
-		    remain = buffersize - _var_pos_offset;
+		    remain = buffersize - (_var_pos_offset - startIndex);
             m_QuestAward.Encode(ref buffer, ref remain, _var_pos_offset);
             _TmpPackBuf.SetPointOffset(remain);
 			// These trailing fields sit after both nested records, so any size change in those

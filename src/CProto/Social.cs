@@ -216,7 +216,7 @@ public class FriendWearInfo
         {
             PackObj value = (PackObj)m_astWear[i];
             int offset = buff.GetCurrentPosition();
-            int leftSize = buffersize-offset;
+            int leftSize = buffersize-(offset-startIndex);
             value.Encode(ref buffer, ref leftSize, offset);
             buff.SetPointOffset(leftSize);
         }

@@ -48,10 +48,9 @@ namespace CProto
                 {
                     WorldBossDungeonPlayer cur = m_players[i];
                     int curpos = buf.GetCurrentPosition();
-                    // Remaining capacity is the total buffersize minus the absolute position,
-                    // which assumes buffersize counts from the buffer start, the same base as the
-                    // position.
-                    int opsize = (buffersize - curpos);
+                    // Remaining capacity is buffersize, counted from startIndex, less what is
+                    // already written.
+                    int opsize = (buffersize - (curpos - startIndex));
                     cur.Encode(ref buffer, ref opsize, curpos);
                     buf.SetPointOffset(opsize);
                 }
@@ -73,7 +72,7 @@ namespace CProto
                 {
                     WorldBossDungeonSettle cur = m_settlement[i];
                     int curpos = buf.GetCurrentPosition();
-                    int opsize = (buffersize - curpos);
+                    int opsize = (buffersize - (curpos - startIndex));
                     cur.Encode(ref buffer, ref opsize, curpos);
                     buf.SetPointOffset(opsize);
                 }
@@ -81,7 +80,7 @@ namespace CProto
             if (m_bSettle == (byte)1)
             {
                 int curpos = buf.GetCurrentPosition();
-                int opsize = (buffersize - curpos);
+                int opsize = (buffersize - (curpos - startIndex));
                 // m_mySettlement must be set before encoding with m_bSettle 1; it always takes 8
                 // bytes, with no count in front.
                 m_mySettlement.Encode(ref buffer, ref opsize, curpos);
