@@ -285,7 +285,7 @@ public class AGInfoView : MonoBehaviour {
 	bool CreateCondition(){
 		bool isFit = false;
 		uint _coin = _master.GetAttribute (CProto.CONSTANT.LIFEATT_COPPER);
-		uint _lv = _master.GetAttribute(CProto.CONSTANT.Version);
+		uint _lv = _master.GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
 		if (_coin >= 1000000 && _lv >= 30 && !string.IsNullOrEmpty(NameLabel.text)) {
 			isFit = true;
 		}

@@ -84,7 +84,7 @@ public class ActItem : MonoBehaviour
 		
 		icon.spriteName = info.strIcon;
 		
-		uint level = Core.Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.Version);
+		uint level = Core.Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
 		// White only when open and the level is within minLevel..maxLevel, both ends inclusive.
 		if(info.bOpen && info.minLevel <= level && info.maxLevel >= level)
 		{

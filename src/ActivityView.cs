@@ -69,7 +69,7 @@ public class ActivityView : MonoBehaviour
         }
         else if (actInfo.queryString == "babel")
         {
-            uint lv = Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CONSTANT.Version);
+            uint lv = Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CONSTANT.LIFEATT_LEVEL);
             // Both bounds are inclusive: with minLevel 30 and maxLevel 40, 40 enters and 41 does
             // nothing.
             if (lv >= actInfo.minLevel && lv <= actInfo.maxLevel)

@@ -150,7 +150,7 @@ public class BuddyInfo : MonoBehaviour
                 // the other mode also checks army rank and offers to open the tavern.
                 if (BuddyManager.Instance.IsAG)
                 {
-                    int nVersion = (int)CharacterManager.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.Version);
+                    int nVersion = (int)CharacterManager.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
                     // The "Version" attribute is compared against recruitLevel, so it acts as the
                     // player's level here.
                     if (_role.BaseParam.recruitLevel > nVersion)
@@ -173,7 +173,7 @@ public class BuddyInfo : MonoBehaviour
                 }
                 else
                 {
-                    int nVersion = (int)CharacterManager.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.Version);
+                    int nVersion = (int)CharacterManager.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
                     int nArmyRank = (int)CharacterManager.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_ARMY_RANK);
                     if (_role.BaseParam.recruitLevel > nVersion)
                     {
@@ -504,7 +504,7 @@ public class BuddyWaitForDownload : MonoBehaviour
         goHint.gameObject.SetActiveRecursively(false);
         goLoadingIcon.SetActiveRecursively(false);
         
-        uint version = CharacterManager.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.Version);
+        uint version = CharacterManager.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
         if (ResourceMgr.Instance.CharactersReadyForThisLevel((int)version))
         {
             // Resources are already present, so the host is notified at once without a coroutine.

@@ -62,7 +62,7 @@ public class BarrackView : MonoBehaviour
 
             GameObject master = Module<CharacterManager>.Instance.Master;
             Player playerMaster = master.GetComponent<Player>();
-            uint serverLevel = playerMaster.GetAttribute(CProto.CONSTANT.Version);
+            uint serverLevel = playerMaster.GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
             // The tavern button appears only from level 16 on.
             if (serverLevel >= 16)
             {

@@ -140,7 +140,7 @@ public class BibleUIView : MonoBehaviour {
         {
             // The level compared against each entry comes from the attribute read here; entries of
             // type 1 are never unlocked by level.
-            int serveLevel = (int)server.GetAttribute(CProto.CONSTANT.Version);
+            int serveLevel = (int)server.GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
             foreach (BibleType type in Module<BibleModule>.Instance.DataDict.Keys)
             {
                 if (Module<BibleModule>.Instance.DataDict[type].type != 1
@@ -197,7 +197,7 @@ public class BibleUIView : MonoBehaviour {
         Player server = Module<CharacterManager>.Instance.MasterPlayer();
         if (server != null)
         {
-            int serveLevel = (int)server.GetAttribute(CProto.CONSTANT.Version);
+            int serveLevel = (int)server.GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
             int nextLevel = serveLevel + 1;
             // Levels above 100 leave the labels with their previous text; at level 100 only the
             // current panel is filled and the next panel keeps stale text.

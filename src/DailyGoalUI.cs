@@ -210,7 +210,7 @@ public class DailyGoalUI : MonoBehaviour
 	    if (++_frameCnt % 5 == 0)
         {
             // 每5帧检查一次
-            uint newLevel = Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CONSTANT.Version);
+            uint newLevel = Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CONSTANT.LIFEATT_LEVEL);
             // A rise in this attribute triggers a new query of the daily quest data.
             if (newLevel > _oldLevel)
             {

@@ -829,7 +829,7 @@ public class FightView : MonoBehaviour
 		
         Player player = master.GetComponent<Player>();
         int icon = player.RoleBaseInfo.iconID;
-        uint level = player.GetAttribute(CONSTANT.Version);
+        uint level = player.GetAttribute(CONSTANT.LIFEATT_LEVEL);
 			
         if (level > Assets.Core.Module<BattleModule>.Instance.preFightLevel)
         {
@@ -854,7 +854,7 @@ public class FightView : MonoBehaviour
 
 
         uint MaxExp = Assets.Core.Module<CharacterManager>.Instance.GetUpgradeExp((short)level);
-        uint preExp = player.GetAttribute(CONSTANT.RESPONSE_SUCCESS);
+        uint preExp = player.GetAttribute(CONSTANT.LIFEATT_EXP);
         // Target progress within the current level, e.g. 600 of 1200 gives 0.5.
         _expProg = ((float)preExp) / MaxExp;
 

@@ -110,7 +110,7 @@ public class GuideModalStateManager : MonoBehaviour
 		{
 			// Stored level later gates whether the character button is guided (above 15 it is
 			// skipped).
-			_level = (int)Core.Module<GameModules.CharacterModule.CharacterManager>.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.Version);
+			_level = (int)Core.Module<GameModules.CharacterModule.CharacterManager>.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
 		}
 
 		bool f1 = false;

@@ -704,7 +704,7 @@ public class InteractiveUI : MonoBehaviour
                 Player pl = owner.GetComponent<Player>();
                 // Compared against each function's enableLevel. Buttons below that level are
                 // hidden, even after the earlier activation in this loop.
-                uint level = pl.GetAttribute(CONSTANT.Version);
+                uint level = pl.GetAttribute(CONSTANT.LIFEATT_LEVEL);
                 if (level >= functions[i].enableLevel)
                 {
                     FunctionButtons[i].gameObject.SetActiveRecursively(true);

@@ -462,18 +462,18 @@ public class ItemUseView : MonoBehaviour
             string target = string.Format(Localization.GetString("itemuse_target"), "[" + NGUITools.EncodeColor(GameDefines.QualityTextColor(p.RoleBaseInfo.roleType - 1)) + "]" + p.name);
             lbl_target.text = target;
             lbl_targetInfo.text = string.Format(Localization.GetString("itemuse_targetinfo"),
-                p.GetAttribute(CONSTANT.Version),
-                p.GetAttribute(CONSTANT.OBJITEM),
-                p.GetAttribute(CONSTANT.OBJEQUIP),
-                p.GetAttribute(CONSTANT.OBJTATTOO));
+                p.GetAttribute(CONSTANT.LIFEATT_LEVEL),
+                p.GetAttribute(CONSTANT.LIFEATT_STRENGTH),
+                p.GetAttribute(CONSTANT.LIFEATT_INTELLIGENCE),
+                p.GetAttribute(CONSTANT.LIFEATT_SKILL));
 
             RefreshEffectLabel();
 
             // Use is blocked only when all three attributes have reached their caps; any one below
             // its cap enables the buttons.
-            if (p.GetAttribute(CONSTANT.OBJITEM) >= p.GetAttribute(CONSTANT.LIFEATT_STRENGTH_MAX) &&
-                p.GetAttribute(CONSTANT.OBJEQUIP) >= p.GetAttribute(CONSTANT.LIFEATT_INTELLIGENCE_MAX) &&
-                p.GetAttribute(CONSTANT.OBJTATTOO) >= p.GetAttribute(CONSTANT.LIFEATT_SKILL_MAX) )
+            if (p.GetAttribute(CONSTANT.LIFEATT_STRENGTH) >= p.GetAttribute(CONSTANT.LIFEATT_STRENGTH_MAX) &&
+                p.GetAttribute(CONSTANT.LIFEATT_INTELLIGENCE) >= p.GetAttribute(CONSTANT.LIFEATT_INTELLIGENCE_MAX) &&
+                p.GetAttribute(CONSTANT.LIFEATT_SKILL) >= p.GetAttribute(CONSTANT.LIFEATT_SKILL_MAX) )
             {
                 btn_use.EnableButton(false, Localization.GetString("itemuse_cannot_use_max"));
                 btn_useOnekey.EnableButton(false, null);
@@ -496,9 +496,9 @@ public class ItemUseView : MonoBehaviour
         Player p = roleList.GetSelectPlayer();
         if (p != null)
         {
-            if (p.GetAttribute(CONSTANT.OBJITEM) >= p.GetAttribute(CONSTANT.LIFEATT_STRENGTH_MAX) &&
-                p.GetAttribute(CONSTANT.OBJEQUIP) >= p.GetAttribute(CONSTANT.LIFEATT_INTELLIGENCE_MAX) &&
-                p.GetAttribute(CONSTANT.OBJTATTOO) >= p.GetAttribute(CONSTANT.LIFEATT_SKILL_MAX) )
+            if (p.GetAttribute(CONSTANT.LIFEATT_STRENGTH) >= p.GetAttribute(CONSTANT.LIFEATT_STRENGTH_MAX) &&
+                p.GetAttribute(CONSTANT.LIFEATT_INTELLIGENCE) >= p.GetAttribute(CONSTANT.LIFEATT_INTELLIGENCE_MAX) &&
+                p.GetAttribute(CONSTANT.LIFEATT_SKILL) >= p.GetAttribute(CONSTANT.LIFEATT_SKILL_MAX) )
             {
                 lbl_effect.text = Localization.GetString("itemuse_effect_max");
             }
@@ -516,21 +516,21 @@ public class ItemUseView : MonoBehaviour
                         // current value; that holds here because not every cap is reached. The
                         // gain shown is clamped to what remains. For example, a +10 item with 4
                         // left shows 4.
-                        uint leftStrength = p.GetAttribute(CONSTANT.LIFEATT_STRENGTH_MAX) - p.GetAttribute(CONSTANT.OBJITEM);
+                        uint leftStrength = p.GetAttribute(CONSTANT.LIFEATT_STRENGTH_MAX) - p.GetAttribute(CONSTANT.LIFEATT_STRENGTH);
                         if (diffStrength > leftStrength)
                         {
                             diffStrength = (int)leftStrength;
                         }
                         //加智
                         int diffIntel = drugData.IntelAdd;
-                        uint leftIntel = p.GetAttribute(CONSTANT.LIFEATT_INTELLIGENCE_MAX) - p.GetAttribute(CONSTANT.OBJEQUIP);
+                        uint leftIntel = p.GetAttribute(CONSTANT.LIFEATT_INTELLIGENCE_MAX) - p.GetAttribute(CONSTANT.LIFEATT_INTELLIGENCE);
                         if (diffIntel > leftIntel)
                         {
                             diffIntel = (int)leftIntel;
                         }
                         //把技
                         int diffSkill = drugData.SkillAdd;
-                        uint leftSkill = p.GetAttribute(CONSTANT.LIFEATT_SKILL_MAX) - p.GetAttribute(CONSTANT.OBJTATTOO);
+                        uint leftSkill = p.GetAttribute(CONSTANT.LIFEATT_SKILL_MAX) - p.GetAttribute(CONSTANT.LIFEATT_SKILL);
                         if (diffSkill > leftSkill)
                         {
                             diffSkill = (int)leftSkill;
@@ -583,9 +583,9 @@ public class ItemUseView : MonoBehaviour
         if (p != null)
         {
             //检查角色属性是否已经到上限
-            if (p.GetAttribute(CONSTANT.OBJITEM) >= p.GetAttribute(CONSTANT.LIFEATT_STRENGTH_MAX) &&
-                p.GetAttribute(CONSTANT.OBJEQUIP) >= p.GetAttribute(CONSTANT.LIFEATT_INTELLIGENCE_MAX) &&
-                p.GetAttribute(CONSTANT.OBJTATTOO) >= p.GetAttribute(CONSTANT.LIFEATT_SKILL_MAX) )
+            if (p.GetAttribute(CONSTANT.LIFEATT_STRENGTH) >= p.GetAttribute(CONSTANT.LIFEATT_STRENGTH_MAX) &&
+                p.GetAttribute(CONSTANT.LIFEATT_INTELLIGENCE) >= p.GetAttribute(CONSTANT.LIFEATT_INTELLIGENCE_MAX) &&
+                p.GetAttribute(CONSTANT.LIFEATT_SKILL) >= p.GetAttribute(CONSTANT.LIFEATT_SKILL_MAX) )
             {
                 UIMsgCenter.Notify(Localization.GetString("notify_max3d"), false);
                 if (bOneKey)

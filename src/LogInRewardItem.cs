@@ -131,7 +131,7 @@ public class LogInRewardItem : MonoBehaviour
 	private void SetObject(string name,GameObject objt,BenefitData data)
 	{
 		Player master=CharacterManager.Instance.MasterPlayer();
-		int  version=(int)master.GetAttribute(CProto.CONSTANT.Version);
+		int  version=(int)master.GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
 		switch(name)
 		{
 			case "coin":

@@ -109,7 +109,7 @@ public class MasterInfoView : MonoBehaviour
 
 		RefreshVip(master);
 		
-		uint level = master.GetAttribute(CProto.CONSTANT.Version);
+		uint level = master.GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
 		// Level-up notices only fire on a rise after the first refresh, so opening the screen
 		// never shows one.
 		if (_oldLevel != 0)
@@ -138,7 +138,7 @@ public class MasterInfoView : MonoBehaviour
         _oldLevel = level;			
 		Coin.text = WelnoRio.ShortenNumberString( master.GetAttribute(CONSTANT.LIFEATT_COPPER) );
 		Money.text = WelnoRio.ShortenNumberString( master.GetAttribute(CONSTANT.LIFEATT_GOLD) );
-		Strenth.text = master.GetAttribute(CONSTANT.OBJNPC).ToString();
+		Strenth.text = master.GetAttribute(CONSTANT.LIFEATT_SP).ToString();
 		
 		var combatCapacity = GetCombatCapacity();
 		// Seeds both the cached value and the label on first refresh, so the comparison below
@@ -183,7 +183,7 @@ public class MasterInfoView : MonoBehaviour
 		HeadIcon.spriteName = CharacterManager.GetCharacterIcon( master.RoleBaseInfo.iconID );
 
 		var upgradeExp = Module<CharacterManager>.Instance.GetUpgradeExp((short)level);		
-		var currentExp = master.GetAttribute(CONSTANT.RESPONSE_SUCCESS);
+		var currentExp = master.GetAttribute(CONSTANT.LIFEATT_EXP);
 		
 		// Guards against dividing by zero when the level has no upgrade experience; the bar then
 		// keeps its old value.

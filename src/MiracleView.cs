@@ -183,7 +183,7 @@ public class MiracleView : MonoBehaviour
 				{
 					// The upgrade button appears only when the player attribute reaches the next
 					// wing's upgradeLevel; otherwise the required level is shown.
-					if (player.GetAttribute(CONSTANT.Version) >= _data.upgradeLevel)
+					if (player.GetAttribute(CONSTANT.LIFEATT_LEVEL) >= _data.upgradeLevel)
 					{
 						upgradeButton.SetActive(true);
 					}

@@ -432,12 +432,12 @@ public class Player : MonoBehaviour
 
     public uint HP()
     {
-        return GetAttribute(CProto.CONSTANT.SUGGEST_DO_UPDATE);
+        return GetAttribute(CProto.CONSTANT.LIFEATT_HP);
     }
 
     public uint MaxHP()
     {
-        return GetAttribute(CProto.CONSTANT.OBJMONSTER);
+        return GetAttribute(CProto.CONSTANT.LIFEATT_HPMAX);
     }
 
     #endregion #####################################################
@@ -445,22 +445,22 @@ public class Player : MonoBehaviour
 
     public uint Strength()
     {
-        return GetAttribute(CProto.CONSTANT.OBJITEM);
+        return GetAttribute(CProto.CONSTANT.LIFEATT_STRENGTH);
     }
 
     public uint Intelligence()
     {
-        return GetAttribute(CProto.CONSTANT.OBJEQUIP);
+        return GetAttribute(CProto.CONSTANT.LIFEATT_INTELLIGENCE);
     }
 
     public uint SkillValue()
     {
-        return GetAttribute(CProto.CONSTANT.OBJTATTOO);
+        return GetAttribute(CProto.CONSTANT.LIFEATT_SKILL);
     }
 
     public uint StrengthAdd()
     {
-        return GetAttribute(CProto.CONSTANT.OBJTRIGGER);
+        return GetAttribute(CProto.CONSTANT.LIFEATT_STRENGTH_ADDV);
     }
 
     public uint IntelligenceAdd()

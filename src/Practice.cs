@@ -571,7 +571,7 @@ public class Practice : MonoBehaviour {
 	private void RefreshMaster()
 	{
 		_master				=	Module<CharacterManager>.Instance.MasterPlayer();
-		_level             	= 	_master.GetAttribute(CProto.CONSTANT.Version);
+		_level             	= 	_master.GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
 		// Dan count is the number of items with id 4003 in the bag.
 		_danNum				=   (uint)Module<ItemBag>.Instance.GetItemCountByID(4003);
 		_gold				=	_master.GetAttribute(CProto.CONSTANT.LIFEATT_GOLD);

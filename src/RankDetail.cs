@@ -203,7 +203,7 @@ public class RankDetail : MonoBehaviour
         }
 
         var hero = Module<CharacterManager>.Instance.MasterPlayer();
-        var Level = (int)hero.GetAttribute(CProto.CONSTANT.Version);
+        var Level = (int)hero.GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
         var ArmyRank = (int)hero.GetAttribute(CProto.CONSTANT.LIFEATT_ARMY_RANK);
         var buddyToken = (int)hero.GetAttribute(CProto.CONSTANT.LIFEATT_BUDDYTOKEN);
 

@@ -49,7 +49,7 @@ public class RecommendManager : MonoBehaviour {
 		
 		// The attribute read through CONSTANT.Version is used as the table key, truncated to short
 		// on lookup.
-		int level = (int)player.GetAttribute(CProto.CONSTANT.Version);
+		int level = (int)player.GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
 		
 		string recommand = string.Empty;
 		

@@ -989,7 +989,7 @@ public class ResourceMgr : MonoBehaviour
         {
             return;
         }
-        uint nLevel = Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CONSTANT.Version);
+        uint nLevel = Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CONSTANT.LIFEATT_LEVEL);
         foreach (ResBundle bundle in _downInGame)
         {
             if (bundle.LevelDep <= nLevel)

@@ -135,7 +135,7 @@ public class SystemMessageView : MonoBehaviour
     {       
         Instance = this;            
         // Seeds the level baseline so HintNewRole only counts recruits unlocked after this point.
-        _oldLevel = (int)Assets.Core.Module<Assets.GameLogic.GameModules.CharacterModule.CharacterManager>.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.Version);      
+        _oldLevel = (int)Assets.Core.Module<Assets.GameLogic.GameModules.CharacterModule.CharacterManager>.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);      
     }
 
     private void InitialWindow(Assets.GameLogic.GameModules.MessageModule.DisplayerMessage msg)

@@ -588,7 +588,7 @@ public class WorldMapTile : MonoBehaviour
 	public void ConfirmTransmit()
 	{
 		UnityEngine.Debug.Log("二次确认");
-		uint actionNum = Module<CharacterManager>.Instance.MasterPlayer().GetAttribute (CONSTANT.OBJNPC);
+		uint actionNum = Module<CharacterManager>.Instance.MasterPlayer().GetAttribute (CONSTANT.LIFEATT_SP);
 		// Below 5 action points, non-main-city tiles show a prompt instead of flying, and the
 		// flight does not run from that prompt. A YES answer, result 0, only opens the
 		// action-point top-up.

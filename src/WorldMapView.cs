@@ -480,7 +480,7 @@ public class WorldMapView : MonoBehaviour {
 		this.RefreshAutoBattleEnable();
 		TeachingManager manager = Module<TeachingManager>.Instance;
 		Player player = Module<CharacterManager>.Instance.MasterPlayer();
-		int iVersion = (int)player.GetAttribute(CONSTANT.Version);
+		int iVersion = (int)player.GetAttribute(CONSTANT.LIFEATT_LEVEL);
 		// The click hint on the enter button is shown only to players whose Version attribute is 5
 		// or less.
 		if (iVersion <= 5) {
@@ -573,7 +573,7 @@ public class WorldMapView : MonoBehaviour {
 		// matching 5 per run at cost 1. With too little strength the box only offers to buy SP,
 		// and no battle starts.
 		int costRate = 1;
-		int strength = (int)Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CONSTANT.OBJNPC);
+		int strength = (int)Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CONSTANT.LIFEATT_SP);
 		switch (this.checkBoxControl.Selected) {
 		case CheckBoxControl.SelectResult.Result1:
 			if (strength < 5) {

@@ -21,7 +21,7 @@ namespace Assets.Core.ResMgr
                 return;
             }
             // The level is read through CONSTANT.Version.
-            nLevel = Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CONSTANT.Version);
+            nLevel = Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CONSTANT.LIFEATT_LEVEL);
         }
 
         public bool DoFilter(ResBundle inGameBundle, ref Dictionary<ResBundle, bool> prepareDownList)

@@ -970,7 +970,7 @@ namespace Assets.GameLogic.GameModules.ArmyGroupModule
             Int16 nameLen = (Int16)name.Length;
             CProto.GangRole roleData = new CProto.GangRole();
             roleData.m_dwRoleId = _master.GetRoleDBID();
-            roleData.m_dwRoleLvl = (int)_master.GetAttribute(CONSTANT.Version);
+            roleData.m_dwRoleLvl = (int)_master.GetAttribute(CONSTANT.LIFEATT_LEVEL);
             roleData.m_dwRoleProfession = _master.RoleBaseInfo.ocupation;
             roleData.m_dwRoleType = type;
             roleData.m_szRoleName_arraylen = nameLen;

@@ -100,8 +100,8 @@ namespace Assets.GameLogic.GameModules.BattleModule
 			Player player = masterpc.GetComponent<Player>();
 			// The constants passed here are the keys the attribute is read by; the values are kept
 			// for comparison once the fight is over.
-			preFightExp = player.GetAttribute( CONSTANT.RESPONSE_SUCCESS );	
-			preFightLevel = player.GetAttribute( CONSTANT.Version );
+			preFightExp = player.GetAttribute( CONSTANT.LIFEATT_EXP );	
+			preFightLevel = player.GetAttribute( CONSTANT.LIFEATT_LEVEL );
 		}
 		
 		public BattleModule()

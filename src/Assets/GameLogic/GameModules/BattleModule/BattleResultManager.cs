@@ -87,7 +87,7 @@ namespace Assets.GameLogic.GameModules.BattleModule
             Player player = Module<CharacterManager>.Instance.MasterPlayer();
             if (player == null)
                 return lostInfo._none;
-            uint level = player.GetAttribute(CONSTANT.Version);
+            uint level = player.GetAttribute(CONSTANT.LIFEATT_LEVEL);
             if (level >= 45)
                 return lostInfo._up45;
             if (level >= 25)

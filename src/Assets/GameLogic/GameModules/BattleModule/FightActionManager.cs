@@ -713,7 +713,7 @@ namespace Assets.GameLogic.GameModules.BattleModule
                 // The chance in percent is 500 divided by the attribute, clamped to 1..100. For
                 // example, an attribute of 10 gives 50%. An attribute of 0 throws a
                 // divide-by-zero. master is used here before its null check.
-                int value = 500 / (int)master.GetAttribute(CONSTANT.Version);
+                int value = 500 / (int)master.GetAttribute(CONSTANT.LIFEATT_LEVEL);
                 if (value < 1)
                     value = 1;
 

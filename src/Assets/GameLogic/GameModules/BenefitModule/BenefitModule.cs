@@ -147,7 +147,7 @@ namespace Assets.GameLogic.GameModules.BenefitModule
             BuySPCount = cmd.m_dwBuySPCount;
 
             _list.Clear();
-            var lv = (int)CharacterManager.Instance.MasterPlayer().GetAttribute(CONSTANT.Version);
+            var lv = (int)CharacterManager.Instance.MasterPlayer().GetAttribute(CONSTANT.LIFEATT_LEVEL);
             int viplevel = VIPManager.Instance.CurrentVipLevel;
 
             DailyReward reward = null;
@@ -252,7 +252,7 @@ namespace Assets.GameLogic.GameModules.BenefitModule
             cmd.Decode(ref data, 0, msgLen);
             GangSalaryState = cmd.m_bSalaryStatus;
             GangSalaryCount = (int)cmd.m_dwSalary;
-            var lv = (int)CharacterManager.Instance.MasterPlayer().GetAttribute(CONSTANT.Version);
+            var lv = (int)CharacterManager.Instance.MasterPlayer().GetAttribute(CONSTANT.LIFEATT_LEVEL);
             int viplevel = VIPManager.Instance.CurrentVipLevel;
 
             DailyReward reward = null;

@@ -27,7 +27,7 @@ namespace Assets.GameLogic.GameModules.BibleModule
             _bibleData.Load(@"Data/BibleData");
             _bibleLevelData.Load(@"Data/BibleLevelData");
             _master = CharacterManager.Instance.MasterPlayer();
-            _level = (int)_master.GetAttribute(CONSTANT.Version);
+            _level = (int)_master.GetAttribute(CONSTANT.LIFEATT_LEVEL);
             // Table rows 1..16 map to BibleType values 0..15; missing rows leave the type absent.
             for (int i = 0; i < 16; i++)
             {

@@ -49,7 +49,7 @@ namespace Assets.GameLogic.GameModules.BuddyModule
         /// </summary>
         public void ResetAvailableRole()
         {
-            int current = (int)Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CONSTANT.Version);
+            int current = (int)Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CONSTANT.LIFEATT_LEVEL);
             if (current != _unlockLevel)
             {
                 var roleParamsDict = Module<CharacterManager>.Instance.GetPlayerDatas().Data;

@@ -64,7 +64,7 @@ namespace Assets.GameLogic.GameModules.BuddyModule
             Player master = Module<CharacterManager>.Instance.MasterPlayer();
             if (master != null)
             {
-                uint vipLevel = master.GetAttribute(CONSTANT.Version);
+                uint vipLevel = master.GetAttribute(CONSTANT.LIFEATT_LEVEL);
                 // For these two attribute values the cooldown flag is cleared, so Update will not
                 // raise the free-draw notice.
                 if (vipLevel == 1 || vipLevel == 100)

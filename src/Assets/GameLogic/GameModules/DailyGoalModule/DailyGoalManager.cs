@@ -62,7 +62,7 @@ namespace Assets.GameLogic.GameModules.DailyGoalModule
             GameOnlineManager.MainConnection.RegisterMsg((int)CProto.CNET_CSCmd.CMD_ENLIVEN_QUEST_COMPLETESC, OnEnlivenQuestComplete);
             GameOnlineManager.MainConnection.RegisterMsg((int)CProto.CNET_CSCmd.CMD_ENLIVEN_GET_AWARDSC, OnEnlivenGetAward);
             EnlivenQuestQuery();
-            _oldLevel = Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.Version);
+            _oldLevel = Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
             ////Tester
             _enlivenValue = 50;
             _quests = new CProto.SDailyQuest[10];
@@ -145,7 +145,7 @@ namespace Assets.GameLogic.GameModules.DailyGoalModule
             info.Decode(ref data, 0, msgLen);
             {
                 DailyEnlivenQuestData questData = GetQuestData((short)info.m_uiQuestID);
-                uint currentLevel = Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.Version);
+                uint currentLevel = Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
                 if (currentLevel >= questData.level)
                 {
                     CProto.SDailyQuest q = FindQuestByID(info.m_uiQuestID);

@@ -537,7 +537,7 @@ namespace Assets.GameLogic.GameModules.GameSettingModule
         {
             _attributeList.Clear();
             Player master = Module<CharacterManager>.Instance.MasterPlayer();
-            int npc = (int)master.GetAttribute(CONSTANT.OBJNPC);
+            int npc = (int)master.GetAttribute(CONSTANT.LIFEATT_SP);
             _attributeList.Add(npc);
             int clover = (int)master.GetAttribute(CONSTANT.LIFEATT_CLOVER);
             _attributeList.Add(clover);
@@ -549,7 +549,7 @@ namespace Assets.GameLogic.GameModules.GameSettingModule
             _attributeList.Add(copper);
             int contribution = (int)master.GetAttribute(CONSTANT.LIFEATT_CONTRIBUTION);
             _attributeList.Add(contribution);
-            int exp = (int)master.GetAttribute(CONSTANT.RESPONSE_SUCCESS);
+            int exp = (int)master.GetAttribute(CONSTANT.LIFEATT_EXP);
             _attributeList.Add(exp);
             int soulforce = (int)master.GetAttribute(CONSTANT.LIFEATT_SOULFORCE);
             _attributeList.Add(soulforce);
@@ -577,7 +577,7 @@ namespace Assets.GameLogic.GameModules.GameSettingModule
             switch (index)
             {
                 case 0:
-                    int npc = (int)master.GetAttribute(CONSTANT.OBJNPC);
+                    int npc = (int)master.GetAttribute(CONSTANT.LIFEATT_SP);
                     if (npc > _attributeList[index])
                     {
                         int npcDelta = npc - _attributeList[index];
@@ -631,7 +631,7 @@ namespace Assets.GameLogic.GameModules.GameSettingModule
                     }
                     break;
                 case 6:
-                    int exp = (int)master.GetAttribute(CONSTANT.RESPONSE_SUCCESS);
+                    int exp = (int)master.GetAttribute(CONSTANT.LIFEATT_EXP);
                     if (exp > _attributeList[index])
                     {
                         int expDelta = exp - _attributeList[index];

@@ -181,7 +181,7 @@ namespace Assets.GameLogic.GameModules.MessageModule
         {
             DisplayerMessageData data = _displayerMessageDataMgr.GetData(type) as DisplayerMessageData;
 
-            int curVersion = (int)Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.Version);
+            int curVersion = (int)Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
 
             if (data != null && CheckStartAndStop(data))
             {
@@ -242,7 +242,7 @@ namespace Assets.GameLogic.GameModules.MessageModule
         bool CheckStartAndStop(DisplayerMessageData data)
         {
             bool checkRes = false;    //默认不通过
-            int curVersion = (int)Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.Version);
+            int curVersion = (int)Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
 
             if (curVersion >= data.starLevel)
             {

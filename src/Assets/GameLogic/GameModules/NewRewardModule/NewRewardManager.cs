@@ -94,7 +94,7 @@ namespace Assets.GameLogic.GameModules.NewRewardModule
             if (_RewardAvailable)
             {
                 CMD_NEW_REWARD_INFOCS cs = new CMD_NEW_REWARD_INFOCS();
-                cs.m_dwLevel = (int)player.GetAttribute(CONSTANT.Version);
+                cs.m_dwLevel = (int)player.GetAttribute(CONSTANT.LIFEATT_LEVEL);
                 cs.Cmd = (ushort)(Protocol.CMD_NEW_REWARD_INFOCS);
                 GameOnlineManager.MainConnection.SendMsg(cs);
             }
@@ -103,7 +103,7 @@ namespace Assets.GameLogic.GameModules.NewRewardModule
         public void GetNewReward()
         {
             CMD_NEW_REWARD_GETCS cs = new CMD_NEW_REWARD_GETCS();
-            cs.m_dwLevel = (int)Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CONSTANT.Version);
+            cs.m_dwLevel = (int)Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CONSTANT.LIFEATT_LEVEL);
             cs.Cmd = (ushort)(Protocol.CMD_NEW_REWARD_GETCS);
             GameOnlineManager.MainConnection.SendMsg(cs);
         }

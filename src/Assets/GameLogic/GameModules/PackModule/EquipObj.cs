@@ -207,7 +207,7 @@ namespace Assets.GameLogic.GameModules.PackModule
                 else
                 {
                     // The player's level is read through the attribute key CONSTANT.Version.
-                    int level = (int)Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CONSTANT.Version);
+                    int level = (int)Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CONSTANT.LIFEATT_LEVEL);
                     if (level < Data.levelLimit)
                     {
                         UIMsgCenter.Notify(string.Format(Localization.GetString("notify_nolevel"), this.Data.name), false);
@@ -413,11 +413,11 @@ namespace Assets.GameLogic.GameModules.PackModule
 								// example, a max of 100, a current of 95 and a drug adding 10
 								// display 5. The subtraction is unsigned, so a current value above
 								// the max wraps to a huge number and no cap is applied.
-								uint str_max = (uint)role.GetAttribute(CONSTANT.LIFEATT_STRENGTH_MAX) - (uint)role.GetAttribute(CONSTANT.OBJITEM);
+								uint str_max = (uint)role.GetAttribute(CONSTANT.LIFEATT_STRENGTH_MAX) - (uint)role.GetAttribute(CONSTANT.LIFEATT_STRENGTH);
 								if (str_add > str_max)	str_add = (int)str_max;
-								uint int_max = (uint)role.GetAttribute(CONSTANT.LIFEATT_INTELLIGENCE_MAX) - (uint)role.GetAttribute(CONSTANT.OBJEQUIP);
+								uint int_max = (uint)role.GetAttribute(CONSTANT.LIFEATT_INTELLIGENCE_MAX) - (uint)role.GetAttribute(CONSTANT.LIFEATT_INTELLIGENCE);
 								if (int_add > int_max)	int_add = (int)int_max;
-								uint ski_max = (uint)role.GetAttribute(CONSTANT.LIFEATT_SKILL_MAX) - (uint)role.GetAttribute(CONSTANT.OBJTATTOO);
+								uint ski_max = (uint)role.GetAttribute(CONSTANT.LIFEATT_SKILL_MAX) - (uint)role.GetAttribute(CONSTANT.LIFEATT_SKILL);
 								if (ski_add > ski_max)	ski_add = (int)ski_max;
 								str = string.Format(Localization.GetString("notify_add3d"), str_add, int_add, ski_add);
 							}

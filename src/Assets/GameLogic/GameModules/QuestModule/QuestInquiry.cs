@@ -38,7 +38,7 @@ namespace Assets.GameLogic.GameModules.QuestModule
             }
             Player player = man.GetComponent<Player>();
             // The role's level is read through a constant that is used here as an attribute index.
-            uint roleLevel = player.GetAttribute(CProto.CONSTANT.Version);            
+            uint roleLevel = player.GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);            
             _HouseState state = _HouseState._none;
         	List<Assets.GameLogic.Data.QuestData> availablequests = new List<Assets.GameLogic.Data.QuestData>();
 			List<Assets.GameLogic.Data.QuestData> retList = new List<Assets.GameLogic.Data.QuestData>();

@@ -185,7 +185,7 @@ namespace Assets.GameLogic.GameModules.QuestModule
                     QuestData questData = Module<QuestDataManager>.Instance.GetQuestData(index);
                     // The player attribute is cast to byte, so values above 255 wrap before the
                     // level comparison.
-                    byte num2 = (byte)Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CONSTANT.Version);
+                    byte num2 = (byte)Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CONSTANT.LIFEATT_LEVEL);
                     if (num2 >= questData.levelLimit)
                     {
                         short preQuestID = questData.preQuestID;

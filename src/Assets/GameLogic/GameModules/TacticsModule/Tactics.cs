@@ -505,7 +505,7 @@ namespace Assets.GameLogic.GameModules.TacticsModule
 		{
 			_master = Module<CharacterManager>.Instance.MasterPlayer();
 			// _level is compared against UpdateLevel in JudgeLevel.
-			_level = _master.GetAttribute(CONSTANT.Version);
+			_level = _master.GetAttribute(CONSTANT.LIFEATT_LEVEL);
 			_currentFeats = _master.GetAttribute(CONSTANT.LIFEATT_CONTRIBUTION);
 			_gold = _master.GetAttribute(CONSTANT.LIFEATT_GOLD);
 		}

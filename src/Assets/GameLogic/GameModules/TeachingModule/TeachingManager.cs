@@ -175,7 +175,7 @@ namespace Assets.GameLogic.GameModules.TeachingModule
 			{
 				// Hints shown "by grade" apply only while the player's Version attribute is below
 				// 7.
-				uint ver = player.GetAttribute(CONSTANT.Version);
+				uint ver = player.GetAttribute(CONSTANT.LIFEATT_LEVEL);
 				if(ver<7)
 				{
 					return true;

@@ -849,7 +849,7 @@ namespace Assets.GameLogic.GameModules.VIPModule
 					Player masterPlayer = Module<CharacterManager>.Instance.MasterPlayer();
 					string balance = masterPlayer.GetAttribute(CONSTANT.LIFEATT_GOLD).ToString();
 					string vip = masterPlayer.GetAttribute(CONSTANT.LIFEATT_VIP).ToString();
-					string lv = masterPlayer.GetAttribute(CONSTANT.Version).ToString();
+					string lv = masterPlayer.GetAttribute(CONSTANT.LIFEATT_LEVEL).ToString();
 					string roleID = masterPlayer.GetRoleDBID().ToString();
 					string roleName = masterPlayer.Name;
 					string serverName = Module<GameOnlineManager>.Instance.ServerManager.CurrentServer.Name;
@@ -1034,7 +1034,7 @@ namespace Assets.GameLogic.GameModules.VIPModule
 				if (product.ProductID == appleID) 
 				{
 					Player masterPlayer = Module<CharacterManager>.Instance.MasterPlayer();
-					string lv = masterPlayer.GetAttribute(CONSTANT.Version).ToString();
+					string lv = masterPlayer.GetAttribute(CONSTANT.LIFEATT_LEVEL).ToString();
 					string roleID = masterPlayer.GetRoleDBID().ToString();
 					string roleName = masterPlayer.Name;
 					
