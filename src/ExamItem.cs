@@ -82,19 +82,18 @@ public class ExamItem : MonoBehaviour
     public delegate void OnClickAdvance();
 
     /// <summary>
-    /// Maps a numeric color grade to a localized color word; the CONSTANT members are only used
-    /// here for their numeric values. Unknown grades give an empty string.
+    /// Maps a numeric color grade to a localized color word. Unknown grades give an empty string.
     /// </summary>
     string GetColorName(uint nColorValue)
     {
         string result=string.Empty;
         switch ((CONSTANT)nColorValue)
         {
-            case CONSTANT.RESPONSE_SUCCESS: result= Localization.GetString("color_green"); break;
-            case CONSTANT.Version: result = Localization.GetString("color_blue"); break;
-            case CONSTANT.SUGGEST_DO_UPDATE: result = Localization.GetString("color_purple"); break;
-            case CONSTANT.OBJMONSTER: result = Localization.GetString("color_golden"); break;
-            case CONSTANT.OBJNPC: result = Localization.GetString("color_god"); break;
+            case CONSTANT.SC_COLOR_GREEN: result= Localization.GetString("color_green"); break;
+            case CONSTANT.SC_COLOR_BLUE: result = Localization.GetString("color_blue"); break;
+            case CONSTANT.SC_COLOR_PURPLE: result = Localization.GetString("color_purple"); break;
+            case CONSTANT.SC_COLOR_GOLDEN: result = Localization.GetString("color_golden"); break;
+            case CONSTANT.SC_COLOR_GOD: result = Localization.GetString("color_god"); break;
         }
         return result;
     }
@@ -106,12 +105,12 @@ public class ExamItem : MonoBehaviour
         string result = string.Empty;
         switch ((CONSTANT)nColorValue)
         {
-            case CONSTANT.RESPONSE_SUCCESS: result = Localization.GetString("color_equip_green"); break;
-            case CONSTANT.Version: result = Localization.GetString("color_equip_blue"); break;
-            case CONSTANT.SUGGEST_DO_UPDATE: result = Localization.GetString("color_equip_purple"); break;
-            case CONSTANT.OBJMONSTER: result = Localization.GetString("color_equip_golden"); break;
-            case CONSTANT.OBJNPC: result = Localization.GetString("color_equip_orange"); break;
-            case CONSTANT.OBJBUDDY: result = Localization.GetString("color_equip_blood"); break;
+            case CONSTANT.SC_COLOR_GREEN: result = Localization.GetString("color_equip_green"); break;
+            case CONSTANT.SC_COLOR_BLUE: result = Localization.GetString("color_equip_blue"); break;
+            case CONSTANT.SC_COLOR_PURPLE: result = Localization.GetString("color_equip_purple"); break;
+            case CONSTANT.SC_COLOR_GOLDEN: result = Localization.GetString("color_equip_golden"); break;
+            case CONSTANT.SC_COLOR_ORANGE: result = Localization.GetString("color_equip_orange"); break;
+            case CONSTANT.SC_COLOR_BLOOD: result = Localization.GetString("color_equip_blood"); break;
         }
         return result;
     }
@@ -125,17 +124,17 @@ public class ExamItem : MonoBehaviour
         switch (resulItem)
         {
                 //装备升级
-            case CONSTANT.Version:
+            case CONSTANT.SC_RANK_RESULT_FORGE:
                 _advanceFun = delegate {MainUI.Instance.ToggleUIBlock("EquipForge");};
                 icon = "main_equipupgrade";
                 break;
                 //兵团等级
-            case CONSTANT.SUGGEST_DO_UPDATE:
+            case CONSTANT.SC_RANK_RESULT_STAR:
                 icon = "main_skill";
                 _advanceFun = delegate { MainUI.Instance.ToggleUIBlock("Tactics"); };
                 break;
                 //角色修炼等级
-            case CONSTANT.OBJMONSTER:
+            case CONSTANT.SC_RANK_RESULT_ATTR:
                 icon = "main_character";
                 _advanceFun = delegate {
                     MainUI.Instance.ToggleUIBlock("CharactorInfo");
@@ -143,22 +142,22 @@ public class ExamItem : MonoBehaviour
                 };
                 break;
                 //神将
-            case CONSTANT.OBJNPC:
+            case CONSTANT.SC_RANK_RESULT_PRESTIGE:
                 // No handler is assigned here, so the row keeps the handler of whatever row type
                 // was shown before.
                 icon="";
                 break;
                 //兵团开启数
-            case CONSTANT.OBJBUDDY:
+            case CONSTANT.SC_RANK_RESULT_BUDDY:
                 icon = "main_armygroup";
                 _advanceFun = delegate {MainUI.Instance.ToggleUIBlock("BarrackUI");};
                 break;
                 //战魂升级
-            case CONSTANT.OBJITEM:
+            case CONSTANT.SC_RANK_RESULT_TATTO:
                 icon = "main_soulstamp";
                 _advanceFun = delegate { MainUI.Instance.ToggleUIBlock("TattooBag"); };
                 break;
-            case CONSTANT.OBJEQUIP:
+            case CONSTANT.SC_RANK_RESULT_EQUIP:
                 icon = "eliteEntrance";
                 _advanceFun = delegate 
                 {
@@ -172,7 +171,7 @@ public class ExamItem : MonoBehaviour
                 };
                 break;
                 //刺青
-            case CONSTANT.OBJTATTOO:
+            case CONSTANT.SC_RANK_RESULT_LEVEL:
                 icon = "main_feedback";
                 _advanceFun = delegate {  };
                 break;

@@ -115,27 +115,26 @@ namespace Assets.GameLogic.GameModules.BattleFormation
         {
             CMD_FORMATION_INFOSC msg = new CMD_FORMATION_INFOSC();
             msg.Decode(ref data, 0, msgLen);
-            // The info reason values are compared with shared CONSTANT members; each case decides
-            // which fields of the message are read.
+            // Each info reason decides which fields of the message are read.
             switch ((CONSTANT)msg.m_wInfoReason)
             {
-                case CONSTANT.RESPONSE_SUCCESS:
+                case CONSTANT.FORMATION_INFO_REASON_ROLE:
                     InitFromServerData(msg.m_wActiveFormationID, msg.m_roleFormations);
                     Changed(ChangeReason.Init);
                     break;
-                case CONSTANT.Version:
+                case CONSTANT.FORMATION_INFO_REASON_OPEN:
                     CreateFormation(msg.m_wOpenFormationID, 0);
                     Changed(ChangeReason.Open);
                     break;
-                case CONSTANT.SUGGEST_DO_UPDATE:
+                case CONSTANT.FORMATION_INFO_REASON_UPGRADE:
                     UpgradeFormation(msg.m_wUpgradeFormationID, msg.m_wLevel, msg.m_bOpenedLoc, msg.m_bOrder);
                     Changed(ChangeReason.Upgrade);
                     break;
-                case CONSTANT.OBJMONSTER:
+                case CONSTANT.FORMATION_INFO_REASON_APPLY:
                     SetActiveFormation(msg.m_wApplyFormationID);
                     Changed(ChangeReason.Apply);
                     break;
-                case CONSTANT.OBJNPC:
+                case CONSTANT.FORMATION_INFO_REASON_MODIFY:
                     UpdateFormation(msg.m_modifiedFormation);
                     Changed(ChangeReason.Modify);
                     break;

@@ -254,11 +254,10 @@ namespace Assets.GameLogic.GameModules.TattooModule
             // Applied before the reason switch, so every info message updates the catcher,
             // whatever its reason.
             _currentCatcher = recPacket.m_bCurCatcherID;
-            // The info reason reuses general CONSTANT values as sub-message kinds; unmatched
-            // reasons change nothing else and raise no event.
+            // Unmatched info reasons change nothing else and raise no event.
             switch ((CProto.CONSTANT)recPacket.m_wInfoReason)
             {
-                case CProto.CONSTANT.RESPONSE_SUCCESS:
+                case CProto.CONSTANT.TATTOO_INFO_SOULS:
                     {
                         // 初始化魂集合
                         _soulWorks.InitFromServerData(recPacket.m_curSouls);
@@ -267,7 +266,7 @@ namespace Assets.GameLogic.GameModules.TattooModule
                         Changed(ChangeReason.Souls);
                     }
                     break;
-                case CProto.CONSTANT.Version:
+                case CProto.CONSTANT.TATTOO_INFO_CATCH_SOUL:
                     {
                         // 捕获类型魂信息
                         if (recPacket.m_bCatchSuccess != 0)
@@ -305,7 +304,7 @@ namespace Assets.GameLogic.GameModules.TattooModule
                         Changed(ChangeReason.CatchSoul);
                     }
                     break;
-                case CProto.CONSTANT.SUGGEST_DO_UPDATE:
+                case CProto.CONSTANT.TATTOO_INFO_DROP_SOUL:
                     {
                         // 删除魂
                         _soulWorks.RemoveSoul(recPacket.m_bDroppedSoulPos);
@@ -314,7 +313,7 @@ namespace Assets.GameLogic.GameModules.TattooModule
                         Changed(ChangeReason.DropSoul);
                     }
                     break;
-                case CProto.CONSTANT.OBJMONSTER:
+                case CProto.CONSTANT.TATTOO_INFO_CONVERT_SOULS:
                     {
                         // 清除魂
                         _soulWorks.ClearSouls();
@@ -329,7 +328,7 @@ namespace Assets.GameLogic.GameModules.TattooModule
                         Changed(ChangeReason.ConvertSouls);
                     }
                     break;
-                case CProto.CONSTANT.OBJBUDDY:
+                case CProto.CONSTANT.TATTOO_INFO_HIRE:
                     {
                         SoulCatchView.Instance.ShowHireEffect();
                         UIMsgCenter.Notify(Localization.GetString("tattoo_soul_hire_success"), false);
