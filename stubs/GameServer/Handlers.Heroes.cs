@@ -162,7 +162,7 @@ namespace StandInServer
             s.Send((ushort)CMDDef.BuddyRefreshInfoSC, new CMD_BUDDY_REFRESH_INFOSC { m_dwCount = role.TavernFreeCount, m_dwCoolDownTime = TavernCd(role) });
             if (role.Formations.Count == 0) OpenFormation(role, 1);
             OpenTactics(role);
-            SendFormations(s, (ushort)CONSTANT.RESPONSE_SUCCESS);
+            SendFormations(s, (ushort)CONSTANT.FORMATION_INFO_REASON_ROLE);
             s.Send(ArmyRankInfo, RankInfo(role, 0, 0));
         }
 
@@ -255,7 +255,7 @@ namespace StandInServer
             f.Level++;
             int next = Array.IndexOf(f.Unlocked, false);
             if (next >= 0) f.Unlocked[next] = true;
-            SendFormations(s, (ushort)CONSTANT.SUGGEST_DO_UPDATE, f);
+            SendFormations(s, (ushort)CONSTANT.FORMATION_INFO_REASON_UPGRADE, f);
         }
 
         static void OnFormationApply(Session s, byte[] msg, int len)
@@ -263,7 +263,7 @@ namespace StandInServer
             var cs = Read<CMD_FORMATION_APPLYCS>(msg, len);
             if (!s.Role.Formations.ContainsKey(cs.m_wFormationID)) return;
             s.Role.ActiveFormation = cs.m_wFormationID;
-            SendFormations(s, (ushort)CONSTANT.OBJMONSTER);
+            SendFormations(s, (ushort)CONSTANT.FORMATION_INFO_REASON_APPLY);
         }
 
         /// <summary>Puts a role on a cell; a role already seated elsewhere swaps with the cell's occupant.</summary>
@@ -277,7 +277,7 @@ namespace StandInServer
             int prev = cs.m_dwRoleID != 0 ? Array.IndexOf(f.RoleIds, cs.m_dwRoleID) : -1;
             if (prev >= 0) f.RoleIds[prev] = f.RoleIds[seat];
             f.RoleIds[seat] = cs.m_dwRoleID;
-            SendFormations(s, (ushort)CONSTANT.OBJNPC, f);
+            SendFormations(s, (ushort)CONSTANT.FORMATION_INFO_REASON_MODIFY, f);
         }
 
         // ---- practice ----
@@ -373,8 +373,8 @@ namespace StandInServer
             var list = new List<TacticsBase>();
             foreach (FormationState f in OpenTactics(s.Role))
             {
-                SendFormations(s, (ushort)CONSTANT.Version, f);
-                SendFormations(s, (ushort)CONSTANT.RESPONSE_SUCCESS);   // its level and seats, with the others
+                SendFormations(s, (ushort)CONSTANT.FORMATION_INFO_REASON_OPEN, f);
+                SendFormations(s, (ushort)CONSTANT.FORMATION_INFO_REASON_ROLE);   // its level and seats, with the others
             }
             foreach (var t in s.Role.Tactics) list.Add(ToTactics(t.Key, t.Value));
             s.Send((ushort)COMMAND.CMD_TACTICS_INFO, new CMD_TACTICS_INFOSC { m_astTactics = list.ToArray(), m_astTactics_arraylen = (short)list.Count });
