@@ -150,10 +150,10 @@ public class BuddyInfo : MonoBehaviour
                 // the other mode also checks army rank and offers to open the tavern.
                 if (BuddyManager.Instance.IsAG)
                 {
-                    int nVersion = (int)CharacterManager.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
+                    int nLevel = (int)CharacterManager.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
                     // The "Version" attribute is compared against recruitLevel, so it acts as the
                     // player's level here.
-                    if (_role.BaseParam.recruitLevel > nVersion)
+                    if (_role.BaseParam.recruitLevel > nLevel)
                     {
                         UIMsgCenter.Notify(Localization.GetString("barrack_levellimit"), false);
                     }
@@ -173,9 +173,9 @@ public class BuddyInfo : MonoBehaviour
                 }
                 else
                 {
-                    int nVersion = (int)CharacterManager.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
+                    int nLevel = (int)CharacterManager.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
                     int nArmyRank = (int)CharacterManager.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_ARMY_RANK);
-                    if (_role.BaseParam.recruitLevel > nVersion)
+                    if (_role.BaseParam.recruitLevel > nLevel)
                     {
                         UIMsgCenter.Notify(Localization.GetString("barrack_levellimit"), false);
                     }
@@ -504,8 +504,8 @@ public class BuddyWaitForDownload : MonoBehaviour
         goHint.gameObject.SetActiveRecursively(false);
         goLoadingIcon.SetActiveRecursively(false);
         
-        uint version = CharacterManager.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
-        if (ResourceMgr.Instance.CharactersReadyForThisLevel((int)version))
+        uint level = CharacterManager.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
+        if (ResourceMgr.Instance.CharactersReadyForThisLevel((int)level))
         {
             // Resources are already present, so the host is notified at once without a coroutine.
             if (hostGO != null)
@@ -515,7 +515,7 @@ public class BuddyWaitForDownload : MonoBehaviour
         {
             goHint.gameObject.SetActiveRecursively(true);
             goLoadingIcon.SetActiveRecursively(true);
-            StartCoroutine(SynCheckCoroutine((int)version, hostGO));
+            StartCoroutine(SynCheckCoroutine((int)level, hostGO));
         }
     }
 

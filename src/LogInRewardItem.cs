@@ -131,7 +131,7 @@ public class LogInRewardItem : MonoBehaviour
 	private void SetObject(string name,GameObject objt,BenefitData data)
 	{
 		Player master=CharacterManager.Instance.MasterPlayer();
-		int  version=(int)master.GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
+		int  level=(int)master.GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
 		switch(name)
 		{
 			case "coin":
@@ -139,7 +139,7 @@ public class LogInRewardItem : MonoBehaviour
 				// The shown coin amount scales with the player's Version attribute plus a flat
 				// 20000; for coin 100 and version 3 the label shows 100*3+20000 = 20300,
 				// shortened.
-				objt.GetComponentInChildren<UILabel>().text=WelnoRio.ShortenNumberString((uint)(data.coin*version+20000));
+				objt.GetComponentInChildren<UILabel>().text=WelnoRio.ShortenNumberString((uint)(data.coin*level+20000));
 				break;
 			case "gold":
 				objt.GetComponentInChildren<UISprite>().spriteName="diamond";

@@ -480,10 +480,10 @@ public class WorldMapView : MonoBehaviour {
 		this.RefreshAutoBattleEnable();
 		TeachingManager manager = Module<TeachingManager>.Instance;
 		Player player = Module<CharacterManager>.Instance.MasterPlayer();
-		int iVersion = (int)player.GetAttribute(CONSTANT.LIFEATT_LEVEL);
+		int iLevel = (int)player.GetAttribute(CONSTANT.LIFEATT_LEVEL);
 		// The click hint on the enter button is shown only to players whose Version attribute is 5
 		// or less.
-		if (iVersion <= 5) {
+		if (iLevel <= 5) {
 			GameObject main = EnterBtn.gameObject;
 			Module<TeachingManager>.Instance.showHorizonPrompt(main, 130, showMode._left);
 			manager.setHorizonText(Localization.GetString("teach_click"));

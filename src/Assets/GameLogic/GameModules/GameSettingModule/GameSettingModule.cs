@@ -537,8 +537,8 @@ namespace Assets.GameLogic.GameModules.GameSettingModule
         {
             _attributeList.Clear();
             Player master = Module<CharacterManager>.Instance.MasterPlayer();
-            int npc = (int)master.GetAttribute(CONSTANT.LIFEATT_SP);
-            _attributeList.Add(npc);
+            int sp = (int)master.GetAttribute(CONSTANT.LIFEATT_SP);
+            _attributeList.Add(sp);
             int clover = (int)master.GetAttribute(CONSTANT.LIFEATT_CLOVER);
             _attributeList.Add(clover);
             int token = (int)master.GetAttribute(CONSTANT.LIFEATT_BUDDYTOKEN);
@@ -577,12 +577,12 @@ namespace Assets.GameLogic.GameModules.GameSettingModule
             switch (index)
             {
                 case 0:
-                    int npc = (int)master.GetAttribute(CONSTANT.LIFEATT_SP);
-                    if (npc > _attributeList[index])
+                    int sp = (int)master.GetAttribute(CONSTANT.LIFEATT_SP);
+                    if (sp > _attributeList[index])
                     {
-                        int npcDelta = npc - _attributeList[index];
-                        string npcTips = string.Format(Localization.GetString("setting_attributechange"),npcDelta,Localization.GetString("tips_strength"));
-                        HintTips(npcTips);
+                        int spDelta = sp - _attributeList[index];
+                        string spTips = string.Format(Localization.GetString("setting_attributechange"),spDelta,Localization.GetString("tips_strength"));
+                        HintTips(spTips);
                     }
                     break;
                 case 1:

@@ -111,7 +111,7 @@ namespace Assets.GameLogic.GameModules.MessageModule
 				bool flag2 = notifyInfo.notifyString == "main_levelup";
 				if (flag2)
 				{
-					int version = (int)Module<CharacterManager>.Instance.MasterPlayer ().GetAttribute (CONSTANT.LIFEATT_LEVEL);
+					int level = (int)Module<CharacterManager>.Instance.MasterPlayer ().GetAttribute (CONSTANT.LIFEATT_LEVEL);
 					AudioManager.Instance.PlayEffect ("E27", false, 1f, 1f);
 				}
 				else

@@ -181,7 +181,7 @@ namespace Assets.GameLogic.GameModules.MessageModule
         {
             DisplayerMessageData data = _displayerMessageDataMgr.GetData(type) as DisplayerMessageData;
 
-            int curVersion = (int)Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
+            int curLevel = (int)Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
 
             if (data != null && CheckStartAndStop(data))
             {
@@ -242,15 +242,15 @@ namespace Assets.GameLogic.GameModules.MessageModule
         bool CheckStartAndStop(DisplayerMessageData data)
         {
             bool checkRes = false;    //默认不通过
-            int curVersion = (int)Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
+            int curLevel = (int)Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
 
-            if (curVersion >= data.starLevel)
+            if (curLevel >= data.starLevel)
             {
                 if (data.stopLevel == 0)    //停止等级为0可以无限制一直打开
                 {
                     checkRes = true;
                 }
-                else if (curVersion <= data.stopLevel)
+                else if (curLevel <= data.stopLevel)
                 {
                     checkRes = true;
                 }

@@ -175,8 +175,8 @@ namespace Assets.GameLogic.GameModules.TeachingModule
 			{
 				// Hints shown "by grade" apply only while the player's Version attribute is below
 				// 7.
-				uint ver = player.GetAttribute(CONSTANT.LIFEATT_LEVEL);
-				if(ver<7)
+				uint level = player.GetAttribute(CONSTANT.LIFEATT_LEVEL);
+				if(level<7)
 				{
 					return true;
 				}
