@@ -151,8 +151,6 @@ public class BuddyInfo : MonoBehaviour
                 if (BuddyManager.Instance.IsAG)
                 {
                     int nLevel = (int)CharacterManager.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
-                    // The "Version" attribute is compared against recruitLevel, so it acts as the
-                    // player's level here.
                     if (_role.BaseParam.recruitLevel > nLevel)
                     {
                         UIMsgCenter.Notify(Localization.GetString("barrack_levellimit"), false);

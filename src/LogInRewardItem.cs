@@ -136,8 +136,8 @@ public class LogInRewardItem : MonoBehaviour
 		{
 			case "coin":
 				objt.GetComponentInChildren<UISprite>().spriteName="icn_money";
-				// The shown coin amount scales with the player's Version attribute plus a flat
-				// 20000; for coin 100 and version 3 the label shows 100*3+20000 = 20300,
+				// The shown coin amount scales with the player's level plus a flat
+				// 20000; for coin 100 and level 3 the label shows 100*3+20000 = 20300,
 				// shortened.
 				objt.GetComponentInChildren<UILabel>().text=WelnoRio.ShortenNumberString((uint)(data.coin*level+20000));
 				break;

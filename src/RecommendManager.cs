@@ -47,8 +47,7 @@ public class RecommendManager : MonoBehaviour {
 		
 		Player player = Module<CharacterManager>.Instance.MasterPlayer();
 		
-		// The attribute read through CONSTANT.Version is used as the table key, truncated to short
-		// on lookup.
+		// The level is used as the table key, truncated to short on lookup.
 		int level = (int)player.GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);
 		
 		string recommand = string.Empty;

@@ -481,8 +481,7 @@ public class WorldMapView : MonoBehaviour {
 		TeachingManager manager = Module<TeachingManager>.Instance;
 		Player player = Module<CharacterManager>.Instance.MasterPlayer();
 		int iLevel = (int)player.GetAttribute(CONSTANT.LIFEATT_LEVEL);
-		// The click hint on the enter button is shown only to players whose Version attribute is 5
-		// or less.
+		// The click hint on the enter button is shown only to players of level 5 or less.
 		if (iLevel <= 5) {
 			GameObject main = EnterBtn.gameObject;
 			Module<TeachingManager>.Instance.showHorizonPrompt(main, 130, showMode._left);

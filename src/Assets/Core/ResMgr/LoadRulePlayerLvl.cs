@@ -20,7 +20,6 @@ namespace Assets.Core.ResMgr
             {
                 return;
             }
-            // The level is read through CONSTANT.Version.
             nLevel = Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CONSTANT.LIFEATT_LEVEL);
         }
 

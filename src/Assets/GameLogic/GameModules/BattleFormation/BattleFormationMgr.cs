@@ -294,7 +294,7 @@ namespace Assets.GameLogic.GameModules.BattleFormation
                 Player player = Module<BuddyManager>.Instance.BuddyTeam.GetBuddyByRoleID(members[i]);
                 if (player != null)
                 {
-                    result += player.GetAttribute(CProto.CONSTANT.LIFEATT_STRENGTH_ADDV);//掉落（锻炼点）
+                    result += player.GetAttribute(CProto.CONSTANT.LIFEATT_STRENGTH_ADDV);//力量（锻炼点）
                     result += player.GetAttribute(CProto.CONSTANT.LIFEATT_INTELLIGENCE_ADDV);//智力
                     result += player.GetAttribute(CProto.CONSTANT.LIFEATT_SKILL_ADDV);//技巧
                 }

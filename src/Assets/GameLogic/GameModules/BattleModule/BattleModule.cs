@@ -98,8 +98,7 @@ namespace Assets.GameLogic.GameModules.BattleModule
 		{
 			GameObject masterpc = Module<CharacterModule.CharacterManager>.Instance.Master;
 			Player player = masterpc.GetComponent<Player>();
-			// The constants passed here are the keys the attribute is read by; the values are kept
-			// for comparison once the fight is over.
+			// The experience and level are kept for comparison once the fight is over.
 			preFightExp = player.GetAttribute( CONSTANT.LIFEATT_EXP );	
 			preFightLevel = player.GetAttribute( CONSTANT.LIFEATT_LEVEL );
 		}

@@ -301,8 +301,7 @@ namespace Assets.GameLogic.GameModules.EquipModule
         public bool CheckLevel(ItemObj objt)
         {
             Player masterPlayer = Module<CharacterManager>.Instance.MasterPlayer();
-            // The player level is read through the attribute CONSTANT.Version; a drawing is usable
-            // only when that value reaches the item's levelLimit.
+            // A drawing is usable only when the player level reaches the item's levelLimit.
             int playerLevel = (int)masterPlayer.GetAttribute(CONSTANT.LIFEATT_LEVEL);
             int itemLevel = objt.Data.levelLimit;
             return playerLevel >= itemLevel ? true : false;

@@ -206,7 +206,6 @@ namespace Assets.GameLogic.GameModules.PackModule
                 }
                 else
                 {
-                    // The player's level is read through the attribute key CONSTANT.Version.
                     int level = (int)Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CONSTANT.LIFEATT_LEVEL);
                     if (level < Data.levelLimit)
                     {

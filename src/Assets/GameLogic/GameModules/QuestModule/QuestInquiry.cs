@@ -37,7 +37,6 @@ namespace Assets.GameLogic.GameModules.QuestModule
                 return _HouseState._none;
             }
             Player player = man.GetComponent<Player>();
-            // The role's level is read through a constant that is used here as an attribute index.
             uint roleLevel = player.GetAttribute(CProto.CONSTANT.LIFEATT_LEVEL);            
             _HouseState state = _HouseState._none;
         	List<Assets.GameLogic.Data.QuestData> availablequests = new List<Assets.GameLogic.Data.QuestData>();

@@ -173,8 +173,7 @@ namespace Assets.GameLogic.GameModules.TeachingModule
 			Player player = Module<CharacterModule.CharacterManager>.Instance.MasterPlayer();
 			if(player!=null)
 			{
-				// Hints shown "by grade" apply only while the player's Version attribute is below
-				// 7.
+				// Hints shown "by grade" apply only while the player's level is below 7.
 				uint level = player.GetAttribute(CONSTANT.LIFEATT_LEVEL);
 				if(level<7)
 				{
