@@ -211,7 +211,7 @@ public class DailyGoalUI : MonoBehaviour
         {
             // 每5帧检查一次
             uint newLevel = Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CONSTANT.LIFEATT_LEVEL);
-            // A rise in this attribute triggers a new query of the daily quest data.
+            // A rise in the level triggers a new query of the daily quest data.
             if (newLevel > _oldLevel)
             {
                 Module<DailyGoalManager>.Instance.EnlivenQuestQuery();

@@ -331,7 +331,7 @@ public class EliteDungeonView : MonoBehaviour
         if (nMapId != -1 && !_isLoading)
         {
             uint nSoldiers = Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_SP);
-            // Entering a fight needs at least 5 of this attribute. Below that, the lack-of-stamina
+            // Entering a fight needs at least 5 SP. Below that, the lack-of-stamina
             // prompt is shown instead.
             if (nSoldiers < 5)
             {

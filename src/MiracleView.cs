@@ -181,7 +181,7 @@ public class MiracleView : MonoBehaviour
 				MiracleWingData _data = CharacterManager.Instance.GetMiracleWingData((short)(data.ID + 1));
 				if (_data != null)
 				{
-					// The upgrade button appears only when the player attribute reaches the next
+					// The upgrade button appears only when the player level reaches the next
 					// wing's upgradeLevel; otherwise the required level is shown.
 					if (player.GetAttribute(CONSTANT.LIFEATT_LEVEL) >= _data.upgradeLevel)
 					{

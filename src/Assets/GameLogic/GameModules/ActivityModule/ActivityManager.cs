@@ -632,7 +632,7 @@ namespace Assets.GameLogic.GameModules.ActivityModule
             {
                 if (_lastRequestEnterAct != null)
                 {
-                    // The attribute read here is compared against the table's min and max level.
+                    // The level is compared against the table's min and max level.
                     uint uLevel = Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CONSTANT.LIFEATT_LEVEL);
                     // When the level is inside the range, the refusal gets the generic level
                     // message.

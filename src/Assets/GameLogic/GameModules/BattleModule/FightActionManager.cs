@@ -710,8 +710,8 @@ namespace Assets.GameLogic.GameModules.BattleModule
             {
 
                 Player master = Module<CharacterManager>.Instance.MasterPlayer();
-                // The chance in percent is 500 divided by the attribute, clamped to 1..100. For
-                // example, an attribute of 10 gives 50%. An attribute of 0 throws a
+                // The chance in percent is 500 divided by the level, clamped to 1..100. For
+                // example, a level of 10 gives 50%. A level of 0 throws a
                 // divide-by-zero. master is used here before its null check.
                 int value = 500 / (int)master.GetAttribute(CONSTANT.LIFEATT_LEVEL);
                 if (value < 1)

@@ -183,8 +183,8 @@ namespace Assets.GameLogic.GameModules.QuestModule
                 if (!this.isSubmittedQuest((uint)index) && !this.isAcceptedQuest((uint)index))
                 {
                     QuestData questData = Module<QuestDataManager>.Instance.GetQuestData(index);
-                    // The player attribute is cast to byte, so values above 255 wrap before the
-                    // level comparison.
+                    // The level is cast to byte, so levels above 255 wrap before the
+                    // comparison.
                     byte num2 = (byte)Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CONSTANT.LIFEATT_LEVEL);
                     if (num2 >= questData.levelLimit)
                     {
