@@ -26,16 +26,13 @@ namespace Assets.GameLogic.GameModules.MessageModule
 		}
 		public void Update ()
 		{
-			bool flag = !this._instant;
-			if (!flag)
+			if (this._instant)
 			{
-				bool flag2 = this.cacheList.Count <= 0;
-				if (!flag2)
+				if (this.cacheList.Count > 0)
 				{
 					// Nothing is shown while a scene loads or a story scene plays; the head entry
 					// waits.
-					bool flag3 = SceneLoading.Instance.IsLoading () || Module<Assets.GameLogic.GameModules.OperaModule.OperaModule>.Instance.operaMgr.IsShowing;
-					if (!flag3)
+					if (!(SceneLoading.Instance.IsLoading () || Module<Assets.GameLogic.GameModules.OperaModule.OperaModule>.Instance.operaMgr.IsShowing))
 					{
 						NotifyInfo currInfo = this.cacheList [0];
 						switch (currInfo.type)
@@ -74,8 +71,7 @@ namespace Assets.GameLogic.GameModules.MessageModule
 		{
 			// Scene and sprite entries wait until no notice is visible; the other types are
 			// removed at once.
-			bool flag = !UIMsgCenter.IsNotifyVisible ();
-			if (flag)
+			if (!UIMsgCenter.IsNotifyVisible ())
 			{
 				try
 				{
@@ -104,27 +100,23 @@ namespace Assets.GameLogic.GameModules.MessageModule
 		}
 		protected void handleSprite (ref NotifyInfo notifyInfo)
 		{
-			bool flag = !UIMsgCenter.IsNotifyVisible ();
-			if (flag)
+			if (!UIMsgCenter.IsNotifyVisible ())
 			{
 				UIMsgCenter.SpriteNotify (notifyInfo.notifyString, true);
-				bool flag2 = notifyInfo.notifyString == "main_levelup";
-				if (flag2)
+				if (notifyInfo.notifyString == "main_levelup")
 				{
 					int level = (int)Module<CharacterManager>.Instance.MasterPlayer ().GetAttribute (CONSTANT.LIFEATT_LEVEL);
 					AudioManager.Instance.PlayEffect ("E27", false, 1f, 1f);
 				}
 				else
 				{
-					bool flag3 = notifyInfo.notifyString == "newtarget";
-					if (flag3)
+					if (notifyInfo.notifyString == "newtarget")
 					{
 						AudioManager.Instance.PlayEffect ("E25", false, 1f, 1f);
 					}
 					else
 					{
-						bool flag4 = notifyInfo.notifyString == "questaccomplish";
-						if (flag4)
+						if (notifyInfo.notifyString == "questaccomplish")
 						{
 							AudioManager.Instance.PlayEffect ("E24", false, 1f, 1f);
 						}
@@ -151,12 +143,10 @@ namespace Assets.GameLogic.GameModules.MessageModule
 		protected void handleNotifyCb (ref NotifyInfo notifyInfo)
 		{
 			NotifyCbInfo notifyCbInfo = notifyInfo as NotifyCbInfo;
-			bool flag = notifyCbInfo != null;
-			if (flag)
+			if (notifyCbInfo != null)
 			{
 				GameObject target = notifyCbInfo.target;
-				bool flag2 = target != null;
-				if (flag2)
+				if (target != null)
 				{
 					target.SendMessage (notifyCbInfo.notifyString, SendMessageOptions.DontRequireReceiver);
 				}
@@ -165,8 +155,7 @@ namespace Assets.GameLogic.GameModules.MessageModule
 		}
 		public void addNotifyString (NotifyInfo notifyInfo)
 		{
-			bool flag = this.cacheList.Count <= 0;
-			if (flag)
+			if (this.cacheList.Count <= 0)
 			{
 				this.cacheList.Add (notifyInfo);
 			}
@@ -174,14 +163,12 @@ namespace Assets.GameLogic.GameModules.MessageModule
 			{
 				// Scene entries jump ahead of all non-scene entries but stay behind earlier scene
 				// entries.
-				bool flag2 = notifyInfo.type == NotifyType._drama;
-				if (flag2)
+				if (notifyInfo.type == NotifyType._drama)
 				{
 					bool inserted = false;
 					for (int i = 0; i < this.cacheList.Count; i++)
 					{
-						bool flag3 = this.cacheList [i].type != NotifyType._drama;
-						if (flag3)
+						if (this.cacheList [i].type != NotifyType._drama)
 						{
 							this.cacheList.Insert (i, notifyInfo);
 							inserted = true;
@@ -197,22 +184,19 @@ namespace Assets.GameLogic.GameModules.MessageModule
 				{
 					// A hide cancels a queued show of the same panel instead of being queued
 					// itself.
-					bool flag4 = notifyInfo.type == NotifyType._hideUI;
-					if (flag4)
+					if (notifyInfo.type == NotifyType._hideUI)
 					{
-						bool flag5 = true;
+						bool noQueuedShow = true;
 						for (int j = 0; j < this.cacheList.Count; j++)
 						{
-							bool flag6 = this.cacheList [j].type == NotifyType._showUI && this.cacheList [j].notifyString == notifyInfo.notifyString;
-							if (flag6)
+							if (this.cacheList [j].type == NotifyType._showUI && this.cacheList [j].notifyString == notifyInfo.notifyString)
 							{
 								this.cacheList.RemoveAt (j);
-								flag5 = false;
+								noQueuedShow = false;
 								break;
 							}
 						}
-						bool flag7 = flag5;
-						if (flag7)
+						if (noQueuedShow)
 						{
 							this.cacheList.Add (notifyInfo);
 						}
@@ -220,21 +204,18 @@ namespace Assets.GameLogic.GameModules.MessageModule
 					else
 					{
 						// A show already queued for the same panel is not added again.
-						bool flag8 = notifyInfo.type == NotifyType._showUI;
-						if (flag8)
+						if (notifyInfo.type == NotifyType._showUI)
 						{
-							bool flag9 = true;
+							bool noQueuedShow = true;
 							for (int k = 0; k < this.cacheList.Count; k++)
 							{
-								bool flag10 = this.cacheList [k].type == NotifyType._showUI && this.cacheList [k].notifyString == notifyInfo.notifyString;
-								if (flag10)
+								if (this.cacheList [k].type == NotifyType._showUI && this.cacheList [k].notifyString == notifyInfo.notifyString)
 								{
-									flag9 = false;
+									noQueuedShow = false;
 									break;
 								}
 							}
-							bool flag11 = flag9;
-							if (flag11)
+							if (noQueuedShow)
 							{
 								this.cacheList.Add (notifyInfo);
 							}
@@ -257,8 +238,7 @@ namespace Assets.GameLogic.GameModules.MessageModule
 		public void addNotifyCbString (string notifyFunc, GameObject target)
 		{
 			// A null target adds nothing.
-			bool flag = target != null;
-			if (flag)
+			if (target != null)
 			{
 				NotifyInfo notifyInfo = new NotifyCbInfo ();
 				notifyInfo.notifyString = notifyFunc;
