@@ -44,26 +44,26 @@ namespace Assets.GameLogic.GameModules.MallModule
 			this.ItemItems.Clear ();
 			this.GiftItems.Clear ();
 			this.CashItems.Clear ();
-			CMD_TRADE_MALL_LISTCS cMD_TRADE_MALL_LISTCS = new CMD_TRADE_MALL_LISTCS ();
-			cMD_TRADE_MALL_LISTCS.m_nReqType = type;
-			cMD_TRADE_MALL_LISTCS.Cmd = 14124;
-            GameOnlineManager.MainConnection.SendMsg(cMD_TRADE_MALL_LISTCS);
+			CMD_TRADE_MALL_LISTCS listRequest = new CMD_TRADE_MALL_LISTCS ();
+			listRequest.m_nReqType = type;
+			listRequest.Cmd = 14124;
+            GameOnlineManager.MainConnection.SendMsg(listRequest);
 		}
 		private void OnListWarp (ref byte[] data, int msgLen)
 		{
-			CMD_TRADE_MALL_LISTSC cMD_TRADE_MALL_LISTSC = new CMD_TRADE_MALL_LISTSC ();
-			cMD_TRADE_MALL_LISTSC.Decode (ref data, 0, msgLen);
+			CMD_TRADE_MALL_LISTSC listReply = new CMD_TRADE_MALL_LISTSC ();
+			listReply.Decode (ref data, 0, msgLen);
 			// Lists may come in several messages; only index 0 clears, later ones append.
-			if (cMD_TRADE_MALL_LISTSC.m_nIndex == 0) {
+			if (listReply.m_nIndex == 0) {
 				this.HotItems.Clear ();
 				this.ItemItems.Clear ();
 				this.GiftItems.Clear ();
 				this.CashItems.Clear ();
 			}
-			for (int i = 0; i < cMD_TRADE_MALL_LISTSC.m_arrItemList_arraylen; i++) {
+			for (int i = 0; i < listReply.m_arrItemList_arraylen; i++) {
 				// Limit-flag 2 items with zero left are left out of every list.
-				if (cMD_TRADE_MALL_LISTSC.m_arrItemList[i] != null && this.CheckZero (cMD_TRADE_MALL_LISTSC.m_arrItemList [i])) {
-					this.SortShop (cMD_TRADE_MALL_LISTSC.m_arrItemList [i]);
+				if (listReply.m_arrItemList[i] != null && this.CheckZero (listReply.m_arrItemList [i])) {
+					this.SortShop (listReply.m_arrItemList [i]);
 				}
 			}
 		}
@@ -105,28 +105,28 @@ namespace Assets.GameLogic.GameModules.MallModule
 		public void RequestLimit ()
 		{
 			this.LimitItems.Clear ();
-			CMD_TRADE_MALL_LIMITCS cMD_TRADE_MALL_LIMITCS = new CMD_TRADE_MALL_LIMITCS ();
+			CMD_TRADE_MALL_LIMITCS limitRequest = new CMD_TRADE_MALL_LIMITCS ();
 			Player player = Module<CharacterManager>.Instance.MasterPlayer ();
-			cMD_TRADE_MALL_LIMITCS.m_nRoleId = (int)player.GetRoleDBID ();
-			cMD_TRADE_MALL_LIMITCS.Cmd = 14125;
-			GameOnlineManager.MainConnection.SendMsg (cMD_TRADE_MALL_LIMITCS);
+			limitRequest.m_nRoleId = (int)player.GetRoleDBID ();
+			limitRequest.Cmd = 14125;
+			GameOnlineManager.MainConnection.SendMsg (limitRequest);
 		}
 		private void OnLimitWarp (ref byte[] data, int msgLen)
 		{
-			CMD_TRADE_MALL_LIMITSC cMD_TRADE_MALL_LIMITSC = new CMD_TRADE_MALL_LIMITSC ();
-			cMD_TRADE_MALL_LIMITSC.Decode (ref data, 0, msgLen);
-			for (int i = 0; i < cMD_TRADE_MALL_LIMITSC.m_arrItemList_arraylen; i++) {
-				if (cMD_TRADE_MALL_LIMITSC.m_arrItemList[i] != null) {
+			CMD_TRADE_MALL_LIMITSC limitReply = new CMD_TRADE_MALL_LIMITSC ();
+			limitReply.Decode (ref data, 0, msgLen);
+			for (int i = 0; i < limitReply.m_arrItemList_arraylen; i++) {
+				if (limitReply.m_arrItemList[i] != null) {
 					// For a sold-out limit, a matching flag-2 shop entry is removed in place of
 					// listing the limit; the first category that matches stops the search.
-					bool flag = cMD_TRADE_MALL_LIMITSC.m_arrItemList[i].m_dwLeftCnt == 0u;
+					bool flag = limitReply.m_arrItemList[i].m_dwLeftCnt == 0u;
 					if (flag) {
-						bool flag2 = this.CheckEmpty (cMD_TRADE_MALL_LIMITSC.m_arrItemList [i], this.HotItems) || this.CheckEmpty (cMD_TRADE_MALL_LIMITSC.m_arrItemList [i], this.ItemItems) || this.CheckEmpty (cMD_TRADE_MALL_LIMITSC.m_arrItemList [i], this.GiftItems) || this.CheckEmpty (cMD_TRADE_MALL_LIMITSC.m_arrItemList [i], this.CashItems);
+						bool flag2 = this.CheckEmpty (limitReply.m_arrItemList [i], this.HotItems) || this.CheckEmpty (limitReply.m_arrItemList [i], this.ItemItems) || this.CheckEmpty (limitReply.m_arrItemList [i], this.GiftItems) || this.CheckEmpty (limitReply.m_arrItemList [i], this.CashItems);
 						if (!flag2) {
-							this.LimitItems.Add (cMD_TRADE_MALL_LIMITSC.m_arrItemList [i]);
+							this.LimitItems.Add (limitReply.m_arrItemList [i]);
 						}
 					} else {
-						this.LimitItems.Add (cMD_TRADE_MALL_LIMITSC.m_arrItemList [i]);
+						this.LimitItems.Add (limitReply.m_arrItemList [i]);
 					}
 				}
 			}
@@ -134,49 +134,49 @@ namespace Assets.GameLogic.GameModules.MallModule
 		}
 		public void BuyMall (MallItem item)
 		{
-			CMD_TRADE_MALL_BUYCS cMD_TRADE_MALL_BUYCS = new CMD_TRADE_MALL_BUYCS ();
-			cMD_TRADE_MALL_BUYCS.m_nMallId = item.m_dwMallId;
-			cMD_TRADE_MALL_BUYCS.m_nItemId = item.m_dwItemId;
+			CMD_TRADE_MALL_BUYCS buyRequest = new CMD_TRADE_MALL_BUYCS ();
+			buyRequest.m_nMallId = item.m_dwMallId;
+			buyRequest.m_nItemId = item.m_dwItemId;
 			// Each purchase buys exactly one.
-			cMD_TRADE_MALL_BUYCS.m_nCnt = 1;
-			cMD_TRADE_MALL_BUYCS.Cmd = 14126;
-			GameOnlineManager.MainConnection.SendMsg (cMD_TRADE_MALL_BUYCS);
+			buyRequest.m_nCnt = 1;
+			buyRequest.Cmd = 14126;
+			GameOnlineManager.MainConnection.SendMsg (buyRequest);
 		}
 		private void OnBuyWarp (ref byte[] data, int msgLen)
 		{
-			CMD_TRADE_MALL_BUYSC cMD_TRADE_MALL_BUYSC = new CMD_TRADE_MALL_BUYSC ();
-			cMD_TRADE_MALL_BUYSC.Decode (ref data, 0, msgLen);
+			CMD_TRADE_MALL_BUYSC buyReply = new CMD_TRADE_MALL_BUYSC ();
+			buyReply.Decode (ref data, 0, msgLen);
 			// Result codes: 5 success, 2 no money with a recharge prompt, 4 no room, 1 not enough,
 			// 3 failure; any other code shows nothing.
-			bool flag = cMD_TRADE_MALL_BUYSC.m_nResult == 5;
+			bool flag = buyReply.m_nResult == 5;
 			if (flag) {
 				UIMsgCenter.Notify (Localization.GetString ("buy_success"), false);
 				MallUIView.Instance.RefreshMoney ();
 				for (int i = 0; i < this.LimitItems.Count; i++) {
-					bool flag2 = this.LimitItems [i].m_dwMallId == cMD_TRADE_MALL_BUYSC.m_dwMallId && this.LimitItems [i].m_dwItemId == cMD_TRADE_MALL_BUYSC.m_dwItemId;
+					bool flag2 = this.LimitItems [i].m_dwMallId == buyReply.m_dwMallId && this.LimitItems [i].m_dwItemId == buyReply.m_dwItemId;
 					if (flag2) {
-						this.LimitItems [i].m_dwLeftCnt = cMD_TRADE_MALL_BUYSC.m_dwLeftCnt;
-						this.LimitItems [i].m_dwPesonLimit = cMD_TRADE_MALL_BUYSC.m_dwPesonLimit;
-						this.LimitItems [i].m_dwTotalLimit = cMD_TRADE_MALL_BUYSC.m_dwTotalLimit;
+						this.LimitItems [i].m_dwLeftCnt = buyReply.m_dwLeftCnt;
+						this.LimitItems [i].m_dwPesonLimit = buyReply.m_dwPesonLimit;
+						this.LimitItems [i].m_dwTotalLimit = buyReply.m_dwTotalLimit;
 						// Assumes CurrentItem is set while a limited item is being bought.
 						this.CurrentItem.RefreshItem ();
 						return;
 					}
 				}
 			} else {
-				bool flag3 = cMD_TRADE_MALL_BUYSC.m_nResult == 2;
+				bool flag3 = buyReply.m_nResult == 2;
 				if (flag3) {
 					UIMsgCenter.MsgBox (Localization.GetString ("notify_nomoney"), UIMsgBox.ButtonType.YESNO, new UIMsgBox.OnMsgBoxResult (this.EnsureCharge), null, null, null, null);
 				} else {
-					bool flag4 = cMD_TRADE_MALL_BUYSC.m_nResult == 4;
+					bool flag4 = buyReply.m_nResult == 4;
 					if (flag4) {
 						UIMsgCenter.Notify (Localization.GetString ("inlay_assemblenoroom"), false);
 					} else {
-						bool flag5 = cMD_TRADE_MALL_BUYSC.m_nResult == 1;
+						bool flag5 = buyReply.m_nResult == 1;
 						if (flag5) {
 							UIMsgCenter.Notify (Localization.GetString ("mall_noenough"), false);
 						} else {
-							bool flag6 = cMD_TRADE_MALL_BUYSC.m_nResult == 3;
+							bool flag6 = buyReply.m_nResult == 3;
 							if (flag6) {
 								UIMsgCenter.Notify (Localization.GetString ("buy_false"), false);
 							}
