@@ -70,8 +70,7 @@ namespace Assets.GameLogic.GameModules.MallModule
 		private void SortShop (MallItem item)
 		{
 			// A discounted item goes into Hot as well as its own category, so it can appear twice.
-			bool flag = item.m_dwDiscountFlag != 0;
-			if (flag) {
+			if (item.m_dwDiscountFlag != 0) {
 				this.OnHot (item);
 			}
 			switch (item.m_dwType) {
@@ -119,10 +118,8 @@ namespace Assets.GameLogic.GameModules.MallModule
 				if (limitReply.m_arrItemList[i] != null) {
 					// For a sold-out limit, a matching flag-2 shop entry is removed in place of
 					// listing the limit; the first category that matches stops the search.
-					bool flag = limitReply.m_arrItemList[i].m_dwLeftCnt == 0u;
-					if (flag) {
-						bool flag2 = this.CheckEmpty (limitReply.m_arrItemList [i], this.HotItems) || this.CheckEmpty (limitReply.m_arrItemList [i], this.ItemItems) || this.CheckEmpty (limitReply.m_arrItemList [i], this.GiftItems) || this.CheckEmpty (limitReply.m_arrItemList [i], this.CashItems);
-						if (!flag2) {
+					if (limitReply.m_arrItemList[i].m_dwLeftCnt == 0u) {
+						if (!(this.CheckEmpty (limitReply.m_arrItemList [i], this.HotItems) || this.CheckEmpty (limitReply.m_arrItemList [i], this.ItemItems) || this.CheckEmpty (limitReply.m_arrItemList [i], this.GiftItems) || this.CheckEmpty (limitReply.m_arrItemList [i], this.CashItems))) {
 							this.LimitItems.Add (limitReply.m_arrItemList [i]);
 						}
 					} else {
@@ -148,13 +145,11 @@ namespace Assets.GameLogic.GameModules.MallModule
 			buyReply.Decode (ref data, 0, msgLen);
 			// Result codes: 5 success, 2 no money with a recharge prompt, 4 no room, 1 not enough,
 			// 3 failure; any other code shows nothing.
-			bool flag = buyReply.m_nResult == 5;
-			if (flag) {
+			if (buyReply.m_nResult == 5) {
 				UIMsgCenter.Notify (Localization.GetString ("buy_success"), false);
 				MallUIView.Instance.RefreshMoney ();
 				for (int i = 0; i < this.LimitItems.Count; i++) {
-					bool flag2 = this.LimitItems [i].m_dwMallId == buyReply.m_dwMallId && this.LimitItems [i].m_dwItemId == buyReply.m_dwItemId;
-					if (flag2) {
+					if (this.LimitItems [i].m_dwMallId == buyReply.m_dwMallId && this.LimitItems [i].m_dwItemId == buyReply.m_dwItemId) {
 						this.LimitItems [i].m_dwLeftCnt = buyReply.m_dwLeftCnt;
 						this.LimitItems [i].m_dwPesonLimit = buyReply.m_dwPesonLimit;
 						this.LimitItems [i].m_dwTotalLimit = buyReply.m_dwTotalLimit;
@@ -164,20 +159,16 @@ namespace Assets.GameLogic.GameModules.MallModule
 					}
 				}
 			} else {
-				bool flag3 = buyReply.m_nResult == 2;
-				if (flag3) {
+				if (buyReply.m_nResult == 2) {
 					UIMsgCenter.MsgBox (Localization.GetString ("notify_nomoney"), UIMsgBox.ButtonType.YESNO, new UIMsgBox.OnMsgBoxResult (this.EnsureCharge), null, null, null, null);
 				} else {
-					bool flag4 = buyReply.m_nResult == 4;
-					if (flag4) {
+					if (buyReply.m_nResult == 4) {
 						UIMsgCenter.Notify (Localization.GetString ("inlay_assemblenoroom"), false);
 					} else {
-						bool flag5 = buyReply.m_nResult == 1;
-						if (flag5) {
+						if (buyReply.m_nResult == 1) {
 							UIMsgCenter.Notify (Localization.GetString ("mall_noenough"), false);
 						} else {
-							bool flag6 = buyReply.m_nResult == 3;
-							if (flag6) {
+							if (buyReply.m_nResult == 3) {
 								UIMsgCenter.Notify (Localization.GetString ("buy_false"), false);
 							}
 						}
@@ -188,23 +179,20 @@ namespace Assets.GameLogic.GameModules.MallModule
 		private void EnsureCharge (UIMsgBox.Result result)
 		{
 			// Result ID 0 opens the recharge panel.
-			bool flag = (int)result.ResultID == 0;
-			if (flag) {
+			if ((int)result.ResultID == 0) {
 				MainUI.Instance.ToggleUIBlock ("Recharge");
 			}
 		}
 		public void FireRefreshMallListEvent ()
 		{
-			bool flag = this.refreshMallLimitHandler != null;
-			if (flag) {
+			if (this.refreshMallLimitHandler != null) {
 				this.refreshMallLimitHandler ();
 			}
 		}
 		private bool CheckZero (MallItem item)
 		{
 			bool result = true;
-			bool flag = item.m_dwLimitFlag == 2 && item.m_dwLeftCnt == 0u;
-			if (flag) {
+			if (item.m_dwLimitFlag == 2 && item.m_dwLeftCnt == 0u) {
 				result = false;
 			}
 			return result;
@@ -214,8 +202,7 @@ namespace Assets.GameLogic.GameModules.MallModule
 			bool result = false;
 			for (int i = 0; i < list.Count; i++) {
 				// Removes at most one match and reports whether it found one.
-				bool flag = list [i].m_dwMallId == item.m_dwMallId && list [i].m_dwItemId == item.m_dwItemId && list [i].m_dwLimitFlag == 2;
-				if (flag) {
+				if (list [i].m_dwMallId == item.m_dwMallId && list [i].m_dwItemId == item.m_dwItemId && list [i].m_dwLimitFlag == 2) {
 					list.Remove (list [i]);
 					result = true;
 					break;
@@ -226,8 +213,7 @@ namespace Assets.GameLogic.GameModules.MallModule
 		private void CheckDisCount (MallItem item, List<MallItem> list)
 		{
 			for (int i = 0; i < list.Count; i++) {
-				bool flag = list [i].m_dwMallId == item.m_dwMallId && list [i].m_dwItemId == item.m_dwItemId && list [i].m_dwDiscountFlag != 0u;
-				if (flag) {
+				if (list [i].m_dwMallId == item.m_dwMallId && list [i].m_dwItemId == item.m_dwItemId && list [i].m_dwDiscountFlag != 0u) {
 					list [i].m_dwDiscountFlag = 0;
 					break;
 				}
@@ -236,8 +222,7 @@ namespace Assets.GameLogic.GameModules.MallModule
 		public void CheckAllDisCount (MallItem item)
 		{
 			for (int i = 0; i < this.HotItems.Count; i++) {
-				bool flag = this.HotItems [i].m_dwMallId == item.m_dwMallId && this.HotItems [i].m_dwItemId == item.m_dwItemId && this.HotItems [i].m_dwDiscountFlag != 0u;
-				if (flag) {
+				if (this.HotItems [i].m_dwMallId == item.m_dwMallId && this.HotItems [i].m_dwItemId == item.m_dwItemId && this.HotItems [i].m_dwDiscountFlag != 0u) {
 					// Removing inside the forward loop skips the entry right after each removal.
 					this.HotItems.Remove (this.HotItems [i]);
 				}
