@@ -185,8 +185,8 @@ namespace Assets.GameLogic.GameModules.QuestModule
                     QuestData questData = Module<QuestDataManager>.Instance.GetQuestData(index);
                     // The level is cast to byte, so levels above 255 wrap before the
                     // comparison.
-                    byte num2 = (byte)Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CONSTANT.LIFEATT_LEVEL);
-                    if (num2 >= questData.levelLimit)
+                    byte level = (byte)Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CONSTANT.LIFEATT_LEVEL);
+                    if (level >= questData.levelLimit)
                     {
                         short preQuestID = questData.preQuestID;
                         if (preQuestID == 0)
@@ -348,10 +348,10 @@ namespace Assets.GameLogic.GameModules.QuestModule
                 byte b = csc.m_SubmittedQuest[j];
                 for (byte k = 0; k < 8; k = (byte)(k + 1))
                 {
-                    byte num5 = b;
-                    num5 = (byte)(num5 >> k);
-                    num5 = (byte)(1 & num5);
-                    if (num5 == 1)
+                    byte bit = b;
+                    bit = (byte)(bit >> k);
+                    bit = (byte)(1 & bit);
+                    if (bit == 1)
                     {
                         // The byte counter limits the bitfield to 255 bytes, so quest IDs up to
                         // 2039.
