@@ -568,14 +568,14 @@ namespace Assets.GameLogic.GameModules.Worldmap
         public bool GetDungeonOpen(short dungId)
         {
             bool open = false;
-            short num2 = -1;
+            short mapId = -1;
             // False when the dungeon has no map entry or the map is absent from the last world map
             // reply.
-            if (this._DungeonId2MapId.TryGetValue(dungId, out num2))
+            if (this._DungeonId2MapId.TryGetValue(dungId, out mapId))
             {
                 foreach (SceneMap map in this.SceneMaps)
                 {
-                    if ((long)((ulong)map.Id) == num2)
+                    if ((long)((ulong)map.Id) == mapId)
                     {
                         open = map.Open;
                         break;
@@ -588,13 +588,13 @@ namespace Assets.GameLogic.GameModules.Worldmap
         public bool GetMapSweepable(short dungId)
         {
             bool sweepable = false;
-            short num2 = -1;
+            short mapId = -1;
             // Same lookup as GetDungeonOpen, reading Sweepable instead.
-            if (this._DungeonId2MapId.TryGetValue(dungId, out num2))
+            if (this._DungeonId2MapId.TryGetValue(dungId, out mapId))
             {
                 foreach (SceneMap map in this.SceneMaps)
                 {
-                    if ((long)((ulong)map.Id) == num2)
+                    if ((long)((ulong)map.Id) == mapId)
                     {
                         sweepable = map.Sweepable;
                         break;
@@ -683,8 +683,8 @@ namespace Assets.GameLogic.GameModules.Worldmap
             CMD_WORLDMAP_AUTOBATTLESC cmd_worldmap_autobattlesc = new CMD_WORLDMAP_AUTOBATTLESC();
             cmd_worldmap_autobattlesc.Decode(ref data, 0, msgLen);
             byte num = cmd_worldmap_autobattlesc.m_bAction;
-            byte num2 = cmd_worldmap_autobattlesc.m_bResult;
-            byte num3 = cmd_worldmap_autobattlesc.m_bIsRuning;
+            byte result = cmd_worldmap_autobattlesc.m_bResult;
+            byte isRunning = cmd_worldmap_autobattlesc.m_bIsRuning;
             // Cost time and the elite flag are refreshed for every action code before dispatch.
             this._costTime = cmd_worldmap_autobattlesc.m_dwCostTime;
             this._isElite = cmd_worldmap_autobattlesc.m_bIsElite == 1;
@@ -695,7 +695,7 @@ namespace Assets.GameLogic.GameModules.Worldmap
             // Start is acted on only with result 0; other results change nothing.
             if (num == 0)
             {
-                if (num2 == 0)
+                if (result == 0)
                 {
                     this._objts = null;
                     this.IsAutoBattle = true;
@@ -706,7 +706,7 @@ namespace Assets.GameLogic.GameModules.Worldmap
             {
                 // Result 1 only asks the player about the full bag; IsAutoBattle and the loot stay
                 // as they were.
-                if (num2 == 1)
+                if (result == 1)
                 {
                     UIMsgCenter.MsgBox(Localization.GetString("autobattle_bagfull"), UIMsgBox.ButtonType.YESNO, new UIMsgBox.OnMsgBoxResult(this.EnsureTransfer), null, null, null, null);
                 }
