@@ -7,12 +7,12 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Battle (issue 15) and the uScript graphs that play its moves (issue 4).</summary>
+    /// <summary>Battle and the uScript graphs that play its moves.</summary>
     public class BattleTests
     {
         const string Fight = "GUI/MainUI/FightUI";
 
-        // Jobs 41 and 51: a role created at the create-role screen starts as the temporary role (LIFEATT_IS_TEMP_ROLE): the
+        // A role created at the create-role screen starts as the temporary role (LIFEATT_IS_TEMP_ROLE): the
         // world map's answer sends it into its first battle (group 1002) behind the cut-scene, which the player skips; the
         // rounds play through the attack graphs to the win page (no skip button for a temporary role). OK warps to the
         // main city, on the way the server ends the temporary role (12015) and sends the role anew.
@@ -63,7 +63,7 @@ namespace Tests
             }
         }
 
-        // Job 42 and issue 26: the tower's floor 1 is won; floor 2's Tower Warden (level 5) is too strong for a new role.
+        // The tower's floor 1 is won; floor 2's Tower Warden (level 5) is too strong for a new role.
         // Its fight opens without the last fight's win page (the result pages sit in BattleResult, hidden as a fight
         // opens), the loss leads to the tower's revive panel, and a revival (15105) brings the role back on its floor.
         [Fact]
@@ -113,7 +113,7 @@ namespace Tests
             }
         }
 
-        // Issue 15: a normal role's arena challenge is fought out (13025-13027) and FightView shows the skip button,
+        // A normal role's arena challenge is fought out (13025-13027) and FightView shows the skip button,
         // which a temporary role never gets; skip, paid in crystals as the game asks, ends it at once at the result, and
         // the HUD shows the crystal gone.
         [Fact]
@@ -145,7 +145,7 @@ namespace Tests
                 game.WaitFor("UIMsgCenter", "Spend 1 crystal to end the battle now?");
                 game.Run("click UIMsgCenter/MessageBox/BtnYes");
                 game.WaitFor(Fight + "/BattleResult/WinContent", "btn_OK");
-                game.WaitFor("GUI/MainUI/MasterInfo/Money", "\"9\"");   // the crystal pushed to the HUD (issue 24)
+                game.WaitFor("GUI/MainUI/MasterInfo/Money", "\"9\"");   // the crystal pushed to the HUD
                 Assert.Contains("Battle result shown.", game.Log);
                 Assert.True(CountOf(game.Log, "Attack is over") < 10, "the rounds were not played to their end");
                 Assert.Equal(9u, game.Server.WithWorld(w => bob.Gold));
@@ -167,7 +167,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// Issue 4: an attack graph added to a fighter by name and given its skill's parameters by
+        /// An attack graph added to a fighter by name and given its skill's parameters by
         /// property name (as RoundManager.InitAttacker does) runs on frames to its end event: it dashes,
         /// attacks, steps back and sends its events in order. The only test here that drives the
         /// engine in the test process (no Player: the graph needs no login).

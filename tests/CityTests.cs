@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Login, create role, entering the game, the main city and the player's HUD (issues 7 and 8).</summary>
+    /// <summary>Login, create role, entering the game, the main city and the player's HUD.</summary>
     public class CityTests
     {
         const string Main = "GUI/LoginUI/MainLogin", Form = "GUI/LoginUI/AccountLogin", YES = "UIMsgCenter/MessageBox/BtnYes";
@@ -49,7 +49,7 @@ namespace Tests
             game.WaitFor("GUI/MainUI/MasterInfo", "Lv. 1");
         }
 
-        // Job 3: registering at the account service from the login screen, and picking the server from its list.
+        // Registering at the account service from the login screen, and picking the server from its list.
         [Fact]
         public void RegisterAccountAndPickServer()
         {
@@ -81,7 +81,7 @@ namespace Tests
             }
         }
 
-        // Job 4: an account without a role goes to create role; the class picked last is created and enters the game.
+        // An account without a role goes to create role; the class picked last is created and enters the game.
         [Fact]
         public void NewAccountCreatesRoleAndEntersGame()
         {
@@ -103,7 +103,7 @@ namespace Tests
             }
         }
 
-        // Job 5: an account that has a role enters the game at once, without create role. Logged out (settings, with the
+        // An account that has a role enters the game at once, without create role. Logged out (settings, with the
         // chat open) and in again on the same device, nothing of the first session faults the second (the activity list's
         // rows, the elite screen going with its module, the chat going with its main UI): the log holds no exception.
         [Fact]
@@ -131,7 +131,7 @@ namespace Tests
             }
         }
 
-        // Job 6: the role lands in the main city, where the other roles standing there are shown by name.
+        // The role lands in the main city, where the other roles standing there are shown by name.
         [Fact]
         public void MainCityShowsOtherPlayers()
         {
@@ -146,7 +146,7 @@ namespace Tests
             }
         }
 
-        // Job 7: the HUD shows the role's money and stamina; buying stamina spends crystals and adds 40. The price counts
+        // The HUD shows the role's money and stamina; buying stamina spends crystals and adds 40. The price counts
         // the purchases made today (here one, before this login), and VIP 1 buys twice a day.
         [Fact]
         public void HudBuysStamina()

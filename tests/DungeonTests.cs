@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Dungeon exploration (issue 14, job 40) and the level-up reward chest (issue 13, job 33).</summary>
+    /// <summary>Dungeon exploration and the level-up reward chest.</summary>
     public class DungeonTests
     {
         const string Map = "GUI/MainUI/WorldMap", Dungeon = "CheckerMap0002";
@@ -26,7 +26,7 @@ namespace Tests
             game.WaitFor(Dungeon, "Checker");                     // the party on the entry node
         }
 
-        // Job 40: into the Old Road from the world map (12902 → 13016); a swipe right walks the party to node 2 (12910),
+        // Into the Old Road from the world map (12902 → 13016); a swipe right walks the party to node 2 (12910),
         // whose monster is touched (13017) and fought (13018 → 13019, 13600): a new role loses to the Bandit Chief, who stays
         // on his node. Revived with a Phoenix Feather (12952) and at level 5 (GM commands), the party meets him again on its
         // way back from node 3 and beats him; the dungeon comes back without him, and its button takes the party to the city.
@@ -91,7 +91,7 @@ namespace Tests
             }
         }
 
-        // Job 33: a quest done on entering a dungeon (scouting the Old Road) earns the level-up chest (14520): after the
+        // A quest done on entering a dungeon (scouting the Old Road) earns the level-up chest (14520): after the
         // congratulation, the chest opened shows the drawn silver 500 and pays it (14520); changing it for the gold one
         // without crystals (14521 → 4) asks the game's recharge question; back leads to the city.
         [Fact]
@@ -117,8 +117,8 @@ namespace Tests
             }
         }
 
-        // Job 39: an elite picked in the list (the world map's black hole) warps into its map's dungeon (game play 2), where
-        // the boss advice (job 40) opens with the map's BossAdviseData row; its chest opens on the elite (13019) and the
+        // An elite picked in the list (the world map's black hole) warps into its map's dungeon (game play 2), where
+        // the boss advice opens with the map's BossAdviseData row; its chest opens on the elite (13019) and the
         // fight is pushed (13600); back in the city the server marks the beaten elite done (12907 stat 0): the list no
         // longer enters it.
         [Fact]

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The GM commands of the chat (job 47) and the level a role reaches by experience (issue 22).</summary>
+    /// <summary>The GM commands of the chat and the level a role reaches by experience.</summary>
     public class GmTests
     {
         const string UI = "GUI/MainUI/";

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Heroes and growth (issue 10): character info, barrack, tavern, formation, practice, tactics and
+    /// <summary>Heroes and growth: character info, barrack, tavern, formation, practice, tactics and
     /// army rank, each opened from the main city.</summary>
     public class HeroesTests
     {
@@ -49,7 +49,7 @@ namespace Tests
             game.Run("click " + Barrack + "BuddyInfo/_btnOperator");
         }
 
-        // Job 9: the character button shows the role's page with its row's strength, intelligence and skill; a hero
+        // The character button shows the role's page with its row's strength, intelligence and skill; a hero
         // recruited and joined has the next page with its row's values, reached by a swipe; the detail button opens the
         // page's attribute detail.
         [Fact]
@@ -75,7 +75,7 @@ namespace Tests
             }
         }
 
-        // Job 10: picking a hero in the barrack and recruiting it pays its price in hero tokens.
+        // Picking a hero in the barrack and recruiting it pays its price in hero tokens.
         [Fact]
         public void BarrackRecruitsHero()
         {
@@ -89,7 +89,7 @@ namespace Tests
             }
         }
 
-        // Job 10: a recruited hero's button joins the team, then leaves it; dismissing asks first and refunds tokens.
+        // A recruited hero's button joins the team, then leaves it; dismissing asks first and refunds tokens.
         [Fact]
         public void BarrackJoinLeaveDismiss()
         {
@@ -128,7 +128,7 @@ namespace Tests
             }
         }
 
-        // Job 11: the tavern, opened from the barrack, draws for free once and adds the tokens won, which the card turned shows.
+        // The tavern, opened from the barrack, draws for free once and adds the tokens won, which the card turned shows.
         [Fact]
         public void TavernFreeDraw()
         {
@@ -152,7 +152,7 @@ namespace Tests
             }
         }
 
-        // Job 12: the second formation opens with its formation tactic at level 10, reached here by the GM's experience
+        // The second formation opens with its formation tactic at level 10, reached here by the GM's experience
         // (the level-up asks for the tactics again); checking it and applying it makes it the role's active formation. The
         // team's hero dragged onto its second seat sits there, also when the screen is opened again.
         [Fact]
@@ -188,7 +188,7 @@ namespace Tests
             }
         }
 
-        // Job 13: training from the character screen in the crystal mode: asked first, then trained and paid. The training
+        // Training from the character screen in the crystal mode: asked first, then trained and paid. The training
         // screen outlives the character screen and closes by its own button.
         [Fact]
         public void PracticeTrainsForCrystal()
@@ -251,7 +251,7 @@ namespace Tests
             game.WaitFor(Notice, "Star lit");
         }
 
-        // Job 14: lighting the next star of the first tactics spends feats and lights it; lacking the feats for the
+        // Lighting the next star of the first tactics spends feats and lights it; lacking the feats for the
         // second, the game offers crystals instead (feats / 150) and Yes lights it for them. On the formation tactics' tab
         // the star map gives way to the info panel, whose upgrade button, still in the cooldown the upgrades started,
         // offers to end it for a crystal and then upgrades the formation tactic; tab A brings the star map back.
@@ -303,7 +303,7 @@ namespace Tests
             }
         }
 
-        // Job 15: the army rank screen pays the reached rank's gift once.
+        // The army rank screen pays the reached rank's gift once.
         [Fact]
         public void ArmyRankGift()
         {
@@ -330,7 +330,7 @@ namespace Tests
             game.Run("click " + UI + "RankTestUI/_btnExam");
         }
 
-        // Job 15, promotion: with the next rank's requirements met (a lit star, main attribute 20) the exam passes; the
+        // Promotion: with the next rank's requirements met (a lit star, main attribute 20) the exam passes; the
         // test is a fight in the rank's test map, and won it brings the role back to the steps, where the promotion makes
         // it a Corporal.
         [Fact]

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Items and equipment (issue 11).</summary>
+    /// <summary>Items and equipment.</summary>
     public class ItemsTests
     {
         const string UI = "GUI/MainUI/",
@@ -64,7 +64,7 @@ namespace Tests
             game.Run("click " + UI + "InlayUI/DiamondUpgradeBtn");
         }
 
-        // Job 16: the bag the server pushes at enter-game opens from the main bag button; the slots past the
+        // The bag the server pushes at enter-game opens from the main bag button; the slots past the
         // role's bag size are drawn locked.
         [Fact]
         public void BagOpensWithServersSize()
@@ -79,7 +79,7 @@ namespace Tests
             }
         }
 
-        // Job 16, wear: the sword tapped in the bag goes onto the master's weapon slot and leaves the bag, also for a new
+        // Wear: the sword tapped in the bag goes onto the master's weapon slot and leaves the bag, also for a new
         // role whose first battle replaced the master it started with (the old master released its containers at once).
         [Fact]
         public void SwordFromBagIsWorn()
@@ -93,7 +93,7 @@ namespace Tests
             }
         }
 
-        // Job 16, drag and sort: a bag cell dragged onto an empty one moves there; the worn sword dragged onto a bag cell
+        // Drag and sort: a bag cell dragged onto an empty one moves there; the worn sword dragged onto a bag cell
         // is taken off into it; the sort button closes the gaps again.
         [Fact]
         public void BagCellsDragAndSort()
@@ -115,7 +115,7 @@ namespace Tests
             }
         }
 
-        // Job 16, extend: a locked slot bought with crystals, after the game's question, opens.
+        // Extend: a locked slot bought with crystals, after the game's question, opens.
         [Fact]
         public void LockedSlotIsBought()
         {
@@ -135,7 +135,7 @@ namespace Tests
             }
         }
 
-        // Job 16, destroy: an item marked destroyable is destroyed after the game's question.
+        // Destroy: an item marked destroyable is destroyed after the game's question.
         [Fact]
         public void DestroyableItemIsDestroyed()
         {
@@ -151,7 +151,7 @@ namespace Tests
             }
         }
 
-        // Job 17: a tonic used from the bag opens the item use screen; using it on the master raises its three
+        // A tonic used from the bag opens the item use screen; using it on the master raises its three
         // attributes.
         [Fact]
         public void TonicRaisesMastersAttributes()
@@ -167,7 +167,7 @@ namespace Tests
             }
         }
 
-        // Job 17, gift box: the traveller's gift used from the bag opens into its potions and ore, each shown as got.
+        // Gift box: the traveller's gift used from the bag opens into its potions and ore, each shown as got.
         [Fact]
         public void GiftBoxOpensIntoItems()
         {
@@ -182,7 +182,7 @@ namespace Tests
             }
         }
 
-        // Job 18: the forge raises the bag's sword a level for copper, and a second forge in the same visit one more.
+        // The forge raises the bag's sword a level for copper, and a second forge in the same visit one more.
         [Fact]
         public void ForgeRaisesLevel()
         {
@@ -215,7 +215,7 @@ namespace Tests
             }
         }
 
-        // Job 19: the worn sword and its drawing open crafting from the forge; crafting turns it into the steel sword. A
+        // The worn sword and its drawing open crafting from the forge; crafting turns it into the steel sword. A
         // second sword (GM) for the second drawing: crafting, closed and opened again, lists it and pays its two missing
         // ore in crystals.
         [Fact]
@@ -245,7 +245,7 @@ namespace Tests
             }
         }
 
-        // Job 20: the inlay screen (forge's inlay button) opens two sockets of the worn sword and sets a ruby in each; with
+        // The inlay screen (forge's inlay button) opens two sockets of the worn sword and sets a ruby in each; with
         // the first locked, a refine for crystals gives the second a new value and keeps the first's.
         [Fact]
         public void RubyIsSetInOpenedSocket()
@@ -285,7 +285,7 @@ namespace Tests
             }
         }
 
-        // Job 20, gem upgrade: three rubies of the bag become a sapphire.
+        // Gem upgrade: three rubies of the bag become a sapphire.
         [Fact]
         public void RubiesUpgradeToSapphire()
         {
@@ -302,7 +302,7 @@ namespace Tests
             }
         }
 
-        // Job 21: the inlay screen's gem upgrade combines five of the seven starter green fragments into a ruby; a tap on
+        // The inlay screen's gem upgrade combines five of the seven starter green fragments into a ruby; a tap on
         // the fragment opens the raid, which lists the rival holding green ones; the raid's fight is won and takes one.
         [Fact]
         public void RaidTakesFragment()
@@ -334,7 +334,7 @@ namespace Tests
             }
         }
 
-        // Job 22: the soul works catch a soul for copper; it shows in the works' first cell.
+        // The soul works catch a soul for copper; it shows in the works' first cell.
         [Fact]
         public void CatcherCatchesSoul()
         {
@@ -371,7 +371,7 @@ namespace Tests
             }
         }
 
-        // Job 22: the soul works open the tattoo bag; its rune is put on the master from its tip; a second rune of the
+        // The soul works open the tattoo bag; its rune is put on the master from its tip; a second rune of the
         // same kind is refused with the game's warning and stays in the bag. A new role's master, made anew after its
         // first battle, is sent its worn tattoos (their slots) again.
         [Fact]
@@ -397,7 +397,7 @@ namespace Tests
             }
         }
 
-        // Job 22, upgrade: a tattoo dragged from the tattoo bag onto the upgrade slot takes the role's soul force and
+        // Upgrade: a tattoo dragged from the tattoo bag onto the upgrade slot takes the role's soul force and
         // goes up a level.
         [Fact]
         public void TattooDraggedOntoUpgradeSlotLevelsUp()
@@ -421,7 +421,7 @@ namespace Tests
             }
         }
 
-        // Job 22, soul to tattoo: a caught soul dragged from the works onto the tattoo bag's slot becomes a tattoo there.
+        // Soul to tattoo: a caught soul dragged from the works onto the tattoo bag's slot becomes a tattoo there.
         [Fact]
         public void SoulDraggedIntoTattooBag()
         {
@@ -439,7 +439,7 @@ namespace Tests
             }
         }
 
-        // Job 22, tattoo to soul force: a tattoo dragged from the tattoo bag onto the soul slot turns into its soul force.
+        // Tattoo to soul force: a tattoo dragged from the tattoo bag onto the soul slot turns into its soul force.
         // Extend: the tattoo bag's second locked slot is bought with the crystals the game quotes for both.
         [Fact]
         public void TattooDraggedOntoSoulBecomesSoulForce()
@@ -466,7 +466,7 @@ namespace Tests
             }
         }
 
-        // Job 22, convert: after the game's question, the works' caught souls all turn into soul force.
+        // Convert: after the game's question, the works' caught souls all turn into soul force.
         [Fact]
         public void CaughtSoulsTurnIntoSoulForce()
         {
@@ -484,7 +484,7 @@ namespace Tests
             }
         }
 
-        // Job 23: the wing screen strengthens the wing with copper; it gains its first star.
+        // The wing screen strengthens the wing with copper; it gains its first star.
         [Fact]
         public void WingGainsStar()
         {
@@ -498,7 +498,7 @@ namespace Tests
                 Assert.Equal(1, game.Server.WithWorld(w => (int)role.WingStar));
             }
         }
-        // Job 23, upgrade: at five stars the wing screen opens its upgrade, where feathers add merit; the merit that fills
+        // Upgrade: at five stars the wing screen opens its upgrade, where feathers add merit; the merit that fills
         // the luck bar makes the next wing.
         [Fact]
         public void WingUpgradesToNextWing()

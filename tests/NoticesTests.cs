@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The newcomer's guide and story (issue 17, job 51), the activity board (job 50) and the left notice box (job 49).</summary>
+    /// <summary>The newcomer's guide and story, the activity board and the left notice box.</summary>
     public class NoticesTests
     {
         const string Talk = "GUI/MainUI/InteractiveUI";
@@ -25,7 +25,7 @@ namespace Tests
             return role;
         }
 
-        // Job 51: a new role's first guide step points at the elder's accept button; accepted (14503) and handed in (14505, the
+        // A new role's first guide step points at the elder's accept button; accepted (14503) and handed in (14505, the
         // server keeps it and with it the step), the talk closed, the next step points at the bag; in the opened bag (its first
         // page centred) it points at the usable sword, and once the sword is used, at the bag's close button.
         [Fact]
@@ -61,7 +61,7 @@ namespace Tests
             }
         }
 
-        // Job 51: the captain's next quest opens with its story (QuestData.preDrama → DramaData 1 and its script): the stage
+        // The captain's next quest opens with its story (QuestData.preDrama → DramaData 1 and its script): the stage
         // shows the lines one by one, each tap goes on, and after the last it closes.
         [Fact]
         public void QuestStoryPlaysLineByLine()
@@ -84,7 +84,7 @@ namespace Tests
             }
         }
 
-        // Job 50: the board's HUD button opens it; it lists the world's activities (18997), the first one's text and award
+        // The board's HUD button opens it; it lists the world's activities (18997), the first one's text and award
         // come at once (18998); the award goes to the bag once (18999) and shows taken when the activity is opened again.
         // Tapping another row shows that one's text; one gone from the server shows the game's message.
         [Fact]
@@ -111,7 +111,7 @@ namespace Tests
             }
         }
 
-        // Job 49: a level-up that opens a hero (RoleBaseParam recruitLevel: Brom, a gang hero, at level 2) puts the new-hero
+        // A level-up that opens a hero (RoleBaseParam recruitLevel: Brom, a gang hero, at level 2) puts the new-hero
         // notice in the left notice box; its button reads it and the box is empty again.
         [Fact]
         public void LevelUpNoticeInLeftBox()

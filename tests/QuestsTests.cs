@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Quests and NPC dialogue, the world map, dungeons, the Babel tower and timed activities (issue 14).</summary>
+    /// <summary>Quests and NPC dialogue, the world map, dungeons, the Babel tower and timed activities.</summary>
     public class QuestsTests
     {
         const string Talk = "GUI/MainUI/InteractiveUI", Activities = "GUI/MainUI/Activity/ActList", Babel = "GUI/MainUI/BabelUI",
@@ -29,7 +29,7 @@ namespace Tests
             return role;
         }
 
-        // Job 38: the airship is no NPC (its world map opens and closes, the city takes taps again); talk to the elder
+        // The airship is no NPC (its world map opens and closes, the city takes taps again); talk to the elder
         // (14501), read his quest and accept it (14503): the quest list shows it; its target is the captain: talking to
         // him offers it to hand in (14505), the award reaches the role's money and his talk offers his next quest.
         [Fact]
@@ -66,7 +66,7 @@ namespace Tests
             }
         }
 
-        // Job 38: the quest board (building 5): a quest taken there (14503) shows on the board as taken and is handed in
+        // The quest board (building 5): a quest taken there (14503) shows on the board as taken and is handed in
         // from its detail (14505); a star draw without crystals shows the game's recharge question; a reset (14510) draws
         // the board anew; the close button gives the city back.
         [Fact]
@@ -99,7 +99,7 @@ namespace Tests
             }
         }
 
-        // Job 43: the activity list from its main button (14600) shows each activity's state and hours: the timed ones run
+        // The activity list from its main button (14600) shows each activity's state and hours: the timed ones run
         // every hour (at 19:10 the world boss next runs 19:30 - 20:00, the lord boss 19:15 - 19:30); entering one the
         // role's level is below (12902 with the activity → 14601 result 5) shows the game's level message. When a run
         // begins, the list shows it open.
@@ -122,7 +122,7 @@ namespace Tests
             }
         }
 
-        // Job 43: the rewards of missed activities from the activity list's button (14606): the world boss's last run is
+        // The rewards of missed activities from the activity list's button (14606): the world boss's last run is
         // over; its free reward (14607) pays money and experience and the row shows it taken; its close button closes it.
         [Fact]
         public void DelayedActivityReward()
@@ -148,7 +148,7 @@ namespace Tests
             }
         }
 
-        // Job 43: the world boss's results from the activity list once its boss is beaten (14600 start state 2 → 14605):
+        // The world boss's results from the activity list once its boss is beaten (14600 start state 2 → 14605):
         // the top five by damage, the final strike and the role's own rank and money.
         [Fact]
         public void WorldBossResults()
@@ -180,7 +180,7 @@ namespace Tests
             }
         }
 
-        // Job 43: the world boss entered from the activity list while it runs (12902 → 14601, its map's boss event, the
+        // The world boss entered from the activity list while it runs (12902 → 14601, its map's boss event, the
         // ranking 12954) shows the boss (BossInfo); it is fought on its node (13018 → 13019, 13600) and the ranking shows the
         // role's damage live. The boss stays: the party walks back a node and on to it again for a second fight.
         [Fact]
@@ -229,7 +229,7 @@ namespace Tests
             return role;
         }
 
-        // Job 43: the crystal war (the stand-in runs it at :00 - :15 each hour) shows its ranking on entering (12953, the
+        // The crystal war (the stand-in runs it at :00 - :15 each hour) shows its ranking on entering (12953, the
         // role not in it yet); its guardian beaten, the crystals are the role's mine coins and the ranking shows them.
         [Fact]
         public void CrystalWar()
@@ -243,7 +243,7 @@ namespace Tests
             }
         }
 
-        // Job 43: the lord boss (at :15 - :30) shows its map's screen with the rest of its run (12956: 10 minutes at :20);
+        // The lord boss (at :15 - :30) shows its map's screen with the rest of its run (12956: 10 minutes at :20);
         // the lord beaten, the kill's screen (12951 reason 11) leads back to the city. The gang boss asks for a gang; with
         // the guild founded after that fight (its perks are there), the gang boss's win pays money; then its row in the
         // guild's activity page shows the results and the game's "already beaten" (14601 result 6), with no warp; in the next
@@ -317,7 +317,7 @@ namespace Tests
             game.Run("click GUI/MainUI/FightUI/BattleResult/WinContent/btn_OK");
         }
 
-        // Job 42: auto climb (15104) before a block of five floors is cleared is refused with the game's message. The
+        // Auto climb (15104) before a block of five floors is cleared is refused with the game's message. The
         // tower's floors are fought (15103) one after another; beating floor 5 earns its block's gem. A reset
         // (15102) costs the crystals the screen asks (100) and brings the role back to floor 1, where the first floor
         // cell is marked: a tap takes the gem (15106, a Ruby); auto climb (15104) takes the role past the cleared block
@@ -369,7 +369,7 @@ namespace Tests
             game.WaitFor(Map + "/AutoDoAll", "btnStart");
         }
 
-        // Job 39: beating the Old Road's boss clears it (12905: it can be swept, 12903: the Misty Vale opens); back on the
+        // Beating the Old Road's boss clears it (12905: it can be swept, 12903: the Misty Vale opens); back on the
         // world map (12901) its sweep (12906) starts for 5 stamina, the gains show and finishing pays them to the role;
         // the sweep panel closed, the Misty Vale is entered.
         [Fact]
@@ -400,7 +400,7 @@ namespace Tests
             }
         }
 
-        // Job 39: travel on the world map to another city (a map without a dungeon, 12901 type 1): its tile's tips, Enter
+        // Travel on the world map to another city (a map without a dungeon, 12901 type 1): its tile's tips, Enter
         // flies the airship there and zooms in (the tweens call the view back), the warp (12902) moves the role and the
         // city is entered anew, and the map closes.
         [Fact]
@@ -421,7 +421,7 @@ namespace Tests
             }
         }
 
-        // Job 39: the elite dungeons from the world map's black hole (12907 tells which elite maps are open and playable):
+        // The elite dungeons from the world map's black hole (12907 tells which elite maps are open and playable):
         // the chapter's page shows its monster groups; picking one warps to its map (12902).
         [Fact]
         public void EliteDungeonList()
@@ -437,7 +437,7 @@ namespace Tests
                 Assert.Contains("The Wild North", page);   // the chapter's title
                 game.Run("click GUI/MainUI/EliteDungeonUI/eliteDragCont/itemList/eliteTex1/item1");
                 for (int i = 0; i < 50 && game.Server.WithWorld(w => role.MapId) != 11; i++) game.Run("wait 0.2");
-                Assert.Equal(11u, game.Server.WithWorld(w => role.MapId));   // the Wolf Den's map (the dungeon is job 40's)
+                Assert.Equal(11u, game.Server.WithWorld(w => role.MapId));   // the Wolf Den's map
             }
         }
 

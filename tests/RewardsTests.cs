@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Daily goals and the handbook (issue 13, jobs 36 and 37), the welfare chest (job 30) and the invite code (job 35).</summary>
+    /// <summary>Daily goals and the handbook, the welfare chest and the invite code.</summary>
     public class RewardsTests
     {
 
@@ -26,8 +26,8 @@ namespace Tests
             return role;
         }
 
-        // Job 36: taking the salary in the welfare screen counts the goal "Sign in today" (CMD_ENLIVEN_QUEST_COMPLETESC);
-        // its points reach the first activity reward, which goes to the bag. Job 30: a gang member's salary (12305) is
+        // Taking the salary in the welfare screen counts the goal "Sign in today" (CMD_ENLIVEN_QUEST_COMPLETESC);
+        // its points reach the first activity reward, which goes to the bag. A gang member's salary (12305) is
         // listed with the day's rewards and taken once.
         [Fact]
         public void DailyGoalRewardGoesToBag()
@@ -54,7 +54,7 @@ namespace Tests
             }
         }
 
-        // Job 30: the welfare chest costs the crystals the game quotes (10, then 20): the server takes them; the third
+        // The welfare chest costs the crystals the game quotes (10, then 20): the server takes them; the third
         // (30) is more than is left, and the game says so without asking the server.
         [Fact]
         public void WelfareChestTakesQuotedCrystals()
@@ -76,7 +76,7 @@ namespace Tests
             }
         }
 
-        // Job 35: the role's own invite code screen (from the welfare list) shows its code and the friends it brought in
+        // The role's own invite code screen (from the welfare list) shows its code and the friends it brought in
         // (12301); a gift whose friends are in goes to the bag once (12303).
         [Fact]
         public void InviterGiftTakenOnce()
@@ -99,7 +99,7 @@ namespace Tests
             }
         }
 
-        // Job 37: the handbook (the city's WarpCity button) shows the features open at the role's level; an open one
+        // The handbook (the city's WarpCity button) shows the features open at the role's level; an open one
         // launches its screen (the forge shows the bag's sword), a locked one says so.
         [Fact]
         public void HandbookLaunchesOpenFeature()

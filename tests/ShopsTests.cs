@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Shops, mall, recharge, rewards and welfare, settings, notifications and the platform SDK (issues 9, 12, 13, 17, 18).</summary>
+    /// <summary>Shops, mall, recharge, rewards and welfare, settings, notifications and the platform SDK.</summary>
     public class ShopsTests
     {
         const string Main = "GUI/LoginUI/MainLogin", YES = "UIMsgCenter/MessageBox/BtnYes";
@@ -42,7 +42,7 @@ namespace Tests
             game.WaitFor("GUI/MainUI/TextTip", "Buy");
         }
 
-        // Job 24: buying in the shop takes the coins and puts the goods in the bag.
+        // Buying in the shop takes the coins and puts the goods in the bag.
         [Fact]
         public void ShopBuyTakesCoinsAndFillsBag()
         {
@@ -72,7 +72,7 @@ namespace Tests
             }
         }
 
-        // Job 24: the shop's tabs turn between the goods and the buy-back list (empty at first); a bag item dragged onto
+        // The shop's tabs turn between the goods and the buy-back list (empty at first); a bag item dragged onto
         // the shop is sold: coins paid, the bag slot emptied, and the shop turns to its buy-back list, where the item is
         // bought back at its price.
         [Fact]
@@ -111,7 +111,7 @@ namespace Tests
             game.Run("click MainCity/Logic/NPCs/" + npc);
         }
 
-        // Job 24: the mystic merchant's crystal shop sells the mystical goods for gold (crystals).
+        // The mystic merchant's crystal shop sells the mystical goods for gold (crystals).
         [Fact]
         public void CrystalShopBuyTakesGold()
         {
@@ -134,7 +134,7 @@ namespace Tests
             }
         }
 
-        // Job 24: the rune carver's tattoo shop sells a rune for soul coins, once confirmed; it goes to the tattoo bag. Its
+        // The rune carver's tattoo shop sells a rune for soul coins, once confirmed; it goes to the tattoo bag. Its
         // close button ends the visit: the city takes taps again (the mystic merchant's shop opens).
         [Fact]
         public void TattooShopBuyTakesSoulCoins()
@@ -156,7 +156,7 @@ namespace Tests
             }
         }
 
-        // Job 24: the gang quartermaster asks whether the gang shop is open (only to a guild's member), then opens it; its
+        // The gang quartermaster asks whether the gang shop is open (only to a guild's member), then opens it; its
         // goods cost land coins.
         [Fact]
         public void GangShopBuyTakesLandCoins()
@@ -188,7 +188,7 @@ namespace Tests
             game.Run("click " + YES);
         }
 
-        // Job 25: buying in the mall takes the gold and puts the goods in the bag.
+        // Buying in the mall takes the gold and puts the goods in the bag.
         [Fact]
         public void MallBuyTakesGoldAndFillsBag()
         {
@@ -216,7 +216,7 @@ namespace Tests
             }
         }
 
-        // Job 26 (and the MelveRo pay of job 2): the crystal icon opens Recharge; a product's order goes to the pay
+        // The crystal icon opens Recharge; a product's order goes to the MelveRo pay
         // SDK, whose stand-in answers unpaid, so nothing is given until the pay platform tells the server it is paid.
         [Fact]
         public void RechargeGivesCrystalsOnlyWhenPaid()
@@ -243,7 +243,7 @@ namespace Tests
             }
         }
 
-        // Job 26: the HUD's VIP button opens the VIP screen; at the role's VIP 1, its gift goes into the bag and its daily
+        // The HUD's VIP button opens the VIP screen; at the role's VIP 1, its gift goes into the bag and its daily
         // salary pays coins and stamina. The gift of a level not reached (VIP 2, the next page) is refused, not shown as a
         // full bag.
         [Fact]
@@ -283,7 +283,7 @@ namespace Tests
             game.WaitFor("GUI/MainUI/SignIn/List", "Welfare chest");
         }
 
-        // Job 30: the daily salary is taken once a day: coins paid, its row marked taken. The login reward row opens the
+        // The daily salary is taken once a day: coins paid, its row marked taken. The login reward row opens the
         // week's login rewards, where today's is taken: its coins (as its row shows them) and its item.
         [Fact]
         public void WelfareSalaryAndLoginRewardPayCoins()
@@ -324,7 +324,7 @@ namespace Tests
             }
         }
 
-        // Job 31: the seven-day gift of day 1, from the welfare list, goes into the bag once.
+        // The seven-day gift of day 1, from the welfare list, goes into the bag once.
         [Fact]
         public void SevenDayGiftFillsBag()
         {
@@ -341,7 +341,7 @@ namespace Tests
             }
         }
 
-        // Job 34: the welcome gift bag waiting for a new role, opened from the welfare list, goes into the bag.
+        // The welcome gift bag waiting for a new role, opened from the welfare list, goes into the bag.
         [Fact]
         public void GiftBagGoesIntoBag()
         {
@@ -361,7 +361,7 @@ namespace Tests
             }
         }
 
-        // Job 35: while the invite campaign runs, a new role entering the city is offered the invite-code box; a
+        // While the invite campaign runs, a new role entering the city is offered the invite-code box; a
         // friend's code gives the gift and counts for the friend. An empty code gets the game's own hint first.
         [Fact]
         public void InviteCodeFromFriendGivesGift()
@@ -381,7 +381,7 @@ namespace Tests
             }
         }
 
-        // Job 32: the first new-player reward is ready at once and goes into the bag; the next one counts down.
+        // The first new-player reward is ready at once and goes into the bag; the next one counts down.
         [Fact]
         public void NewPlayerRewardThenCountdown()
         {
@@ -406,7 +406,7 @@ namespace Tests
             game.WaitFor("GUI/MainUI/Setting", "BtnLogout");
         }
 
-        // Job 8: the music switch shows its tick and is kept in PlayerPrefs (setting_on_music), where the game reads it at
+        // The music switch shows its tick and is kept in PlayerPrefs (setting_on_music), where the game reads it at
         // its next start.
         [Fact]
         public void SettingsMusicSwitchKeptInPlayerPrefs()
@@ -423,7 +423,7 @@ namespace Tests
             }
         }
 
-        // Job 8: a gift code typed in the settings gives its crystals once; an empty one is caught by the game first.
+        // A gift code typed in the settings gives its crystals once; an empty one is caught by the game first.
         [Fact]
         public void SettingsGiftCodeGivesCrystalsOnce()
         {
@@ -443,7 +443,7 @@ namespace Tests
             }
         }
 
-        // Job 8: deleting the role (after the game's confirmation) takes it from the account and returns to login.
+        // Deleting the role (after the game's confirmation) takes it from the account and returns to login.
         [Fact]
         public void SettingsDeleteRoleReturnsToLogin()
         {
@@ -478,7 +478,7 @@ namespace Tests
             }
         }
 
-        // Job 2: the MelveRo SDK signs in at start (its native stand-in answers through MelveRoMessageReceiver), and
+        // The MelveRo SDK signs in at start (its native stand-in answers through MelveRoMessageReceiver), and
         // logging out from the settings leaves the server and returns to the login screen. (Its pay: RechargeGivesCrystalsOnlyWhenPaid.)
         [Fact]
         public void MelveRoSignInAndLogout()
@@ -497,7 +497,7 @@ namespace Tests
             }
         }
 
-        // Jobs 31 and 50: entering the city, the seven-day gift pops up; closed, it gives way to the server's newest
+        // Entering the city, the seven-day gift pops up; closed, it gives way to the server's newest
         // bulletin (19003), one of the two a new world has, until its close button. The bulletin list itself is fetched from
         // the web server's bulletin.php.
         [Fact]
@@ -515,7 +515,7 @@ namespace Tests
             }
         }
 
-        // Job 49: the welcome notice waiting for a new role (CMD_MESSAGE_SYNSC at enter) shows as the corner button of the
+        // The welcome notice waiting for a new role (CMD_MESSAGE_SYNSC at enter) shows as the corner button of the
         // right notice box; opened and read, the server deletes it (CMD_MESSAGE_DEL) and its text is shown. A guild
         // invitation (GM sys_message, a control-1 notice the device drops itself) is sent once: not again at the next login.
         [Fact]
@@ -548,7 +548,7 @@ namespace Tests
             }
         }
 
-        // Job 27: after the first charge the HUD's gift button opens the promotions with the gift's hero; taking it puts
+        // After the first charge the HUD's gift button opens the promotions with the gift's hero; taking it puts
         // the items in the bag, the hero in the barrack, and turns the button into the recharge button.
         [Fact]
         public void FirstChargeGiftTakenOnce()
@@ -576,7 +576,7 @@ namespace Tests
             game.Run("click GUI/MainUI/LotteryUI_Content/BtnOne");
         }
 
-        // Job 29: a hunt at the god's place takes its crystals; the wheel, stopped, shows the prize, which is in the bag.
+        // A hunt at the god's place takes its crystals; the wheel, stopped, shows the prize, which is in the bag.
         // Closed, the hunt goes back to the places, where another place opens.
         [Fact]
         public void TreasureHuntGivesPrize()
@@ -627,7 +627,7 @@ namespace Tests
             }
         }
 
-        // Job 28: the HUD's gift button opens the recharge promotions the server runs (19017); a tap on one shows its
+        // The HUD's gift button opens the recharge promotions the server runs (19017); a tap on one shows its
         // tips. Before any charge the gift's take button is off and takes no tap.
         [Fact]
         public void RechargePromotionsListed()

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Chat, friends, guilds, the territory war and the arena (issues 16, 23, 24, 26), each opened from the main city.</summary>
+    /// <summary>Chat, friends, guilds, the territory war and the arena, each opened from the main city.</summary>
     public class SocialTests
     {
         const string UI = "GUI/MainUI/", Notice = "UIMsgCenter";
@@ -54,7 +54,7 @@ namespace Tests
             game.WaitForLog("In main city state entered.");
         }
 
-        // Job 47: a line said on the world channel comes back from the chat port to everyone on it; an empty
+        // A line said on the world channel comes back from the chat port to everyone on it; an empty
         // line is refused with the chat's own notice; the guild channel (the drop-down) is refused outside a guild.
         [Fact]
         public void ChatWorldChannel()
@@ -81,7 +81,7 @@ namespace Tests
             }
         }
 
-        // Job 47, the trumpet: one used from the bag opens its box (12220); what is typed there shows on the banner.
+        // The trumpet: one used from the bag opens its box (12220); what is typed there shows on the banner.
         [Fact]
         public void TrumpetFromBag()
         {
@@ -101,7 +101,7 @@ namespace Tests
             }
         }
 
-        // Job 48: adding a friend by name from the friends panel; an unknown name gets the game's message.
+        // Adding a friend by name from the friends panel; an unknown name gets the game's message.
         [Fact]
         public void FriendsAddByName()
         {
@@ -147,7 +147,7 @@ namespace Tests
             }
         }
 
-        // Job 45: the leader accepts an application from the applications screen; the member's row menu makes the new
+        // The leader accepts an application from the applications screen; the member's row menu makes the new
         // member an officer.
         [Fact]
         public void GuildAcceptAndPromote()
@@ -169,7 +169,7 @@ namespace Tests
             }
         }
 
-        // Job 45: founding a guild from the guild panel costs its copper; without a name the form's own
+        // Founding a guild from the guild panel costs its copper; without a name the form's own
         // warning shows and nothing is sent. The role plays its first battle first, as a new role does (the
         // master it started with is replaced then), and its guild page shows it.
         [Fact]
@@ -197,7 +197,7 @@ namespace Tests
             }
         }
 
-        // Job 45: a donation of julong (what /GM 12 3202 n's tokens give) raises the guild's reputation; reaching the next
+        // A donation of julong (what /GM 12 3202 n's tokens give) raises the guild's reputation; reaching the next
         // perk's (GangBuffData) raises its level, which the welfare page shows with that perk open.
         [Fact]
         public void GuildDonationRaisesLevel()
@@ -216,7 +216,7 @@ namespace Tests
             }
         }
 
-        // Job 44: the arena's rank list; tapping a rival challenges them, and the winner takes the higher place, which the
+        // The arena's rank list; tapping a rival challenges them, and the winner takes the higher place, which the
         // arena shows when the fight's win page is closed. Tapping the record replays that fight (13507).
         [Fact]
         public void ArenaChallenge()
@@ -247,7 +247,7 @@ namespace Tests
             }
         }
 
-        // Job 46: a guild leader opens the guild battle from the handbook; the world map in its PvP mode offers a map
+        // A guild leader opens the guild battle from the handbook; the world map in its PvP mode offers a map
         // another guild holds; a bid its julong can't pay gets the game's notice, a bid it can is paid and listed.
         [Fact]
         public void TerritoryBid()
@@ -286,8 +286,8 @@ namespace Tests
             }
         }
 
-        // Job 46 on the server's clock: when a round's fight is over the holder's guild bag has the map's land coins
-        // (GangbidData.daDi); the leader hands some to a member from the bag screen (Job 45).
+        // On the server's clock: when a round's fight is over the holder's guild bag has the map's land coins
+        // (GangbidData.daDi); the leader hands some to a member from the bag screen.
         [Fact]
         public void TerritoryPaysHolderAndBagHandsOut()
         {
@@ -312,7 +312,7 @@ namespace Tests
             }
         }
 
-        // Job 46, the fight: with the war fighting, the challenger's member enters its map from the world map (its
+        // The fight: with the war fighting, the challenger's member enters its map from the world map (its
         // advice on the battle screen); stepping onto the castle, where the holder's guard stands, brings the field's
         // supplies and buffs, the castle shows both guilds, and as many attackers as guards take it: the castle changes
         // hands, the result lists the ranking, and closing it leads back to the city.

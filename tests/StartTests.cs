@@ -7,7 +7,7 @@ namespace Tests
 {
     public class StartTests
     {
-        // Job 1: the boot scene starts the state machine; PreloadState fetches curver.php and the
+        // The boot scene starts the state machine; PreloadState fetches curver.php and the
         // version list from the stand-in server, downloads the bundle the list has and src/Resources/ver.txt lacks,
         // and hands on to GameBaseState, which opens the login screen with the server list from dir.json. The next
         // start on that device finds the bundle kept and downloads nothing.
