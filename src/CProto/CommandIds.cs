@@ -203,7 +203,7 @@ namespace CProto
     /// <summary>
     /// The ids reached as CProto.Protocol.CMD_*. Inside namespace CProto the name Protocol now means this class, so
     /// the CProto files that write Protocol.TPackBuffer / Protocol.TUnpackBuffer find the codec through the two
-    /// nested classes below (network.md §8.5).
+    /// nested classes below.
     /// </summary>
     public class Protocol
     {

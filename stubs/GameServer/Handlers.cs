@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the dispatch table, command id → handler. Each job adds its handlers here.
+// Stand-in for the game's servers: the dispatch table, command id → handler.
 using CProto;
 
 namespace StandInServer
@@ -21,7 +21,7 @@ namespace StandInServer
     {
         public static void RegisterAll(Server s)
         {
-            // main port: login (network.md §7)
+            // main port: login
             s.MainHandlers[Ids.AccountLogin] = Login.OnAccountLogin;
             s.MainHandlers[Ids.DeviceInfoUdid] = Login.Ignore;
             s.MainHandlers[Ids.RandomRoleName] = Login.OnRandomName;
@@ -40,7 +40,7 @@ namespace StandInServer
             s.ChatHandlers[IDDefine.CHAT_CHANNEL_REGISTERCS_ID] = Login.Ignore;
             s.ChatHandlers[Ids.ChatPing] = Login.OnChatPing;
 
-            // each job adds its handlers in its own file (Handlers.<Job>.cs)
+            // each part of the game adds its handlers in its own file (Handlers.City.cs, Handlers.Heroes.cs …)
             RegisterCity(s);
             RegisterHeroes(s);
             RegisterItems(s);

@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: account login, role creation and entering the world (network.md §7),
+// Stand-in for the game's servers: account login, role creation and entering the world,
 // answered with the client's own CProto message classes from the request and the in-memory world.
 using System;
 using System.Text;

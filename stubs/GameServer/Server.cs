@@ -28,7 +28,7 @@ namespace StandInServer
     public class Server
     {
         public readonly World World;
-        /// <summary>Command id → handler, per port. Handlers.RegisterAll fills them; a later job adds its lines there.</summary>
+        /// <summary>Command id → handler, per port. Handlers.RegisterAll fills them.</summary>
         public readonly Dictionary<ushort, Handler> MainHandlers = new Dictionary<ushort, Handler>();
         public readonly Dictionary<ushort, Handler> ChatHandlers = new Dictionary<ushort, Handler>();
         public readonly WebServer Web;

@@ -49,7 +49,7 @@ namespace Player
             { "MainUI/UpgradeRankUI", new[] { "UpgradeRankView", "UIBlock Stack=MidCenter" } },   // one pop-up of the stack gives way
             { "MainUI/RankTestUI", new[] { "RankTestView", "UIBlock Stack=MidCenter" } },         // to the other (the exam and its steps)
             { "MainUI/ArmyRankUI", new[] { "ArmyRankView", "UIBlock" } },
-            // the item screens (issue 11)
+            // the item screens
             { "MainUI/ItemBagUI", new[] { "ItemBagView", "UIBlock Opened=False" } },
             { "MainUI/ItemUseUI", new[] { "UIBlock", "ItemUseView" } },
             { "MainUI/EquipForge", new[] { "UIBlock", "EquipForge" } },
