@@ -4,16 +4,15 @@ using CProto;
 namespace StandInServer
 {
     /// <summary>
-    /// Command ids the server answers. Those src writes as numbers are repeated here; those only the missing
-    /// GameOnlineManager names (no enum in src holds them) are this server's choice, and GameOnlineManager must use
-    /// the same numbers.
+    /// Command ids the server answers. Those src writes as numbers are repeated here, and so are the session ids
+    /// GameOnlineCmd names, which GameOnlineManager uses.
     /// </summary>
     public static class Ids
     {
         // written as numbers in src (GameServer.cs, CreateRoleUI.cs, WorldmapModule.cs …)
         public const ushort AccountLogin = 12002, NewRole = 12004, ChooseCountry = 12005, RandomRoleName = 12009,
             DelTmpRole = 12015, WorldMapInfo = 12901, WorldMapWarp = 12902, GangBidMap = 18014, DeviceInfoUdid = 19000;
-        // named only by the missing GameOnlineManager
+        // named in src by GameOnlineCmd (ALOGIN_FIN, ALOGOUT, PING, CHATPING)
         public const ushort AloginFin = 12006, Alogout = 12008, Ping = 12010, ChatPing = 12011, Error = 12016;
     }
 

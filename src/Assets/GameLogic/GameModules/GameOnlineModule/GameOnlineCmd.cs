@@ -1,6 +1,5 @@
 // The session command ids of the game's online module (missing from the project, numbers picked anew in the free
-// part of the 12xxx account block). A request and its reply share one id. No other type here, so the stand-in
-// server can compile this file as it is.
+// part of the 12xxx account block). A request and its reply share one id.
 namespace Assets.GameLogic.GameModules.GameOnlineModule
 {
     public static class GameOnlineCmd
