@@ -13,7 +13,7 @@ namespace StandInServer
         public const ushort AccountLogin = 12002, NewRole = 12004, ChooseCountry = 12005, RandomRoleName = 12009,
             DelTmpRole = 12015, WorldMapInfo = 12901, WorldMapWarp = 12902, GangBidMap = 18014, DeviceInfoUdid = 19000;
         // named in src by GameOnlineCmd (ALOGIN_FIN, ALOGOUT, PING, CHATPING)
-        public const ushort AloginFin = 12006, Alogout = 12008, Ping = 12010, ChatPing = 12011, Error = 12016;
+        public const ushort AloginFin = 12006, Alogout = 12008, Ping = 12010, ChatPing = 12011;
     }
 
     public static partial class Handlers
