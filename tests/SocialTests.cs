@@ -358,7 +358,7 @@ namespace Tests
             }
         }
 
-        // Job 46, the castle's countdown: taken, the castle's countdown (0) shows zero on the battle screen, never
+        // The castle taken, its countdown (0) shows zero on the battle screen, never
         // below.
         [Fact]
         public void TerritoryBattleCountdownStopsAtZero()
