@@ -171,7 +171,7 @@ public class ItemUseRoleList : MonoBehaviour
             cell.Select(false);
             ResetRole(player, cell);
         }
-        // Only the view is marked; _selectedIndex is not reset here and keeps its earlier value.
+        // Selecting the first cell sends OnCellSelected(0), which resets _selectedIndex to the master.
         IconCell firstCell = CellTable.GetCell(0) as IconCell;
         if (firstCell)
         {
