@@ -104,7 +104,7 @@ public class BulletinBoard : MonoBehaviour
         _detailIdx = idx;
         detail.SetActiveRecursively(true);
         detailName.text = data.name;
-        TalkMessageData talk = Module<TalkMessageManager>.Instance.GetTalkMessageData((short)data.talkDescID);
+        TalkMessageData talk = Module<TalkMessageManager>.Instance.GetTalkMessageData(data.talkDescID);
         detailDesc.text = talk != null ? talk.name : string.Empty;
         detailTarget.text = data.targetDesc;
     }

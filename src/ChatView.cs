@@ -400,7 +400,7 @@ public class ChatView : MonoBehaviour
     private ItemObj TrumpetInBag()
     {
         // Returns the first pack item with the message-show effect, or null when none is present.
-        PackObjContainer container = Module<PackObjManager>.Instance.GetContainer((int)Domain.E_CONTAINER_TYPE.CONTAINER_TYPE_BAG, (uint)0);
+        PackObjContainer container = Module<PackObjManager>.Instance.GetContainer((int)Domain.E_CONTAINER_TYPE.CONTAINER_TYPE_BAG, 0);
         int occupiedCount = container.GetObjectCount();
         for (int index = 0; index < occupiedCount; index++)
         {

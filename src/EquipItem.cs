@@ -38,7 +38,7 @@ public class EquipItem : MonoBehaviour {
         Equip = equip;
         Icon.spriteName = PackObjManager.GetItemIcon(equip.Data.iconID);
 
-        EquipName.color = GameDefines.QualityTextColor((int)equip.Data.quality);
+        EquipName.color = GameDefines.QualityTextColor(equip.Data.quality);
         EquipName.text = equip.Data.name;
 
         Level.text = WelnoRio.GetEquipColor("Lv. ", equip.Level);

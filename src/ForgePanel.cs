@@ -55,7 +55,7 @@ public class ForgePanel : MonoBehaviour {
             gameObject.SetActiveRecursively(true);
         }
         Icon.spriteName = PackObjManager.GetItemIcon(equip.Data.iconID);
-        EquipName.color = GameDefines.QualityTextColor((int)equip.Data.quality);
+        EquipName.color = GameDefines.QualityTextColor(equip.Data.quality);
         EquipName.text = equip.Data.name;
 
         // The level is appended in NGUI color markup.

@@ -27,7 +27,7 @@ namespace Assets.Core.ResMgr
                 {
                     Assets.GameLogic.Data.DungeonData dungeonData = Assets.GameLogic.GameModules.Worldmap.DungeonDataMgr.Instance._dungeonDataMgr.GetData(mapData.serverID) as Assets.GameLogic.Data.DungeonData;
                     // A missing dungeon record leaves the map flagged as non-treasure.
-                    if (dungeonData != null && (int)Assets.GameLogic.Data.DungeonType.Treasure == dungeonData.dungeonType)
+                    if (dungeonData != null && Assets.GameLogic.Data.DungeonType.Treasure == dungeonData.dungeonType)
                         bTreasure = true;
                 }
             }

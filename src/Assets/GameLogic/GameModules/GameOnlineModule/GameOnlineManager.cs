@@ -265,7 +265,7 @@ namespace Assets.GameLogic.GameModules.GameOnlineModule
             for (int i = 0; i < sc.m_NPCInfo_arraylen; i++)
             {
                 NPCName npc = sc.m_NPCInfo[i];
-                _npcNames.Add(npc.name == null ? string.Empty : Encoding.UTF8.GetString(npc.name, 0, Math.Min((int)npc.name_arraylen, npc.name.Length)));
+                _npcNames.Add(npc.name == null ? string.Empty : Encoding.UTF8.GetString(npc.name, 0, Math.Min(npc.name_arraylen, npc.name.Length)));
             }
             State = OnlineState.Online;
             _recommendPending = false;
