@@ -178,8 +178,7 @@ public class MainUI : MonoBehaviour
     public bool TouchOnUI(Vector3 position)
     {
         Camera cam = NGUITools.FindCameraForLayer(gameObject.layer);
-        RaycastHit hit;
-        return cam != null && Physics.Raycast(cam.ScreenPointToRay(position), out hit, Mathf.Infinity, 1 << gameObject.layer);
+        return cam != null && Physics.Raycast(cam.ScreenPointToRay(position), Mathf.Infinity, 1 << gameObject.layer);
     }
 
     /// <summary>

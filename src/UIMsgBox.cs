@@ -174,7 +174,7 @@ public class UIMsgBox : MonoBehaviour
             BtnYes.SetActiveRecursively(true);
             TeachingManager teachManager = Module<TeachingManager>.Instance;
             // customData that Convert cannot turn into an int is treated as 0; null converts to 0.
-            int defineId  = 0;
+            int defineId;
             try
             {
                 defineId = Convert.ToInt32(customData);
