@@ -89,11 +89,11 @@ namespace Assets.GameLogic.GameModules.BattleModule
             {
                 FightObject fo = _fighters.astMemberList[i];
                 GameObject go = null;
-                if (fo.bType == 3)
+                if (fo.bType == (byte)CONSTANT.OBJMONSTER)
                 {
                     go = Module<CharacterManager>.Instance.CreateMonster((short)fo.monster.wBaseID);
                 }
-                else if (fo.bType == 2 || fo.bType == 5)
+                else if (fo.bType == (byte)CONSTANT.OBJPLAYER || fo.bType == (byte)CONSTANT.OBJBUDDY)
                 {
                     go = Module<CharacterManager>.Instance.CreatePlayer(fo.player.simpleRoleBase);
                 }
@@ -206,7 +206,7 @@ namespace Assets.GameLogic.GameModules.BattleModule
             FightParam fp = getFightParambyObject(dParam.Defender);
             if (fp == null)
                 return;
-            if (dParam.HitType == 4)
+            if (dParam.HitType == (int)CONSTANT.FIGHT_HIT_RESULT_BLOCK)
             {
                 dParam.effectName = fp.blockEffect;
                 dParam.EffectAnim = fp.blockEffectAnim;

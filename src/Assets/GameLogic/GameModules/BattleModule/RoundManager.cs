@@ -75,9 +75,9 @@ namespace Assets.GameLogic.GameModules.BattleModule
             }
             Component comp = defender.GetComponent(dParam.scriptName);
             string action = "hit";
-            if (dParam.HitType == 2)
+            if (dParam.HitType == (int)CONSTANT.FIGHT_HIT_RESULT_DODGE)
                 action = "dodge";
-            else if (dParam.HitType == 4)
+            else if (dParam.HitType == (int)CONSTANT.FIGHT_HIT_RESULT_BLOCK)
                 action = "block";
             SetProperty(comp, "Attacker", dParam.Attacker);
             SetProperty(comp, "ActionName", action);
@@ -126,7 +126,7 @@ namespace Assets.GameLogic.GameModules.BattleModule
             fb.refreshBattleUI();
 
             CharactorTextHUD textHUD = defender.GetComponent<CharactorTextHUD>();
-            if (textHUD != null && textHUD.Hud != null && fsr.bHitResult != 2)
+            if (textHUD != null && textHUD.Hud != null && fsr.bHitResult != (byte)CONSTANT.FIGHT_HIT_RESULT_DODGE)
             {
                 if (fsr.bHitResult == 6)
                     textHUD.Hud.AddHeal(diff);
