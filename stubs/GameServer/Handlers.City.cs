@@ -109,7 +109,7 @@ namespace StandInServer
             for (int i = 0; i < indexes.Length; i++)
                 sc.m_stAttr[i] = new PROPERTY { m_bPropType = (byte)indexes[i], m_dwPropValue = s.Role.Attr[indexes[i]] };
             sc.m_stAttr_arraylen = (short)indexes.Length;
-            s.Send(12023, sc);
+            s.Send(AttChange, sc);
         }
 
         /// <summary>Buying stamina: 20 crystals (gold) plus 5 per purchase made today, at most 100, for 40 stamina, as many

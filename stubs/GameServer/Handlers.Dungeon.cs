@@ -17,13 +17,13 @@ namespace StandInServer
     {
         static partial void RegisterDungeon(Server s)
         {
-            Handler warp = s.MainHandlers[12902];
-            s.MainHandlers[12902] = (x, m, l) => { if (!OnEnterDungeon(x, m, l)) warp(x, m, l); };
-            s.MainHandlers[12910] = OnDungeonMove;
-            s.MainHandlers[13018] = OnActivateEvent;
-            s.MainHandlers[12952] = OnDungeonRevive;
-            s.MainHandlers[14520] = OnOpenChest;
-            s.MainHandlers[14521] = OnChangeChest;
+            Handler warp = s.MainHandlers[Ids.WorldMapWarp];
+            s.MainHandlers[Ids.WorldMapWarp] = (x, m, l) => { if (!OnEnterDungeon(x, m, l)) warp(x, m, l); };
+            s.MainHandlers[(ushort)GameCmd.CMD_WORLDMAP_MOVECS] = OnDungeonMove;
+            s.MainHandlers[(ushort)GameCmd.CMD_MAPEVENT_ACTIVATECS] = OnActivateEvent;
+            s.MainHandlers[(ushort)tagGameServerCmd.CMD_GAME_DUNGEON] = OnDungeonRevive;
+            s.MainHandlers[(ushort)CMDID.CMD_QUEST_LOTTERYCS] = OnOpenChest;
+            s.MainHandlers[(ushort)CMDID.CMD_QUEST_LOTTERY_CHANGECS] = OnChangeChest;
         }
 
         /// <summary>The events of the role's dungeon map: its monster (event id = map id * 100 + node) unless beaten;
@@ -54,7 +54,7 @@ namespace StandInServer
             if (cs.m_dwActivityID != 0 || s.Role == null || TableRow("DungeonData", (int)cs.m_dwMapID) == null) return false;
             s.Role.MapId = cs.m_dwMapID;
             uint node = cs.m_dwNodeID != 0 ? cs.m_dwNodeID : World.DungeonEntryNode;
-            s.Send(12902, new CMD_WORLDMAP_WARPSC { m_dwMapID = cs.m_dwMapID, m_dwNodeID = node });
+            s.Send(Ids.WorldMapWarp, new CMD_WORLDMAP_WARPSC { m_dwMapID = cs.m_dwMapID, m_dwNodeID = node });
             var open = s.Role.Quests.Where(q => q.Value == 0).Select(q => q.Key).ToList();
             OnArrived(s);
             uint done = open.FirstOrDefault(q => s.Role.Quests[q] != 0);
@@ -83,7 +83,7 @@ namespace StandInServer
             long total = Math.Max(1, ranking.Sum(r => (long)r.BossDamage));
             Func<Role, ushort> ratio = r => (ushort)(10000L * r.BossDamage / total);
             var top = ranking.Take(5).Select(r => new WorldBossDungeonPlayer { m_szName = Utf8(r.Name), m_szName_arraylen = (short)Utf8(r.Name).Length, m_dwDamage = r.BossDamage, m_wRatio = ratio(r) }).ToArray();
-            s.Send(12954, new CMD_DUNGEON_WORLDBOSS_INFOSC
+            s.Send((ushort)Command.CMD_DUNGEON_WORLDBOSS_INFOSC, new CMD_DUNGEON_WORLDBOSS_INFOSC
             {
                 m_players = top, m_players_arraylen = (short)top.Length, m_dwMyDamage = s.Role.BossDamage,
                 m_wMyRank = (ushort)(ranking.IndexOf(s.Role) + 1), m_wMyRatio = ratio(s.Role),
@@ -96,7 +96,7 @@ namespace StandInServer
             var cs = new CMD_WORLDMAP_MOVECS();
             cs.Decode(ref msg, 0, len);
             s.Role.NodeId = cs.m_dwNodeID;
-            s.Send(12910, new CMD_WORLDMAP_MOVESC { m_bType = cs.m_bType, m_dwNodeID = cs.m_dwNodeID });
+            s.Send((ushort)GameCmd.CMD_WORLDMAP_MOVESC, new CMD_WORLDMAP_MOVESC { m_bType = cs.m_bType, m_dwNodeID = cs.m_dwNodeID });
             var touched = DungeonEvents(s.Role).Where(e => e.m_dwNodeID == cs.m_dwNodeID).Select(e => e.m_dwEventID).ToArray();
             if (touched.Length > 0)
                 s.Send(13017, new CMD_MAPEVENT_TOUCHSC { m_dwNodeID = cs.m_dwNodeID, m_updatedEvents = new MapEventUpdate[0], m_touchedEvents = touched, m_touchedEvents_arraylen = (short)touched.Length });
@@ -115,7 +115,7 @@ namespace StandInServer
             uint group = (uint)Int(TableRow("DungeonData", (int)s.Role.MapId), "mongrp1");
             bool win;
             Action fight = MonsterGroupFight(s, TableRow("MonsterGroupData", (int)group), out win);
-            s.Send(13019, new CMD_MAPEVENT_RESULTSC { m_dwEventID = ev.m_dwEventID, m_bResult = (byte)(ev.m_wEventType == 2 || IsBossMap(s.Role.MapId) || !win ? 1 : 0), m_wEventType = ev.m_wEventType,
+            s.Send((ushort)CNET_CSCmd.CMD_MAPEVENT_RESULTSC, new CMD_MAPEVENT_RESULTSC { m_dwEventID = ev.m_dwEventID, m_bResult = (byte)(ev.m_wEventType == 2 || IsBossMap(s.Role.MapId) || !win ? 1 : 0), m_wEventType = ev.m_wEventType,
                 m_treasureEventResult = new TreasureEventResult { m_dwMonsterGroupID = group }, m_monsterEventResult = new MonsterEventResult() });
             System.Threading.Tasks.Task.Delay(5000).ContinueWith(_ => s.Server.WithWorld(w => { FightEvent(s, ev, group, fight, win); return 0; }));
         }
@@ -168,7 +168,7 @@ namespace StandInServer
             int slot = Array.FindIndex(role.Bag, p => p != null && p.BaseId == itemId);
             if (cs.m_bCurr == 0 ? slot < 0 : role.Gold < price)
             {
-                s.Send(12952, new CMD_DUNGEON_QUICK_REVIVESC { m_dwObjectID = (uint)itemId, m_bCount = 0 });
+                s.Send((ushort)tagGameServerCmd.CMD_GAME_DUNGEON, new CMD_DUNGEON_QUICK_REVIVESC { m_dwObjectID = (uint)itemId, m_bCount = 0 });
                 return;
             }
             if (cs.m_bCurr == 0 && --role.Bag[slot].Count == 0) role.Bag[slot] = null;
@@ -177,7 +177,7 @@ namespace StandInServer
             role.Attr[World.AttrHp] = role.Attr[World.AttrHpMax];
             SendAttributes(s, World.AttrGold, World.AttrHp);
             if (cs.m_bCurr == 0) SendBag(s);
-            s.Send(12952, new CMD_DUNGEON_QUICK_REVIVESC { m_dwObjectID = (uint)itemId, m_bCount = 1 });
+            s.Send((ushort)tagGameServerCmd.CMD_GAME_DUNGEON, new CMD_DUNGEON_QUICK_REVIVESC { m_dwObjectID = (uint)itemId, m_bCount = 1 });
             s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 0, m_bState = 1, m_bSubState = 0 });
         }
 
@@ -191,7 +191,7 @@ namespace StandInServer
             role.LotteryGold = new[] { 1000 * tens, 500 * tens, 200 * tens };
             role.LotteryPick = 1;
             var awards = role.LotteryGold.Select((g, i) => new SQuestFinishAward { m_uiAwardID = (uint)i + 1, m_uiGlod = g }).ToArray();
-            s.Send(14520, new CMD_QUEST_LOTTERYSC
+            s.Send((ushort)CMDID.CMD_QUEST_LOTTERYSC, new CMD_QUEST_LOTTERYSC
             {
                 m_iSeqID = 1, m_iQuestID = quest, m_iSelID = role.LotteryPick + 1, m_aAwards = awards, m_aAwards_arraylen = (short)awards.Length,
             });
@@ -219,14 +219,14 @@ namespace StandInServer
             uint cost = (uint)Int(TableRow("QuestLotteryData", 1), "crystal");
             if (role.LotteryGold.Length == 0 || role.LotteryPick == 0 || role.Gold < cost)
             {
-                s.Send(14521, new CMD_QUEST_LOTTERY_CHANGESC { m_iResult = 4 });
+                s.Send((ushort)CMDID.CMD_QUEST_LOTTERY_CHANGESC, new CMD_QUEST_LOTTERY_CHANGESC { m_iResult = 4 });
                 return;
             }
             role.Gold -= cost;
             role.Copper += role.LotteryGold[0] - role.LotteryGold[role.LotteryPick];
             role.LotteryPick = 0;
             SendAttributes(s, World.AttrGold, World.AttrCopper);
-            s.Send(14521, new CMD_QUEST_LOTTERY_CHANGESC { m_iResult = 0 });
+            s.Send((ushort)CMDID.CMD_QUEST_LOTTERY_CHANGESC, new CMD_QUEST_LOTTERY_CHANGESC { m_iResult = 0 });
         }
     }
 }

@@ -14,7 +14,7 @@ namespace StandInServer
     {
         static partial void RegisterQuests(Server s)
         {
-            s.MainHandlers[14501] = OnTriggerNpc;
+            s.MainHandlers[(ushort)CMDID.CMD_TRIGGER_NPCCS] = OnTriggerNpc;
             s.MainHandlers[14503] = OnAcceptQuest;
             s.MainHandlers[14505] = OnSubmitQuest;
             s.MainHandlers[(ushort)CMDID.CMD_QUEST_REFRESH_STARCS] = OnRefreshStar;
@@ -23,7 +23,7 @@ namespace StandInServer
             Handler cityState = s.MainHandlers[14511];
             s.MainHandlers[14511] = (x, m, l) => { cityState(x, m, l); SendQuestMarks(x); };
             // the quests a role holds go out before its world map (the first thing InGameState asks for)
-            s.MainHandlers[12901] = (x, m, l) => { SendQuestInfo(x); OnWorldMap(x, m, l); };
+            s.MainHandlers[Ids.WorldMapInfo] = (x, m, l) => { SendQuestInfo(x); OnWorldMap(x, m, l); };
             s.MainHandlers[12906] = OnSweep;
             s.MainHandlers[12907] = OnEliteInfo;
             s.MainHandlers[15101] = (x, m, l) => SendTowerInfo(x);
@@ -42,8 +42,8 @@ namespace StandInServer
             s.MainHandlers[14606] = (x, m, l) => { var list = MissedActivities(x.World, x.Role); x.Send(14606, new CMD_QUERY_ACTIVITY_REWARD_RECOVERYSC { m_activityRewardRecoveryInfo = list, m_activityRewardRecoveryInfo_arraylen = (short)list.Length }); };
             s.MainHandlers[14607] = OnDelayedReward;
             // a warp that names an activity enters it (14601); any other moves the role
-            Handler warp = s.MainHandlers[12902];
-            s.MainHandlers[12902] = (x, m, l) => { if (!OnEnterActivity(x, m, l)) { warp(x, m, l); OnArrived(x); } };
+            Handler warp = s.MainHandlers[Ids.WorldMapWarp];
+            s.MainHandlers[Ids.WorldMapWarp] = (x, m, l) => { if (!OnEnterActivity(x, m, l)) { warp(x, m, l); OnArrived(x); } };
         }
 
 
@@ -161,7 +161,7 @@ namespace StandInServer
             var cs = new CMD_TRIGGER_NPCCS();
             cs.Decode(ref msg, 0, len);
             if (s.Role == null) return;
-            s.Send(14501, TriggerReply(s, cs.m_dwObjectID));
+            s.Send((ushort)CMDID.CMD_TRIGGER_NPCCS, TriggerReply(s, cs.m_dwObjectID));
         }
 
         /// <summary>14503: takes a quest; 1 with the reason when the role may not.</summary>
@@ -335,7 +335,7 @@ namespace StandInServer
             // the territory war's maps (PVP, type 3), each its own node map
             tiles.AddRange(w.Territories.Keys.Select(id => new MapTile { m_bType = 3, m_bOpen = 1, m_bUnlock = 1, m_dwMapID = id, m_dwSceneTemplateID = id - 10000, m_adjoinMaps = new uint[0] }));
             uint current = role != null && role.MapId != 0 ? role.MapId : w.MainCityMapId;
-            s.Send(12901, new CMD_WORLDMAP_INFOSC
+            s.Send(Ids.WorldMapInfo, new CMD_WORLDMAP_INFOSC
             {
                 m_dwCurrentMapID = current, m_dwCurrentNodeID = role != null ? role.NodeId : 0, m_dwMainCityID = w.MainCityMapId,
                 m_maps = tiles.ToArray(), m_maps_arraylen = (short)tiles.Count,
@@ -626,7 +626,7 @@ namespace StandInServer
             uint map = result == 0 ? (uint)World.Field(row, "MapId") : 0;
             if (map == 0) return true;
             s.Role.MapId = map;
-            s.Send(12902, new CMD_WORLDMAP_WARPSC { m_dwMapID = map, m_dwNodeID = World.DungeonEntryNode });
+            s.Send(Ids.WorldMapWarp, new CMD_WORLDMAP_WARPSC { m_dwMapID = map, m_dwNodeID = World.DungeonEntryNode });
             if (TableRow("DungeonData", (int)map) == null) return true;
             s.Role.BeatenEvents.Remove(map * 100 + World.DungeonMonsterNode);
             if (IsBossMap(map) && (s.Role.BossMap != map || s.Role.BossRun != BossRun(s.World, map))) { s.Role.BossMap = map; s.Role.BossDamage = 0; s.Role.BossRun = BossRun(s.World, map); }

@@ -675,9 +675,9 @@ namespace StandInServer
         /// </summary>
         static partial void RegisterTerritory(Server s)
         {
-            Handler warp = s.MainHandlers[12902], move = s.MainHandlers[12910];
-            s.MainHandlers[12902] = (x, m, l) => { if (!OnEnterTerritory(x, m, l)) warp(x, m, l); };
-            s.MainHandlers[12910] = (x, m, l) => { move(x, m, l); OnTerritoryMove(x); };
+            Handler warp = s.MainHandlers[Ids.WorldMapWarp], move = s.MainHandlers[(ushort)GameCmd.CMD_WORLDMAP_MOVECS];
+            s.MainHandlers[Ids.WorldMapWarp] = (x, m, l) => { if (!OnEnterTerritory(x, m, l)) warp(x, m, l); };
+            s.MainHandlers[(ushort)GameCmd.CMD_WORLDMAP_MOVECS] = (x, m, l) => { move(x, m, l); OnTerritoryMove(x); };
         }
 
         /// <summary>The map's battle when the war fights, the map has a challenger and the role's guild is a side.</summary>
@@ -697,7 +697,7 @@ namespace StandInServer
             if (t == null) return false;
             s.Role.MapId = t.MapId;
             s.Role.NodeId = World.DungeonEntryNode;
-            s.Send(12902, new CMD_WORLDMAP_WARPSC { m_dwMapID = t.MapId, m_dwNodeID = s.Role.NodeId });
+            s.Send(Ids.WorldMapWarp, new CMD_WORLDMAP_WARPSC { m_dwMapID = t.MapId, m_dwNodeID = s.Role.NodeId });
             // the other fighters on the field stand on their nodes as player events (type 10, event id = role id)
             var events = s.World.AllRoles().Where(r => r != s.Role && r.MapId == t.MapId && (r.Attr[World.AttrGangId] == t.Owner || r.Attr[World.AttrGangId] == t.Challenger)).Select(r =>
             {
@@ -735,9 +735,9 @@ namespace StandInServer
             Gang g = s.World.GangOf(s.Role);
             uint defender = t.Owner;
             int attackers = Fighters(s, t, t.Challenger).Length, defenders = Fighters(s, t, t.Owner).Length;
-            s.Send(12955, new CMD_DUNGEON_BATTLEFIELD_INFOSC { m_bType = 0, m_dwProvision = (uint)t.Bid, m_dwProvisionUseRate = (uint)attackers });
+            s.Send((ushort)Command.CMD_DUNGEON_BATTLEFIELD_INFOSC, new CMD_DUNGEON_BATTLEFIELD_INFOSC { m_bType = 0, m_dwProvision = (uint)t.Bid, m_dwProvisionUseRate = (uint)attackers });
             var buffs = new byte[] { (byte)(t.Bid == 0 ? 1 : 0), (byte)attackers, (byte)defenders, 0 };
-            s.Send(12955, new CMD_DUNGEON_BATTLEFIELD_INFOSC { m_bType = 2, m_fightBuff = buffs, m_fightBuff_arraylen = (short)buffs.Length });
+            s.Send((ushort)Command.CMD_DUNGEON_BATTLEFIELD_INFOSC, new CMD_DUNGEON_BATTLEFIELD_INFOSC { m_bType = 2, m_fightBuff = buffs, m_fightBuff_arraylen = (short)buffs.Length });
             bool taken = t.Challenger == g.Id && s.Role.NodeId == World.CastleNode && Guards(s, t, g.Id) >= Guards(s, t, t.Owner);
             if (taken)
             {
@@ -745,11 +745,11 @@ namespace StandInServer
                 t.Challenger = 0;
                 t.Bid = 0;
             }
-            s.Send(12955, new CMD_DUNGEON_BATTLEFIELD_INFOSC { m_bType = 3, m_dwCastleOwner = t.Owner, m_wCountDown = (ushort)(taken ? 0 : 600) });
+            s.Send((ushort)Command.CMD_DUNGEON_BATTLEFIELD_INFOSC, new CMD_DUNGEON_BATTLEFIELD_INFOSC { m_bType = 3, m_dwCastleOwner = t.Owner, m_wCountDown = (ushort)(taken ? 0 : 600) });
             if (!taken) return;
             var atk = Fighters(s, t, g.Id);
             var def = Fighters(s, t, defender);
-            s.Send(12955, new CMD_DUNGEON_BATTLEFIELD_INFOSC { m_bType = 1, m_attackers = atk, m_attackers_arraylen = (short)atk.Length,
+            s.Send((ushort)Command.CMD_DUNGEON_BATTLEFIELD_INFOSC, new CMD_DUNGEON_BATTLEFIELD_INFOSC { m_bType = 1, m_attackers = atk, m_attackers_arraylen = (short)atk.Length,
                 m_defenders = def, m_defenders_arraylen = (short)def.Length, m_myInfo = atk[0], m_bDefender = 0, m_bListRank = 1 });
             byte[] winner = Utf8(g.Name);
             s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 10, m_battlefieldRefresh = new BattleFieldDungeonRefresh { m_bReason = 0,
