@@ -39,7 +39,7 @@ namespace Tests
                 game.WaitFor("GUI/MainUI/MasterInfo/Coin", "1020");
                 Role role = game.Server.WithWorld(w => w.FindRole(w.Accounts["tyro@mail.test"]));
                 Assert.Equal(0u, role.Attr[World.AttrIsTempRole]);
-                Assert.Contains(game.Server.Sent, r => r.Cmd == 12015);
+                Assert.Contains(game.Server.Sent, r => r.Cmd == Ids.DelTmpRole);
             }
         }
 

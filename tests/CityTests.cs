@@ -114,8 +114,8 @@ namespace Tests
                 GiveAccount(game, "bob@mail.test", "secret1", "Bobby");
                 LogIn(game, "bob@mail.test", "secret1");
                 EnterGame(game);
-                Assert.True(game.Server.WaitForCommand(12901, TimeSpan.FromSeconds(20)));   // the world map is asked for
-                Assert.DoesNotContain((ushort)12004, game.Server.ReceivedCommands);
+                Assert.True(game.Server.WaitForCommand(Ids.WorldMapInfo, TimeSpan.FromSeconds(20)));   // the world map is asked for
+                Assert.DoesNotContain(Ids.NewRole, game.Server.ReceivedCommands);
                 game.WaitForLog("In main city state entered.");
                 game.Run("click GUI/MainUI/ChatTable");
                 game.Run("click GUI/MainUI/btn_setting");

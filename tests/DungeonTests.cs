@@ -145,14 +145,14 @@ namespace Tests
                 game.WaitFor("GUI/MainUI/WarpCity", "Back to City");
                 game.Run("click GUI/MainUI/WarpCity");
                 game.WaitFor("MainCity/Logic/NPCs", "Airship");
-                int warps = game.Server.ReceivedCommands.Count(c => c == 12902);
+                int warps = game.Server.ReceivedCommands.Count(c => c == Ids.WorldMapWarp);
                 game.Run("click MainCity/Logic/NPCs/Airship");
                 game.WaitFor(Map, "blackhold");
                 game.Run("click " + Map + "/blackhole");
                 game.WaitFor(List + "/eliteDragCont/itemList/eliteTex2", "Rebel Vanguard");   // the chapter's page made anew
                 game.Run("click " + List + "/eliteDragCont/itemList/eliteTex2/item1");
                 game.Run("wait 1");
-                Assert.Equal(warps, game.Server.ReceivedCommands.Count(c => c == 12902));
+                Assert.Equal(warps, game.Server.ReceivedCommands.Count(c => c == Ids.WorldMapWarp));
                 Assert.Equal(game.Server.WithWorld(w => w.MainCityMapId), game.Server.WithWorld(w => role.MapId));
             }
         }
@@ -172,7 +172,7 @@ namespace Tests
                 game.WaitFor(List + "/eliteDragCont/itemList/eliteTex1", "Rebel Vanguard");
                 game.Run("click " + List + "/eliteDragCont/itemList/eliteTex1/item1");
                 game.WaitFor("UIMsgCenter/MessageBox", "Not enough stamina for the sweep. Buy stamina?");
-                Assert.Equal(1, game.Server.ReceivedCommands.Count(c => c == 12902));   // the login's warp to the city only
+                Assert.Equal(1, game.Server.ReceivedCommands.Count(c => c == Ids.WorldMapWarp));   // the login's warp to the city only
             }
         }
     }

@@ -493,7 +493,7 @@ namespace Tests
                 game.WaitFor("UIMsgCenter/MessageBox", "Log out?");
                 game.Run("click " + YES);
                 game.WaitFor(Main, "Welcome, bob@mail.test");
-                Assert.Contains((ushort)12008, game.Server.ReceivedCommands);
+                Assert.Contains(Ids.Alogout, game.Server.ReceivedCommands);
             }
         }
 
@@ -623,7 +623,7 @@ namespace Tests
                 EnterCity(game, gold: 10);
                 OpenGodsPlace(game, 10);
                 game.WaitFor("UIMsgCenter/MessageBox", "Not enough crystals. Recharge now?");
-                Assert.DoesNotContain((ushort)14530, game.Server.ReceivedCommands);
+                Assert.DoesNotContain((ushort)CProto.CMDID.CMD_TREASURE_HUNTCS, game.Server.ReceivedCommands);
             }
         }
 
