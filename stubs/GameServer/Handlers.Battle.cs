@@ -73,7 +73,7 @@ namespace StandInServer
                 defenders.Add(new Fighter { Pos = pos, Hp = hp, MaxHp = hp, Attack = 8 * groupLevel, Skill = monster != null && Int(monster, "attackID") != 0 ? Int(monster, "attackID") : RoleSkill });
                 members[pos] = new FightObject
                 {
-                    bType = 3,
+                    bType = (byte)CONSTANT.OBJMONSTER,
                     monster = new FightMonster { wBaseID = (ushort)monsterId, wLevel = (ushort)groupLevel, dwHP = (uint)hp, dwMaxHP = (uint)hp, wMaxAnger = 100 },
                 };
             }
@@ -118,7 +118,7 @@ namespace StandInServer
             side.Add(new Fighter { Pos = pos, Hp = roleHp, MaxHp = roleHp, Attack = attack, Skill = RoleSkill });
             return new FightObject
             {
-                bType = 2,
+                bType = (byte)CONSTANT.OBJPLAYER,
                 player = new FightPlayer
                 {
                     simpleRoleBase = new SimpleRoleBase
@@ -151,11 +151,11 @@ namespace StandInServer
                         target.Anger = Math.Min(100, target.Anger + 10);
                         actions.Add(new FightAction
                         {
-                            bActionType = 1,
+                            bActionType = (byte)CONSTANT.FIGHT_ACTIONTYPE_SKILL,
                             skillAction = new FightSkillAction
                             {
                                 bAttackerPos = f.Pos, wSkillID = (ushort)f.Skill, dwAnger = f.Anger, resultList_arraylen = 1,
-                                resultList = new[] { new FightResult { bResultType = 1, skillResult = new FightSkillResult
+                                resultList = new[] { new FightResult { bResultType = (byte)CONSTANT.FIGHT_RESULTTYPE_SKILL, skillResult = new FightSkillResult
                                 {
                                     bTargetPos = target.Pos, bHitResult = 1, nResultHP = target.Hp, dwAnger = target.Anger,
                                 } } },

@@ -72,7 +72,7 @@ namespace StandInServer
             var events = DungeonEvents(s.Role);
             s.Send(13016, new CMD_MAPEVENT_LOADSC { m_bType = ActivityPlay(s.Role.MapId, (byte)(IsElite(s.Role.MapId) ? 2 : IsBossMap(s.Role.MapId) ? 8 : Kind(s.Role.MapId) == RankTestKind ? RankTestKind : 1)), m_events = events, m_events_arraylen = (short)events.Length });
             // the map runs: the party may move (state 1, sub-state 0)
-            s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 0, m_bState = 1, m_bSubState = 0 });
+            s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = (byte)CONSTANT.DUNGEONREFRESH_STATE, m_bState = (byte)CONSTANT.DUNGEONSTATE_RUN, m_bSubState = (byte)CONSTANT.DUNGEONSTATE_SUB_NORMAL });
             if (IsBossMap(s.Role.MapId)) SendBossRanking(s);
         }
 
@@ -128,15 +128,15 @@ namespace StandInServer
             {
                 // the party fell: it stands still (state 1, sub-state 1) and may be revived while the countdown runs
                 s.Role.DungeonDead = true;
-                s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 0, m_bState = 1, m_bSubState = 1 });
-                s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 2, m_bCoundownType = 3, m_dwCoundown = 30 });
+                s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = (byte)CONSTANT.DUNGEONREFRESH_STATE, m_bState = (byte)CONSTANT.DUNGEONSTATE_RUN, m_bSubState = (byte)CONSTANT.DUNGEONSTATE_SUB_LOOKER });
+                s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = (byte)CONSTANT.DUNGEONREFRESH_COUNTDOWN, m_bCoundownType = (byte)CONSTANT.COUNTDOWNTYPE_ACTIVITY_REVIVE, m_dwCoundown = 30 });
                 // the countdown over, a party still fallen on this map stands up and may move (state 1, sub-state 0)
                 uint map = s.Role.MapId;
                 System.Threading.Tasks.Task.Delay(30000).ContinueWith(_ => s.Server.WithWorld(w =>
                 {
                     if (!s.Role.DungeonDead || s.Role.MapId != map) return 0;
                     s.Role.DungeonDead = false;
-                    s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 0, m_bState = 1, m_bSubState = 0 });
+                    s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = (byte)CONSTANT.DUNGEONREFRESH_STATE, m_bState = (byte)CONSTANT.DUNGEONSTATE_RUN, m_bSubState = (byte)CONSTANT.DUNGEONSTATE_SUB_NORMAL });
                     return 0;
                 }));
                 return;
@@ -178,7 +178,7 @@ namespace StandInServer
             SendAttributes(s, World.AttrGold, World.AttrHp);
             if (cs.m_bCurr == 0) SendBag(s);
             s.Send((ushort)tagGameServerCmd.CMD_GAME_DUNGEON, new CMD_DUNGEON_QUICK_REVIVESC { m_dwObjectID = (uint)itemId, m_bCount = 1 });
-            s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 0, m_bState = 1, m_bSubState = 0 });
+            s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = (byte)CONSTANT.DUNGEONREFRESH_STATE, m_bState = (byte)CONSTANT.DUNGEONSTATE_RUN, m_bSubState = (byte)CONSTANT.DUNGEONSTATE_SUB_NORMAL });
         }
 
         /// <summary>14520: the chests of a quest done here: gold 1000, 500 and 200 per 10 levels (started), the silver one

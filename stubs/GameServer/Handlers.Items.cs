@@ -587,7 +587,7 @@ namespace StandInServer
                 if (s.Role.Souls[i] != 0) souls.Add(new SoulInfo { m_bPos = (byte)i, m_dwSoulID = s.Role.Souls[i] });
             s.Send(TattooInfo, new CMD_TATTOO_INFOSC
             {
-                m_wInfoReason = 0, m_bCurCatcherID = 1, m_curSouls = souls.ToArray(), m_curSouls_arraylen = (short)souls.Count,
+                m_wInfoReason = (ushort)CONSTANT.TATTOO_INFO_SOULS, m_bCurCatcherID = 1, m_curSouls = souls.ToArray(), m_curSouls_arraylen = (short)souls.Count,
                 m_dwSoulForce = s.Role != null ? s.Role.Attr[(int)CONSTANT.LIFEATT_SOULFORCE] : 0,
             });
         }
@@ -602,7 +602,7 @@ namespace StandInServer
             JsonElement catcher;
             int cost = World.TableRows("SoulCatcherData").TryGetValue(cs.m_bCatcherID, out catcher) ? World.Field(catcher, "cost") : -1;
             int pos = Array.IndexOf(role.Souls, (ushort)0);
-            var sc = new CMD_TATTOO_INFOSC { m_wInfoReason = 1, m_bCurCatcherID = cs.m_bCatcherID };
+            var sc = new CMD_TATTOO_INFOSC { m_wInfoReason = (ushort)CONSTANT.TATTOO_INFO_CATCH_SOUL, m_bCurCatcherID = cs.m_bCatcherID };
             if (cost >= 0 && pos >= 0 && role.Copper >= cost)
             {
                 role.Copper -= (uint)cost;
@@ -626,7 +626,7 @@ namespace StandInServer
             if (placed == null) return;
             role.Souls[cs.m_bPos] = 0;
             SendChange(s, World.ContainerTattooBag, 0, role.TattooBag, placed);
-            s.Send(TattooInfo, new CMD_TATTOO_INFOSC { m_wInfoReason = 2, m_bCurCatcherID = 1, m_bDroppedSoulPos = cs.m_bPos, m_wDroppedSoulID = cs.m_wTattooID });
+            s.Send(TattooInfo, new CMD_TATTOO_INFOSC { m_wInfoReason = (ushort)CONSTANT.TATTOO_INFO_DROP_SOUL, m_bCurCatcherID = 1, m_bDroppedSoulPos = cs.m_bPos, m_wDroppedSoulID = cs.m_wTattooID });
         }
 
         /// <summary>14304: type 0 turns every caught soul into soul force (its TattooData initSoulforce; 14307 reason 3
@@ -644,7 +644,7 @@ namespace StandInServer
                     if (role.Souls[i] != 0 && World.TableRows("TattooData").TryGetValue(role.Souls[i], out row)) gained += (uint)World.Field(row, "initSoulforce");
                     role.Souls[i] = 0;
                 }
-                s.Send(TattooInfo, new CMD_TATTOO_INFOSC { m_wInfoReason = 3, m_bCurCatcherID = 1, m_dwSoulForce = gained });
+                s.Send(TattooInfo, new CMD_TATTOO_INFOSC { m_wInfoReason = (ushort)CONSTANT.TATTOO_INFO_CONVERT_SOULS, m_bCurCatcherID = 1, m_dwSoulForce = gained });
             }
             else
             {

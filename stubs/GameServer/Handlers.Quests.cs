@@ -357,7 +357,7 @@ namespace StandInServer
         static void EventBeaten(Session s)
         {
             uint map = s.Role.MapId;
-            if (map == ActivityMap(World.LordBossActivity)) s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 11, m_bLordBossNotify = 1 });
+            if (map == ActivityMap(World.LordBossActivity)) s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = (byte)CONSTANT.DUNGEONREFRESH_PVP_LORDBOSS, m_bLordBossNotify = 1 });
             if (map == ActivityMap(World.CrystalWarActivity))
             {
                 uint coins = (uint)(10 * Math.Max(1, Int(TableRow("MonsterGroupData", Int(TableRow("DungeonData", (int)map), "mongrp1")), "level")));

@@ -333,9 +333,9 @@ namespace StandInServer
         /// each next one NewRewardWait seconds after the last was taken.</summary>
         static readonly NewReward[][] NewRewardSteps =
         {
-            new[] { new NewReward { m_bType = 1, m_nID = 3001, m_nVal = 2 } },
-            new[] { new NewReward { m_bType = 1, m_nID = 3004, m_nVal = 1 } },
-            new[] { new NewReward { m_bType = 1, m_nID = 3003, m_nVal = 1 } },
+            new[] { new NewReward { m_bType = (byte)CONSTANT.NEW_REWARD_TPYE_ITEM, m_nID = 3001, m_nVal = 2 } },
+            new[] { new NewReward { m_bType = (byte)CONSTANT.NEW_REWARD_TPYE_ITEM, m_nID = 3004, m_nVal = 1 } },
+            new[] { new NewReward { m_bType = (byte)CONSTANT.NEW_REWARD_TPYE_ITEM, m_nID = 3003, m_nVal = 1 } },
         };
         const int NewRewardWait = 300;
 

@@ -707,7 +707,7 @@ namespace StandInServer
                     m_szGangName = gang, m_szGangName_arraylen = (short)gang.Length } };
             }).ToArray();
             s.Send(13016, new CMD_MAPEVENT_LOADSC { m_bType = World.BattlefieldPlay, m_events = events, m_events_arraylen = (short)events.Length });
-            s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 0, m_bState = 1, m_bSubState = 0 });
+            s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = (byte)CONSTANT.DUNGEONREFRESH_STATE, m_bState = (byte)CONSTANT.DUNGEONSTATE_RUN, m_bSubState = (byte)CONSTANT.DUNGEONSTATE_SUB_NORMAL });
             return true;
         }
 
@@ -752,7 +752,7 @@ namespace StandInServer
             s.Send((ushort)Command.CMD_DUNGEON_BATTLEFIELD_INFOSC, new CMD_DUNGEON_BATTLEFIELD_INFOSC { m_bType = 1, m_attackers = atk, m_attackers_arraylen = (short)atk.Length,
                 m_defenders = def, m_defenders_arraylen = (short)def.Length, m_myInfo = atk[0], m_bDefender = 0, m_bListRank = 1 });
             byte[] winner = Utf8(g.Name);
-            s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = 10, m_battlefieldRefresh = new BattleFieldDungeonRefresh { m_bReason = 0,
+            s.Send(12951, new CMD_DUNGEON_REFRESHSC { m_bReason = (byte)CONSTANT.DUNGEONREFRESH_PVP_BATTLEFIELD, m_battlefieldRefresh = new BattleFieldDungeonRefresh { m_bReason = 0,
                 m_dwDefendGang = defender, m_dwAttackGang = g.Id, m_dwGang = g.Id, m_szName = winner, m_szName_arraylen = (short)winner.Length } });
         }
 
