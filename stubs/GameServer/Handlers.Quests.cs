@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Text.Json;
+using Assets.GameLogic.Data;
 using CProto;
 
 namespace StandInServer
@@ -314,13 +315,13 @@ namespace StandInServer
             Role role = s.Role;
             var tiles = new List<MapTile>
             {
-                new MapTile { m_bType = 1, m_bOpen = 1, m_bUnlock = 1, m_dwMapID = w.MainCityMapId, m_dwSceneTemplateID = w.MainCitySceneId, m_adjoinMaps = new uint[0] },
+                new MapTile { m_bType = DungeonType.MainCity, m_bOpen = 1, m_bUnlock = 1, m_dwMapID = w.MainCityMapId, m_dwSceneTemplateID = w.MainCitySceneId, m_adjoinMaps = new uint[0] },
             };
             foreach (JsonElement row in World.TableRows("WorldMapData").Values.Where(r => World.Field(r, "ID") != w.MainCityMapId && (World.Field(r, "serverID") == 0 || World.Field(r, "pvpModel") != 0)))
             {
                 // a map without a dungeon is a city, open to travel to; an activity's map (type 3) is entered through its activity
                 uint id = (uint)World.Field(row, "ID");
-                tiles.Add(new MapTile { m_bType = (byte)(World.Field(row, "serverID") == 0 ? 1 : 3), m_bOpen = 1, m_bUnlock = 1, m_dwMapID = id, m_dwSceneTemplateID = id, m_adjoinMaps = new uint[0] });
+                tiles.Add(new MapTile { m_bType = (byte)(World.Field(row, "serverID") == 0 ? DungeonType.MainCity : DungeonType.Pvp), m_bOpen = 1, m_bUnlock = 1, m_dwMapID = id, m_dwSceneTemplateID = id, m_adjoinMaps = new uint[0] });
             }
             List<uint> maps = DungeonMaps();
             for (int i = 0; i < maps.Count; i++)
@@ -328,12 +329,12 @@ namespace StandInServer
                 bool open = i == 0 || (role != null && role.ClearedMaps.Contains(maps[i - 1])), cleared = role != null && role.ClearedMaps.Contains(maps[i]);
                 tiles.Add(new MapTile
                 {
-                    m_bType = 2, m_bOpen = (byte)(open ? 1 : 0), m_bUnlock = (byte)(open ? 1 : 0), m_bSweepable = (byte)(cleared ? 1 : 0),
+                    m_bType = DungeonType.Normal, m_bOpen = (byte)(open ? 1 : 0), m_bUnlock = (byte)(open ? 1 : 0), m_bSweepable = (byte)(cleared ? 1 : 0),
                     m_dwMapID = maps[i], m_dwSceneTemplateID = maps[i], m_adjoinMaps = new uint[0],
                 });
             }
             // the territory war's maps (PVP, type 3), each its own node map
-            tiles.AddRange(w.Territories.Keys.Select(id => new MapTile { m_bType = 3, m_bOpen = 1, m_bUnlock = 1, m_dwMapID = id, m_dwSceneTemplateID = id - 10000, m_adjoinMaps = new uint[0] }));
+            tiles.AddRange(w.Territories.Keys.Select(id => new MapTile { m_bType = DungeonType.Pvp, m_bOpen = 1, m_bUnlock = 1, m_dwMapID = id, m_dwSceneTemplateID = id - 10000, m_adjoinMaps = new uint[0] }));
             uint current = role != null && role.MapId != 0 ? role.MapId : w.MainCityMapId;
             s.Send(Ids.WorldMapInfo, new CMD_WORLDMAP_INFOSC
             {

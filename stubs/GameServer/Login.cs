@@ -2,6 +2,7 @@
 // answered with the client's own CProto message classes from the request and the in-memory world.
 using System;
 using System.Text;
+using Assets.GameLogic.Data;
 using CProto;
 
 namespace StandInServer
@@ -165,7 +166,7 @@ namespace StandInServer
             uint current = s.Role != null && s.Role.MapId != 0 ? s.Role.MapId : w.MainCityMapId;
             var city = new MapTile
             {
-                m_bType = 1, m_bOpen = 1, m_bUnlock = 1, m_dwMapID = w.MainCityMapId, m_dwSceneTemplateID = w.MainCitySceneId,
+                m_bType = DungeonType.MainCity, m_bOpen = 1, m_bUnlock = 1, m_dwMapID = w.MainCityMapId, m_dwSceneTemplateID = w.MainCitySceneId,
                 m_adjoinMaps = new uint[0],
             };
             s.Send(Ids.WorldMapInfo, new CMD_WORLDMAP_INFOSC
