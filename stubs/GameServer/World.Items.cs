@@ -136,7 +136,7 @@ namespace StandInServer
             {
                 PackItem it = role.Bag[i];
                 if (it == null || it.BaseId != baseId) continue;
-                int n = System.Math.Min(count, (int)it.Count);
+                int n = System.Math.Min(count, it.Count);
                 it.Count -= (byte)n;
                 count -= n;
                 if (it.Count == 0) role.Bag[i] = null;
