@@ -48,7 +48,7 @@ public class BabelFloorList : MonoBehaviour
             // the count unchanged and this loop would never end.
             GameObject.DestroyImmediate(go);
         }
-		UIGrid grid = PanelGrid.GetComponent<UIGrid>() as UIGrid;
+		UIGrid grid = PanelGrid.GetComponent<UIGrid>();
 		// Pages must be repositioned after the child count changes and before the page controller
 		// is told the count.
 		grid.Reposition(0);
@@ -57,7 +57,7 @@ public class BabelFloorList : MonoBehaviour
         for (int i = 0; i < _panelCount; ++i)
         {
             GameObject panelObj = PanelGrid.transform.GetChild(i).gameObject;
-            BabelFloorPanel panel = panelObj.GetComponent<BabelFloorPanel>() as BabelFloorPanel;
+            BabelFloorPanel panel = panelObj.GetComponent<BabelFloorPanel>();
             if (panel)
             {
                 panel.Index = i;
@@ -113,7 +113,7 @@ public class BabelFloorList : MonoBehaviour
         { return; }
         if (_currentPanelIndex < 0)
         { return;}
-        UIGrid grid = PanelGrid.GetComponent<UIGrid>() as UIGrid;
+        UIGrid grid = PanelGrid.GetComponent<UIGrid>();
         UICenterOnChild center = grid.GetComponent<UICenterOnChild>();
         center.SetCurrentSel(_currentPanelIndex);
     }

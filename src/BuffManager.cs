@@ -43,7 +43,7 @@ public class BuffManager : MonoBehaviour {
 		Transform bindPoint = this.gameObject.transform;
 		
 		//检查绑定点
-		FightBase fb = (FightBase)this.gameObject.GetComponent<FightBase>();
+		FightBase fb = this.gameObject.GetComponent<FightBase>();
 		if( fb != null){
 			AnimationEventHandler aeh = fb.getAnimationEventHandler();
 			if(aeh != null && aeh.getBindPointbyName(data.bindPoint) != null){

@@ -91,7 +91,7 @@ public class CharactorValueList : MonoBehaviour {
             }
             // The item is found by child position, so ResetListCount must run first to supply
             // enough children.
-            CharactorValueItem item     = (CharactorValueItem)transform.GetChild(pos).GetComponent<CharactorValueItem>();
+            CharactorValueItem item     = transform.GetChild(pos).GetComponent<CharactorValueItem>();
             item.ResetItem(data);
             _items.Add(item);
             pos++;

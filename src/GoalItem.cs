@@ -59,7 +59,7 @@ public class GoalItem : MonoBehaviour
             Tag.enabled = false;
 		}
 		
-        ((BoxCollider)GetComponent<BoxCollider>()).enabled = bAvailable;
+        GetComponent<BoxCollider>().enabled = bAvailable;
         NGUITools.SetActive(ColoredPanel, bAvailable);
         NGUITools.SetActive(GrayPanel, !bAvailable);
 

@@ -42,12 +42,12 @@ namespace Assets.GameLogic.GameModules.BattleModule{
 			siteController.transform.LookAt(this.focusObj.transform);
 			
 			//open motion blur at this time
-			MotionBlur blur = (MotionBlur)this.siteController.gameObject.GetComponent<MotionBlur>();
+			MotionBlur blur = this.siteController.gameObject.GetComponent<MotionBlur>();
 			if(blur != null){
 				blur.enabled = true;
 			}
 			
-			Camera cameraComponent = (Camera)this.siteController.gameObject.GetComponent<Camera>();
+			Camera cameraComponent = this.siteController.gameObject.GetComponent<Camera>();
 			// Field of view is forced to 60 each time focus() is called.
 			cameraComponent.fieldOfView = 60;
 			
@@ -162,7 +162,7 @@ namespace Assets.GameLogic.GameModules.BattleModule{
 			this.attackerInLeft = false;
 			if(this.effect != null)
 				UnityEngine.Object.Destroy(this.effect);
-			MotionBlur blur = (MotionBlur)this.siteController.gameObject.GetComponent<MotionBlur>();
+			MotionBlur blur = this.siteController.gameObject.GetComponent<MotionBlur>();
 			if(blur != null){
 				blur.enabled = false;
 			}
@@ -361,7 +361,7 @@ namespace Assets.GameLogic.GameModules.BattleModule{
 				this.focusObj = Module<BattleModule>.Instance.PlayerMgr.getGameObjectByName("4");
 			}
 			this.siteController.transform.LookAt(this.focusObj.transform);
-			Camera cameraComponent = (Camera)this.siteController.gameObject.GetComponent<Camera>();
+			Camera cameraComponent = this.siteController.gameObject.GetComponent<Camera>();
 			cameraComponent.fieldOfView = 60;
 			
 		}

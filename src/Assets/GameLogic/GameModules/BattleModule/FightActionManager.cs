@@ -217,7 +217,7 @@ namespace Assets.GameLogic.GameModules.BattleModule
             }
             else if (2 == skillData.moveType) //目标的背面
             {
-                FightBase fb = target.GetComponent<FightBase>() as FightBase;
+                FightBase fb = target.GetComponent<FightBase>();
                 if (fb != null)
                 {
                     aParam.Target = fb.getPositionObject();
@@ -264,7 +264,7 @@ namespace Assets.GameLogic.GameModules.BattleModule
             // With no host effect configured, the attacker's animation handler emits on its own.
             if (skillData.hostBindPoint == string.Empty && skillData.hostEffect == string.Empty)
             {
-                FightBase fb = aParam.Attacker.GetComponent<FightBase>() as FightBase;
+                FightBase fb = aParam.Attacker.GetComponent<FightBase>();
                 if (null == fb)
                     return ;
                 AnimationEventHandler eventhandler = fb.getAnimationEventHandler();
@@ -382,7 +382,7 @@ namespace Assets.GameLogic.GameModules.BattleModule
             dParam.Attacker = attakcer;
 
             Module<BattleModule>.Instance.PlayerMgr.changeGameObjectLayer(dParam.Defender, "Show");
-            FightBase fb = dParam.Defender.GetComponent<FightBase>() as FightBase;
+            FightBase fb = dParam.Defender.GetComponent<FightBase>();
             // Targeting a fighter already at 0 HP is treated as corrupt server data and aborts
             // playback.
             if (null != fb && fb.CurrentHP <= 0)
@@ -456,7 +456,7 @@ namespace Assets.GameLogic.GameModules.BattleModule
         /// </summary>
         public void initEffect(GameObject go, string effectName, string bindPoint, FightSkillResult fsr, Transform focus, bool isPreEffect = false)
         {
-            OnBattleEffect _beatefeffect = go.GetComponent<OnBattleEffect>() as OnBattleEffect;
+            OnBattleEffect _beatefeffect = go.GetComponent<OnBattleEffect>();
             if (null != _beatefeffect && effectName != null && effectName != (string.Empty))
             {
                 effectParam param = new effectParam();
@@ -483,14 +483,14 @@ namespace Assets.GameLogic.GameModules.BattleModule
                 var appearance = WelnoRio.GetChildRecursively(attacker, "Appearance");
                 if (appearance != null)
                 {
-                    var eventHanlder = appearance.gameObject.GetComponent<AnimationEventHandler>() as AnimationEventHandler;
+                    var eventHanlder = appearance.gameObject.GetComponent<AnimationEventHandler>();
                     if (eventHanlder != null)
                     {
                         bStart = !eventHanlder.IsAttack;
 
                         eventHanlder.resetResidueAttackCount();
                     }
-                    var avatarBeatenInfo = attacker.GetComponent<onBeaten_Component>() as onBeaten_Component;
+                    var avatarBeatenInfo = attacker.GetComponent<onBeaten_Component>();
                     if (avatarBeatenInfo != null)
                     {
                         bStart = false;
@@ -653,7 +653,7 @@ namespace Assets.GameLogic.GameModules.BattleModule
                 return bfind;
             }
 
-            OnBattleEffect _beatefeffect = go.GetComponent<OnBattleEffect>() as OnBattleEffect;
+            OnBattleEffect _beatefeffect = go.GetComponent<OnBattleEffect>();
             if (null == _beatefeffect)
             {
                 return bfind;
