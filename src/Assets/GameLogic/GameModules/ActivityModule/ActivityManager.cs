@@ -100,33 +100,33 @@ namespace Assets.GameLogic.GameModules.ActivityModule
             _delayedRewardActivities = new CProto.ActivityRewardRecoveryInfo[4];
 
             CProto.ActivityRewardRecoveryInfo info = new CProto.ActivityRewardRecoveryInfo();
-            info.m_BaseID = (byte)2;
-            info.m_cHasGot = (byte)0;
-            info.m_cState = (byte)2;
+            info.m_BaseID = 2;
+            info.m_cHasGot = 0;
+            info.m_cState = 2;
             info.m_dwStartTime = 1150;
             info.m_dwEndTime = 1200;
             _delayedRewardActivities[0] = info;
 
             info = new CProto.ActivityRewardRecoveryInfo();
-            info.m_BaseID = (byte)3;
-            info.m_cHasGot = (byte)1;
-            info.m_cState = (byte)2;
+            info.m_BaseID = 3;
+            info.m_cHasGot = 1;
+            info.m_cState = 2;
             info.m_dwStartTime = 1250;
             info.m_dwEndTime = 1300;
             _delayedRewardActivities[1] = info;
 
             info = new CProto.ActivityRewardRecoveryInfo();
-            info.m_BaseID = (byte)4;
-            info.m_cHasGot = (byte)1;
-            info.m_cState = (byte)0;
+            info.m_BaseID = 4;
+            info.m_cHasGot = 1;
+            info.m_cState = 0;
             info.m_dwStartTime = 1350;
             info.m_dwEndTime = 1400;
             _delayedRewardActivities[2] = info;
 
             info = new CProto.ActivityRewardRecoveryInfo();
-            info.m_BaseID = (byte)5;
-            info.m_cHasGot = (byte)0;
-            info.m_cState = (byte)1;
+            info.m_BaseID = 5;
+            info.m_cHasGot = 0;
+            info.m_cState = 1;
             info.m_dwStartTime = 1650;
             info.m_dwEndTime = 1700;
             _delayedRewardActivities[3] = info;

@@ -79,7 +79,7 @@ namespace Assets.GameLogic.GameModules.DailyGoalModule
             for (int i = 0; i < 4; ++i)
             {
                 CProto.SDailyAward a = new CProto.SDailyAward();
-                a.m_uiAcceptFlag = i < 2? (uint)1 : (uint)0;
+                a.m_uiAcceptFlag = i < 2? 1u : 0u;
                 a.m_uiAwardValue = 20;
                 a.m_uiID = 250;
                 _awards[i] = a;

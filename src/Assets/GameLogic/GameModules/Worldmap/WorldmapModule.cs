@@ -663,7 +663,7 @@ namespace Assets.GameLogic.GameModules.Worldmap
         public bool InMainCity()
         {
             // With no current map the main city id is compared with 0.
-            return (this._mainCityId == ((this._currentMap == null) ? ((uint)0) : this._currentMap.Id));
+            return (this._mainCityId == ((this._currentMap == null) ? 0 : this._currentMap.Id));
         }
 
         public bool IsCurrentScene(string sceneName)
