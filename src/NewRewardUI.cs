@@ -90,7 +90,7 @@ public class NewRewardUI : MonoBehaviour {
             if (time < (float)_toTime)
             {
                 if (Button.enabled) Disable.EnableButton(false);
-                LabelGetReward.text = WelnoRio.Time2String((int)((float)_toTime - time));
+                LabelGetReward.text = WelnoRio.Time2String((int)(_toTime - time));
             }
             else
             {

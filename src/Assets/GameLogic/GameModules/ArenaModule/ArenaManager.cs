@@ -49,7 +49,7 @@ namespace Assets.GameLogic.GameModules.ArenaModule
 
             uint triggerTime = 0;
             // The float sum is truncated: 30 seconds at time 100.7 gives 130.
-            triggerTime = (uint)((uint)msgsc.m_wCoolSeconds + Time.realtimeSinceStartup);
+            triggerTime = (uint)(msgsc.m_wCoolSeconds + Time.realtimeSinceStartup);
             int milsec = msgsc.m_wCoolSeconds * 1000;
             if( milsec > 0)
             {
