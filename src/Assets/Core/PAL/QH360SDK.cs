@@ -195,9 +195,8 @@ namespace Assets.Core.PAL
             //save the member info
             SetMemberInfo(loginRsp);
 
-            // The status is set before the check below, so the failure branch cannot be reached
-            // here.
-            LoginStatus = true;
+            // The member info holds an id only when the response's status is ok.
+            LoginStatus = _qh360SDKFunction.GetUin() != null;
 
             if (_loginCallBack != null)
             {
@@ -210,7 +209,7 @@ namespace Assets.Core.PAL
                     _loginCallBack.Invoke(false, Localization.GetString("preload_retry"));
                 }
             }
-            if (Module<GameOnlineManager>.Instance != null)
+            if (LoginStatus && Module<GameOnlineManager>.Instance != null)
             {
                 //360
                 string name = string.Empty;
