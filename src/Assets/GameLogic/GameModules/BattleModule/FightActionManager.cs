@@ -524,13 +524,14 @@ namespace Assets.GameLogic.GameModules.BattleModule
                 Module<BattleModule>.Instance.curSkillData = Module<SkillDataManager>.Instance.GetSkillData((short)skillAction.wSkillID);
                 _attackerPos = skillAction.bAttackerPos;
 
-                // Must run before finalInitAttackerParam, which reads closeup_init.
-                calcSkillCloseup(Module<BattleModule>.Instance.curSkillData);
-
                 // When this returns false the action is retried on a later call with the cursor
-                // left unchanged. Note that the close-up roll is redrawn on each retry.
+                // left unchanged.
                 if (isAttackerReady() == false)
                     return false;
+
+                // Must run before finalInitAttackerParam, which reads closeup_init, and only once
+                // the attacker is ready, so a retry neither saves the raised speed nor keeps it.
+                calcSkillCloseup(Module<BattleModule>.Instance.curSkillData);
 
                 Module<BattleModule>.Instance.RoundMgr.BeatenFinished = false;
                 _skillResultList.Clear();
