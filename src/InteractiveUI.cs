@@ -402,7 +402,7 @@ public class InteractiveUI : MonoBehaviour
         if (questInfo.m_QuestTarget.bTargetType == 0)
         {
             KillMonster killMonster = questInfo.m_QuestTarget.killMonster;
-            MonsterGroupData monster = Module<MonsterGroupMgr>.Instance.GetMonsterGroupData((short)killMonster.m_dwBaseID);
+            MonsterData monster = Module<CharacterManager>.Instance.GetMonsterData((short)killMonster.m_dwBaseID);
             QuestData qdata = Module<QuestDataManager>.Instance.GetQuestData((short)questInfo.m_dwQuestID);
             if (qdata.targetDesc != null && qdata.targetDesc != string.Empty)
             {

@@ -48,9 +48,8 @@ namespace Assets.GameLogic.GameModules.QuestModule
 
         public string getTarget()
         {
-            // The monster id is looked up as a monster group id, and it is narrowed to short, so
-            // ids above 32767 wrap around.
-            Data.MonsterGroupData monsterBase = Assets.Core.Module<MonsterGroupMgr>.Instance.GetMonsterGroupData((short)_monsterID);
+            // The monster id is narrowed to short, so ids above 32767 wrap around.
+            Data.MonsterData monsterBase = Assets.Core.Module<CharacterModule.CharacterManager>.Instance.GetMonsterData((short)_monsterID);
             Data.QuestData qd = this._host.QuestDataObject;
             string s;
             if (qd.targetDesc != null && qd.targetDesc != string.Empty)
