@@ -110,7 +110,7 @@ public class CameraMaskEffect : BaseCameraEffect
     
     /// <summary>
     /// fps 0 is invalid because it would make the interval infinite. A null mask anywhere in the
-    /// array also invalidates the effect. An empty array is valid but draws nothing.
+    /// array also invalidates the effect. An empty array is valid and leaves the picture unchanged.
     /// </summary>
     private bool CheckValid()
     {
@@ -144,9 +144,13 @@ public class CameraMaskEffect : BaseCameraEffect
      {
          if (masks.Length > 0)
          {
-             // With no masks, OnRenderImage does not blit at all.
              material.SetTexture("_MaskTex", masks[_index % masks.Length]);
              Graphics.Blit(source, destination, material);             
+         }
+         else
+         {
+             // With no masks the picture passes through unchanged.
+             Graphics.Blit(source, destination);
          }
      }
 }
