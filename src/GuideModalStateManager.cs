@@ -169,7 +169,7 @@ public class GuideModalStateManager : MonoBehaviour
 		}
 
 		GameModules.TeachingModule.TeachingManager _teachMgr = Core.Module<GameModules.TeachingModule.TeachingManager>.Instance;
-		// In the welfare prompt, an open sign-in view blocks guidance only when this attribute is
+		// In the welfare prompt, an open sign-in view blocks guidance only when the VIP level is
 		// below 2.
 		if(_teachMgr.Prompt == GameModules.TeachingModule.PromptType._welfare)
 		{
@@ -178,7 +178,7 @@ public class GuideModalStateManager : MonoBehaviour
 			{
 				f4 = SignInView.Instance.Opened();
 			
-				int _vipLevel = (int)Core.Module<GameModules.CharacterModule.CharacterManager>.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_GOLD);
+				int _vipLevel = (int)Core.Module<GameModules.CharacterModule.CharacterManager>.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_VIP);
 
 				if(f4 && _vipLevel < 2)
 				{
