@@ -68,7 +68,8 @@ public class SceneLoading : MonoBehaviour {
         {
             Transform t = SignRoot.Find(i.ToString());
             _signList.Add(t);
-            t.gameObject.SetActive(false);
+            if (t != null)
+                t.gameObject.SetActive(false);
         }
     }
 	
@@ -261,8 +262,8 @@ public class SceneLoading : MonoBehaviour {
 		if( tmpSign != null) 
 		{
 			tmpSign.gameObject.SetActive(false);
-			_curSign %= _signList.Count;
 		}
+		_curSign %= _signList.Count;
 	}
 	
     //Loading動畫特效
