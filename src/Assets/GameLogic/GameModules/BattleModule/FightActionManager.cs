@@ -559,9 +559,8 @@ namespace Assets.GameLogic.GameModules.BattleModule
                 //最终数据初始化
                 if (targetPos != -1)
                 {
-                    // The camera target and offset always come from the first result, read as a
-                    // skill result, even when targetPos came from a buff.
-                    finalInitAttackerParam(aParam, skillAction.resultList[0].skillResult.bTargetPos);
+                    // The camera target and offset come from the last result's target, skill or buff.
+                    finalInitAttackerParam(aParam, (uint)targetPos);
                 } 
             }
             else if (action.bActionType == 2)//BUFF删除
@@ -712,9 +711,8 @@ namespace Assets.GameLogic.GameModules.BattleModule
 
                 Player master = Module<CharacterManager>.Instance.MasterPlayer();
                 // The chance in percent is 500 divided by the level, clamped to 1..100. For
-                // example, a level of 10 gives 50%. A level of 0 throws a
-                // divide-by-zero. master is used here before its null check.
-                int value = 500 / (int)master.GetAttribute(CONSTANT.LIFEATT_LEVEL);
+                // example, a level of 10 gives 50%. With no master or a level of 0 it is 100%.
+                int value = master != null && master.GetAttribute(CONSTANT.LIFEATT_LEVEL) > 0 ? 500 / (int)master.GetAttribute(CONSTANT.LIFEATT_LEVEL) : 100;
                 if (value < 1)
                     value = 1;
 
